@@ -1,0 +1,1333 @@
+using System;
+using System.Data;
+using System.IO;
+
+namespace CommonLibraries.DatabaseManager
+{
+	public class DatabaseConnection: DatabaseProvider, IDisposable
+	{
+		protected string databaseStatus;
+		private DatabaseHandler databaseHandler;
+		public DatabaseHandler DatabaseHandler
+		{
+			get 
+			{
+				return databaseHandler;
+			}
+
+			set 
+			{
+				databaseHandler = value;
+			}
+		}
+
+		protected bool isInTransaction;
+		protected bool needsCommit;
+
+		/// <summary>
+		/// Default constructor
+		/// </summary>
+		public DatabaseConnection()
+			: this("", "OLEDB", "OraOLEDB.Oracle.1")
+		{
+		}
+
+		/// <summary>
+		/// Constructor
+		/// </summary>
+		/// <param name="database"> Current database</param>
+		/// <param name="currentProviderType">MSAccess or ACPC , OLEDB</param>
+		/// <param name="currentProvider">MSAccess or SQLServer OOraOLEDB.Oracle.1</param>
+		public DatabaseConnection(string database, string currentProviderType, string currentProvider)
+		{
+		    // Errors are not thrown; they are recorded in databaseStatus, so callers must check
+		    // DBStatus() after construction.
+		    try
+		    {
+				providerType = currentProviderType;
+				provider = currentProvider;
+				databaseStatus = "OK";
+				// The "OK" set just above is overwritten by the result of CreateJTConnection.
+				databaseStatus = CreateJTConnection(database, currentProvider);
+				CreateSelectCommand();
+				selectCommand.Connection = conn;
+				CreateDataAdapter();
+				dataAdapter.SelectCommand = selectCommand;
+			}
+			catch(Exception exception)
+			{
+				databaseStatus = exception.Message;
+			}
+			finally
+			{
+			}
+		}
+
+		/// <summary>
+		/// Constructor
+		/// </summary>
+		/// <param name="user">User name</param>
+		/// <param name="database">Current database</param>
+		/// <param name="password">Password</param>
+		/// <param name="currentProviderType">MSAccess or OLEDB</param>
+		/// <param name="currentProvider"> MSAccess or OraOLEDB.Oracle.1</param>
+		public DatabaseConnection(string user, string database, string password, string currentProviderType, string currentProvider)
+		{
+		   try
+			{
+				providerType = currentProviderType;
+				provider = currentProvider;
+				databaseStatus = "OK";
+				databaseStatus = CreateJTConnection(user, database, password, currentProvider);
+
+				// Get current database and user name if they are not set
+				if (ActiveDatabase.CurrentDB == null || ActiveDatabase.CurrentDB.Length == 0)
+				{
+					ActiveDatabase.CurrentDB = database.ToUpper();
+					ActiveDatabase.CurrentUser = user.ToUpper();
+				}
+				CreateSelectCommand();
+				selectCommand.Connection = conn;
+				CreateDataAdapter();
+				dataAdapter.SelectCommand = selectCommand;
+			}
+			catch(Exception exception)
+			{
+				databaseStatus = exception.Message;
+			}
+			finally
+			{
+			}
+		}
+
+		public DatabaseConnection(string user, string database, string password, string currentProviderType)
+			: this(user, database, password, currentProviderType, "OraOLEDB.Oracle.1")
+		{
+		}
+
+		#region NewParameter
+		/// <summary>
+		/// commandType picks the target command; any value not listed falls back to selectCommand.
+		/// A direction outside "In", "Return" and "Out" keeps the parameter's default direction,
+		/// and a null value leaves Value unset.
+		/// </summary>
+		public void NewParameterValueStoredProc(string commandType, string name, string type, int size, object value, string direction)
+		{
+			IDbCommand command;
+			if (commandType == "Insert")
+			{
+				command = this.insertCommand;
+			}
+			else if(commandType == "Update")
+			{
+				command = this.updateCommand;
+			}
+			else if(commandType == "Delete")
+			{
+				command = this.deleteCommand;
+			}
+			else if(commandType == "StoredProc")
+			{
+				command = this.storedProcedureCommand;
+			}
+			else
+			{
+				command = this.selectCommand;
+			}
+			IDbDataParameter param = this.CreateNewParameter(ref command, name, type, size, name);
+
+			if (direction == "In")
+			{
+				param.Direction = ParameterDirection.Input;
+			}
+			else if(direction == "Return")
+			{
+				param.Direction = ParameterDirection.ReturnValue;
+			}
+			else if(direction == "Out")
+			{
+				param.Direction = ParameterDirection.Output;
+			}
+			if (value != null)
+			{
+				param.Value = value;
+			}
+		}
+
+		/// <summary>
+		/// This reads only from storedProcedureCommand, and only after ExecuteStoredProcedureSQL
+		/// has run.
+		/// </summary>
+		public object GetOutParameter(string name)
+		{
+			IDbCommand command = this.storedProcedureCommand;
+			IDbDataParameter param = (IDbDataParameter)command.Parameters[name];
+			return param.Value;
+		}
+
+		public void NewParameterValue(string commandType, string name, string type, int size, object value)
+		{
+			IDbCommand command;
+			if (commandType == "Insert")
+			{
+				command = this.insertCommand;
+			}
+			else if(commandType == "Update")
+			{
+				command = this.updateCommand;
+			}
+			else if(commandType == "Delete")
+			{
+				command = this.deleteCommand;
+			}
+			else if(commandType == "StoredProc")
+			{
+				command = this.storedProcedureCommand;
+			}
+			else
+			{
+				command = this.selectCommand;
+			}
+			IDbDataParameter param = this.CreateNewParameter(ref command, name, type, size, name);
+
+			if (value != null)
+			{
+				param.Value = value;
+			}
+		}
+
+		public void NewParameterNew(string commandType, string name, string type, int size)
+		{
+			IDbCommand command;
+			if (commandType == "Insert")
+			{
+				command = this.insertCommand;
+			}
+			else if(commandType == "Update")
+			{
+				command = this.updateCommand;
+			}
+			else if(commandType == "Delete")
+			{
+				command = this.deleteCommand;
+			}
+			else if(commandType == "StoredProc")
+			{
+				command = this.storedProcedureCommand;
+			}
+			else
+			{
+				command = this.selectCommand;
+			}
+			// The parameter name gets "_new" while the source column keeps the bare name. It is
+			// bound to the row's current version for adapter updates.
+			IDbDataParameter param = this.CreateNewParameter(ref command, name + "_new", type, size, name);
+			param.SourceVersion = DataRowVersion.Current;
+		}
+
+		/// <summary>
+		/// This is bound to the original row version, as used in WHERE clauses of updates and
+		/// deletes. "StoredProc" is not handled here and falls through to selectCommand.
+		/// </summary>
+		public void NewParameterOld(string commandType, string name, string type, int size)
+		{
+			IDbCommand command;
+			if (commandType == "Insert")
+			{
+				command = this.insertCommand;
+			}
+			else if(commandType == "Update")
+			{
+				command = this.updateCommand;
+			}
+			else if(commandType == "Delete")
+			{
+				command = this.deleteCommand;
+			}
+			else
+			{
+				command = this.selectCommand;
+			}
+			IDbDataParameter param = this.CreateNewParameter(ref command, name + "_old", type, size, name);
+			param.SourceVersion = DataRowVersion.Original;
+		}
+
+		/// <summary>
+		/// Behaves the same as NewParameterNew.
+		/// </summary>
+		public void NewParameter(string commandType, string name, string type, int size)
+		{
+			IDbCommand command;
+			if (commandType == "Insert")
+			{
+				command = this.insertCommand;
+			}
+			else if(commandType == "Update")
+			{
+				command = this.updateCommand;
+			}
+			else if(commandType == "Delete")
+			{
+				command = this.deleteCommand;
+			}
+			else if(commandType == "StoredProc")
+			{
+				command = this.storedProcedureCommand;
+			}
+			else
+			{
+				command = this.selectCommand;
+			}
+			IDbDataParameter param = this.CreateNewParameter(ref command, name + "_new", type, size, name);
+			param.SourceVersion = DataRowVersion.Current;
+		}
+		#endregion NewParameter
+
+		#region NewCommands
+		public void NewUpdateCommand(string sql)
+		{
+			if (updateCommand == null)
+			{
+				CreateUpdateCommand();
+				updateCommand.Connection = conn;
+			}
+			// Cancel, Clear and re-setting the text let one cached command object be reused for
+			// every statement of its kind. The transaction is re-attached each time because it may
+			// have started or ended since the last use.
+			updateCommand.Cancel();
+			updateCommand.Parameters.Clear();
+			updateCommand.CommandText = TranslateSQL(sql);
+			if (isInTransaction)
+			{
+				updateCommand.Transaction = transaction;
+			}
+			else
+			{
+				updateCommand.Transaction = null;
+			}
+
+			// The adapter must point at this command before DataTable-based updates run.
+			dataAdapter.UpdateCommand = updateCommand;
+		}
+
+		public void NewInsertCommand(string sql)
+		{
+			if (insertCommand == null)
+			{
+				CreateInsertCommand();
+				insertCommand.Connection = conn;
+			}
+			insertCommand.Cancel();
+			insertCommand.Parameters.Clear();
+			insertCommand.CommandText = TranslateSQL(sql);
+			if (isInTransaction)
+			{
+				insertCommand.Transaction = transaction;
+			}
+			else
+			{
+				insertCommand.Transaction = null;
+			}
+			dataAdapter.InsertCommand = insertCommand;
+		}
+
+		public void NewNonQueryCommand(string sql)
+		{
+			if (nonqueryCommand == null)
+			{
+				CreateNonQueryCommand();
+				nonqueryCommand.Connection = conn;
+			}
+			nonqueryCommand.Cancel();
+			nonqueryCommand.Parameters.Clear();
+			nonqueryCommand.CommandText = TranslateSQL(sql);
+			if (isInTransaction)
+			{
+				nonqueryCommand.Transaction = transaction;
+			}
+			else
+			{
+				nonqueryCommand.Transaction = null;
+			}
+		}
+
+		public void NewStoredProcedureCommand(string sql)
+		{
+			if (storedProcedureCommand == null)
+			{
+				CreateStoredProcedureCommand();
+				storedProcedureCommand.Connection = conn;
+			}
+			storedProcedureCommand.Cancel();
+			storedProcedureCommand.Parameters.Clear();
+			storedProcedureCommand.CommandText = TranslateSQL(sql);
+			// Only this command gets StoredProcedure type, so its text must be a procedure name
+			// and not a statement.
+			storedProcedureCommand.CommandType = CommandType.StoredProcedure;
+			if (isInTransaction)
+			{
+				storedProcedureCommand.Transaction = transaction;
+			}
+			else
+			{
+				storedProcedureCommand.Transaction = null;
+			}
+ 
+		}
+
+		public void NewDeleteCommand(string sql)
+		{
+			if (deleteCommand == null)
+			{
+				CreateDeleteCommand();
+				deleteCommand.Connection = conn;
+			}
+			deleteCommand.Cancel();
+			deleteCommand.Parameters.Clear();
+			deleteCommand.CommandText = TranslateSQL(sql);
+			if (isInTransaction)
+			{
+				deleteCommand.Transaction = transaction;
+			}
+			else
+			{
+				deleteCommand.Transaction = null;
+			}
+			dataAdapter.DeleteCommand = deleteCommand;
+		}
+
+		public void NewSelectCommand(string sql)
+		{
+			if (selectCommand == null)
+			{
+				CreateSelectCommand();
+				selectCommand.Connection = conn;
+			}
+			selectCommand.Cancel();
+			selectCommand.Parameters.Clear();
+			selectCommand.CommandText = TranslateSQL(sql);
+			if (isInTransaction)
+			{
+				selectCommand.Transaction = transaction;
+			}
+			else
+			{
+				selectCommand.Transaction = null;
+			}
+			dataAdapter.SelectCommand = selectCommand;
+		}
+		#endregion NewCommands
+
+		/// <summary>
+		/// Calling this again while a transaction is active does nothing and returns "OK", so
+		/// nesting is not supported. If the call fails, the flag is reset so later commands run
+		/// without a transaction.
+		/// </summary>
+		public string BeginTransaction()
+		{
+			string DBMessage = "OK";
+			try
+			{
+				if (!isInTransaction)
+				{
+					transaction = conn.BeginTransaction();
+					isInTransaction = true;
+				}
+			}
+			catch(Exception exc)
+			{
+				DBMessage = exc.Message;
+				isInTransaction = false;
+			}
+			return DBMessage;
+		}
+
+		/// <summary>
+		/// needsCommit is cleared even when no transaction was active. If Commit throws,
+		/// isInTransaction stays true so Rollback can still be called.
+		/// </summary>
+		public string Commit()
+		{
+			string DBMessage = "OK";
+			try
+			{
+				if (isInTransaction)
+				{
+					transaction.Commit();
+					isInTransaction = false;
+				}
+				needsCommit = false;
+			}
+			catch(Exception exc)
+			{
+				DBMessage = exc.Message;
+			}
+			return DBMessage;
+		}
+
+		/// <summary>
+		/// This is set only by executes and table updates performed inside a transaction.
+		/// </summary>
+		public bool NeedsCommit()
+		{
+			return needsCommit;
+		}
+
+		public string Cancel()
+		{
+			string DBMessage = "OK";
+			try
+			{
+				if (selectCommand != null)
+				{
+					selectCommand.Cancel();
+				}
+				if (updateCommand != null)
+				{
+					updateCommand.Cancel();
+				}
+				if (insertCommand != null)
+				{
+					insertCommand.Cancel();
+				}
+				if (deleteCommand != null)
+				{
+					deleteCommand.Cancel();
+				}
+			}
+			catch(Exception exc)
+			{
+				DBMessage = exc.Message;
+			}
+			return DBMessage;
+		}
+
+		public string Rollback()
+		{
+			string DBMessage = "OK";
+			try
+			{
+				if (isInTransaction)
+				{
+					transaction.Rollback();
+					isInTransaction = false;
+				}
+				needsCommit = false;
+			}
+			catch(Exception exc)
+			{
+				DBMessage = exc.Message;
+			}
+			return DBMessage;
+		}
+
+		/// <summary>
+		/// A failed constructor keeps its exception text here. An "OK" status is replaced with the
+		/// state text once the connection is Closed or Broken, and that replacement is kept from
+		/// then on.
+		/// </summary>
+		public string DBStatus()
+		{
+			if (conn.State == ConnectionState.Closed || conn.State == ConnectionState.Broken)
+			{
+				if (databaseStatus == "OK")
+				{
+					databaseStatus = "The connection status is " + conn.State.ToString();
+				}
+			}
+			return databaseStatus;
+		}
+
+		public ConnectionState State
+		{
+			get
+			{
+				return conn.State;
+			}
+		}
+
+		public string ExecuteInsertSQL(ref int numberOfRowsAffected)
+		{
+			string DBMessage;
+			try
+			{
+				DBMessage = "OK";
+				numberOfRowsAffected = insertCommand.ExecuteNonQuery();
+				if (isInTransaction)
+				{
+					needsCommit = true;
+				}
+			}
+			catch(Exception exc)
+			{
+				DBMessage = exc.Message;
+			}
+
+			return DBMessage;
+
+		}
+
+		public string ExecuteNonQuerySQL(ref int numberOfRowsAffected)
+		{
+			string DBMessage;
+			try
+			{
+				DBMessage = "OK";
+				numberOfRowsAffected = nonqueryCommand.ExecuteNonQuery();
+				if (isInTransaction)
+				{
+					needsCommit = true;
+				}
+			}
+			catch(Exception exc)
+			{
+				DBMessage = exc.Message;
+			}
+
+			return DBMessage;
+
+		}
+
+		public string ExecuteStoredProcedureSQL(ref int numberOfRowsAffected)
+		{
+			string DBMessage;
+			try
+			{
+				DBMessage = "OK";
+				numberOfRowsAffected = storedProcedureCommand.ExecuteNonQuery();
+				if (isInTransaction)
+				{
+					needsCommit = true;
+				}
+			}
+			catch(Exception exc)
+			{
+				DBMessage = exc.Message;
+			}
+
+			return DBMessage;
+
+		}
+
+		public string ExecuteUpdateSQL(ref int numberOfRowsAffected)
+		{
+			string DBMessage;
+			try
+			{
+				DBMessage = "OK";
+				numberOfRowsAffected = updateCommand.ExecuteNonQuery();
+				if (isInTransaction)
+				{
+					needsCommit = true;
+				}
+			}
+			catch(Exception exc)
+			{
+				DBMessage = exc.Message;
+			}
+
+			return DBMessage;
+		}
+
+		public string ExecuteDeleteSQL(ref int numberOfRowsAffected)
+		{
+			string DBMessage;
+			try
+			{
+				DBMessage = "OK";
+				numberOfRowsAffected = deleteCommand.ExecuteNonQuery();
+				if (isInTransaction)
+				{
+					needsCommit = true;
+				}
+			}
+			catch(Exception exc)
+			{
+				DBMessage = exc.Message;
+			}
+			return DBMessage;
+		}
+
+
+		/// <summary>
+		/// Sends only rows marked Deleted through the adapter's DeleteCommand, so NewDeleteCommand
+		/// must have been called first. InsertIntoTable and UpdateTable do the same for Added and
+		/// ModifiedCurrent rows.
+		/// </summary>
+		public string DeleteFromTable(ref DataTable dataTable)
+		{
+			string DBMessage;
+			try
+			{
+				DBMessage = "OK";
+				
+				UpdateDataAdapter(dataTable.Select("","", DataViewRowState.Deleted));
+				if (isInTransaction)
+				{
+					needsCommit = true;
+				}
+			}
+			catch(Exception exc)
+			{
+				DBMessage = exc.Message + " - Delete failed - table: " + dataTable.TableName;
+			}
+			finally
+			{
+				// dont't do anything
+			}
+
+			return DBMessage;
+		}
+
+		public string InsertIntoTable(ref DataTable dataTable)
+		{
+			string DBMessage;
+			try
+			{
+				DBMessage = "OK";
+				
+				UpdateDataAdapter(dataTable.Select("","", DataViewRowState.Added));
+				if (isInTransaction)
+				{
+					needsCommit = true;
+				}
+			}
+			catch(Exception exc)
+			{
+				DBMessage = exc.Message + " - Insert failed - table: " + dataTable.TableName;
+			}
+			finally
+			{
+				// dont't do anything
+			}
+
+			return DBMessage;
+		}
+
+		
+		public string UpdateTable(ref DataTable dataTable)
+		{
+			string DBMessage;
+			try
+			{
+				DBMessage = "OK";
+				
+				UpdateDataAdapter(dataTable.Select("","", DataViewRowState.ModifiedCurrent));
+				if (isInTransaction)
+				{
+					needsCommit = true;
+				}
+			}
+			catch(Exception exc)
+			{
+				DBMessage = exc.Message + " - Update failed - table: " + dataTable.TableName;
+			}
+			finally
+			{
+				// dont't do anything
+			}
+
+			return DBMessage;
+		}
+
+		/// <summary>
+		/// Runs whatever selectCommand already holds, so parameters added with the NewParameter
+		/// methods stay in place. GetDataSet, by contrast, clears them before setting new SQL.
+		/// </summary>
+		public string GetDataSetForSelectCommand(ref DataSet dataset, string tableName)
+		{
+			string DBMessage;
+			try
+			{
+				DBMessage = "OK";
+
+				// Make sure the transaction is included
+				if (isInTransaction)
+				{
+					selectCommand.Transaction = this.transaction;
+				}
+				else
+				{
+					selectCommand.Transaction = null;
+				}
+
+				// A null tableName fills the adapter's default table mapping. Any other name is
+				// passed on and also added to the error message.
+				if (tableName != null)
+				{
+					FillDataAdapter(dataset, tableName);
+				}
+				else
+				{
+					FillDataAdapter(dataset);
+				}
+			}
+			catch(Exception exc)
+			{
+				if (tableName != null)
+				{
+					DBMessage = exc.Message + " - Table: " + tableName;
+				}
+				else
+				{
+					DBMessage = exc.Message;
+				}
+			}
+			finally
+			{
+				// dont't do anything
+			}
+
+			return DBMessage;
+		}
+
+		public string GetDataSet(ref DataSet dataset, string tableName, string sql)
+		{
+			string DBMessage;
+			try
+			{
+				DBMessage = "OK";
+				selectCommand.Cancel();
+
+				// Make sure the transaction is included
+				if (isInTransaction)
+				{
+					selectCommand.Transaction = this.transaction;
+				}
+				else
+				{
+					selectCommand.Transaction = null;
+				}
+
+				selectCommand.Parameters.Clear();
+				selectCommand.CommandText = TranslateSQL(sql); // transformation
+				
+				if (tableName != null)
+				{
+					FillDataAdapter(dataset, tableName);
+				}
+				else
+				{
+					FillDataAdapter(dataset);
+				}
+			}
+			catch(Exception exc)
+			{
+				if (tableName != null)
+				{
+					DBMessage = exc.Message + " - Table: " + tableName;
+				}
+				else
+				{
+					DBMessage = exc.Message;
+				}
+			}
+			finally
+			{
+				// dont't do anything
+			}
+
+			return DBMessage;
+		}
+		public string GetDataTable(ref DataTable dataTable, string sql)
+		{
+			string DBMessage;
+			try
+			{
+				DBMessage = "OK";
+				selectCommand.Cancel();
+				// Make sure the transaction is included
+				if (isInTransaction)
+				{
+					selectCommand.Transaction = this.transaction;
+				}
+				else
+				{
+					selectCommand.Transaction = null;
+				}
+
+				selectCommand.Parameters.Clear();
+				selectCommand.CommandText = TranslateSQL(sql); // transformation
+
+				FillDataAdapter(dataTable);
+
+			}
+			catch(Exception exc)
+			{
+				DBMessage = exc.Message;
+			}
+			finally
+			{
+				// dont't do anything
+			}
+
+			return DBMessage;
+		}
+
+		public string GetText(string sql, ref string text)
+		{
+			string DBMessage;
+			
+			try
+			{
+				DBMessage = "OK";
+				selectCommand.Cancel();
+				object val;
+
+				// Make sure the transaction is included
+				if (isInTransaction)
+				{
+					selectCommand.Transaction = this.transaction;
+				}
+				else
+				{
+					selectCommand.Transaction = null;
+				}
+
+				selectCommand.Parameters.Clear();
+				selectCommand.CommandText = TranslateSQL(sql); // transformation
+				val = selectCommand.ExecuteScalar();
+				// No row gives "NOTVALID". A NULL column returns DBNull, whose ToString is empty,
+				// so the two cases stay distinguishable.
+				if (val == null)
+				{
+					text = "NOTVALID";
+				}
+				else
+				{
+					text = val.ToString();
+				}
+				DBMessage = "OK";
+			}
+			catch(Exception exc)
+			{
+				DBMessage = exc.Message;
+			}
+			finally
+			{
+				// dont't do anything
+			}
+
+			return DBMessage;
+
+		}
+
+		public string GetDate(string sql, ref string text)
+		{
+			string DBMessage;
+			
+			try
+			{
+				DBMessage = "OK";
+				selectCommand.Cancel();
+				// Make sure the transaction is included
+				if (isInTransaction)
+				{
+					selectCommand.Transaction = this.transaction;
+				}
+				else
+				{
+					selectCommand.Transaction = null;
+				}
+
+				selectCommand.Parameters.Clear();
+				selectCommand.CommandText = TranslateSQL(sql); // transformation
+				// A NULL or missing value makes this cast throw, so the message reports the
+				// failure and text is left unchanged. The output uses the current culture's short
+				// date format.
+				DateTime dateTime = (DateTime)selectCommand.ExecuteScalar();
+				text = dateTime.ToShortDateString();
+				if (text == "")
+				{
+					text = "";
+				}
+				DBMessage = "OK";
+			}
+			catch(Exception exc)
+			{
+				DBMessage = exc.Message;
+			}
+			finally
+			{
+				// dont't do anything
+			}
+
+			return DBMessage;
+
+		}
+
+		public string GetInteger(string sql, ref int number)
+		{
+			string DBMessage;
+			object val;
+
+			try
+			{
+				DBMessage = "OK";
+				number = 0;
+				selectCommand.Cancel();
+				// Make sure the transaction is included
+				if (isInTransaction)
+				{
+					selectCommand.Transaction = this.transaction;
+				}
+				else
+				{
+					selectCommand.Transaction = null;
+				}
+
+				selectCommand.Parameters.Clear();
+				selectCommand.CommandText = TranslateSQL(sql); // transformation
+				val = selectCommand.ExecuteScalar();
+				// A query that returns no row makes ExecuteScalar return null, not DBNull, so
+				// Convert.ToInt32 yields 0 here too. Only a NULL column value takes the else
+				// branch.
+				if (val != DBNull.Value)
+				{
+					number = System.Convert.ToInt32(val);
+				}
+				else
+				{
+					number = 0;
+				}
+
+				DBMessage = "OK";
+			}
+			catch(Exception exc)
+			{
+				DBMessage = exc.Message;
+			}
+			finally
+			{
+				// dont't do anything
+			}
+
+			return DBMessage;
+
+		}
+
+
+		/// <summary>
+		/// Gives the same result as NextSequenceId with "OBJECT".
+		/// </summary>
+		public string NextObjectId(ref int newObjectId)
+		{
+			string DBMessage;
+			try
+			{
+				DBMessage = "OK";
+				if (provider == "MSAccess" || provider == "SQLServer")
+				{
+					// For MSAccess and SQLServer, a stored procedure returns the next value
+					// through an output parameter that is then selected as a scalar. Other
+					// providers read the Oracle-style sequence from dual.
+					DBMessage = GetInteger("DECLARE @CURVAL NUMERIC(38,0) EXECUTE SEQSP_objid_seq @CURVAL OUTPUT SELECT @CURVAL as 'curval'", ref newObjectId);
+				}
+				else
+				{
+					DBMessage = GetInteger("select objid_seq.nextval from dual", ref newObjectId);
+				}
+			}
+			catch(Exception exc)
+			{
+				DBMessage = exc.Message;
+			}
+			finally
+			{
+			}
+			return DBMessage;
+		}
+
+		public string NextSequenceId(ref int newobjectid, string sequenceName)
+		{
+			string DBMessage;
+			try
+			{
+				DBMessage = "OK";
+				if (sequenceName == "DOCUMENT")
+				{
+					if (provider == "MSAccess" || provider == "SQLServer")
+					{
+						DBMessage = GetInteger("DECLARE @CURVAL NUMERIC(38,0) EXECUTE SEQSP_document_seq @CURVAL OUTPUT SELECT @CURVAL as 'curval'", ref newobjectid);
+					}
+					else
+					{
+						DBMessage = GetInteger("select document_seq.nextval from dual", ref newobjectid);
+					}
+				}
+				else if (sequenceName == "IMAGE")
+				{
+					if (provider == "MSAccess" || provider == "SQLServer")
+					{
+						DBMessage = GetInteger("DECLARE @CURVAL NUMERIC(38,0) EXECUTE SEQSP_image_seq @CURVAL OUTPUT SELECT @CURVAL as 'curval'", ref newobjectid);
+					}
+					else
+					{
+						DBMessage = GetInteger("select image_seq.nextval from dual", ref newobjectid);
+					}
+				}
+				else if (sequenceName == "TILSTAVL")
+				{
+					if (provider == "MSAccess" || provider == "SQLServer")
+					{
+						DBMessage = GetInteger("DECLARE @CURVAL NUMERIC(38,0) EXECUTE SEQSP_tilstavl_seq @CURVAL OUTPUT SELECT @CURVAL as 'curval'", ref newobjectid);
+					}
+					else
+					{
+						DBMessage = GetInteger("select tilstavl_seq.nextval from dual", ref newobjectid);
+					}
+				}
+
+				else if (sequenceName == "OBJECT")
+				{
+					if (provider == "MSAccess" || provider == "SQLServer")
+					{
+						DBMessage = GetInteger("DECLARE @CURVAL NUMERIC(38,0) EXECUTE SEQSP_objid_seq @CURVAL OUTPUT SELECT @CURVAL as 'curval'", ref newobjectid);
+					}
+					else
+					{
+						DBMessage = GetInteger("select objid_seq.nextval from dual", ref newobjectid);
+					}
+				}
+				else if (sequenceName == "RESOURCE")
+				{
+					if (provider == "MSAccess" || provider == "SQLServer")
+					{
+						DBMessage = GetInteger("DECLARE @CURVAL NUMERIC(38,0) EXECUTE SEQSP_resid_seq @CURVAL OUTPUT SELECT @CURVAL as 'curval'", ref newobjectid);
+					}
+					else
+					{
+						DBMessage = GetInteger("select resid_seq.nextval from dual", ref newobjectid);
+					}
+				}
+				else if (sequenceName == "MDSKJEMA")
+				{
+					if (provider == "MSAccess" || provider == "SQLServer")
+					{
+						DBMessage = GetInteger("DECLARE @CURVAL NUMERIC(38,0) EXECUTE SEQSP_maledskjema_seq @CURVAL OUTPUT SELECT @CURVAL as 'curval'", ref newobjectid);
+					}
+					else
+					{
+						DBMessage = GetInteger("select maledskjema_seq.nextval from dual", ref newobjectid);
+					}
+				}
+				else if (sequenceName == "MDCHART")
+				{
+					if (provider == "MSAccess" || provider == "SQLServer")
+					{
+						DBMessage = GetInteger("DECLARE @CURVAL NUMERIC(38,0) EXECUTE SEQSP_maledkurver_seq @CURVAL OUTPUT SELECT @CURVAL as 'curval'", ref newobjectid);
+					}
+					else
+					{
+						DBMessage = GetInteger("select maledkurver_seq.nextval from dual", ref newobjectid);
+					}
+				}
+				else if (sequenceName == "GISCONNECT")
+				{
+					if (provider == "MSAccess" || provider == "SQLServer")
+					{
+						DBMessage = GetInteger("DECLARE @CURVAL NUMERIC(38,0) EXECUTE SEQSP_gis_link_seq @CURVAL OUTPUT SELECT @CURVAL as 'curval'", ref newobjectid);
+					}
+					else
+					{
+						DBMessage = GetInteger("select gis_link_seq.nextval from dual", ref newobjectid);
+					}
+				}
+				else if (!IsValidSequenceName(sequenceName))
+				{
+					DBMessage = "Invalid sequence name: " + sequenceName;
+				}
+				else
+				{
+					if (provider == "MSAccess" || provider == "SQLServer")
+					{
+						DBMessage = GetInteger("DECLARE @CURVAL NUMERIC(38,0) EXECUTE SEQSP_" + sequenceName + " @CURVAL OUTPUT SELECT @CURVAL as 'curval'", ref newobjectid);
+					}
+					else
+					{
+						DBMessage = GetInteger("select " + sequenceName + ".nextval from dual", ref newobjectid);
+					}
+				}
+			}
+			catch(Exception exc)
+			{
+				DBMessage = exc.Message;
+			}
+			finally
+			{
+			}
+			return DBMessage;
+		}
+
+		/// <summary>
+		/// Allows only letters, digits and _ . $ #, because the name is concatenated straight into
+		/// SQL below. Null or empty is rejected.
+		/// </summary>
+		private static bool IsValidSequenceName(string sequenceName)
+		{
+			if (string.IsNullOrEmpty(sequenceName))
+			{
+				return false;
+			}
+			foreach (char character in sequenceName)
+			{
+				if (!char.IsLetterOrDigit(character) && character != '_' && character != '.' && character != '$' && character != '#')
+				{
+					return false;
+				}
+			}
+			return true;
+		}
+
+        public string ReadClob(string sql, ref string text)
+        {
+			return "Not in use";
+		}
+
+		/// <summary>
+		/// Streams column 0 of the first row into binaryWriter in 100-byte chunks. Returns
+		/// "NotFound" when the query yields no row; only the first row is read even if more come
+		/// back.
+		/// </summary>
+		public string ReadBlob(string sql, ref BinaryWriter binaryWriter)
+		{
+			IDataReader dataReader = null;
+			IDbCommand dbCommand = null;
+			string DBMessage = "OK";
+			try
+			{
+				dbCommand = CreateNewCommand();
+				dbCommand.CommandText = TranslateSQL(sql); // transformation
+				dbCommand.Connection = conn;
+				if (isInTransaction)
+				{
+					dbCommand.Transaction = this.transaction;
+				}
+
+				// SequentialAccess lets GetBytes read the column in order without buffering the
+				// whole row, so startIndex must only move forward.
+				dataReader = dbCommand.ExecuteReader (CommandBehavior.SequentialAccess);
+
+				if (DBMessage != "OK")
+				{
+					throw (new DatabaseException(DBMessage));
+				}
+
+				bool hasRows = ((System.Data.Common.DbDataReader)dataReader).HasRows;
+
+				if (dataReader.Read())
+				{
+					int bufferSize = 100;
+					byte[] outByte = new byte[bufferSize];
+					long retval;
+					long startIndex = 0;
+					startIndex = 0;
+
+					retval = dataReader.GetBytes(0, startIndex, outByte, 0, bufferSize);
+					// A full chunk means more data may follow. A short read ends the loop, so a
+					// blob of exactly 250 bytes is written as 100 + 100 + 50, and one of exactly
+					// 200 ends with a zero-length write.
+					while (retval == bufferSize)
+					{
+						binaryWriter.Write(outByte);
+						binaryWriter.Flush();
+						startIndex += bufferSize;
+						retval = dataReader.GetBytes(0, startIndex, outByte, 0, bufferSize);
+					}
+					
+					// Writes just the bytes the last GetBytes call returned, so stale data left in
+					// the buffer from the previous chunk is not copied.
+					binaryWriter.Write (outByte, 0, (int)retval);
+					binaryWriter.Flush();				
+				}
+				else
+				{
+					DBMessage = "NotFound";
+				}
+
+				if (!dataReader.IsClosed) dataReader.Close();
+				
+			}
+			catch( DatabaseException dbe )
+			{
+				if (dataReader != null && !dataReader.IsClosed) dataReader.Close();
+				DBMessage = dbe.DatabaseMessage;
+			}
+			catch(Exception exc)
+			{
+				if (dataReader != null && !dataReader.IsClosed) dataReader.Close();
+				DBMessage = exc.Message;
+			}
+			finally
+			{
+				if (dataReader != null && !dataReader.IsClosed) dataReader.Close();
+				if (dataReader != null) 
+				{
+					// The reader came from dbCommand, not selectCommand, yet selectCommand is
+					// cancelled here as well whenever a reader was opened.
+					selectCommand.Cancel();
+					dataReader.Dispose();
+					dataReader = null;
+				}
+				if (dbCommand != null)
+				{
+					dbCommand.Dispose();
+					dbCommand = null;
+				}
+			}
+
+			return DBMessage;
+		}
+		
+		/// <summary>
+		/// Get a datareader. Use it with only for blob or clob
+		/// </summary>
+		public string GetDataReader(string sql, ref IDataReader dataReader)
+		{
+			IDbCommand dbCommand = null;
+			string DBMessage = "OK";
+			try
+			{
+				dbCommand = CreateNewCommand();
+				dbCommand.CommandText = TranslateSQL(sql); // transformation
+				dbCommand.Connection = conn;
+				if (isInTransaction)
+				{
+					dbCommand.Transaction = this.transaction;
+				}
+
+				dataReader = dbCommand.ExecuteReader (CommandBehavior.SequentialAccess);
+
+			}
+			catch(Exception exc)
+			{
+				DBMessage = exc.Message;
+				if (dataReader != null && !dataReader.IsClosed) dataReader.Close();
+			}
+
+			return DBMessage;
+		}
+
+		/// <summary>
+		/// Only the connection is closed; the cached commands and any open transaction are not
+		/// disposed here.
+		/// </summary>
+		public void Dispose()
+		{
+			conn.Close();
+			conn.Dispose();
+		}
+	}
+
+	/// <summary>
+	/// These are process-wide static values shared by every connection in the AppDomain.
+	/// </summary>
+	public class ActiveDatabase
+	{
+		public static string CurrentUser;
+		public static string CurrentDB;
+		public static string ConfPrefix = "";
+		public static DatabaseHandler databaseHandler;
+		public static string ConnectionString;
+	}
+}

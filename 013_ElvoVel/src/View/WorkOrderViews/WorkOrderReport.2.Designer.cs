@@ -1,0 +1,625 @@
+namespace ElvoVel.View.WorkOrderViews
+{
+    using System;
+    using System.ComponentModel;
+    using System.Drawing;
+    using System.Data;
+    using DevExpress.XtraReports;
+    using DevExpress.XtraReports.UI;
+    using DevExpress.XtraPrinting;
+    using DevExpress.XtraPrinting.BarCode;
+    using DevExpress.Utils;
+    using DevExpress.XtraPrinting.Drawing;
+    
+    public partial class WorkOrderReport : DevExpress.XtraReports.UI.XtraReport, BaseReport.IReportView
+    {
+        #region Component Designer generated code
+        /// <summary> 
+        /// Required method for Designer support - do not modify 
+        /// the contents of this method with the code editor.
+        /// </summary>
+        private void InitializeComponentPart3() {
+            ComponentResourceManager resources = new ComponentResourceManager(typeof (WorkOrderReport));
+            WorkOrderTasks_ExecutedBy.Weight = 0.40800073269280246;
+            Arbeidsbeskrivelse.Bands.AddRange(new Band[] {Detail6, ReportHeader13});
+            Arbeidsbeskrivelse.Dpi = 100F;
+
+            Arbeidsbeskrivelse.Expanded = false;
+            Arbeidsbeskrivelse.FormattingRules.Add(hideEmptyWorkDescription);
+            Arbeidsbeskrivelse.Level = 6;
+            Arbeidsbeskrivelse.Name = "Arbeidsbeskrivelse";
+            Detail6.Controls.AddRange(new XRControl[] {xrRichText1});
+            Detail6.Dpi = 100F;
+            Detail6.HeightF = 25F;
+            Detail6.Name = "Detail6";
+            xrRichText1.DataBindings.AddRange(new XRBinding[]
+                {new XRBinding("Rtf", null, "WorkDescription")});
+            xrRichText1.Dpi = 100F;
+            xrRichText1.Font = new Font("Arial", 9F, FontStyle.Regular, GraphicsUnit.Point, 0);
+            xrRichText1.LocationFloat = new PointFloat(0F, 0F);
+            xrRichText1.Name = "xrRichText1";
+            xrRichText1.Padding = new PaddingInfo(2, 2, 0, 0, 100F);
+            xrRichText1.SerializableRtfString = resources.GetString("xrRichText1.SerializableRtfString");
+            xrRichText1.SizeF = new SizeF(625F, 25F);
+            xrRichText1.StyleName = "Default";
+            ReportHeader13.Controls.AddRange(new XRControl[] {WorkOrderWorkDescription});
+            ReportHeader13.Dpi = 100F;
+            ReportHeader13.HeightF = 118F;
+            ReportHeader13.Name = "ReportHeader13";
+            WorkOrderWorkDescription.BackColor = Color.FromArgb(28, 43, 57);
+            WorkOrderWorkDescription.BorderColor = Color.Black;
+            WorkOrderWorkDescription.DataBindings.AddRange(new XRBinding[]
+                {new XRBinding("Text", null, "WorkDescriptionHeader")});
+            WorkOrderWorkDescription.Dpi = 100F;
+            WorkOrderWorkDescription.Font = new Font("Arial", 14F, FontStyle.Bold);
+            WorkOrderWorkDescription.ForeColor = Color.White;
+            WorkOrderWorkDescription.KeepTogether = true;
+            WorkOrderWorkDescription.LocationFloat = new PointFloat(0F, 75F);
+            WorkOrderWorkDescription.Name = "WorkOrderWorkDescription";
+            WorkOrderWorkDescription.Padding = new PaddingInfo(2, 2, 2, 0, 100F);
+            WorkOrderWorkDescription.SizeF = new SizeF(625F, 30.00001F);
+            WorkOrderWorkDescription.StyleName = "SubReportHeader";
+            WorkOrderWorkDescription.Text = "Arbeidsbeskrivelse";
+            hideEmptyWorkDescription.Condition = "IsNullOrEmpty([WorkDescription])";
+            hideEmptyWorkDescription.Formatting.Visible = DevExpress.Utils.DefaultBoolean.False;
+            hideEmptyWorkDescription.Name = "hideEmptyWorkDescription";
+            HMS.Bands.AddRange(new Band[] {Detail7, ReportHeader15});
+            HMS.Dpi = 100F;
+
+            HMS.Expanded = false;
+            HMS.FormattingRules.Add(hideEmptyHSE);
+            HMS.Level = 8;
+            HMS.Name = "HMS";
+            Detail7.Controls.AddRange(new XRControl[] {xrRichText2});
+            Detail7.Dpi = 100F;
+            Detail7.HeightF = 25F;
+            Detail7.Name = "Detail7";
+            xrRichText2.DataBindings.AddRange(new XRBinding[]
+                {new XRBinding("Rtf", null, "HESText")});
+            xrRichText2.Dpi = 100F;
+            xrRichText2.Font = new Font("Arial", 9F, FontStyle.Regular, GraphicsUnit.Point, 0);
+            xrRichText2.LocationFloat = new PointFloat(0F, 0F);
+            xrRichText2.Name = "xrRichText2";
+            xrRichText2.Padding = new PaddingInfo(2, 2, 0, 0, 100F);
+            xrRichText2.SerializableRtfString = resources.GetString("xrRichText2.SerializableRtfString");
+            xrRichText2.SizeF = new SizeF(625F, 25F);
+            xrRichText2.StyleName = "Default";
+            ReportHeader15.Controls.AddRange(new XRControl[] {WorkOrderHSE});
+            ReportHeader15.Dpi = 100F;
+            ReportHeader15.HeightF = 118F;
+            ReportHeader15.Name = "ReportHeader15";
+            WorkOrderHSE.BackColor = Color.FromArgb(28, 43, 57);
+            WorkOrderHSE.BorderColor = Color.Black;
+            WorkOrderHSE.Dpi = 100F;
+            WorkOrderHSE.Font = new Font("Arial", 14F, FontStyle.Bold);
+            WorkOrderHSE.ForeColor = Color.White;
+            WorkOrderHSE.KeepTogether = true;
+            WorkOrderHSE.LocationFloat = new PointFloat(0F, 75F);
+            WorkOrderHSE.Name = "WorkOrderHSE";
+            WorkOrderHSE.Padding = new PaddingInfo(2, 2, 2, 0, 100F);
+            WorkOrderHSE.SizeF = new SizeF(625F, 30.00001F);
+            WorkOrderHSE.StyleName = "SubReportHeader";
+            WorkOrderHSE.Text = "HMS";
+            hideEmptyHSE.Condition = "IsNullOrEmpty([HESText])";
+            hideEmptyHSE.Formatting.Visible = DevExpress.Utils.DefaultBoolean.False;
+            hideEmptyHSE.Name = "hideEmptyHSE";
+            Bestillingsbeskrivelse.Bands.AddRange(new Band[] {Detail8, ReportHeader12});
+            Bestillingsbeskrivelse.Dpi = 100F;
+
+            Bestillingsbeskrivelse.Expanded = false;
+            Bestillingsbeskrivelse.FormattingRules.Add(hideEmptyStandardDescription);
+            Bestillingsbeskrivelse.Level = 5;
+            Bestillingsbeskrivelse.Name = "Bestillingsbeskrivelse";
+            Detail8.Controls.AddRange(new XRControl[] {xrRichText3});
+            Detail8.Dpi = 100F;
+            Detail8.HeightF = 25F;
+            Detail8.Name = "Detail8";
+            xrRichText3.DataBindings.AddRange(new XRBinding[]
+                {new XRBinding("Rtf", null, "StandardDescription")});
+            xrRichText3.Dpi = 100F;
+            xrRichText3.Font = new Font("Arial", 9F, FontStyle.Regular, GraphicsUnit.Point, 0);
+            xrRichText3.LocationFloat = new PointFloat(0F, 0F);
+            xrRichText3.Name = "xrRichText3";
+            xrRichText3.Padding = new PaddingInfo(2, 2, 0, 0, 100F);
+            xrRichText3.SerializableRtfString = resources.GetString("xrRichText3.SerializableRtfString");
+            xrRichText3.SizeF = new SizeF(625F, 25F);
+            xrRichText3.StyleName = "Default";
+            ReportHeader12.Controls.AddRange(new XRControl[] {WorkOrderStandardDescription});
+            ReportHeader12.Dpi = 100F;
+            ReportHeader12.HeightF = 118F;
+            ReportHeader12.Name = "ReportHeader12";
+            WorkOrderStandardDescription.BackColor = Color.FromArgb(28, 43, 57);
+            WorkOrderStandardDescription.BorderColor = Color.Black;
+            WorkOrderStandardDescription.DataBindings.AddRange(new XRBinding[]
+                {new XRBinding("Text", null, "StandardDescriptionHeader")});
+            WorkOrderStandardDescription.Dpi = 100F;
+            WorkOrderStandardDescription.Font = new Font("Arial", 14F, FontStyle.Bold);
+            WorkOrderStandardDescription.ForeColor = Color.White;
+            WorkOrderStandardDescription.KeepTogether = true;
+            WorkOrderStandardDescription.LocationFloat = new PointFloat(0F, 75F);
+            WorkOrderStandardDescription.Name = "WorkOrderStandardDescription";
+            WorkOrderStandardDescription.Padding = new PaddingInfo(2, 2, 2, 0, 100F);
+            WorkOrderStandardDescription.SizeF = new SizeF(625F, 30.00001F);
+            WorkOrderStandardDescription.StyleName = "SubReportHeader";
+            WorkOrderStandardDescription.Text = "Bestillingsbeskrivelse";
+            hideEmptyStandardDescription.Condition = "IsNullOrEmpty([StandardDescription])";
+            hideEmptyStandardDescription.Formatting.Visible = DevExpress.Utils.DefaultBoolean.False;
+            hideEmptyStandardDescription.Name = "hideEmptyStandardDescription";
+            Huskeliste.Bands.AddRange(new Band[] {Detail11, ReportHeader11});
+            Huskeliste.Dpi = 100F;
+
+            Huskeliste.Expanded = false;
+            Huskeliste.FormattingRules.Add(hideEmptyReminder);
+            Huskeliste.Level = 4;
+            Huskeliste.Name = "Huskeliste";
+            Detail11.Controls.AddRange(new XRControl[] {xrLabel23});
+            Detail11.Dpi = 100F;
+            Detail11.HeightF = 25F;
+            Detail11.Name = "Detail11";
+            xrLabel23.DataBindings.AddRange(new XRBinding[]
+                {new XRBinding("Text", null, "ReminderText")});
+            xrLabel23.Dpi = 100F;
+            xrLabel23.Font = new Font("Arial", 9F);
+            xrLabel23.LocationFloat = new PointFloat(0F, 0F);
+            xrLabel23.Multiline = true;
+            xrLabel23.Name = "xrLabel23";
+            xrLabel23.Padding = new PaddingInfo(2, 2, 0, 0, 100F);
+            xrLabel23.SizeF = new SizeF(625F, 25F);
+            xrLabel23.StyleName = "Default";
+            ReportHeader11.Controls.AddRange(new XRControl[] {WorkOrderReminder});
+            ReportHeader11.Dpi = 100F;
+            ReportHeader11.HeightF = 118F;
+            ReportHeader11.Name = "ReportHeader11";
+            WorkOrderReminder.BackColor = Color.FromArgb(28, 43, 57);
+            WorkOrderReminder.BorderColor = Color.Black;
+            WorkOrderReminder.Dpi = 100F;
+            WorkOrderReminder.Font = new Font("Arial", 14F, FontStyle.Bold);
+            WorkOrderReminder.ForeColor = Color.White;
+            WorkOrderReminder.KeepTogether = true;
+            WorkOrderReminder.LocationFloat = new PointFloat(0F, 75F);
+            WorkOrderReminder.Name = "WorkOrderReminder";
+            WorkOrderReminder.Padding = new PaddingInfo(2, 2, 2, 0, 100F);
+            WorkOrderReminder.SizeF = new SizeF(625F, 30.00001F);
+            WorkOrderReminder.StyleName = "SubReportHeader";
+            WorkOrderReminder.Text = "Huskeliste";
+            hideEmptyReminder.Condition = "IsNullOrEmpty([ReminderText])";
+            hideEmptyReminder.Formatting.Visible = DevExpress.Utils.DefaultBoolean.False;
+            hideEmptyReminder.Name = "hideEmptyReminder";
+            OddTableRow.BackColor = Color.FromArgb(224, 224, 212);
+            OddTableRow.Name = "OddTableRow";
+            OddTableRow.Padding = new PaddingInfo(2, 2, 2, 2, 100F);
+            OddTableRow.TextAlignment = TextAlignment.MiddleLeft;
+            SJA.Bands.AddRange(new Band[] {Detail12, ReportHeader7, GroupHeader1, GroupHeader2});
+            SJA.DataMember = "JSAItems";
+            SJA.DataSource = this.objectDataSource1;
+            SJA.Dpi = 100F;
+
+            SJA.Expanded = false;
+            SJA.FormattingRules.Add(hideEmptySJA);
+            SJA.Level = 11;
+            SJA.Name = "SJA";
+            Detail12.Controls.AddRange(new XRControl[] {xrTable28});
+            Detail12.Dpi = 100F;
+            Detail12.FormattingRules.Add(HideEmptySJAItems);
+            Detail12.HeightF = 25F;
+            Detail12.KeepTogether = true;
+            Detail12.Name = "Detail12";
+            xrTable28.Dpi = 100F;
+            xrTable28.EvenStyleName = "EvenTableRow";
+            xrTable28.LocationFloat = new PointFloat(0F, 0F);
+            xrTable28.Name = "xrTable28";
+            xrTable28.OddStyleName = "OddTableRow";
+            xrTable28.Rows.AddRange(new XRTableRow[] {this.xrTableRow47});
+            xrTable28.SizeF = new SizeF(625F, 25F);
+            this.xrTableRow47.Cells.AddRange(new XRTableCell[]
+                {this.xrTableCell207, this.xrTableCell11, this.xrTableCell210, this.xrTableCell208, this.xrTableCell209});
+            this.xrTableRow47.Dpi = 100F;
+            this.xrTableRow47.Name = "xrTableRow47";
+            this.xrTableRow47.Weight = 1;
+            this.xrTableCell207.DataBindings.AddRange(new XRBinding[]
+                {new XRBinding("Text", null, "JSAItems.JSAItemDescription")});
+            this.xrTableCell207.Dpi = 100F;
+            this.xrTableCell207.Name = "xrTableCell207";
+            this.xrTableCell207.Text = "xrTableCell207";
+            this.xrTableCell207.Weight = 0.9959999801094884;
+            this.xrTableCell11.DataBindings.AddRange(new XRBinding[]
+                {new XRBinding("Text", null, "JSAItems.JSAId")});
+            this.xrTableCell11.Dpi = 100F;
+            this.xrTableCell11.Name = "xrTableCell11";
+            this.xrTableCell11.Text = "xrTableCell11";
+            this.xrTableCell11.Weight = 0.3599999997423977;
+            this.xrTableCell210.DataBindings.AddRange(new XRBinding[]
+                {new XRBinding("Text", null, "JSAItems.JSAAnswer")});
+            this.xrTableCell210.Dpi = 100F;
+            this.xrTableCell210.Name = "xrTableCell210";
+            this.xrTableCell210.Text = "xrTableCell210";
+            this.xrTableCell210.Weight = 0.28799999974239765;
+            this.xrTableCell208.DataBindings.AddRange(new XRBinding[]
+                {new XRBinding("Text", null, "JSAItems.JSARiskDescription")});
+            this.xrTableCell208.Dpi = 100F;
+            this.xrTableCell208.Name = "xrTableCell208";
+            this.xrTableCell208.Text = "xrTableCell208";
+            this.xrTableCell208.Weight = 0.678000020276103;
+            this.xrTableCell209.DataBindings.AddRange(new XRBinding[]
+                {new XRBinding("Text", null, "JSAItems.JSAActionDescription")});
+            this.xrTableCell209.Dpi = 100F;
+            this.xrTableCell209.Name = "xrTableCell209";
+            this.xrTableCell209.Text = "xrTableCell209";
+            this.xrTableCell209.Weight = 0.6780000001296129;
+            this.HideEmptySJAItems.Condition = " [JSAItems].Count() == 0";
+            this.HideEmptySJAItems.Formatting.Visible = DevExpress.Utils.DefaultBoolean.False;
+            this.HideEmptySJAItems.Name = "HideEmptySJAItems";
+            ReportHeader7.Controls.AddRange(new XRControl[] {WorkOrderSJA});
+            ReportHeader7.Dpi = 100F;
+            ReportHeader7.HeightF = 118F;
+            ReportHeader7.Name = "ReportHeader7";
+            WorkOrderSJA.BackColor = Color.FromArgb(28, 43, 57);
+            WorkOrderSJA.Dpi = 100F;
+            WorkOrderSJA.Font = new Font("Arial", 14F, FontStyle.Bold, GraphicsUnit.Point, 0);
+            WorkOrderSJA.ForeColor = Color.White;
+            WorkOrderSJA.KeepTogether = true;
+            WorkOrderSJA.LocationFloat = new PointFloat(0F, 75F);
+            WorkOrderSJA.Name = "WorkOrderSJA";
+            WorkOrderSJA.Padding = new PaddingInfo(2, 2, 2, 0, 100F);
+            WorkOrderSJA.SizeF = new SizeF(625F, 30.00001F);
+            WorkOrderSJA.StyleName = "SubReportHeader";
+            WorkOrderSJA.Text = "Sikker jobbanalyse";
+            GroupHeader1.Controls.AddRange(new XRControl[] {xrTable24});
+            GroupHeader1.Dpi = 100F;
+            GroupHeader1.FormattingRules.Add(HideEmptySJAItems);
+            GroupHeader1.HeightF = 37.5F;
+            GroupHeader1.KeepTogether = true;
+            GroupHeader1.Name = "GroupHeader1";
+            xrTable24.Dpi = 100F;
+            xrTable24.LocationFloat = new PointFloat(0F, 12.5F);
+            xrTable24.Name = "xrTable24";
+            xrTable24.Rows.AddRange(new XRTableRow[] {this.xrTableRow6});
+            xrTable24.SizeF = new SizeF(625.0002F, 25F);
+            xrTable24.StyleName = "TableHeader";
+            this.xrTableRow6.Cells.AddRange(new XRTableCell[]
+                {this.WorkOrderSJA_Description, this.WorkOrderSJA_AnalysisNumber, this.WorkOrderSJA_Answer, this.WorkOrderSJA_Risk, this.WorkOrderSJA_Action});
+            this.xrTableRow6.Dpi = 100F;
+            this.xrTableRow6.Name = "xrTableRow6";
+            this.xrTableRow6.Weight = 1;
+            this.WorkOrderSJA_Description.Dpi = 100F;
+            this.WorkOrderSJA_Description.Name = "WorkOrderSJA_Description";
+            this.WorkOrderSJA_Description.Text = "Arbeidsordre";
+            this.WorkOrderSJA_Description.Weight = 0.9959997598755568;
+            this.WorkOrderSJA_AnalysisNumber.Dpi = 100F;
+            this.WorkOrderSJA_AnalysisNumber.Name = "WorkOrderSJA_AnalysisNumber";
+            this.WorkOrderSJA_AnalysisNumber.Text = "Analyse nr.";
+            this.WorkOrderSJA_AnalysisNumber.Weight = 0.3599999071333839;
+            this.WorkOrderSJA_Answer.Dpi = 100F;
+            this.WorkOrderSJA_Answer.Name = "WorkOrderSJA_Answer";
+            this.WorkOrderSJA_Answer.Text = "Svar";
+            this.WorkOrderSJA_Answer.Weight = 0.28799994365722326;
+            this.WorkOrderSJA_Risk.Dpi = 100F;
+            this.WorkOrderSJA_Risk.Name = "WorkOrderSJA_Risk";
+            this.WorkOrderSJA_Risk.Text = "Risiko";
+            this.WorkOrderSJA_Risk.Weight = 0.6779998393931419;
+            this.WorkOrderSJA_Action.Dpi = 100F;
+            this.WorkOrderSJA_Action.Name = "WorkOrderSJA_Action";
+            this.WorkOrderSJA_Action.Text = "Tiltak";
+            this.WorkOrderSJA_Action.Weight = 0.678000669959333;
+            GroupHeader2.Controls.AddRange(new XRControl[] {xrTable20});
+            GroupHeader2.Dpi = 100F;
+            GroupHeader2.HeightF = 200F;
+            GroupHeader2.Level = 1;
+            GroupHeader2.Name = "GroupHeader2";
+            xrTable20.Dpi = 100F;
+            xrTable20.LocationFloat = new PointFloat(0F, 0F);
+            xrTable20.Name = "xrTable20";
+            xrTable20.Padding = new PaddingInfo(2, 2, 0, 0, 100F);
+            xrTable20.Rows.AddRange(new XRTableRow[] {this.xrTableRow54, this.xrTableRow53, this.xrTableRow32, this.xrTableRow31, this.xrTableRow30, this.xrTableRow27, this.xrTableRow28, this.xrTableRow29});
+            xrTable20.SizeF = new SizeF(624.9999F, 200F);
+            xrTable20.StylePriority.UsePadding = false;
+            this.xrTableRow54.Cells.AddRange(new XRTableCell[]
+                {this.WorkOrderSJA_Comments, this.xrTableCell229});
+            this.xrTableRow54.Dpi = 100F;
+            this.xrTableRow54.Name = "xrTableRow54";
+            this.xrTableRow54.Padding = new PaddingInfo(0, 0, 0, 0, 100F);
+            this.xrTableRow54.StylePriority.UsePadding = false;
+            this.xrTableRow54.Weight = 1;
+            this.WorkOrderSJA_Comments.Dpi = 100F;
+            this.WorkOrderSJA_Comments.Font = new Font("Arial", 9F, FontStyle.Bold);
+            this.WorkOrderSJA_Comments.Name = "WorkOrderSJA_Comments";
+            this.WorkOrderSJA_Comments.StyleName = "TableLabel";
+            this.WorkOrderSJA_Comments.Text = "Kommentar:";
+            this.WorkOrderSJA_Comments.Weight = 0.7927957874325228;
+            this.xrTableCell229.DataBindings.AddRange(new XRBinding[]
+                {new XRBinding("Text", null, "JSAComments")});
+            this.xrTableCell229.Dpi = 100F;
+            this.xrTableCell229.Font = new Font("Arial", 9F);
+            this.xrTableCell229.Name = "xrTableCell229";
+            this.xrTableCell229.StyleName = "Default";
+            this.xrTableCell229.Weight = 2.510519406161688;
+            this.xrTableRow53.Cells.AddRange(new XRTableCell[]
+                {this.WorkOrderSJA_Participants, this.xrTableCell225});
+            this.xrTableRow53.Dpi = 100F;
+            this.xrTableRow53.Name = "xrTableRow53";
+            this.xrTableRow53.Padding = new PaddingInfo(0, 0, 0, 0, 100F);
+            this.xrTableRow53.StylePriority.UsePadding = false;
+            this.xrTableRow53.Weight = 1;
+            this.WorkOrderSJA_Participants.Dpi = 100F;
+            this.WorkOrderSJA_Participants.Font = new Font("Arial", 9F, FontStyle.Bold);
+            this.WorkOrderSJA_Participants.Name = "WorkOrderSJA_Participants";
+            this.WorkOrderSJA_Participants.StyleName = "TableLabel";
+            this.WorkOrderSJA_Participants.Text = "Deltakere ved analysen:";
+            this.WorkOrderSJA_Participants.Weight = 0.7927957874325228;
+            this.xrTableCell225.DataBindings.AddRange(new XRBinding[]
+                {new XRBinding("Text", null, "JSAPartipicents")});
+            this.xrTableCell225.Dpi = 100F;
+            this.xrTableCell225.Font = new Font("Arial", 9F);
+            this.xrTableCell225.Name = "xrTableCell225";
+            this.xrTableCell225.StyleName = "Default";
+            this.xrTableCell225.Weight = 2.510519406161688;
+            this.xrTableRow32.Cells.AddRange(new XRTableCell[]
+                {this.WorkOrderSJA_ChangedBy, this.xrTableCell152});
+            this.xrTableRow32.Dpi = 100F;
+            this.xrTableRow32.Name = "xrTableRow32";
+            this.xrTableRow32.Padding = new PaddingInfo(0, 0, 0, 0, 100F);
+            this.xrTableRow32.StylePriority.UsePadding = false;
+            this.xrTableRow32.Weight = 1;
+            this.WorkOrderSJA_ChangedBy.Dpi = 100F;
+            this.WorkOrderSJA_ChangedBy.Font = new Font("Arial", 9F, FontStyle.Bold);
+            this.WorkOrderSJA_ChangedBy.Name = "WorkOrderSJA_ChangedBy";
+            this.WorkOrderSJA_ChangedBy.StyleName = "TableLabel";
+            this.WorkOrderSJA_ChangedBy.Text = "SJA endret av:";
+            this.WorkOrderSJA_ChangedBy.Weight = 0.7927957874325228;
+            this.xrTableCell152.DataBindings.AddRange(new XRBinding[]
+                {new XRBinding("Text", null, "JSAChangedBy")});
+            this.xrTableCell152.Dpi = 100F;
+            this.xrTableCell152.Font = new Font("Arial", 9F);
+            this.xrTableCell152.Name = "xrTableCell152";
+            this.xrTableCell152.StyleName = "Default";
+            this.xrTableCell152.Weight = 2.510519406161688;
+            this.xrTableRow31.Cells.AddRange(new XRTableCell[]
+                {this.WorkOrderSJA_ChangedDate, this.xrTableCell150});
+            this.xrTableRow31.Dpi = 100F;
+            this.xrTableRow31.Name = "xrTableRow31";
+            this.xrTableRow31.Padding = new PaddingInfo(0, 0, 0, 0, 100F);
+            this.xrTableRow31.StylePriority.UsePadding = false;
+            this.xrTableRow31.Weight = 1;
+            this.WorkOrderSJA_ChangedDate.Dpi = 100F;
+            this.WorkOrderSJA_ChangedDate.Font = new Font("Arial", 9F, FontStyle.Bold);
+            this.WorkOrderSJA_ChangedDate.Name = "WorkOrderSJA_ChangedDate";
+            this.WorkOrderSJA_ChangedDate.StyleName = "TableLabel";
+            this.WorkOrderSJA_ChangedDate.Text = "SJA endret dato:";
+            this.WorkOrderSJA_ChangedDate.Weight = 0.7927957874325228;
+            this.xrTableCell150.DataBindings.AddRange(new XRBinding[]
+                {new XRBinding("Text", null, "JSAChangedDate", "{0:d}")});
+            this.xrTableCell150.Dpi = 100F;
+            this.xrTableCell150.Font = new Font("Arial", 9F);
+            this.xrTableCell150.Name = "xrTableCell150";
+            this.xrTableCell150.StyleName = "Default";
+            this.xrTableCell150.Weight = 2.510519406161688;
+            this.xrTableRow30.Cells.AddRange(new XRTableCell[]
+                {this.WorkOrderSJA_ApprovedText, this.xrTableCell148});
+            this.xrTableRow30.Dpi = 100F;
+            this.xrTableRow30.Name = "xrTableRow30";
+            this.xrTableRow30.Padding = new PaddingInfo(0, 0, 0, 0, 100F);
+            this.xrTableRow30.StylePriority.UsePadding = false;
+            this.xrTableRow30.Weight = 1;
+            this.WorkOrderSJA_ApprovedText.Dpi = 100F;
+            this.WorkOrderSJA_ApprovedText.Font = new Font("Arial", 9F, FontStyle.Bold);
+            this.WorkOrderSJA_ApprovedText.Name = "WorkOrderSJA_ApprovedText";
+            this.WorkOrderSJA_ApprovedText.StyleName = "TableLabel";
+            this.WorkOrderSJA_ApprovedText.Text = "Godkjent:";
+            this.WorkOrderSJA_ApprovedText.Weight = 0.7927957874325228;
+            this.xrTableCell148.DataBindings.AddRange(new XRBinding[]
+                {new XRBinding("Text", null, "JSAApprovedText")});
+            this.xrTableCell148.Dpi = 100F;
+            this.xrTableCell148.Font = new Font("Arial", 9F);
+            this.xrTableCell148.Name = "xrTableCell148";
+            this.xrTableCell148.StyleName = "Default";
+            this.xrTableCell148.Weight = 2.510519406161688;
+            this.xrTableRow27.Cells.AddRange(new XRTableCell[]
+                {this.WorkOrderSJA_ApprovedBy, this.xrTableCell142});
+            this.xrTableRow27.Dpi = 100F;
+            this.xrTableRow27.Name = "xrTableRow27";
+            this.xrTableRow27.Padding = new PaddingInfo(0, 0, 0, 0, 100F);
+            this.xrTableRow27.StylePriority.UsePadding = false;
+            this.xrTableRow27.Weight = 1;
+            this.WorkOrderSJA_ApprovedBy.Dpi = 100F;
+            this.WorkOrderSJA_ApprovedBy.Font = new Font("Arial", 9F, FontStyle.Bold);
+            this.WorkOrderSJA_ApprovedBy.Name = "WorkOrderSJA_ApprovedBy";
+            this.WorkOrderSJA_ApprovedBy.StyleName = "TableLabel";
+            this.WorkOrderSJA_ApprovedBy.Text = "Godkjent av:";
+            this.WorkOrderSJA_ApprovedBy.Weight = 0.7927957874325228;
+            this.xrTableCell142.DataBindings.AddRange(new XRBinding[]
+                {new XRBinding("Text", null, "JSAApprovedBy")});
+            this.xrTableCell142.Dpi = 100F;
+            this.xrTableCell142.Font = new Font("Arial", 9F);
+            this.xrTableCell142.Name = "xrTableCell142";
+            this.xrTableCell142.StyleName = "Default";
+            this.xrTableCell142.Weight = 2.510519406161688;
+            this.xrTableRow28.Cells.AddRange(new XRTableCell[]
+                {this.WorkOrderSJA_ApprovedId, this.xrTableCell144});
+            this.xrTableRow28.Dpi = 100F;
+            this.xrTableRow28.Name = "xrTableRow28";
+            this.xrTableRow28.Padding = new PaddingInfo(0, 0, 0, 0, 100F);
+            this.xrTableRow28.StylePriority.UsePadding = false;
+            this.xrTableRow28.Weight = 1.0000000000000002;
+            this.WorkOrderSJA_ApprovedId.Dpi = 100F;
+            this.WorkOrderSJA_ApprovedId.Font = new Font("Arial", 9F, FontStyle.Bold);
+            this.WorkOrderSJA_ApprovedId.Name = "WorkOrderSJA_ApprovedId";
+            this.WorkOrderSJA_ApprovedId.StyleName = "TableLabel";
+            this.WorkOrderSJA_ApprovedId.Text = "Godkjent av:";
+            this.WorkOrderSJA_ApprovedId.Weight = 0.7927957874325228;
+            this.xrTableCell144.DataBindings.AddRange(new XRBinding[]
+                {new XRBinding("Text", null, "JSAApprovedId")});
+            this.xrTableCell144.Dpi = 100F;
+            this.xrTableCell144.Font = new Font("Arial", 9F);
+            this.xrTableCell144.Name = "xrTableCell144";
+            this.xrTableCell144.StyleName = "Default";
+            this.xrTableCell144.Weight = 2.510519406161688;
+            this.xrTableRow29.Cells.AddRange(new XRTableCell[]
+                {this.WorkOrderSJA_ApprovedDate, this.xrTableCell146});
+            this.xrTableRow29.Dpi = 100F;
+            this.xrTableRow29.Name = "xrTableRow29";
+            this.xrTableRow29.Padding = new PaddingInfo(0, 0, 0, 0, 100F);
+            this.xrTableRow29.StylePriority.UsePadding = false;
+            this.xrTableRow29.Weight = 1;
+            this.WorkOrderSJA_ApprovedDate.Dpi = 100F;
+            this.WorkOrderSJA_ApprovedDate.Font = new Font("Arial", 9F, FontStyle.Bold);
+            this.WorkOrderSJA_ApprovedDate.Name = "WorkOrderSJA_ApprovedDate";
+            this.WorkOrderSJA_ApprovedDate.StyleName = "TableLabel";
+            this.WorkOrderSJA_ApprovedDate.Text = "Godkjent dato:";
+            this.WorkOrderSJA_ApprovedDate.Weight = 0.7927957874325228;
+            this.xrTableCell146.DataBindings.AddRange(new XRBinding[]
+                {new XRBinding("Text", null, "JSAApprovedDate", "{0:d}")});
+            this.xrTableCell146.Dpi = 100F;
+            this.xrTableCell146.Font = new Font("Arial", 9F);
+            this.xrTableCell146.Name = "xrTableCell146";
+            this.xrTableCell146.StyleName = "Default";
+            this.xrTableCell146.Weight = 2.510519406161688;
+            this.hideEmptySJA.Condition = "![PerformJSA] || (IsNullOrEmpty([JSAComments]) && IsNullOrEmpty([JSAPartipicents]) && IsNullOrEmpty([JSAApprovedBy]) && ![JSAApproved] && [JSAItems].Count() == 0)";
+            this.hideEmptySJA.Formatting.Visible = DevExpress.Utils.DefaultBoolean.False;
+            this.hideEmptySJA.Name = "hideEmptySJA";
+            this.hide.Condition = "True";
+            this.hide.Formatting.Visible = DevExpress.Utils.DefaultBoolean.False;
+            this.hide.Name = "hide";
+            Personer.Bands.AddRange(new Band[] {Detail16, GroupHeader5, ReportHeader16});
+            Personer.DataMember = "Persons";
+            Personer.DataSource = this.objectDataSource1;
+            Personer.Dpi = 100F;
+
+            Personer.Expanded = false;
+            Personer.Level = 9;
+            Personer.Name = "Personer";
+            Personer.ReportPrintOptions.PrintOnEmptyDataSource = false;
+            Detail16.Controls.AddRange(new XRControl[] {xrTable5});
+            Detail16.Dpi = 100F;
+            Detail16.HeightF = 50F;
+            Detail16.KeepTogether = true;
+            Detail16.Name = "Detail16";
+            xrTable5.Dpi = 100F;
+            xrTable5.EvenStyleName = "EvenTableRow";
+            xrTable5.LocationFloat = new PointFloat(0F, 0F);
+            xrTable5.Name = "xrTable5";
+            xrTable5.OddStyleName = "OddTableRow";
+            xrTable5.Rows.AddRange(new XRTableRow[] {this.xrTableRow3, this.xrTableRow44});
+            xrTable5.SizeF = new SizeF(625.0005F, 50F);
+            this.xrTableRow3.Cells.AddRange(new XRTableCell[]
+                {this.xrTableCell189, this.xrTableCell19, this.xrTableCell192, this.xrTableCell190, this.xrTableCell193});
+            this.xrTableRow3.Dpi = 100F;
+            this.xrTableRow3.Name = "xrTableRow3";
+            this.xrTableRow3.Weight = 0.8275861372250356;
+            this.xrTableCell189.DataBindings.AddRange(new XRBinding[]
+                {new XRBinding("Text", null, "Persons.Name")});
+            this.xrTableCell189.Dpi = 100F;
+            this.xrTableCell189.Name = "xrTableCell189";
+            this.xrTableCell189.Text = "xrTableCell189";
+            this.xrTableCell189.Weight = 0.9119997474202062;
+            this.xrTableCell19.DataBindings.AddRange(new XRBinding[]
+                {new XRBinding("Text", null, "Persons.StartDate", "{0:g}")});
+            this.xrTableCell19.Dpi = 100F;
+            this.xrTableCell19.Name = "xrTableCell19";
+            this.xrTableCell19.Text = "xrTableCell19";
+            this.xrTableCell19.Weight = 0.6479998022431173;
+            this.xrTableCell192.DataBindings.AddRange(new XRBinding[]
+                {new XRBinding("Text", null, "Persons.Date", "{0:d}")});
+            this.xrTableCell192.Dpi = 100F;
+            this.xrTableCell192.Name = "xrTableCell192";
+            this.xrTableCell192.Text = "xrTableCell192";
+            this.xrTableCell192.Weight = 0.4799998519666742;
+            this.xrTableCell190.DataBindings.AddRange(new XRBinding[]
+                {new XRBinding("Text", null, "Persons.HoursEstimated")});
+            this.xrTableCell190.Dpi = 100F;
+            this.xrTableCell190.Name = "xrTableCell190";
+            this.xrTableCell190.Text = "xrTableCell190";
+            this.xrTableCell190.Weight = 0.4799998735352127;
+            this.xrTableCell193.DataBindings.AddRange(new XRBinding[]
+                {new XRBinding("Text", null, "Persons.HoursUsed")});
+            this.xrTableCell193.Dpi = 100F;
+            this.xrTableCell193.Name = "xrTableCell193";
+            this.xrTableCell193.Text = "xrTableCell193";
+            this.xrTableCell193.Weight = 0.48000218066343603;
+            this.xrTableRow44.Cells.AddRange(new XRTableCell[]
+                {this.xrTableCell194, this.xrTableCell21, this.xrTableCell203, this.xrTableCell204, this.xrTableCell205});
+            this.xrTableRow44.Dpi = 100F;
+            this.xrTableRow44.Name = "xrTableRow44";
+            this.xrTableRow44.Weight = 0.8275861372250357;
+            this.xrTableCell194.Dpi = 100F;
+            this.xrTableCell194.Name = "xrTableCell194";
+            this.xrTableCell194.Weight = 0.9119997474202062;
+            this.xrTableCell21.DataBindings.AddRange(new XRBinding[]
+                {new XRBinding("Text", null, "Persons.EndDate", "{0:g}")});
+            this.xrTableCell21.Dpi = 100F;
+            this.xrTableCell21.Name = "xrTableCell21";
+            this.xrTableCell21.Text = "xrTableCell21";
+            this.xrTableCell21.Weight = 0.6479998022431173;
+            this.xrTableCell203.DataBindings.AddRange(new XRBinding[]
+                {new XRBinding("Text", null, "Persons.AllDayText")});
+            this.xrTableCell203.Dpi = 100F;
+            this.xrTableCell203.Name = "xrTableCell203";
+            this.xrTableCell203.StyleName = "TableNote";
+            this.xrTableCell203.Weight = 0.4799998519666742;
+            this.xrTableCell204.Dpi = 100F;
+            this.xrTableCell204.Name = "xrTableCell204";
+            this.xrTableCell204.Weight = 0.4799998735352127;
+            this.xrTableCell205.Dpi = 100F;
+            this.xrTableCell205.Name = "xrTableCell205";
+            this.xrTableCell205.Weight = 0.48000218066343603;
+            GroupHeader5.Controls.AddRange(new XRControl[] {xrTable19});
+            GroupHeader5.Dpi = 100F;
+            GroupHeader5.HeightF = 25F;
+            GroupHeader5.KeepTogether = true;
+            GroupHeader5.Name = "GroupHeader5";
+            xrTable19.Dpi = 100F;
+            xrTable19.LocationFloat = new PointFloat(0F, 0F);
+            xrTable19.Name = "xrTable19";
+            xrTable19.Rows.AddRange(new XRTableRow[] {this.xrTableRow11});
+            xrTable19.SizeF = new SizeF(625.0005F, 25F);
+            xrTable19.StyleName = "TableHeader";
+            this.xrTableRow11.Cells.AddRange(new XRTableCell[]
+                {this.WorkOrderPersons_Name, this.WorkOrderPersons_StartEndDate, this.WorkOrderPersons_Date, this.WorkOrderPersons_HoursEstimated, this.WorkOrderPersons_HoursUsed});
+            this.xrTableRow11.Dpi = 100F;
+            this.xrTableRow11.Name = "xrTableRow11";
+            this.xrTableRow11.Weight = 1;
+            this.WorkOrderPersons_Name.Dpi = 100F;
+            this.WorkOrderPersons_Name.Name = "WorkOrderPersons_Name";
+            this.WorkOrderPersons_Name.Text = "Person";
+            this.WorkOrderPersons_Name.Weight = 0.9119997410724572;
+            this.WorkOrderPersons_StartEndDate.Dpi = 100F;
+            this.WorkOrderPersons_StartEndDate.Name = "WorkOrderPersons_StartEndDate";
+            this.WorkOrderPersons_StartEndDate.Text = "Start- og sluttid";
+            this.WorkOrderPersons_StartEndDate.Weight = 0.6479998114558394;
+            this.WorkOrderPersons_Date.Dpi = 100F;
+            this.WorkOrderPersons_Date.Name = "WorkOrderPersons_Date";
+            this.WorkOrderPersons_Date.Text = "Dato";
+            this.WorkOrderPersons_Date.Weight = 0.4799998555602126;
+            this.WorkOrderPersons_HoursEstimated.Dpi = 100F;
+            this.WorkOrderPersons_HoursEstimated.Name = "WorkOrderPersons_HoursEstimated";
+            this.WorkOrderPersons_HoursEstimated.Text = "Timer estimert";
+            this.WorkOrderPersons_HoursEstimated.Weight = 0.47999987309577247;
+            this.WorkOrderPersons_HoursUsed.Dpi = 100F;
+            this.WorkOrderPersons_HoursUsed.Name = "WorkOrderPersons_HoursUsed";
+            this.WorkOrderPersons_HoursUsed.Text = "Timer brukt";
+            this.WorkOrderPersons_HoursUsed.Weight = 0.48000220749956873;
+            ReportHeader16.Controls.AddRange(new XRControl[] {WorkOrderPersons});
+            ReportHeader16.Dpi = 100F;
+            ReportHeader16.HeightF = 118F;
+            ReportHeader16.Name = "ReportHeader16";
+            WorkOrderPersons.BackColor = Color.FromArgb(28, 43, 57);
+            WorkOrderPersons.BorderColor = Color.Black;
+            WorkOrderPersons.Dpi = 100F;
+            WorkOrderPersons.Font = new Font("Arial", 14F, FontStyle.Bold);
+            WorkOrderPersons.ForeColor = Color.White;
+            WorkOrderPersons.KeepTogether = true;
+            WorkOrderPersons.LocationFloat = new PointFloat(0F, 75F);
+            WorkOrderPersons.Name = "WorkOrderPersons";
+            WorkOrderPersons.Padding = new PaddingInfo(2, 2, 2, 0, 100F);
+            WorkOrderPersons.SizeF = new SizeF(625F, 30.00001F);
+            WorkOrderPersons.StyleName = "SubReportHeader";
+            WorkOrderPersons.Text = "Personer";
+            EvenTableRow.BackColor = Color.FromArgb(235, 235, 226);
+            EvenTableRow.Borders = DevExpress.XtraPrinting.BorderSide.None;
+            EvenTableRow.Name = "EvenTableRow";
+            EvenTableRow.Padding = new PaddingInfo(2, 2, 2, 2, 100F);
+            EvenTableRow.TextAlignment = TextAlignment.MiddleLeft;
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,76 @@
+using CommonLibraries;
+using DevExpress.XtraEditors;
+using JTComponents;
+using NordeNia;
+using JTUserMessage;
+using Nis.Core;
+using System.Windows.Forms;
+
+namespace SeldaNex.MessageGUI.UserControls
+{
+    /// <summary>
+    /// Editing screen filled entirely by a message category grid, which does all the saving.
+    /// </summary>
+    public class MessageCategoryView : cForm
+    {
+        MessageCategoryGrid grid;
+        private System.ComponentModel.IContainer components;
+
+        #region constructor
+        public MessageCategoryView()
+        {
+            InitializeComponent();
+
+            grid = new MessageCategoryGrid();
+            grid.Dock = DockStyle.Fill;
+            Controls.Add(grid);
+        }
+        #endregion
+
+        #region public methods
+
+        public override bool Save()
+        {
+            return grid.Save();
+        }
+        /// <summary>
+        /// Prompts only when the grid reports unsaved edits, and saves only on Yes.
+        /// </summary>
+        public override string SaveChanges(bool b_ask)
+        {
+            if (grid.HasChanges)
+            {
+                if (XtraMessageBox.Show(cJTApplicationText.GetUserMessage("ASKSAVE"), cStartData.JTAppMainName, MessageBoxButtons.YesNo) == DialogResult.Yes)
+                {
+                    grid.Save();
+                }
+            }
+
+            return "OK";
+        }
+
+        #endregion
+
+        #region designer
+
+        /// <summary>
+        /// The grid is in Controls, so base.Dispose releases it with the form.
+        /// </summary>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && components != null)
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            components = new System.ComponentModel.Container();
+            AutoScaleMode = AutoScaleMode.Font;
+        }
+
+        #endregion
+    }
+}

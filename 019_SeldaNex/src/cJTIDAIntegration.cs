@@ -1,0 +1,9 @@
+namespace SeldaNex
+{
+    public class cJTIDAIntegration
+    {
+        public cJTIDAIntegration()
+        {
+        }
+    }
+}
