@@ -112,6 +112,21 @@ namespace DravaVo
     [Guid("C6B08957-C11D-4B4F-9201-735AED96B275")]
     public interface IStepBoundingBox
     {
+        [DispId(1)]
+        int Valid { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+
+        [DispId(2)]
+        float MinX { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+
+        [DispId(3)]
+        float MinY { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+
+        [DispId(4)]
+        float MinZ { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+
+        [DispId(5)]
+        float MaxX { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(8)]
         void Add(float x, float y, float z);
@@ -243,6 +258,9 @@ namespace DravaVo
     [Guid("FE4A25F5-6B0E-4B52-930E-2BDA39DB39F6")]
     public interface IStepGenItem
     {
+        [DispId(1)]
+        string Guid { [return: MarshalAs(UnmanagedType.BStr)] [MethodImpl(MethodImplOptions.InternalCall)] get; }
+
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(4)]
         [return: MarshalAs(UnmanagedType.Interface)]
@@ -252,6 +270,9 @@ namespace DravaVo
         [DispId(6)]
         [return: MarshalAs(UnmanagedType.Interface)]
         StepGenValue Value([In] int index);
+
+        [DispId(7)]
+        int quantityCount { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(8)]
@@ -264,10 +285,19 @@ namespace DravaVo
     [Guid("17080609-4EB6-44EF-ADA6-1D33B644F182")]
     public interface IStepGenNode
     {
+        [DispId(1)]
+        string Name { [return: MarshalAs(UnmanagedType.BStr)] [MethodImpl(MethodImplOptions.InternalCall)] get; }
+
+        [DispId(2)]
+        int ChildCount { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(3)]
         [return: MarshalAs(UnmanagedType.Interface)]
         StepGenNode Child([In] int index);
+
+        [DispId(4)]
+        int GroupCount { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(5)]
@@ -280,6 +310,9 @@ namespace DravaVo
     [Guid("56652314-DDB6-489E-BEB2-6D4123B36D2E")]
     public interface IStepLoadNode
     {
+        [DispId(1)]
+        string Guid { [return: MarshalAs(UnmanagedType.BStr)] [MethodImpl(MethodImplOptions.InternalCall)] get; }
+
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(3)]
         [return: MarshalAs(UnmanagedType.Interface)]

@@ -57,6 +57,12 @@ namespace DravaVo
 
         [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall, MethodCodeType = global::System.Runtime.CompilerServices.MethodCodeType.Runtime), global::System.Runtime.InteropServices.DispIdAttribute(11)]
         public virtual extern void PostFillList();
+
+        public virtual extern event _IStepTest2Events_OnViewSelectedItemEventHandler OnViewSelectedItem;
+
+        public virtual extern event _IStepTest2Events_OnShowTooltipEventHandler OnShowTooltip;
+
+        public virtual extern event _IStepTest2Events_OnTooltipLinkClickedEventHandler OnTooltipLinkClicked;
     }
 }
 #pragma warning restore 1591

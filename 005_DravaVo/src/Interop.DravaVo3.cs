@@ -13,6 +13,9 @@ namespace DravaVo
     [global::System.Runtime.InteropServices.GuidAttribute("0170C0B6-5F6D-47F9-8092-AB79BC3EF576")]
     public class StepVertexBufferClass : IStepVertexBuffer, StepVertexBuffer
     {
+        [global::System.Runtime.InteropServices.DispIdAttribute(1)]
+        public virtual extern int VertexCount { [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall, MethodCodeType = global::System.Runtime.CompilerServices.MethodCodeType.Runtime)] get; }
+
         /// <summary>
         /// Takes a position and a normal as two points; the normal goes in the second argument.
         /// </summary>

@@ -13,6 +13,21 @@ namespace DravaVo
     [global::System.Runtime.InteropServices.GuidAttribute("BC98B6AB-E58C-44A4-AC1E-2C12384B028F")]
     public class StepBoundingBoxClass : IStepBoundingBox, StepBoundingBox
     {
+        [global::System.Runtime.InteropServices.DispIdAttribute(1)]
+        public virtual extern int Valid { [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall, MethodCodeType = global::System.Runtime.CompilerServices.MethodCodeType.Runtime)] get; }
+
+        [global::System.Runtime.InteropServices.DispIdAttribute(2)]
+        public virtual extern float MinX { [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall, MethodCodeType = global::System.Runtime.CompilerServices.MethodCodeType.Runtime)] get; }
+
+        [global::System.Runtime.InteropServices.DispIdAttribute(3)]
+        public virtual extern float MinY { [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall, MethodCodeType = global::System.Runtime.CompilerServices.MethodCodeType.Runtime)] get; }
+
+        [global::System.Runtime.InteropServices.DispIdAttribute(4)]
+        public virtual extern float MinZ { [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall, MethodCodeType = global::System.Runtime.CompilerServices.MethodCodeType.Runtime)] get; }
+
+        [global::System.Runtime.InteropServices.DispIdAttribute(5)]
+        public virtual extern float MaxX { [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall, MethodCodeType = global::System.Runtime.CompilerServices.MethodCodeType.Runtime)] get; }
+
         /// <summary>
         /// Coordinates travel as single-precision floats, so double values are narrowed on the way
         /// in.

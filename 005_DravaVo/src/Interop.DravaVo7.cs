@@ -15,6 +15,9 @@ namespace DravaVo
     [global::System.Runtime.InteropServices.GuidAttribute("CF0533A5-8171-4499-8763-7F928626B2C1")]
     public class StepLoadNodeClass : IStepLoadNode, StepLoadNode
     {
+        [global::System.Runtime.InteropServices.DispIdAttribute(1)]
+        public virtual extern string Guid { [return: global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.BStr)] [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall, MethodCodeType = global::System.Runtime.CompilerServices.MethodCodeType.Runtime)] get; }
+
         [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall, MethodCodeType = global::System.Runtime.CompilerServices.MethodCodeType.Runtime), global::System.Runtime.InteropServices.DispIdAttribute(3)]
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)]
         public virtual extern StepLoadNode Child([global::System.Runtime.InteropServices.InAttribute()] int index);

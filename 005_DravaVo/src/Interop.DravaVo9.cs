@@ -13,6 +13,9 @@ namespace DravaVo
     [global::System.Runtime.InteropServices.TypeLibTypeAttribute((global::System.Runtime.InteropServices.TypeLibTypeFlags.FDual | global::System.Runtime.InteropServices.TypeLibTypeFlags.FDispatchable))]
     public interface IStepVertexBuffer
     {
+        [global::System.Runtime.InteropServices.DispIdAttribute(1)]
+        int VertexCount { [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall, MethodCodeType = global::System.Runtime.CompilerServices.MethodCodeType.Runtime)] get; }
+
         /// <summary>
         /// The vertex position comes first and its normal second.
         /// </summary>
