@@ -1,8 +1,5 @@
-using AddinPeek;
-using GeoMedia;
 using Gardeto.WinMap.EnergiTekok.Felles;
 using Gardeto.WinMap.Felles.My;
-using MapViewLink;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
 using System;
