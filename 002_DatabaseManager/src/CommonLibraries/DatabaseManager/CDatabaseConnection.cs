@@ -1329,5 +1329,14 @@ namespace CommonLibraries.DatabaseManager
 		public static string ConfPrefix = "";
 		public static DatabaseHandler databaseHandler;
 		public static string ConnectionString;
+
+		/// <summary>
+		/// The same handler as databaseHandler; callers set and read it under both names.
+		/// </summary>
+		public static DatabaseHandler DatabaseHandler
+		{
+			get { return databaseHandler; }
+			set { databaseHandler = value; }
+		}
 	}
 }

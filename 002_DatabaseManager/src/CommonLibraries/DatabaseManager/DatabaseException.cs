@@ -160,17 +160,13 @@ namespace CommonLibraries.DatabaseManager
       }        
       else
       {
-         // Here the message is tried as a resource key. When no key matches, the untranslated
-         // input is used, so any Oracle mapping made above is dropped.
+         // Here the message is tried as a resource key. When no key matches, the message stays
+         // as mapped above.
          aWord = GetDatabaseMessage (message);
          if (aWord != null)
          {
             message = aWord;
          }
-         else     
-         {
-            message = fromMessage;            
-         }   
       }      
     }
   }

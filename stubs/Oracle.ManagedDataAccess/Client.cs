@@ -1,0 +1,388 @@
+// Stand-in for Oracle.ManagedDataAccess.Client (the Oracle managed data provider's ADO.NET
+// classes). No Oracle server runs here: each class hands on to MySqlConnector against a local
+// MariaDB running in sql_mode=ORACLE. The server is read from the appSettings
+// "OracleStandIn.Server" and "OracleStandIn.Port" (this machine when they are not set); the
+// Oracle "Data Source" names the MariaDB database, User Id and Password go through as they are.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Configuration;
+using System.Data;
+using System.Data.Common;
+using System.Text;
+using MySqlConnector;
+
+namespace Oracle.ManagedDataAccess.Client
+{
+    public sealed class OracleClientFactory : DbProviderFactory
+    {
+        public static readonly OracleClientFactory Instance = new OracleClientFactory();
+
+        public override DbConnection CreateConnection() { return new OracleConnection(); }
+        public override DbCommand CreateCommand() { return new OracleCommand(); }
+        public override DbParameter CreateParameter() { return new OracleParameter(); }
+        public override DbDataAdapter CreateDataAdapter() { return new OracleDataAdapter(); }
+        public override DbConnectionStringBuilder CreateConnectionStringBuilder() { return new DbConnectionStringBuilder(); }
+    }
+
+    public sealed class OracleConnection : DbConnection
+    {
+        private readonly MySqlConnection inner = new MySqlConnection();
+        private string connectionString = "";
+
+        public OracleConnection()
+        {
+            inner.StateChange += (sender, e) => OnStateChange(e);
+        }
+
+        public OracleConnection(string connectionString) : this() { ConnectionString = connectionString; }
+
+        internal MySqlConnection Inner { get { return inner; } }
+
+        public override string ConnectionString
+        {
+            get { return connectionString; }
+            set
+            {
+                connectionString = value ?? "";
+                inner.ConnectionString = ToMySqlConnectionString(connectionString);
+            }
+        }
+
+        /// <summary>The Oracle data source (net service name) given in the connection string.</summary>
+        public override string DataSource { get { return GetSetting(connectionString, "Data Source"); } }
+        public override string Database { get { return inner.Database; } }
+        public override string ServerVersion { get { return inner.ServerVersion; } }
+        public override ConnectionState State { get { return inner.State; } }
+        protected override DbProviderFactory DbProviderFactory { get { return OracleClientFactory.Instance; } }
+
+        public override void Open()
+        {
+            inner.Open();
+            using (MySqlCommand mode = new MySqlCommand("SET SESSION sql_mode='ORACLE'", inner))
+            {
+                mode.ExecuteNonQuery();
+            }
+        }
+
+        public override void Close() { inner.Close(); }
+        public override void ChangeDatabase(string databaseName) { inner.ChangeDatabase(databaseName); }
+
+        protected override DbTransaction BeginDbTransaction(IsolationLevel isolationLevel)
+        {
+            return new OracleTransaction(this, inner.BeginTransaction(isolationLevel));
+        }
+
+        protected override DbCommand CreateDbCommand()
+        {
+            return new OracleCommand { Connection = this };
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                inner.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        /// <summary>Reads one keyword of an Oracle connection string; empty when it is not there.</summary>
+        internal static string GetSetting(string oracleConnectionString, string keyword)
+        {
+            DbConnectionStringBuilder builder = new DbConnectionStringBuilder();
+            builder.ConnectionString = oracleConnectionString ?? "";
+            object value;
+            return builder.TryGetValue(keyword, out value) ? Convert.ToString(value) : "";
+        }
+
+        /// <summary>
+        /// Turns the Oracle keywords into MySqlConnector's. An empty connection string stays empty;
+        /// without a User Id the operating system user logs on (OSAuthent).
+        /// </summary>
+        internal static string ToMySqlConnectionString(string oracleConnectionString)
+        {
+            if (string.IsNullOrWhiteSpace(oracleConnectionString))
+            {
+                return "";
+            }
+            string server = ConfigurationManager.AppSettings["OracleStandIn.Server"];
+            string port = ConfigurationManager.AppSettings["OracleStandIn.Port"];
+            string dataSource = GetSetting(oracleConnectionString, "Data Source");
+            string user = GetSetting(oracleConnectionString, "User Id");
+            // A data source such as "host:1521/SERVICE" names the database after its last part.
+            int slash = dataSource.LastIndexOf('/');
+            if (slash >= 0)
+            {
+                dataSource = dataSource.Substring(slash + 1);
+            }
+
+            MySqlConnectionStringBuilder builder = new MySqlConnectionStringBuilder();
+            builder.Server = string.IsNullOrEmpty(server) ? "localhost" : server;
+            if (!string.IsNullOrEmpty(port))
+            {
+                builder.Port = uint.Parse(port);
+            }
+            builder.Database = dataSource;
+            builder.UserID = user.Length > 0 ? user : Environment.UserName;
+            builder.Password = GetSetting(oracleConnectionString, "Password");
+            builder.AllowUserVariables = true;
+            return builder.ConnectionString;
+        }
+    }
+
+    public sealed class OracleTransaction : DbTransaction
+    {
+        private readonly OracleConnection connection;
+
+        internal OracleTransaction(OracleConnection connection, MySqlTransaction inner)
+        {
+            this.connection = connection;
+            Inner = inner;
+        }
+
+        internal MySqlTransaction Inner { get; private set; }
+        protected override DbConnection DbConnection { get { return connection; } }
+        public override IsolationLevel IsolationLevel { get { return Inner.IsolationLevel; } }
+        public override void Commit() { Inner.Commit(); }
+        public override void Rollback() { Inner.Rollback(); }
+    }
+
+    public sealed class OracleCommand : DbCommand, ICloneable
+    {
+        private readonly MySqlCommand inner = new MySqlCommand();
+        private readonly OracleParameterCollection parameters = new OracleParameterCollection();
+        private OracleConnection connection;
+        private OracleTransaction transaction;
+
+        public OracleCommand() { }
+        public OracleCommand(string commandText) { CommandText = commandText; }
+        public OracleCommand(string commandText, OracleConnection connection)
+        {
+            CommandText = commandText;
+            Connection = connection;
+        }
+
+        public override string CommandText { get; set; }
+        public override int CommandTimeout { get { return inner.CommandTimeout; } set { inner.CommandTimeout = value; } }
+        public override CommandType CommandType { get { return inner.CommandType; } set { inner.CommandType = value; } }
+        public override bool DesignTimeVisible { get; set; }
+        public override UpdateRowSource UpdatedRowSource { get { return inner.UpdatedRowSource; } set { inner.UpdatedRowSource = value; } }
+        public new OracleParameterCollection Parameters { get { return parameters; } }
+        protected override DbParameterCollection DbParameterCollection { get { return parameters; } }
+
+        public new OracleConnection Connection
+        {
+            get { return connection; }
+            set { connection = value; }
+        }
+
+        protected override DbConnection DbConnection
+        {
+            get { return connection; }
+            set { connection = (OracleConnection)value; }
+        }
+
+        protected override DbTransaction DbTransaction
+        {
+            get { return transaction; }
+            set { transaction = (OracleTransaction)value; }
+        }
+
+        public override void Cancel()
+        {
+            if (inner.Connection != null && inner.Connection.State == ConnectionState.Open)
+            {
+                inner.Cancel();
+            }
+        }
+
+        public override void Prepare() { Bind().Prepare(); }
+
+        public object Clone()
+        {
+            OracleCommand clone = new OracleCommand(CommandText, connection);
+            clone.CommandType = CommandType;
+            clone.CommandTimeout = CommandTimeout;
+            clone.transaction = transaction;
+            foreach (OracleParameter parameter in parameters)
+            {
+                clone.Parameters.Add(parameter.Clone());
+            }
+            return clone;
+        }
+        protected override DbParameter CreateDbParameter() { return new OracleParameter(); }
+
+        public override int ExecuteNonQuery()
+        {
+            int rows = Bind().ExecuteNonQuery();
+            ReadBack();
+            return rows;
+        }
+
+        public override object ExecuteScalar()
+        {
+            object value = Bind().ExecuteScalar();
+            ReadBack();
+            return value;
+        }
+
+        protected override DbDataReader ExecuteDbDataReader(CommandBehavior behavior)
+        {
+            return Bind().ExecuteReader(behavior);
+        }
+
+        /// <summary>Hands the text, connection, transaction and parameters on to MySqlConnector.</summary>
+        private MySqlCommand Bind()
+        {
+            inner.Connection = connection == null ? null : connection.Inner;
+            inner.Transaction = transaction == null ? null : transaction.Inner;
+            inner.CommandText = CommandType == CommandType.Text ? ToMySqlPlaceholders(CommandText) : CommandText;
+            inner.Parameters.Clear();
+            foreach (OracleParameter parameter in parameters)
+            {
+                MySqlParameter mySqlParameter = new MySqlParameter();
+                mySqlParameter.ParameterName = "@" + parameter.ParameterName.TrimStart(':', '@');
+                if (parameter.HasDbType)
+                {
+                    mySqlParameter.DbType = parameter.DbType;
+                }
+                mySqlParameter.Direction = parameter.Direction;
+                mySqlParameter.Size = parameter.Size;
+                mySqlParameter.Value = parameter.Value ?? DBNull.Value;
+                inner.Parameters.Add(mySqlParameter);
+            }
+            return inner;
+        }
+
+        private void ReadBack()
+        {
+            for (int i = 0; i < parameters.Count; i++)
+            {
+                if (parameters[i].Direction != ParameterDirection.Input)
+                {
+                    parameters[i].Value = inner.Parameters[i].Value;
+                }
+            }
+        }
+
+        /// <summary>Oracle binds ":name"; MySqlConnector binds "@name". Quoted text is left alone.</summary>
+        internal static string ToMySqlPlaceholders(string sql)
+        {
+            if (sql == null)
+            {
+                return null;
+            }
+            StringBuilder result = new StringBuilder(sql.Length);
+            char quote = '\0';
+            for (int i = 0; i < sql.Length; i++)
+            {
+                char c = sql[i];
+                if (quote != '\0')
+                {
+                    if (c == quote)
+                    {
+                        quote = '\0';
+                    }
+                }
+                else if (c == '\'' || c == '"')
+                {
+                    quote = c;
+                }
+                else if (c == ':' && i + 1 < sql.Length && (char.IsLetter(sql[i + 1]) || sql[i + 1] == '_'))
+                {
+                    c = '@';
+                }
+                result.Append(c);
+            }
+            return result.ToString();
+        }
+    }
+
+    public sealed class OracleParameter : DbParameter, ICloneable
+    {
+        private string parameterName = "";
+        private string sourceColumn = "";
+
+        public OracleParameter() { }
+        public OracleParameter(string parameterName, object value)
+        {
+            ParameterName = parameterName;
+            Value = value;
+        }
+
+        private DbType? dbType;
+
+        /// <summary>Like the Oracle client, a parameter whose type is not set takes it from its value.</summary>
+        public override DbType DbType { get { return dbType ?? DbType.String; } set { dbType = value; } }
+        internal bool HasDbType { get { return dbType.HasValue; } }
+        public override ParameterDirection Direction { get; set; } = ParameterDirection.Input;
+        public override bool IsNullable { get; set; }
+        public override string ParameterName { get { return parameterName; } set { parameterName = value ?? ""; } }
+        public override int Size { get; set; }
+        public override string SourceColumn { get { return sourceColumn; } set { sourceColumn = value ?? ""; } }
+        public override bool SourceColumnNullMapping { get; set; }
+        public override DataRowVersion SourceVersion { get; set; } = DataRowVersion.Current;
+        public override object Value { get; set; }
+        public override void ResetDbType() { dbType = null; }
+        public object Clone() { return MemberwiseClone(); }
+    }
+
+    public sealed class OracleParameterCollection : DbParameterCollection
+    {
+        private readonly List<OracleParameter> items = new List<OracleParameter>();
+
+        public override int Count { get { return items.Count; } }
+        public override object SyncRoot { get { return ((ICollection)items).SyncRoot; } }
+        public new OracleParameter this[int index] { get { return items[index]; } set { items[index] = value; } }
+
+        public override int Add(object value)
+        {
+            items.Add((OracleParameter)value);
+            return items.Count - 1;
+        }
+
+        public OracleParameter Add(string parameterName, object value)
+        {
+            OracleParameter parameter = new OracleParameter(parameterName, value);
+            items.Add(parameter);
+            return parameter;
+        }
+
+        public override void AddRange(Array values)
+        {
+            foreach (object value in values)
+            {
+                Add(value);
+            }
+        }
+
+        public override void Clear() { items.Clear(); }
+        public override bool Contains(object value) { return items.Contains(value as OracleParameter); }
+        public override bool Contains(string value) { return IndexOf(value) >= 0; }
+        public override void CopyTo(Array array, int index) { ((ICollection)items).CopyTo(array, index); }
+        public override IEnumerator GetEnumerator() { return items.GetEnumerator(); }
+        public override int IndexOf(object value) { return items.IndexOf(value as OracleParameter); }
+
+        public override int IndexOf(string parameterName)
+        {
+            string name = (parameterName ?? "").TrimStart(':', '@');
+            return items.FindIndex(p => string.Equals(p.ParameterName.TrimStart(':', '@'), name, StringComparison.OrdinalIgnoreCase));
+        }
+
+        public override void Insert(int index, object value) { items.Insert(index, (OracleParameter)value); }
+        public override void Remove(object value) { items.Remove(value as OracleParameter); }
+        public override void RemoveAt(int index) { items.RemoveAt(index); }
+        public override void RemoveAt(string parameterName) { items.RemoveAt(IndexOf(parameterName)); }
+        protected override DbParameter GetParameter(int index) { return items[index]; }
+        protected override DbParameter GetParameter(string parameterName) { return items[IndexOf(parameterName)]; }
+        protected override void SetParameter(int index, DbParameter value) { items[index] = (OracleParameter)value; }
+        protected override void SetParameter(string parameterName, DbParameter value) { items[IndexOf(parameterName)] = (OracleParameter)value; }
+    }
+
+    public sealed class OracleDataAdapter : DbDataAdapter
+    {
+        public OracleDataAdapter() { }
+        public OracleDataAdapter(OracleCommand selectCommand) { SelectCommand = selectCommand; }
+    }
+}
