@@ -3,6 +3,8 @@
 // MariaDB running in sql_mode=ORACLE. The server is read from the appSettings
 // "OracleStandIn.Server" and "OracleStandIn.Port" (this machine when they are not set); the
 // Oracle "Data Source" names the MariaDB database, User Id and Password go through as they are.
+// The same file builds the stand-in for System.Data.OracleClient (stubs/OracleClient), whose
+// classes are the same but for their namespace.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -12,7 +14,11 @@ using System.Data.Common;
 using System.Text;
 using MySqlConnector;
 
+#if SYSTEM_DATA_ORACLECLIENT
+namespace System.Data.OracleClient
+#else
 namespace Oracle.ManagedDataAccess.Client
+#endif
 {
     public sealed class OracleClientFactory : DbProviderFactory
     {
@@ -25,7 +31,7 @@ namespace Oracle.ManagedDataAccess.Client
         public override DbConnectionStringBuilder CreateConnectionStringBuilder() { return new DbConnectionStringBuilder(); }
     }
 
-    public sealed class OracleConnection : DbConnection
+    public sealed partial class OracleConnection : DbConnection
     {
         private readonly MySqlConnection inner = new MySqlConnection();
         private string connectionString = "";
@@ -148,7 +154,7 @@ namespace Oracle.ManagedDataAccess.Client
         public override void Rollback() { Inner.Rollback(); }
     }
 
-    public sealed class OracleCommand : DbCommand, ICloneable
+    public sealed partial class OracleCommand : DbCommand, ICloneable
     {
         private readonly MySqlCommand inner = new MySqlCommand();
         private readonly OracleParameterCollection parameters = new OracleParameterCollection();
@@ -299,7 +305,7 @@ namespace Oracle.ManagedDataAccess.Client
         }
     }
 
-    public sealed class OracleParameter : DbParameter, ICloneable
+    public sealed partial class OracleParameter : DbParameter, ICloneable
     {
         private string parameterName = "";
         private string sourceColumn = "";
@@ -328,7 +334,7 @@ namespace Oracle.ManagedDataAccess.Client
         public object Clone() { return MemberwiseClone(); }
     }
 
-    public sealed class OracleParameterCollection : DbParameterCollection
+    public sealed partial class OracleParameterCollection : DbParameterCollection
     {
         private readonly List<OracleParameter> items = new List<OracleParameter>();
 
@@ -380,7 +386,7 @@ namespace Oracle.ManagedDataAccess.Client
         protected override void SetParameter(string parameterName, DbParameter value) { items[IndexOf(parameterName)] = (OracleParameter)value; }
     }
 
-    public sealed class OracleDataAdapter : DbDataAdapter
+    public sealed partial class OracleDataAdapter : DbDataAdapter
     {
         public OracleDataAdapter() { }
         public OracleDataAdapter(OracleCommand selectCommand) { SelectCommand = selectCommand; }
