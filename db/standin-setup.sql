@@ -3,9 +3,10 @@
 -- dbms_lob.getlength live in a database named after the package.
 SET sql_mode = ORACLE;
 DELIMITER //
+-- to_date(s) without a format comes here with fmt NULL (see Client.cs, StandInFunctions).
 CREATE OR REPLACE FUNCTION to_date(s VARCHAR2, fmt VARCHAR2) RETURN DATETIME
 AS
-  f VARCHAR2(100) := UPPER(fmt);
+  f VARCHAR2(100) := UPPER(NVL(fmt, 'DD.MM.YYYY HH24:MI:SS'));
 BEGIN
   f := REPLACE(f, 'HH24', '%H');
   f := REPLACE(f, 'YYYY', '%Y');
@@ -17,10 +18,33 @@ BEGIN
   RETURN STR_TO_DATE(s, f);
 END;
 //
-CREATE OR REPLACE FUNCTION trunc(d DATETIME) RETURN DATE
+-- trunc of a date gives its day, of a number its whole part; both come in as text, since a
+-- stored function has one parameter type, and go back as text.
+CREATE OR REPLACE FUNCTION trunc(v VARCHAR2) RETURN VARCHAR2
 AS
 BEGIN
-  RETURN CAST(d AS DATE);
+  IF v REGEXP '^[0-9]{4}-[0-9]{2}-[0-9]{2}' THEN
+    RETURN SUBSTR(v, 1, 10);
+  END IF;
+  RETURN TRUNCATE(v, 0);
+END;
+//
+CREATE OR REPLACE FUNCTION to_number(v VARCHAR2) RETURN NUMBER
+AS
+BEGIN
+  RETURN v + 0;
+END;
+//
+-- Only the session user and schema of the USERENV namespace; Oracle user names are upper case.
+CREATE OR REPLACE FUNCTION sys_context(ns VARCHAR2, param VARCHAR2) RETURN VARCHAR2
+AS
+BEGIN
+  IF UPPER(ns) = 'USERENV' AND UPPER(param) IN ('SESSION_USER', 'CURRENT_USER') THEN
+    RETURN UPPER(SUBSTRING_INDEX(USER(), '@', 1));
+  ELSIF UPPER(ns) = 'USERENV' AND UPPER(param) = 'CURRENT_SCHEMA' THEN
+    RETURN UPPER(DATABASE());
+  END IF;
+  RETURN NULL;
 END;
 //
 DELIMITER ;
@@ -36,6 +60,39 @@ CREATE OR REPLACE FUNCTION dbms_lob.`substr`(b LONGTEXT, amount INT, pos INT) RE
 AS
 BEGIN
   RETURN SUBSTR(b, pos, amount);
+END;
+//
+DELIMITER ;
+-- MariaDB has its own to_char (dates only) and instr (two arguments), which an unqualified call
+-- always reaches: the client stand-in (Client.cs) sends these calls to the functions below.
+CREATE DATABASE IF NOT EXISTS oracle;
+DELIMITER //
+-- Without a format a number or text stays as it is; 'IW' is the ISO week.
+CREATE OR REPLACE FUNCTION oracle.to_char(v VARCHAR2, fmt VARCHAR2) RETURN VARCHAR2
+AS
+BEGIN
+  IF fmt IS NULL THEN
+    RETURN v;
+  ELSIF UPPER(fmt) = 'IW' THEN
+    RETURN LPAD(WEEK(v, 3), 2, '0');
+  END IF;
+  RETURN TO_CHAR(v, fmt);
+END;
+//
+-- The occ-th occurrence of t in s from position pos (both 1 when NULL); 0 when there is none.
+CREATE OR REPLACE FUNCTION oracle.instr(s VARCHAR2, t VARCHAR2, pos INT, occ INT) RETURN INT
+AS
+  p INT := NVL(pos, 1);
+  n INT := NVL(occ, 1);
+  r INT := 0;
+BEGIN
+  WHILE n > 0 LOOP
+    r := LOCATE(t, s, p);
+    EXIT WHEN r = 0;
+    p := r + 1;
+    n := n - 1;
+  END LOOP;
+  RETURN r;
 END;
 //
 DELIMITER ;

@@ -3,6 +3,8 @@
 // MariaDB running in sql_mode=ORACLE. The server is read from the appSettings
 // "OracleStandIn.Server" and "OracleStandIn.Port" (this machine when they are not set); the
 // Oracle "Data Source" names the MariaDB database, User Id and Password go through as they are.
+// Calls of Oracle built-ins that MariaDB has only in a narrower form go to the stand-in's stored
+// functions (db/standin-setup.sql).
 // The same file builds the stand-in for System.Data.OracleClient (stubs/OracleClient), whose
 // classes are the same but for their namespace.
 using System;
@@ -243,7 +245,7 @@ namespace Oracle.ManagedDataAccess.Client
         {
             inner.Connection = connection == null ? null : connection.Inner;
             inner.Transaction = transaction == null ? null : transaction.Inner;
-            inner.CommandText = CommandType == CommandType.Text ? ToMySqlPlaceholders(CommandText) : CommandText;
+            inner.CommandText = CommandType == CommandType.Text ? ToMySqlPlaceholders(ToStandInFunctions(CommandText)) : CommandText;
             inner.Parameters.Clear();
             foreach (OracleParameter parameter in parameters)
             {
@@ -270,6 +272,104 @@ namespace Oracle.ManagedDataAccess.Client
                     parameters[i].Value = inner.Parameters[i].Value;
                 }
             }
+        }
+
+        /// <summary>
+        /// Oracle built-ins that MariaDB has under the same name in a narrower form (to_char of dates
+        /// only, instr with two arguments), or whose stored function takes every argument (to_date):
+        /// a call goes to the function named here (db/standin-setup.sql), NULL for each left out.
+        /// </summary>
+        private static readonly Dictionary<string, KeyValuePair<string, int>> StandInFunctions = new Dictionary<string, KeyValuePair<string, int>>(StringComparer.OrdinalIgnoreCase)
+        {
+            { "to_char", new KeyValuePair<string, int>("oracle.to_char", 2) },
+            { "instr", new KeyValuePair<string, int>("oracle.instr", 4) },
+            { "to_date", new KeyValuePair<string, int>("to_date", 2) },
+        };
+
+        internal static string ToStandInFunctions(string sql)
+        {
+            if (sql == null)
+            {
+                return null;
+            }
+            StringBuilder result = new StringBuilder(sql.Length);
+            char quote = '\0';
+            for (int i = 0; i < sql.Length; i++)
+            {
+                char c = sql[i];
+                if (quote != '\0' || c == '\'' || c == '"')
+                {
+                    quote = quote == '\0' ? c : (c == quote ? '\0' : quote);
+                    result.Append(c);
+                    continue;
+                }
+                int end = i;
+                while (end < sql.Length && (char.IsLetterOrDigit(sql[end]) || sql[end] == '_' || sql[end] == '.'))
+                {
+                    end++;
+                }
+                int open = end;
+                while (open < sql.Length && char.IsWhiteSpace(sql[open]))
+                {
+                    open++;
+                }
+                KeyValuePair<string, int> target;
+                int arguments, close;
+                if (end > i && open < sql.Length && sql[open] == '(' && StandInFunctions.TryGetValue(sql.Substring(i, end - i), out target)
+                    && (close = ArgumentsEnd(sql, open, out arguments)) > 0)
+                {
+                    result.Append(target.Key).Append('(').Append(ToStandInFunctions(sql.Substring(open + 1, close - open - 1)));
+                    for (; arguments < target.Value; arguments++)
+                    {
+                        result.Append(", NULL");
+                    }
+                    result.Append(')');
+                    i = close;
+                }
+                else if (end > i)
+                {
+                    result.Append(sql, i, end - i);
+                    i = end - 1;
+                }
+                else
+                {
+                    result.Append(c);
+                }
+            }
+            return result.ToString();
+        }
+
+        /// <summary>The position of the parenthesis closing the one at open (-1 if none), and the number of arguments between.</summary>
+        private static int ArgumentsEnd(string sql, int open, out int arguments)
+        {
+            int depth = 0;
+            char quote = '\0';
+            arguments = sql.Substring(open + 1).TrimStart().StartsWith(")") ? 0 : 1;
+            for (int i = open; i < sql.Length; i++)
+            {
+                char c = sql[i];
+                if (quote != '\0')
+                {
+                    quote = c == quote ? '\0' : quote;
+                }
+                else if (c == '\'' || c == '"')
+                {
+                    quote = c;
+                }
+                else if (c == '(')
+                {
+                    depth++;
+                }
+                else if (c == ')' && --depth == 0)
+                {
+                    return i;
+                }
+                else if (c == ',' && depth == 1)
+                {
+                    arguments++;
+                }
+            }
+            return -1;
         }
 
         /// <summary>Oracle binds ":name"; MySqlConnector binds "@name". Quoted text is left alone.</summary>

@@ -463,7 +463,7 @@ namespace Oracle.ManagedDataAccess.EntityFramework
                 case "Hour": return "EXTRACT(HOUR FROM " + args[0] + ")";
                 case "Minute": return "EXTRACT(MINUTE FROM " + args[0] + ")";
                 case "Second": return "EXTRACT(SECOND FROM " + args[0] + ")";
-                case "TruncateTime": return "TRUNC(" + args[0] + ")";
+                case "TruncateTime": return "CAST(" + args[0] + " AS DATE)";
                 case "CurrentDateTime": return "SYSDATE";
                 case "Abs": return "ABS(" + args[0] + ")";
                 case "Round": return "ROUND(" + string.Join(", ", args) + ")";

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace DatabaseManager.Tests
 {
-    // App.config names the connection "DravoRia": "User Id=u;Data Source=OLD;Password=p".
+    // App.config names the connection "DravoRia": "User Id=dravoria;Data Source=DRAVORIA;Password=dravoria".
     public class ContextTests
     {
         private static void SetPrincipal(params Claim[] claims)
@@ -23,7 +23,7 @@ namespace DatabaseManager.Tests
             SetPrincipal();
             using (DravoRiaContext ctx = new ContextFactory().Create())
             {
-                Assert.Equal("OLD", ctx.DatabaseName);
+                Assert.Equal("DRAVORIA", ctx.DatabaseName);
             }
             SetPrincipal(new Claim("db", "NEW"));
             using (DravoRiaContext ctx = new ContextFactory().Create())

@@ -2,27 +2,27 @@ using System;
 using System.Data;
 using System.Data.OleDb; 
 using System.Data.SqlClient;
+using JTDBConn;
 
 namespace CommonLibraries.DatabaseManager
 {    
   /// <summary>
   /// Wraps either OLE DB or SqlClient objects behind the ADO.NET interfaces. The choice rests on
-  /// providerType, where only "OLEDB" and "SQLServer" do anything; any other value leaves the
-  /// commands, adapter and connection null.
+  /// providerType: "OLEDB" and "SQLServer" are built here, any other value ("Oracle.NET") is
+  /// handed on to the twin in JTDBConn, whose fields the ones below are.
   /// </summary>
-  public class DatabaseProvider
+  public class DatabaseProvider : cDBProviderSpecific
   {
-    protected string providerType;
-    protected string provider;     
-    protected IDbConnection conn;
-    protected IDbCommand selectCommand;
-    protected IDbCommand updateCommand;
-    protected IDbCommand insertCommand;
-    protected IDbCommand deleteCommand;
-    protected IDbCommand nonqueryCommand;
-    protected IDbCommand storedProcedureCommand;
-    protected IDbDataAdapter dataAdapter;
-    protected IDbTransaction transaction;
+    protected string providerType { get { return s_providertype; } set { s_providertype = value; } }
+    protected string provider { get { return s_provider; } set { s_provider = value; } }
+    protected IDbCommand selectCommand { get { return selectcommand; } set { selectcommand = value; } }
+    protected IDbCommand updateCommand { get { return updatecommand; } set { updatecommand = value; } }
+    protected IDbCommand insertCommand { get { return insertcommand; } set { insertcommand = value; } }
+    protected IDbCommand deleteCommand { get { return deletecommand; } set { deletecommand = value; } }
+    protected IDbCommand nonqueryCommand { get { return nonquerycommand; } set { nonquerycommand = value; } }
+    protected IDbCommand storedProcedureCommand { get { return storedprocedurecommand; } set { storedprocedurecommand = value; } }
+    protected IDbDataAdapter dataAdapter { get { return DataAdapter; } set { DataAdapter = value; } }
+    protected IDbTransaction transaction { get { return jttransaction; } set { jttransaction = value; } }
      
     /// <summary>
     /// Rewrites Oracle-style SQL by plain text replacement. It runs only when provider is
@@ -190,6 +190,10 @@ namespace CommonLibraries.DatabaseManager
        {
           ((SqlDataAdapter)dataAdapter).Update(datarows);
        }
+       else
+       {
+          base.UpdateDataAdapter(datarows);
+       }
     }
     
     public void FillDataAdapter ( DataSet dataset, string tablename)
@@ -205,6 +209,10 @@ namespace CommonLibraries.DatabaseManager
        {
           ((SqlDataAdapter)dataAdapter).Fill(dataset, tablename);
        }
+       else
+       {
+          base.FillDataAdapter(dataset, tablename);
+       }
     }  
     
     public void FillDataAdapter ( DataSet dataset)
@@ -217,6 +225,10 @@ namespace CommonLibraries.DatabaseManager
        {
           ((SqlDataAdapter)dataAdapter).Fill(dataset);
        }
+       else
+       {
+          base.FillDataAdapter(dataset);
+       }
     }   
     
     public void FillDataAdapter ( DataTable dataTable )
@@ -228,6 +240,10 @@ namespace CommonLibraries.DatabaseManager
        else if (providerType == "SQLServer")
        {
           ((SqlDataAdapter)dataAdapter).Fill(dataTable);
+       }
+       else
+       {
+          base.FillDataAdapter(dataTable);
        }
     }   
     
@@ -281,6 +297,11 @@ namespace CommonLibraries.DatabaseManager
                 conn.ConnectionString = "OSAuthent=1";
              };                          
           }
+          else
+          {
+             // Any other type, such as "Oracle.NET", is built and opened by the twin in JTDBConn.
+             returnMessage = base.CreateJTConnection(database, provider, providerType);
+          }
           
           // Only the first connection string is recorded in ActiveDatabase; later connections
           // leave it as it was.
@@ -290,7 +311,10 @@ namespace CommonLibraries.DatabaseManager
              ActiveDatabase.ConnectionString = conn.ConnectionString;
           }
        
-          conn.Open();
+          if (returnMessage == "OK" && conn.State != ConnectionState.Open)
+          {
+             conn.Open();
+          }
        }
        catch (Exception exc)
        {
@@ -339,6 +363,10 @@ namespace CommonLibraries.DatabaseManager
                 conn.ConnectionString = "OSAuthent=1";
              };                          
           }
+          else
+          {
+             returnMessage = base.CreateJTConnection(user, database, password, provider);
+          }
           
           if (ActiveDatabase.ConnectionString == null ||
               ActiveDatabase.ConnectionString.Length == 0)
@@ -346,7 +374,10 @@ namespace CommonLibraries.DatabaseManager
              ActiveDatabase.ConnectionString = conn.ConnectionString;
           }
        
-          conn.Open();
+          if (returnMessage == "OK" && conn.State != ConnectionState.Open)
+          {
+             conn.Open();
+          }
        }
        catch (Exception exc)
        {
@@ -357,7 +388,8 @@ namespace CommonLibraries.DatabaseManager
     }
     
     /// <summary>
-    /// Returns "OK" or the exception text. With an unknown providerType nothing is closed.
+    /// Returns "OK" or the exception text. Types other than "OLEDB" and "SQLServer" are closed by
+    /// the twin in JTDBConn.
     /// </summary>
     public string CloseConnection()
     {       
@@ -373,6 +405,10 @@ namespace CommonLibraries.DatabaseManager
           {
              ((SqlConnection)conn).Close();        
           }  
+          else
+          {
+             returnMessage = CloseJTConnection();
+          }
        }
        catch (Exception exc)
        {
@@ -387,7 +423,8 @@ namespace CommonLibraries.DatabaseManager
     }
     
     /// <summary>
-    /// Returns null when providerType is neither "OLEDB" nor "SQLServer".
+    /// Types other than "OLEDB" and "SQLServer" get their command from the twin in JTDBConn, which
+    /// returns null for a type it does not know either.
     /// </summary>
     public IDbCommand CreateNewCommand ()
     {
@@ -403,6 +440,10 @@ namespace CommonLibraries.DatabaseManager
           SqlCommand cmd = new SqlCommand ();
           command = cmd;                   
        } 
+       else
+       {
+          command = base.CreateNewCommand();
+       }
        
        return command;
     }
@@ -419,6 +460,10 @@ namespace CommonLibraries.DatabaseManager
           SqlCommand cmd = new SqlCommand ();
           selectCommand = cmd;       
        } 
+       else
+       {
+          CreateJTSelectCommand();
+       }
     }     
 
     public void CreateUpdateCommand ()
@@ -433,6 +478,10 @@ namespace CommonLibraries.DatabaseManager
           SqlCommand cmd = new SqlCommand ();
           updateCommand = cmd;       
        } 
+       else
+       {
+          CreateJTUpdateCommand();
+       }
     }
     
     public void CreateInsertCommand ()
@@ -447,6 +496,10 @@ namespace CommonLibraries.DatabaseManager
           SqlCommand cmd = new SqlCommand ();
           insertCommand = cmd;       
        } 
+       else
+       {
+          CreateJTInsertCommand();
+       }
     } 
     
     public void CreateStoredProcedureCommand ()
@@ -461,6 +514,10 @@ namespace CommonLibraries.DatabaseManager
           SqlCommand cmd = new SqlCommand ();
           storedProcedureCommand = cmd;       
        } 
+       else
+       {
+          base.CreateStoredProcedureCommand();
+       }
     }  
     
     public void CreateNonQueryCommand ()
@@ -475,6 +532,10 @@ namespace CommonLibraries.DatabaseManager
           SqlCommand cmd = new SqlCommand ();
           nonqueryCommand = cmd;       
        } 
+       else
+       {
+          CreateJTNonQueryCommand();
+       }
     }    
     
     public void CreateDeleteCommand ()
@@ -489,6 +550,10 @@ namespace CommonLibraries.DatabaseManager
           SqlCommand cmnd = new SqlCommand();
           deleteCommand = cmnd;       
        } 
+       else
+       {
+          CreateJTDeleteCommand();
+       }
     }        
         
     public void CreateDataAdapter()
@@ -503,6 +568,10 @@ namespace CommonLibraries.DatabaseManager
           SqlDataAdapter adapter = new SqlDataAdapter();
           dataAdapter = adapter;       
        } 
+       else
+       {
+          CreateJTDataAdapter();
+       }
     }
         
     /// <summary>
@@ -591,8 +660,8 @@ namespace CommonLibraries.DatabaseManager
     }  
     
     /// <summary>
-    /// Parameters are built only for OLE DB; for other provider types this returns null. The
-    /// command must be an OleDbCommand for the cast to succeed.
+    /// Parameters for OLE DB are built here; other provider types are handed on to the twin in
+    /// JTDBConn. The command must be of the concrete type for providerType.
     /// </summary>
     public IDbDataParameter CreateNewParameter(ref IDbCommand command, string name, string type, int size, string column)
     {
@@ -604,6 +673,10 @@ namespace CommonLibraries.DatabaseManager
           parameteroledb = ((OleDbCommand)command).Parameters.Add(name, GetOleDbType(type),size, column );
           parameter = parameteroledb;
        }  
+       else
+       {
+          parameter = base.CreateNewParameter(ref command, name, type, size, column);
+       }
        
        return parameter;
     }
