@@ -6,7 +6,9 @@ namespace Welralio.ByggOffice.NS3459.v2012Lib.ns3459 { // ns3459.Enumerations
 /// Maps each fixed value list of the format to and from its text code. Every ToString/FromString
 /// pair must stay exact inverses, and each Names list follows enum declaration order.
 /// </summary>
-public class Enumerations {
+// The value lists of the element classes (NstKravA_Gruppe, ...) stand in the base class, so they
+// are reached under both names.
+public class Enumerations : Welralio.ByggOffice.NS3459.v2012Lib.Enumerations {
 	public enum NseVersjon {
 		n2012 // 0 
 	}

@@ -62,6 +62,7 @@ public class NstAvgift :  XmlCommonBase
 			m_Type = value;
 		}
 	}
+	[ElementInfoSeqPrimMndAttribute("Andel", "http://www.standard.no/ns3459", null, Conversions.ConversionType.type_decimal, null, WhitespaceUtils.WhitespaceRule.Collapse, "", -1, -1, "", "", "", "", -1)]
 	public decimal Andel
 	{
 		get
@@ -71,11 +72,12 @@ public class NstAvgift :  XmlCommonBase
 		set
 		{
 			// Andel is checked against restriction 1 and Sats against restriction 2 before
-			// storing; the property has no element binding attribute here.
+			// storing.
 			CheckElementRestriction(1, value);
 			m_Andel = value;
 		}
 	}
+	[ElementInfoSeqPrimMndAttribute("Sats", "http://www.standard.no/ns3459", null, Conversions.ConversionType.type_decimal, null, WhitespaceUtils.WhitespaceRule.Collapse, "", -1, -1, "", "", "", "", -1)]
 	public decimal Sats
 	{
 		get

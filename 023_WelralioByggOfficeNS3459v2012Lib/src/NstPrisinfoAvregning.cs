@@ -246,6 +246,7 @@ namespace Welralio.ByggOffice.NS3459.v2012Lib.ns3459 {
         /// The quantity is optional. Reading it before it is set or validated throws, rather than
         /// returning zero.
         /// </summary>
+        [LiquidTechnologies.Runtime.Net40.ElementInfoSeqPrimOptAttribute("Mengde", "http://www.standard.no/ns3459", "IsValidMengde", null, LiquidTechnologies.Runtime.Net40.Conversions.ConversionType.type_decimal, null, LiquidTechnologies.Runtime.Net40.WhitespaceUtils.WhitespaceRule.Collapse, "", -1, -1, "", "", "", "", -1)]
         public decimal Mengde {
             get {
                 if ((this.m_IsValidMengde == false)) {
@@ -297,6 +298,7 @@ namespace Welralio.ByggOffice.NS3459.v2012Lib.ns3459 {
         /// The unit price is optional and is stored independently of Sum. No arithmetic links
         /// Mengde, Enhetspris and Sum in this class.
         /// </summary>
+        [LiquidTechnologies.Runtime.Net40.ElementInfoSeqPrimOptAttribute("Enhetspris", "http://www.standard.no/ns3459", "IsValidEnhetspris", null, LiquidTechnologies.Runtime.Net40.Conversions.ConversionType.type_decimal, null, LiquidTechnologies.Runtime.Net40.WhitespaceUtils.WhitespaceRule.Collapse, "", -1, -1, "", "", "", "", -1)]
         public decimal Enhetspris {
             get {
                 if ((this.m_IsValidEnhetspris == false)) {
@@ -324,6 +326,7 @@ namespace Welralio.ByggOffice.NS3459.v2012Lib.ns3459 {
             }
         }
         
+        [LiquidTechnologies.Runtime.Net40.ElementInfoSeqPrimOptAttribute("Sum", "http://www.standard.no/ns3459", "IsValidSum", null, LiquidTechnologies.Runtime.Net40.Conversions.ConversionType.type_decimal, null, LiquidTechnologies.Runtime.Net40.WhitespaceUtils.WhitespaceRule.Collapse, "", -1, -1, "", "", "", "", -1)]
         public decimal Sum {
             get {
                 if ((this.m_IsValidSum == false)) {
@@ -355,6 +358,7 @@ namespace Welralio.ByggOffice.NS3459.v2012Lib.ns3459 {
         /// This value is always present, so it has no set flag and no check. A value of 0 cannot be
         /// told apart from an unset value.
         /// </summary>
+        [LiquidTechnologies.Runtime.Net40.ElementInfoSeqPrimMndAttribute("UtfortMengde", "http://www.standard.no/ns3459", null, LiquidTechnologies.Runtime.Net40.Conversions.ConversionType.type_decimal, null, LiquidTechnologies.Runtime.Net40.WhitespaceUtils.WhitespaceRule.Collapse, "", -1, -1, "", "", "", "", -1)]
         public decimal UtfortMengde {
             get {
                 return this.m_UtfortMengde;
@@ -364,6 +368,7 @@ namespace Welralio.ByggOffice.NS3459.v2012Lib.ns3459 {
             }
         }
         
+        [LiquidTechnologies.Runtime.Net40.ElementInfoSeqPrimMndAttribute("UtfortSum", "http://www.standard.no/ns3459", null, LiquidTechnologies.Runtime.Net40.Conversions.ConversionType.type_decimal, null, LiquidTechnologies.Runtime.Net40.WhitespaceUtils.WhitespaceRule.Collapse, "", -1, -1, "", "", "", "", -1)]
         public decimal UtfortSum {
             get {
                 return this.m_UtfortSum;

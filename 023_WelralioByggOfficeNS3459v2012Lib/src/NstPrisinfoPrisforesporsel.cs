@@ -52,7 +52,7 @@ namespace Welralio.ByggOffice.NS3459.v2012Lib.ns3459 {
             this.m_IsValidMengderegel = false;
             // The default is parsed from the same "0" literal the attribute metadata declares, so
             // the runtime value matches the declared schema default.
-            this.m_Opsjon = ((bool)(LiquidTechnologies.Runtime.Net40.Conversions.booleanFromString("0", (LiquidTechnologies.Runtime.Net40.WhitespaceUtils.WhitespaceRule)(3))));
+            this.m_Opsjon = ((bool)(Conversions.booleanFromString("0", (LiquidTechnologies.Runtime.Net40.WhitespaceUtils.WhitespaceRule)(3))));
             this.m_IsValidOpsjon = true;
             this.m_Enhet = "";
             this.m_Mengde = new decimal(0);
@@ -229,6 +229,7 @@ namespace Welralio.ByggOffice.NS3459.v2012Lib.ns3459 {
         /// The quantity is mandatory and defaults to zero. Each assignment passes through
         /// restriction index 4 before it is stored.
         /// </summary>
+        [LiquidTechnologies.Runtime.Net40.ElementInfoSeqPrimMndAttribute("Mengde", "http://www.standard.no/ns3459", null, LiquidTechnologies.Runtime.Net40.Conversions.ConversionType.type_decimal, null, LiquidTechnologies.Runtime.Net40.WhitespaceUtils.WhitespaceRule.Collapse, "", -1, -1, "", "", "", "", -1)]
         public decimal Mengde {
             get {
                 return this.m_Mengde;

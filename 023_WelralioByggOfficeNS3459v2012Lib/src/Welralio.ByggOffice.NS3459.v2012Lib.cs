@@ -222,7 +222,7 @@ namespace Welralio.ByggOffice.NS3459.v2012Lib.ns3459
   [XmlObjectInfo(XmlObjectBase.XmlElementGroupType.Sequence, XmlObjectBase.XmlElementType.Element, "nstPostnrdelTypeListe", "http://www.standard.no/ns3459", true, false, Conversions.ConversionType.type_none, null, false)]
   public class NstPostnrdelTypeListe: XmlCommonBase
   {
-    protected Welralio.ByggOffice.NS3459.v2012Lib.ns3459.XmlObjectCollection<Welralio.ByggOffice.NS3459.v2012Lib.ns3459.NstPostnrdelType> m_PostnrdelType;
+    protected LiquidTechnologies.Runtime.Net40.XmlObjectCollection<Welralio.ByggOffice.NS3459.v2012Lib.ns3459.NstPostnrdelType> m_PostnrdelType;
     public NstPostnrdelTypeListe (): base()
     {
       _elementName = "nstPostnrdelTypeListe";
@@ -236,7 +236,7 @@ namespace Welralio.ByggOffice.NS3459.v2012Lib.ns3459
     protected override void Init()
     {
       Registration.iRegistrationIndicator = 0;
-      m_PostnrdelType = new Welralio.ByggOffice.NS3459.v2012Lib.ns3459.XmlObjectCollection<Welralio.ByggOffice.NS3459.v2012Lib.ns3459.NstPostnrdelType>("PostnrdelType", "http://www.standard.no/ns3459",1, -1, false);
+      m_PostnrdelType = new LiquidTechnologies.Runtime.Net40.XmlObjectCollection<Welralio.ByggOffice.NS3459.v2012Lib.ns3459.NstPostnrdelType>("PostnrdelType", "http://www.standard.no/ns3459",1, -1, false);
     }
     /// <summary>
     /// Each item is cloned into the new list, so changing an item in the copy leaves the source
@@ -250,7 +250,7 @@ namespace Welralio.ByggOffice.NS3459.v2012Lib.ns3459
     }
     protected override string TargetNamespace { get { return "http://www.standard.no/ns3459"; }}
     [ElementInfoSeqClsCol("PostnrdelType", "http://www.standard.no/ns3459", XmlObjectBase.XmlElementType.Element)]
-    public Welralio.ByggOffice.NS3459.v2012Lib.ns3459.XmlObjectCollection<Welralio.ByggOffice.NS3459.v2012Lib.ns3459.NstPostnrdelType> PostnrdelType
+    public LiquidTechnologies.Runtime.Net40.XmlObjectCollection<Welralio.ByggOffice.NS3459.v2012Lib.ns3459.NstPostnrdelType> PostnrdelType
     {
       // There is no setter. Callers add and remove through the collection, and the collection is
       // created once in Init.

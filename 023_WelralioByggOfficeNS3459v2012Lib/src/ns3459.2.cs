@@ -1,7 +1,7 @@
 using System;
 using LiquidTechnologies.Runtime.Net40;
 using LiquidTechnologies.Runtime.Net40.Conversions;
-using LiquidTechnologies.Runtime.Net40.WhitespaceUtils;
+using static LiquidTechnologies.Runtime.Net40.WhitespaceUtils;
 
 namespace Welralio.ByggOffice.NS3459.v2012Lib.ns3459 {
 [XmlObjectInfo((LiquidTechnologies.Runtime.Net40.XmlObjectBase.XmlElementGroupType)0, (LiquidTechnologies.Runtime.Net40.XmlObjectBase.XmlElementType)0, "nstDelpost", "http://www.standard.no/ns3459", false, false, (LiquidTechnologies.Runtime.Net40.Conversions.ConversionType)0, (string)null, false)]

@@ -679,7 +679,7 @@ namespace Welralio.ByggOffice.NS3459.v2012Lib.ns3459
             this.m_Beskrivelse = "";
             this.m_IsValidBeskrivelse = false;
             // The default is parsed from the schema literal "0", which gives false.
-            this.m_AlminneligDel = LiquidTechnologies.Runtime.Net40.Conversions.booleanFromString("0", LiquidTechnologies.Runtime.Net40.WhitespaceUtils.WhitespaceRule.Collapse);
+            this.m_AlminneligDel = Conversions.booleanFromString("0", LiquidTechnologies.Runtime.Net40.WhitespaceUtils.WhitespaceRule.Collapse);
             this.m_PostnrdelKoder = null;
         }
 
@@ -869,7 +869,7 @@ namespace Welralio.ByggOffice.NS3459.v2012Lib.ns3459
             Registration.iRegistrationIndicator = 0;
             // The collection requires at least 1 entry and has no upper bound (-1). The list is
             // created empty, so it does not meet that minimum until an entry is added.
-            this.m_PostnrdelKode = new Welralio.ByggOffice.NS3459.v2012Lib.ns3459.XmlObjectCollection<Welralio.ByggOffice.NS3459.v2012Lib.ns3459.NstPostnrdelKode>("PostnrdelKode", "http://www.standard.no/ns3459", 1, -1, false);
+            this.m_PostnrdelKode = new LiquidTechnologies.Runtime.Net40.XmlObjectCollection<Welralio.ByggOffice.NS3459.v2012Lib.ns3459.NstPostnrdelKode>("PostnrdelKode", "http://www.standard.no/ns3459", 1, -1, false);
         }
 
         public override object Clone()
@@ -895,7 +895,7 @@ namespace Welralio.ByggOffice.NS3459.v2012Lib.ns3459
         /// and entries are added to or removed from it in place.
         /// </summary>
         [LiquidTechnologies.Runtime.Net40.ElementInfoSeqClsCol("PostnrdelKode", "http://www.standard.no/ns3459", LiquidTechnologies.Runtime.Net40.XmlObjectBase.XmlElementType.Any)]
-        public Welralio.ByggOffice.NS3459.v2012Lib.ns3459.XmlObjectCollection<Welralio.ByggOffice.NS3459.v2012Lib.ns3459.NstPostnrdelKode> PostnrdelKode
+        public LiquidTechnologies.Runtime.Net40.XmlObjectCollection<Welralio.ByggOffice.NS3459.v2012Lib.ns3459.NstPostnrdelKode> PostnrdelKode
         {
             get
             {
@@ -916,7 +916,7 @@ namespace Welralio.ByggOffice.NS3459.v2012Lib.ns3459
             return this;
         }
 
-        protected Welralio.ByggOffice.NS3459.v2012Lib.ns3459.XmlObjectCollection<Welralio.ByggOffice.NS3459.v2012Lib.ns3459.NstPostnrdelKode> m_PostnrdelKode;
+        protected LiquidTechnologies.Runtime.Net40.XmlObjectCollection<Welralio.ByggOffice.NS3459.v2012Lib.ns3459.NstPostnrdelKode> m_PostnrdelKode;
 
     }
 
@@ -941,7 +941,7 @@ namespace Welralio.ByggOffice.NS3459.v2012Lib.ns3459
             Registration.iRegistrationIndicator = 0;
             // This collection likewise requires at least one Postnrdel with no upper limit, and it
             // starts empty.
-            this.m_Postnrdel = new Welralio.ByggOffice.NS3459.v2012Lib.ns3459.XmlObjectCollection<Welralio.ByggOffice.NS3459.v2012Lib.ns3459.NstPostnrdel>("Postnrdel", "http://www.standard.no/ns3459", 1, -1, false);
+            this.m_Postnrdel = new LiquidTechnologies.Runtime.Net40.XmlObjectCollection<Welralio.ByggOffice.NS3459.v2012Lib.ns3459.NstPostnrdel>("Postnrdel", "http://www.standard.no/ns3459", 1, -1, false);
         }
 
         public override object Clone()
@@ -962,7 +962,7 @@ namespace Welralio.ByggOffice.NS3459.v2012Lib.ns3459
         }
 
         [LiquidTechnologies.Runtime.Net40.ElementInfoSeqClsCol("Postnrdel", "http://www.standard.no/ns3459", LiquidTechnologies.Runtime.Net40.XmlObjectBase.XmlElementType.Any)]
-        public Welralio.ByggOffice.NS3459.v2012Lib.ns3459.XmlObjectCollection<Welralio.ByggOffice.NS3459.v2012Lib.ns3459.NstPostnrdel> Postnrdel
+        public LiquidTechnologies.Runtime.Net40.XmlObjectCollection<Welralio.ByggOffice.NS3459.v2012Lib.ns3459.NstPostnrdel> Postnrdel
         {
             get
             {
@@ -983,7 +983,7 @@ namespace Welralio.ByggOffice.NS3459.v2012Lib.ns3459
             return this;
         }
 
-        protected Welralio.ByggOffice.NS3459.v2012Lib.ns3459.XmlObjectCollection<Welralio.ByggOffice.NS3459.v2012Lib.ns3459.NstPostnrdel> m_Postnrdel;
+        protected LiquidTechnologies.Runtime.Net40.XmlObjectCollection<Welralio.ByggOffice.NS3459.v2012Lib.ns3459.NstPostnrdel> m_Postnrdel;
 
     }
 }

@@ -507,6 +507,8 @@ namespace Welralio.ByggOffice.NS3459.v2012Lib.ns3459 // tns: http://www.standard
 }
 namespace Welralio.ByggOffice.NS3459.v2012Lib.ns3459
 {
+	using LiquidTechnologies.Runtime.Net40;
+
 	#region Declarations
 	/// <summary>
 	/// Maps each qualified element name to its class id, used to pick the class when reading and

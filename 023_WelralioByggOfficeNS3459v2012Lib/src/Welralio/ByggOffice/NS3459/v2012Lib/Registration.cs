@@ -28,6 +28,9 @@ namespace Welralio.ByggOffice.NS3459.v2012Lib {
 			return 1;
 		}	
 	}
+}
+namespace Welralio.ByggOffice.NS3459.v2012Lib.ns3459 {
+	using LiquidTechnologies.Runtime.Net40;
 
 	/// <summary>
 	/// Abstract class that all XML wrapper classes extend
