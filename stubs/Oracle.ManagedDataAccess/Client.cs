@@ -381,9 +381,11 @@ namespace Oracle.ManagedDataAccess.Client
             }
             StringBuilder result = new StringBuilder(sql.Length);
             char quote = '\0';
+            bool number = false;
             for (int i = 0; i < sql.Length; i++)
             {
                 char c = sql[i];
+                char previous = i > 0 ? sql[i - 1] : ' ';
                 if (quote != '\0')
                 {
                     if (c == quote)
@@ -398,6 +400,21 @@ namespace Oracle.ManagedDataAccess.Client
                 else if (c == ':' && i + 1 < sql.Length && (char.IsLetter(sql[i + 1]) || sql[i + 1] == '_'))
                 {
                     c = '@';
+                }
+                else if (char.IsDigit(c) && !number && !(char.IsLetterOrDigit(previous) || "_$#@:.".IndexOf(previous) >= 0))
+                {
+                    number = true;
+                }
+                else if (number && char.IsLetter(c) && !((c == 'e' || c == 'E') && i + 1 < sql.Length && char.IsDigit(sql[i + 1])))
+                {
+                    // Oracle ends a number at the first letter ("= 9401order by"); MariaDB reads
+                    // "9401order" as one name, so a space goes between them.
+                    result.Append(' ');
+                    number = false;
+                }
+                else if (number && !char.IsLetterOrDigit(c) && c != '.')
+                {
+                    number = false;
                 }
                 result.Append(c);
             }
