@@ -38,7 +38,7 @@ namespace EMailManagement.HelperFunctions
             DataTable dt_data = new DataTable();
             // The status returned by the handler is ignored, so a failed query comes back as an
             // empty table rather than an error.
-            ActiveDatabase.DatabaseHandler.GetDataTable(dt_data, s_sql);
+            ActiveDatabase.DatabaseHandler.GetDataTable(ref dt_data, s_sql);
             return dt_data;
         }
 

@@ -447,7 +447,7 @@ namespace EMailManagement.MailBase
             try
             {
                 DataSet jtds = new DataSet();
-                s_return_value = ActiveDatabase.DatabaseHandler.GetDataSet(jtds, "jtexternalsetup", sel_jtexternalsetup);
+                s_return_value = ActiveDatabase.DatabaseHandler.GetDataSet(ref jtds, "jtexternalsetup", sel_jtexternalsetup);
 
                 if ("OK" != s_return_value)
                 {
@@ -1055,7 +1055,7 @@ namespace EMailManagement.MailBase
         {
             DataTable jtdt = new DataTable();
             // The query must return the columns epost and person_t.
-            string s_return_value = activeconn.GetDataTable(jtdt, s_sql_to);
+            string s_return_value = activeconn.GetDataTable(ref jtdt, s_sql_to);
 
             if ("OK" != s_return_value)
             {
@@ -1195,13 +1195,13 @@ namespace EMailManagement.MailBase
             //Get the port number
             if (null != UserMessages.SMTPPort)
             {
-                // 25 is kept when the configured value cannot be converted. Convert.ToInt16
-                // accepts -32768 to 32767, so "587" gives 587 while "70000" or "abc" leaves 25.
+                // 25 is kept when the configured value cannot be converted. Convert.ToUInt16
+                // accepts the port range 0 to 65535, so "587" gives 587 while "70000" or "abc" leaves 25.
                 int i_port = 25; //Default value
 
                 try
                 {
-                    i_port = Convert.ToInt16(UserMessages.SMTPPort);
+                    i_port = Convert.ToUInt16(UserMessages.SMTPPort);
                 }
                 catch
                 {
@@ -1285,7 +1285,7 @@ namespace EMailManagement.MailBase
             {
                 // Select all recipients from database
                 DataTable jtdt = new DataTable();
-                string s_return_value = ActiveDatabase.DatabaseHandler.GetDataTable(jtdt, s_sql_to);
+                string s_return_value = ActiveDatabase.DatabaseHandler.GetDataTable(ref jtdt, s_sql_to);
 
                 if ("OK" != s_return_value)
                 {

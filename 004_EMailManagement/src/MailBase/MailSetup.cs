@@ -57,7 +57,7 @@ namespace EMailManagement.MailBase
                 s_sql = "select to_person, to_department, to_arbeidsgruppe, cc_person, cc_department, cc_arbeidsgruppe, attachment, wo_attachment, subject_" + UserMessages.LangSuffix + ", body_" + UserMessages.LangSuffix + " from emailnotifications where (auto = 'J') and category = '" + DatabaseCommands.EscapeText(category) + "' and status = '" + DatabaseCommands.EscapeText(objStatus) + "'" + (String.IsNullOrEmpty(objSystemStatus) ? "" : " and approval = '" + DatabaseCommands.EscapeText(objSystemStatus) + "'");
             }
             DataTable dt_data = new DataTable();
-            s_return = ActiveDatabase.DatabaseHandler.GetDataTable(dt_data, s_sql);
+            s_return = ActiveDatabase.DatabaseHandler.GetDataTable(ref dt_data, s_sql);
             // A failed query throws here, so a caller never gets a setup whose SetupFound is false
             // only because the read failed.
             if (s_return != "OK")

@@ -1,6 +1,5 @@
 using System.IO;
 using EMailManagement.MailBase;
-using EMailManagement.PersonMail;
 using CommonLibraries.DatabaseManager;
 using EMailManagement.HelperFunctions;
 

@@ -180,12 +180,12 @@ namespace EMailManagement.WorkOrderMail
 			DataSet DS = new DataSet();
 			// GetDataSet reports failure by returning something other than "OK", so the text is
 			// turned into a DatabaseException.
-			string Result = ActiveDatabase.DatabaseHandler.GetDataSet(DS, "t121feiljob", "select * from t121feiljob where j_objectid = " + SqlNumber(fromObjectId));
+			string Result = ActiveDatabase.DatabaseHandler.GetDataSet(ref DS, "t121feiljob", "select * from t121feiljob where j_objectid = " + SqlNumber(fromObjectId));
 			if (Result != "OK")
 			{
 				throw new DatabaseException(Result);
 			}
-			Result = ActiveDatabase.DatabaseHandler.GetDataSet(DS, "t231jobb_rel", "select * from t231jobb_rel where a_objectid = " + SqlNumber(fromObjectId));
+			Result = ActiveDatabase.DatabaseHandler.GetDataSet(ref DS, "t231jobb_rel", "select * from t231jobb_rel where a_objectid = " + SqlNumber(fromObjectId));
 			if (Result != "OK")
 			{
 				throw new DatabaseException(Result);

@@ -64,22 +64,26 @@ namespace EMailManagement.WorkOrderMail
             {
                 DataSet ds = new DataSet();
                 string reservedByUserString = "1=1";
-                bool useDocumentSign = conn.GetInteger("select count(*) from t131moduler where modul ='DOKUMENT_AVANSERT'") > 0;
-                bool documentInDB = conn.GetInteger("select count(*) from jtparameters where parametername = 'DocumentInDB' and lower(parametervalue) = 'true'") > 0;
-                bool documentInPathDB = conn.GetInteger("select count(*) from jtparameters where parametername = 'DocumentDBPath' and length(parametervalue) > 0") > 0;
+                int i_advanced = 0, i_indb = 0, i_inpathdb = 0;
+                conn.GetInteger("select count(*) from t131moduler where modul ='DOKUMENT_AVANSERT'", ref i_advanced);
+                conn.GetInteger("select count(*) from jtparameters where parametername = 'DocumentInDB' and lower(parametervalue) = 'true'", ref i_indb);
+                conn.GetInteger("select count(*) from jtparameters where parametername = 'DocumentDBPath' and length(parametervalue) > 0", ref i_inpathdb);
+                bool useDocumentSign = i_advanced > 0;
+                bool documentInDB = i_indb > 0;
+                bool documentInPathDB = i_inpathdb > 0;
                 string documentPath = "";
                 conn.GetText("select parametervalue from jtparameters where parametername = 'DocumentDBPath'", ref documentPath);
 
                 if (useDocumentSign)
                 {
-                    string brukerId = conn.DatabaseUser;
+                    string brukerId = conn.DBJTUser;
                     string avdeling = "";
                     conn.GetText("select avd from t146person where brukerid = '" + EscapeSql(brukerId) + "'", ref avdeling);
                     reservedByUserString = " (jobt_dbpk.dok_priv_les(d.objectid, '" + EscapeSql(avdeling) + "', '" + EscapeSql(brukerId) + "') = 1 or d.reg_som <> 'Dokument')";
                 }
                 string sql = "select r.doc_id, r.dok_filnavn, d.prosj_ref, d.edocs, d.dok_type, d.ekstern_ref, d.utsjekket_til, d.utsjekket_av, d.statuskode from t250dok_revisjon r, t110dok_dokument d where " + reservedByUserString + " and r.dok_objectid = d.objectid and r.dok_objectid = " + i_docobj + " and r.rev in (select max(rev) from t250dok_revisjon where dok_objectid = " + i_docobj + " and status in ('O'))";
 
-                ret = conn.GetDataSet(ds, "t250dok_revisjon", sql);
+                ret = conn.GetDataSet(ref ds, "t250dok_revisjon", sql);
 
                 if (ret != "OK")
                 {
@@ -92,7 +96,7 @@ namespace EMailManagement.WorkOrderMail
                     // Gjøres polymorft ved å legge inn replace fra revisjonsdokument til normalt dokument, slik at spørringa kjøres på riktig tabell
                     sql = "select doc_id, dok_filnavn, prosj_ref, edocs, dok_type, ekstern_ref, utsjekket_til, utsjekket_av, statuskode from t110dok_dokument where objectid = " + i_docobj + " and " +
                         reservedByUserString.Replace("d.objectid", "objectid").Replace("d.reg_som", "reg_som");
-                    ret = conn.GetDataSet(ds, "t110dok_dokument", sql);
+                    ret = conn.GetDataSet(ref ds, "t110dok_dokument", sql);
                     if (ret != "OK")
                     {
                         throw new DatabaseException(ret);
@@ -121,7 +125,9 @@ namespace EMailManagement.WorkOrderMail
                     string dok_status = ds.Tables[0].Rows[0]["statuskode"].ToString();
 
 
-                    if (conn.GetInteger("select count(*) from jtparameters where parametername = 'UseDocumentPath' and lower(parametervalue) = 'j'") > 0 ||
+                    int i_usepath = 0;
+                    conn.GetInteger("select count(*) from jtparameters where parametername = 'UseDocumentPath' and lower(parametervalue) = 'j'", ref i_usepath);
+                    if (i_usepath > 0 ||
                         ((doc_id == null || doc_id.Length == 0) || (String.Equals(doc_id, "0"))))
                     {
                         // lagret i JT
@@ -129,7 +135,7 @@ namespace EMailManagement.WorkOrderMail
                         {
                             // lagret på prosjekt, Uris må bestå av prosj_path og x.dok_filename
                             ds = new DataSet();
-                            ret = conn.GetDataSet(ds, "t112dok_prosjekt", "select prosj_path from t112dok_prosjekt where prosj_ref = '" + EscapeSql(prosj_ref) + "'");
+                            ret = conn.GetDataSet(ref ds, "t112dok_prosjekt", "select prosj_path from t112dok_prosjekt where prosj_ref = '" + EscapeSql(prosj_ref) + "'");
                             if (ret != "OK")
                             {
                                 throw new DatabaseException(ret);
@@ -352,7 +358,7 @@ namespace EMailManagement.WorkOrderMail
 
                     DataSet ds;
                     ds = new DataSet();
-                    ret = ActiveDatabase.DatabaseHandler.GetDataSet(ds, "t24jobb_historikk", "select objectid, objid, status_k, navn, plan_dato, frist_ferdig_dato from t24jobb_historikk where status_k not in ('U','I','D','H') and ansv_utf = '" + EscapeSql(s_pers) + "' order by navn");
+                    ret = ActiveDatabase.DatabaseHandler.GetDataSet(ref ds, "t24jobb_historikk", "select objectid, objid, status_k, navn, plan_dato, frist_ferdig_dato from t24jobb_historikk where status_k not in ('U','I','D','H') and ansv_utf = '" + EscapeSql(s_pers) + "' order by navn");
                     if (ret != "OK")
                     {
                         throw new DatabaseException(ret);
