@@ -257,10 +257,37 @@ namespace Oracle.ManagedDataAccess.Client
                 }
                 mySqlParameter.Direction = parameter.Direction;
                 mySqlParameter.Size = parameter.Size;
-                mySqlParameter.Value = parameter.Value ?? DBNull.Value;
+                mySqlParameter.Value = ToTypedValue(parameter);
                 inner.Parameters.Add(mySqlParameter);
             }
             return inner;
+        }
+
+        /// <summary>
+        /// Like the Oracle client, text bound to a date or number parameter is read as a date or
+        /// number of the current culture before it goes to the server.
+        /// </summary>
+        private static object ToTypedValue(OracleParameter parameter)
+        {
+            string text = parameter.Value as string;
+            if (text == null || !parameter.HasDbType)
+            {
+                return parameter.Value ?? DBNull.Value;
+            }
+            switch (parameter.DbType)
+            {
+                case DbType.Date:
+                case DbType.DateTime:
+                    return text.Length == 0 ? (object)DBNull.Value : DateTime.Parse(text, System.Globalization.CultureInfo.CurrentCulture);
+                case DbType.Decimal:
+                case DbType.Double:
+                case DbType.Int16:
+                case DbType.Int32:
+                case DbType.Int64:
+                    return text.Length == 0 ? (object)DBNull.Value : decimal.Parse(text, System.Globalization.CultureInfo.CurrentCulture);
+                default:
+                    return text;
+            }
         }
 
         private void ReadBack()
