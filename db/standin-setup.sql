@@ -96,3 +96,12 @@ BEGIN
 END;
 //
 DELIMITER ;
+
+-- The dictionary views the program reads table layouts and primary keys from
+-- (NordeNia.HelpClasses, WELDEBEX): over MariaDB's information_schema, for the current database.
+create or replace view isyfdvtabcolumns as select upper(table_name) table_name, upper(column_name) column_name,
+ case when data_type in ('decimal', 'double', 'int', 'bigint') then 'NUMBER' when data_type = 'datetime' then 'DATE' else 'VARCHAR2' end data_type,
+ numeric_scale data_scale, character_maximum_length data_length, ordinal_position column_id
+ from information_schema.columns where table_schema = database();
+create or replace view isyfdvtabpkfields as select upper(table_name) table_name, upper(column_name) column_name, ordinal_position position
+ from information_schema.key_column_usage where table_schema = database() and constraint_name = 'PRIMARY';

@@ -97,7 +97,7 @@ namespace GARDETOGetMeasure
 					//get logpath and csvpath from database
 					string s_sql = "select path_log, path_csv, csv_separator, csv_Type, csv_tagcolno, csv_datecolno, csv_valuecolno, csv_jttagfieldname from jt_kunde";
 					System.Data.DataSet dsPaths = new DataSet();
-					string s_getDS = conn.GetDataSet(dsPaths, "jt_kunde", s_sql);
+					string s_getDS = conn.GetDataSet(ref dsPaths, "jt_kunde", s_sql);
 					if(s_getDS != "OK")
 					{
 						throw new Exception(s_getDS);
@@ -886,14 +886,14 @@ namespace GARDETOGetMeasure
 					{
 						throw new Exception(s_result);
 					}
-					if(i_objectID < 0)
+					if(i_objectID > 0)
 					{
 						DataSet ds = new DataSet();
 						//Get biggest verdi based on date
 						string s_sql = "select verdi, avlest_dato from t161tilstander_verdi where avlest_dato = (select max(t161.avlest_dato) from t161tilstander_verdi t161 where t161.tilst_objectid = " + i_objectID + ") and tilst_objectid = " + i_objectID;
 
 						ds.Tables.Clear();				
-						s_result = conn.GetDataSet(ds, "maxverdi",s_sql);
+						s_result = conn.GetDataSet(ref ds, "maxverdi",s_sql);
 						if(s_result != "OK")
 						{
 							throw new Exception(s_result);

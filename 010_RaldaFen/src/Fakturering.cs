@@ -415,9 +415,9 @@ namespace RaldaFen
                     {
                         if (s_detfreqtype == "M")
                         {
-                            // Monthly cost, part period: the invoiced amount is spread over days.
-                            // Example: cost 3000 for 15 of 30 days at 100 % gives 1500.
-                            det_amount = cost_invoice * ((double)det_days_period / (double)invoice_days_period) * (this.lserep_pct / 100);
+                            // Monthly cost, part period: the period's amount is spread over days.
+                            // Example: quarterly, cost 1000 for 46 of 92 days at 100 % gives 1500.
+                            det_amount = months_in_period * cost_invoice * ((double)det_days_period / (double)invoice_days_period) * (this.lserep_pct / 100);
                         }
                         else
                         {
@@ -431,7 +431,7 @@ namespace RaldaFen
                                 {
                                     // The detail covers whole calendar months, so the year cost is
                                     // prorated by months rather than days.
-                                    det_amount = (months_in_period / 12.0) * cost_invoice * (double)((i_to_month - i_from_month + 1) / 12.0) * (this.lserep_pct / 100);
+                                    det_amount = (months_in_period / 12.0) * cost_invoice * ((i_to_month - i_from_month + 1) / (double)months_in_period) * (this.lserep_pct / 100);
                                 }
                                 else
                                 {
@@ -794,8 +794,8 @@ namespace RaldaFen
 
         private string FindAddressID(string s_address, string s_cust)
         {
-            // An empty address id is stored as "0".
-            string s_return = s_address.Length == 0 ? "0" : s_address;
+            // Without an address id the customer's address is used; with none found, "0" is stored.
+            string s_return = s_address;
             if (s_return.Length == 0)
             {
                 DataTable dtt = NordeNia.HelpClasses.GetDataTable("select * from repaddress where ecorep_id = " + s_cust);
@@ -822,7 +822,7 @@ namespace RaldaFen
                     }
                 }
             }
-            return s_return;
+            return s_return.Length == 0 ? "0" : s_return;
         }
 
         /// <summary>

@@ -399,7 +399,7 @@ namespace RaldaFen {
                 }
                 // Only the month of the run is compared, so a start date anywhere inside the run
                 // month is accepted.
-                if( start.Date > new DateTime( v_year, v_month, 1 ).Date ) {
+                if( new DateTime( start.Year, start.Month, 1 ) > new DateTime( v_year, v_month, 1 ) ) {
                     throw new cDBException( "Start dato for neste regulering er ikke nådd" );
                 }
             }

@@ -132,6 +132,10 @@ namespace NordeNia
         {
             return JTDBLob.cLobEvents.GetBlobAsMS(conn, true, false, ref ms, s_params, s_table, s_fieldname);
         }
+        public static string GetTextFromDB(CommonLibraries.DatabaseManager.DatabaseHandler conn, ref System.IO.MemoryStream ms, string[] s_params, string s_table, string s_fieldname)
+        {
+            return JTDBLob.cLobEvents.GetBlobAsMS(conn, true, false, ref ms, s_params, s_table, s_fieldname);
+        }
         public static string GetTextFromDB(cDBConn conn, ref System.IO.MemoryStream ms, int i_id, string s_table)
         {
             string[] s_params = { i_id.ToString() };

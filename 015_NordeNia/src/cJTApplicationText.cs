@@ -65,11 +65,11 @@ namespace NordeNia
     }
 
     public static string GetUserMessage(string s_text, string s_replace1, string s_replace2, string s_replace3) {
-      return b_useres ? JTRes.cJTApplicationTextRes.GetUserMessage(s_text, s_replace1, s_replace2) : GetDBText(JTDBConn.cActiveConn.ActiveConn, s_text).Replace("#1", s_replace1).Replace("#2", s_replace2).Replace("#3", s_replace3);
+      return b_useres ? JTRes.cJTApplicationTextRes.GetUserMessage(s_text, s_replace1, s_replace2, s_replace3) : GetDBText(JTDBConn.cActiveConn.ActiveConn, s_text).Replace("#1", s_replace1).Replace("#2", s_replace2).Replace("#3", s_replace3);
     }
 
     public static string GetUserMessage(string s_text, string s_replace1, string s_replace2, string s_replace3, string s_replace4) {
-      return b_useres ? JTRes.cJTApplicationTextRes.GetUserMessage(s_text, s_replace1, s_replace2) : GetDBText(JTDBConn.cActiveConn.ActiveConn, s_text).Replace("#1", s_replace1).Replace("#2", s_replace2).Replace("#3", s_replace3).Replace("#4", s_replace4);
+      return b_useres ? JTRes.cJTApplicationTextRes.GetUserMessage(s_text, s_replace1, s_replace2, s_replace3, s_replace4) : GetDBText(JTDBConn.cActiveConn.ActiveConn, s_text).Replace("#1", s_replace1).Replace("#2", s_replace2).Replace("#3", s_replace3).Replace("#4", s_replace4);
     }
   }
 }

@@ -741,7 +741,7 @@ namespace ModuleSynchronization.Model
                         {
                             UpdateStatusForChildObjectsInEquipmentTable(dr["status"].ToString(), dr["objid"].ToString());
                         }
-                        HelpClasses.UpdateTable(isyfdvconn, dsisy, "utstyr", "utstyr");
+                        HelpClasses.UpdateTable(isyfdvconn, dsisy, "utstyr", "utstyr", null, null);
                     }
                     // The row is added after the Modified check, so a new row is written only by
                     // the insert pass.
@@ -751,7 +751,7 @@ namespace ModuleSynchronization.Model
                     }
                     if (insert || inserted)
                     {
-                        HelpClasses.InsertIntoTable(isyfdvconn, dsisy, "utstyr", "utstyr");
+                        HelpClasses.InsertIntoTable(isyfdvconn, dsisy, "utstyr", "utstyr", null, null);
                     }
                     // A change of code or name, or an outdoor object rename, rewrites this level's
                     // code and navn in every descendant and its work plans.

@@ -115,7 +115,8 @@ namespace NS3459Export.Database
 			}
 			else
 				NordeNia.HelpClasses.GetDataForTable(cActiveConn.ActiveConn, ref _TaskDetailDataTable, sql);
-			if (!utstyrwhereExists)
+			// With the same where clause the second query would load every detail row once more.
+			if (!utstyrwhereExists && detailTaskWhereClauseWithOutUtstyr.Trim() != detailTaskWhereClause.Trim())
 			{
 				sql = @"select t270jobb_det.objid, t270jobb_det.tek_nr, t270jobb_det.tekn_verdi, std_taskproc_det.isyindex, std_taskproc_det.description_no, std_taskproc_det.fieldtype, std_taskproc_det.isyfieldmapping from t270jobb_det inner join t29jobb_spesifikasjon on t270jobb_det.objid = t29jobb_spesifikasjon.objectid inner join std_taskproc_det on t270jobb_det.tek_nr = std_taskproc_det.isyindex and std_taskproc_det.taskproc_code = t29jobb_spesifikasjon.taskproc_code " + detailTaskWhereClauseWithOutUtstyr + "order by t270jobb_det.objid, t270jobb_det.tek_nr";
 				NordeNia.HelpClasses.GetDataForTable(cActiveConn.ActiveConn, ref _TaskDetailDataTable, sql);

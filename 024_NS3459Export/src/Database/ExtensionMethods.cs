@@ -13,10 +13,10 @@ namespace NS3459Export.Database
         /// throws. Values are assigned unconverted, so a column type that differs from the property
         /// type, or a DBNull into a value-type property, fails in SetValue.
         /// </summary>
-        public static IList<T> ToList<T>(this DataTable table) where T : new()
+        public static List<T> ToList<T>(this DataTable table) where T : new()
         {
             IList<PropertyInfo> properties = typeof(T).GetProperties().ToList();
-            IList<T> result = new List<T>();
+            List<T> result = new List<T>();
 
             foreach (var row in table.Rows)
             {
@@ -30,10 +30,10 @@ namespace NS3459Export.Database
         /// mappings goes from property name to column name. Properties not in mappings, or whose
         /// cell is DBNull, keep the value set by new T().
         /// </summary>
-        public static IList<T> ToList<T>(this DataTable table, Dictionary<string, string> mappings) where T : new()
+        public static List<T> ToList<T>(this DataTable table, Dictionary<string, string> mappings) where T : new()
         {
             IList<PropertyInfo> properties = typeof(T).GetProperties().ToList();
-            IList<T> result = new List<T>();
+            List<T> result = new List<T>();
 
             foreach (var row in table.Rows)
             {
@@ -48,10 +48,10 @@ namespace NS3459Export.Database
         /// Same as the DataTable overload, but for a subset of rows, such as the result of
         /// DataTable.Select.
         /// </summary>
-        public static IList<T> ToList<T>(this DataRow[] tablerows, Dictionary<string, string> mappings) where T : new()
+        public static List<T> ToList<T>(this DataRow[] tablerows, Dictionary<string, string> mappings) where T : new()
         {
             IList<PropertyInfo> properties = typeof(T).GetProperties().ToList();
-            IList<T> result = new List<T>();
+            List<T> result = new List<T>();
 
             foreach (var row in tablerows)
             {

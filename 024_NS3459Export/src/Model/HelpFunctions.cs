@@ -3,7 +3,7 @@ namespace NS3459Export.Model
     public class HelpFunctions
     {
         /// <summary>
-        /// Maps the local part type to the library enumeration; Element becomes Objekt, and any
+        /// Maps the local part type to the library member of the same name, and any
         /// unlisted value falls back to Type1.
         /// </summary>
         public static Welralio.ByggOffice.NS3459.v2012Lib.ns3459.Enumerations.NsePostnrdeltype TranslateType(PostNrDelTypes type)
@@ -11,8 +11,8 @@ namespace NS3459Export.Model
             if (type == PostNrDelTypes.Bygningsdel) return Welralio.ByggOffice.NS3459.v2012Lib.ns3459.Enumerations.NsePostnrdeltype.Bygningsdel;
             if (type == PostNrDelTypes.Hovedgruppe) return Welralio.ByggOffice.NS3459.v2012Lib.ns3459.Enumerations.NsePostnrdeltype.Hovedgruppe;
             if (type == PostNrDelTypes.Hovedlopenr) return Welralio.ByggOffice.NS3459.v2012Lib.ns3459.Enumerations.NsePostnrdeltype.Hovedlopenr;
-            if (type == PostNrDelTypes.Element) return Welralio.ByggOffice.NS3459.v2012Lib.ns3459.Enumerations.NsePostnrdeltype.Objekt;
-            if (type == PostNrDelTypes.Okonomiansvar) return Welralio.ByggOffice.NS3459.v2012Lib.ns3459.Enumerations.NsePostnrdeltype.Okonomiansvar;
+            if (type == PostNrDelTypes.Element) return Welralio.ByggOffice.NS3459.v2012Lib.ns3459.Enumerations.NsePostnrdeltype.Element;
+            if (type == PostNrDelTypes.Fagkapittel) return Welralio.ByggOffice.NS3459.v2012Lib.ns3459.Enumerations.NsePostnrdeltype.Fagkapittel;
             if (type == PostNrDelTypes.Prosess) return Welralio.ByggOffice.NS3459.v2012Lib.ns3459.Enumerations.NsePostnrdeltype.Prosess;
             if (type == PostNrDelTypes.RekvID) return Welralio.ByggOffice.NS3459.v2012Lib.ns3459.Enumerations.NsePostnrdeltype.RekvID;
             if (type == PostNrDelTypes.Sted) return Welralio.ByggOffice.NS3459.v2012Lib.ns3459.Enumerations.NsePostnrdeltype.Sted;

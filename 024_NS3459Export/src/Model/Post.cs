@@ -3,8 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using NS3459Export.Database;
 using NordeNia;
-using Welralio.ByggOffice.NS3459.v2012Lib.Enumerations;
-using NS3459Export.PlantDatabase;
+using static Welralio.ByggOffice.NS3459.v2012Lib.Enumerations;
 
 namespace NS3459Export.Model
 {
@@ -483,7 +482,7 @@ namespace NS3459Export.Model
                 if (item.AndreKravValg.AndreKravFinnes)
                 {
                     Welralio.ByggOffice.NS3459.v2012Lib.ns3459.NstAndreKravJa andreKrav = new Welralio.ByggOffice.NS3459.v2012Lib.ns3459.NstAndreKravJa();
-                    andreKrav.Tekst = Welralio.ByggOffice.NS3459.v2012Lib.Enumerations.NstAndreKravJa_Tekst.Valgfritt;
+                    andreKrav.Tekst = Welralio.ByggOffice.NS3459.v2012Lib.Enumerations.NstAndreKravJa_Tekst.AndreSpacekravColon;
 
                     foreach (var khardyl in item.AndreKravValg.AndreKravTekster)
                     {
@@ -493,7 +492,7 @@ namespace NS3459Export.Model
                         {
                             case "a":
                                 Welralio.ByggOffice.NS3459.v2012Lib.ns3459.NstKravA gk1 = new Welralio.ByggOffice.NS3459.v2012Lib.ns3459.NstKravA();
-                                gk1.Gruppe = Welralio.ByggOffice.NS3459.v2012Lib.Enumerations.NstKravA_Gruppe.A;
+                                gk1.Gruppe = Welralio.ByggOffice.NS3459.v2012Lib.Enumerations.NstKravA_Gruppe.ARBracket;
                                 Welralio.ByggOffice.NS3459.v2012Lib.ns3459.NstTekst kset = new Welralio.ByggOffice.NS3459.v2012Lib.ns3459.NstTekst();
                                 kset.OriginalFormat = Welralio.ByggOffice.NS3459.v2012Lib.ns3459.Enumerations.NseTekstformat.Uformatert;
                                 kset.Uformatert = khardyl.Tekst + "\r\n";
@@ -503,7 +502,7 @@ namespace NS3459Export.Model
                                 break;
                             case "b":
                                 Welralio.ByggOffice.NS3459.v2012Lib.ns3459.NstKravB gk2 = new Welralio.ByggOffice.NS3459.v2012Lib.ns3459.NstKravB();
-                                gk2.Gruppe = Welralio.ByggOffice.NS3459.v2012Lib.Enumerations.NstKravB_Gruppe.B;
+                                gk2.Gruppe = Welralio.ByggOffice.NS3459.v2012Lib.Enumerations.NstKravB_Gruppe.BRBracket;
                                 Welralio.ByggOffice.NS3459.v2012Lib.ns3459.NstTekst kset2 = new Welralio.ByggOffice.NS3459.v2012Lib.ns3459.NstTekst();
                                 kset2.OriginalFormat = Welralio.ByggOffice.NS3459.v2012Lib.ns3459.Enumerations.NseTekstformat.Uformatert;
                                 kset2.Uformatert = khardyl.Tekst + "\r\n";
@@ -513,7 +512,7 @@ namespace NS3459Export.Model
                                 break;
                             case "c":
                                 Welralio.ByggOffice.NS3459.v2012Lib.ns3459.NstKravC gk3 = new Welralio.ByggOffice.NS3459.v2012Lib.ns3459.NstKravC();
-                                gk3.Gruppe = Welralio.ByggOffice.NS3459.v2012Lib.Enumerations.NstKravC_Gruppe.C;
+                                gk3.Gruppe = Welralio.ByggOffice.NS3459.v2012Lib.Enumerations.NstKravC_Gruppe.CRBracket;
                                 Welralio.ByggOffice.NS3459.v2012Lib.ns3459.NstTekst kset3 = new Welralio.ByggOffice.NS3459.v2012Lib.ns3459.NstTekst();
                                 kset3.OriginalFormat = Welralio.ByggOffice.NS3459.v2012Lib.ns3459.Enumerations.NseTekstformat.Uformatert;
                                 kset3.Uformatert = khardyl.Tekst + "\r\n";
@@ -523,7 +522,7 @@ namespace NS3459Export.Model
                                 break;
                             case "d":
                                 Welralio.ByggOffice.NS3459.v2012Lib.ns3459.NstKravD gk4 = new Welralio.ByggOffice.NS3459.v2012Lib.ns3459.NstKravD();
-                                gk4.Gruppe = Welralio.ByggOffice.NS3459.v2012Lib.Enumerations.NstKravD_Gruppe.D;
+                                gk4.Gruppe = Welralio.ByggOffice.NS3459.v2012Lib.Enumerations.NstKravD_Gruppe.DRBracket;
                                 Welralio.ByggOffice.NS3459.v2012Lib.ns3459.NstTekst kset4 = new Welralio.ByggOffice.NS3459.v2012Lib.ns3459.NstTekst();
                                 kset4.OriginalFormat = Welralio.ByggOffice.NS3459.v2012Lib.ns3459.Enumerations.NseTekstformat.Uformatert;
                                 kset4.Uformatert = khardyl.Tekst + "\r\n";
@@ -533,7 +532,7 @@ namespace NS3459Export.Model
                                 break;
                             case "e":
                                 Welralio.ByggOffice.NS3459.v2012Lib.ns3459.NstKravE gk5 = new Welralio.ByggOffice.NS3459.v2012Lib.ns3459.NstKravE();
-                                gk5.Gruppe = Welralio.ByggOffice.NS3459.v2012Lib.Enumerations.NstKravE_Gruppe.E;
+                                gk5.Gruppe = Welralio.ByggOffice.NS3459.v2012Lib.Enumerations.NstKravE_Gruppe.ERBracket;
                                 Welralio.ByggOffice.NS3459.v2012Lib.ns3459.NstTekst kset5 = new Welralio.ByggOffice.NS3459.v2012Lib.ns3459.NstTekst();
                                 kset5.OriginalFormat = Welralio.ByggOffice.NS3459.v2012Lib.ns3459.Enumerations.NseTekstformat.Uformatert;
                                 kset5.Uformatert = khardyl.Tekst + "\r\n";
@@ -543,7 +542,7 @@ namespace NS3459Export.Model
                                 break;
                             case "x":
                                 Welralio.ByggOffice.NS3459.v2012Lib.ns3459.NstKravX gk6 = new Welralio.ByggOffice.NS3459.v2012Lib.ns3459.NstKravX();
-                                gk6.Gruppe = Welralio.ByggOffice.NS3459.v2012Lib.Enumerations.NstKravX_Gruppe.X;
+                                gk6.Gruppe = Welralio.ByggOffice.NS3459.v2012Lib.Enumerations.NstKravX_Gruppe.XRBracket;
                                 Welralio.ByggOffice.NS3459.v2012Lib.ns3459.NstTekst kset6 = new Welralio.ByggOffice.NS3459.v2012Lib.ns3459.NstTekst();
                                 kset6.OriginalFormat = Welralio.ByggOffice.NS3459.v2012Lib.ns3459.Enumerations.NseTekstformat.Uformatert;
                                 kset6.Uformatert = khardyl.Tekst + "\r\n";
@@ -563,7 +562,7 @@ namespace NS3459Export.Model
                 {
 
                     Welralio.ByggOffice.NS3459.v2012Lib.ns3459.NstAndreKravNei andreKrav = new Welralio.ByggOffice.NS3459.v2012Lib.ns3459.NstAndreKravNei();
-                    andreKrav.Tekst = Welralio.ByggOffice.NS3459.v2012Lib.Enumerations.NstAndreKravNei_Tekst.Ingen;
+                    andreKrav.Tekst = Welralio.ByggOffice.NS3459.v2012Lib.Enumerations.NstAndreKravNei_Tekst.AndreSpacekravColonSpaceNei;
                     kode_choice2.AndreKravNei = andreKrav;
                 }
             }

@@ -11,17 +11,6 @@ namespace NS3459Export.Model
 {
     #region common
     /// <summary>
-    /// Typer av post. "Hovedløpenr", "Underløpenr", og typene etter plantype plan, landgruppe, undergruppe, objekttype, oppgave
-    /// </summary>
-    public enum PostNrDelTypes
-    {
-        /// <summary>
-        /// The order here is used by GetLevelType: levels 1 to 6 map to Type1 to Type6.
-        /// </summary>
-        Hovedlopenr, Underlopenr, Type1, Type2, Type3, Type4, Type5, Type6
-    }
-
-    /// <summary>
     /// Klasse med postelement. Disse blir til PostNrDel i utskrift. Koder må finnes osv..
     /// (denne er redundant - burde kunne brukes til å lage utskrift)
     /// </summary>

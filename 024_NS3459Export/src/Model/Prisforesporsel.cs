@@ -146,7 +146,7 @@ namespace NS3459Export.Model
 			prisForesp.Valuta = this.Valuta;
 
 			NstPostnrplan nsPostPlan = new NstPostnrplan();
-			nsPostPlan.Struktur = this.PostNrPlaner.Struktur == "Hierarkisk" ? Enumerations.NseStruktur.Hierarkisk : Enumerations.NseStruktur.Parallell;
+			nsPostPlan.Struktur = this.PostNrPlaner.Struktur == "Hierarkisk" ? Enumerations.NseStruktur.Hierarkisk : Enumerations.NseStruktur.Flat;
 
 			NstPostnrdelTypeListe nstPostnrdelTypeListe = new NstPostnrdelTypeListe();
 			foreach (PostNrDelType ndp in this.PostNrPlaner.PostNrDelTyper)
