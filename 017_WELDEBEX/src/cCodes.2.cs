@@ -2,9 +2,6 @@ using System;
 using System.Data.OracleClient;
 using System.Data.SqlClient;
 using System.Windows.Forms;
-using JTDatabaseDefaultValues;
-using JTProgbarHandling;
-using JTSystemFunctions;
 
 namespace WELDEBEX
 {

@@ -155,7 +155,7 @@ namespace WELDEBEX
 			{
 				if (ds.Tables["t146person"] == null)
 				{
-					this.t146person_DataSet(ref ds);
+					t146person_DataSet(ref ds);
 				}
 				DataRow dataRow = ds.Tables["t146person"].NewRow();
 				ds.Tables["t146person"].Rows.Add(dataRow);

@@ -145,9 +145,9 @@ namespace WELDEBEX
 
 				
 
-				sql = cJTGetDataLists.ReplaceSQLText(conn,sql, "", "", "", null);
+				sql = cJTGetDataLists.ReplaceSQLText(JTDBConn.cActiveConn.ActiveConn, sql, "", "", "", null);
 
-				strReturn = conn.GetDataSet(dst, "utstyr", sql);
+				strReturn = conn.GetDataSet(ref dst, "utstyr", sql);
 				if(strReturn != "OK")
 				{
 					throw new DatabaseException(strReturn);

@@ -227,7 +227,7 @@ namespace WELDEBEX
     }
 
     #region GetListData
-    private string GetListData(NordeNia.cNodeType jtnode, string s_objtable, string s_listsql,
+    private string GetListData(cNodeType jtnode, string s_objtable, string s_listsql,
       string s_objacc)
     {
       string s_retvalue = "OK";
@@ -266,7 +266,7 @@ namespace WELDEBEX
     }
     #endregion 
     #region GetListDataForObject
-    private string GetListDataForObject(NordeNia.cNodeType jtnode, string s_tablename, 
+    private string GetListDataForObject(cNodeType jtnode, string s_tablename, 
             string s_listsql, string s_acc)
     {
       string s_retvalue = "OK";
@@ -344,7 +344,7 @@ namespace WELDEBEX
     }
     #endregion
     #region GetFolderData
-    private void GetFolderData(NordeNia.cNodeType jtnode, string s_listid)
+    private void GetFolderData(cNodeType jtnode, string s_listid)
     {
       string s_retvalue = "OK";
       try
@@ -388,7 +388,7 @@ namespace WELDEBEX
     }
     #endregion
     #region GetUserQueryData
-    private void GetUserQueryData(NordeNia.cNodeType jtnode, string s_side)
+    private void GetUserQueryData(cNodeType jtnode, string s_side)
     {
       string s_retvalue = "OK";
       try
@@ -425,7 +425,7 @@ namespace WELDEBEX
     #endregion
     #region ShowListEvent
 
-    private bool ShowListEvent(NordeNia.cNodeType SelectedNode, out string slist, out string slistmode)
+    private bool ShowListEvent(cNodeType SelectedNode, out string slist, out string slistmode)
     {
       bool b_retval = false;
       slist = string.Empty;
@@ -458,7 +458,7 @@ namespace WELDEBEX
     }
     #endregion
     #region GetViewData
-    private void GetViewData(string s_event, NordeNia.cNodeType jtnode)
+    private void GetViewData(string s_event, cNodeType jtnode)
     {
       string s_retvalue = "OK";
       try
@@ -469,7 +469,7 @@ namespace WELDEBEX
           s_category = jtnode.ObjectCategory;
         bool b_folder = false;
         string s_sidecat = jtnode.ObjectCategory;
-        NordeNia.cNodeType myjtnode = NordeNia.cNodeType.CopyNode(jtnode);
+        cNodeType myjtnode = cNodeType.CopyNode(jtnode);
         if (jtnode.NodeType == "OBJFOLDERS")
         {
           b_folder = true;
@@ -761,7 +761,7 @@ namespace WELDEBEX
     }
     #endregion
     #region GetISYCODEListData
-    private void GetGARDETOListata(string s_event, NordeNia.cNodeType jtnode)
+    private void GetGARDETOListata(string s_event, cNodeType jtnode)
     {
       try
       {
@@ -771,7 +771,7 @@ namespace WELDEBEX
         if (!s_event.StartsWith("ShowList"))
           s_category = jtnode.ObjectCategory.Replace("ISYCODE_", "");
         string s_sidecat = jtnode.ObjectCategory;
-        NordeNia.cNodeType myjtnode = NordeNia.cNodeType.CopyNode(jtnode);
+        cNodeType myjtnode = cNodeType.CopyNode(jtnode);
         if (jtnode.NodeType == "OBJFOLDERS")
         {
           s_sidecat = jtnode.ParentCategory;
@@ -799,7 +799,7 @@ namespace WELDEBEX
     }
     #endregion
     #region GetProgrammedQuery
-    private bool GetProgrammedQuery(NordeNia.cNodeType jtnode)
+    private bool GetProgrammedQuery(cNodeType jtnode)
     {
       if (jtnode.ObjectCategory == "ROS" && jtnode.NodeType == "UTSTYR")
         return true;
@@ -808,7 +808,7 @@ namespace WELDEBEX
     }
     #endregion
     #region GetDataForListGrid
-    public void GetDataForListGrid(NordeNia.cNodeType SelectedNode)
+    public void GetDataForListGrid(cNodeType SelectedNode)
     {
       string s_retvalue = "OK";
       try
@@ -984,7 +984,7 @@ namespace WELDEBEX
             }
             else
             {
-              NordeNia.cNodeType mynode = NordeNia.cNodeType.CopyNode(SelectedNode);
+              cNodeType mynode = cNodeType.CopyNode(SelectedNode);
               if (mynode.ObjectCategory == "U" && SelectedNode.NodeEvent.Length > 8 &&
                   SelectedNode.NodeEvent.Substring(0, 8) == "ShowList")
               {
@@ -1026,7 +1026,7 @@ namespace WELDEBEX
     #endregion
 
     #region ChilddataForList
-    public DataSet ChilddataForList(NordeNia.cNodeType jtnode)
+    public DataSet ChilddataForList(cNodeType jtnode)
     {
       if (this.objectdata != null)
       {
@@ -1041,7 +1041,7 @@ namespace WELDEBEX
     #endregion
 
     #region ChildObjects
-    private void ChildObjects(NordeNia.cNodeType jtnode,
+    private void ChildObjects(cNodeType jtnode,
         bool b_getlistfortree)
     {
       string s_retvalue = "OK";
@@ -1218,7 +1218,7 @@ namespace WELDEBEX
     }
     #endregion 
     #region GetOneTreeSQL
-    private void GetOneTreeSQL(NordeNia.cNodeType jtnode, string s_treesql, string s_tab,
+    private void GetOneTreeSQL(cNodeType jtnode, string s_treesql, string s_tab,
         string s_name_format, string s_side)
     {
       string s_obj = null;
@@ -1352,7 +1352,7 @@ namespace WELDEBEX
     #endregion
     #region GetSummaryFolders
 
-    private void GetSummaryFolders(NordeNia.cNodeType jtnode, string s_folders)
+    private void GetSummaryFolders(cNodeType jtnode, string s_folders)
       {
         string s_retvalue = "OK";
         try
@@ -1423,7 +1423,7 @@ namespace WELDEBEX
     #endregion
 
     #region ChilddataForTree
-    public DataSet ChilddataForTree(NordeNia.cNodeType jtnode)
+    public DataSet ChilddataForTree(cNodeType jtnode)
     {
       try
       {
@@ -1514,7 +1514,7 @@ namespace WELDEBEX
     }
     #endregion 
     #region UpdateObjFolders
-    public void UpdateObjFolders(NordeNia.cNodeType jtnode, string s_event)
+    public void UpdateObjFolders(cNodeType jtnode, string s_event)
     {
       string s_htkey = GetSQLText(jtnode, "Tree");
       int i_index = ((HTValues)ht_objsqltexts[s_htkey]).i_index;
@@ -1581,7 +1581,7 @@ namespace WELDEBEX
     #region GetListConfigData
     public static void GetListConfigData(JTDBConn.cDBConn conn, string s_listmode,
       ref string s_listtype, out string s_listsql, out string s_objtab, 
-      out string s_objacc, NordeNia.cNodeType jtnode, string s_event)
+      out string s_objacc, cNodeType jtnode, string s_event)
     {
       s_listsql = "";
       s_objtab = "";
@@ -1676,7 +1676,7 @@ namespace WELDEBEX
     }
     #endregion 
     #region GetSQLText
-    private static string GetSQLText(NordeNia.cNodeType jtnode, string sside)
+    private static string GetSQLText(cNodeType jtnode, string sside)
     {
       string s_retval = null;
 
@@ -1702,7 +1702,7 @@ namespace WELDEBEX
     }
     #endregion 
     #region ObjFolders
-    private static string ObjFolders(JTDBConn.cDBConn conn, NordeNia.cNodeType jtnode, string s_folders)
+    private static string ObjFolders(JTDBConn.cDBConn conn, cNodeType jtnode, string s_folders)
     {
       string s_retvalue = "OK";
       string s_retval = "";
@@ -1763,7 +1763,7 @@ namespace WELDEBEX
     }
     #endregion 
     #region GetConfigIndex
-    private static int GetConfigIndex(JTDBConn.cDBConn conn, NordeNia.cNodeType jtnode, string s_side, bool b_expandlistdata)
+    private static int GetConfigIndex(JTDBConn.cDBConn conn, cNodeType jtnode, string s_side, bool b_expandlistdata)
     {
       string s_retvalue = "OK";
       string s_htkey = null;
@@ -2156,7 +2156,7 @@ namespace WELDEBEX
     #endregion 
 
     #region GetShowCode
-    public static string GetShowCode(JTDBConn.cDBConn conn, NordeNia.cNodeType jtnode)
+    public static string GetShowCode(JTDBConn.cDBConn conn, cNodeType jtnode)
     {
       int i_index = GetConfigIndex(conn, jtnode, "Tree", false);
       if (i_index > -1 && objsqltexts.Count > i_index)
@@ -2167,7 +2167,7 @@ namespace WELDEBEX
     #endregion 
     #region GetRCMParentWhere
 
-    private static string GetRCMParentWhere(JTDBConn.cDBConn conn, NordeNia.cNodeType jtnode)
+    private static string GetRCMParentWhere(JTDBConn.cDBConn conn, cNodeType jtnode)
     {
       string s_func = "";
       string s_funkfeil = "";
@@ -2263,7 +2263,7 @@ namespace WELDEBEX
     #endregion 
     #region GetParentLevelCodes
     
-    private static string GetParentLevelCodes(JTDBConn.cDBConn conn, NordeNia.cNodeType jtnode)
+    private static string GetParentLevelCodes(JTDBConn.cDBConn conn, cNodeType jtnode)
     {
       
       string s_retvalue = " 1 = 1 ";
@@ -2392,7 +2392,7 @@ namespace WELDEBEX
     }
     #endregion 
     #region ParseSelectStmt
-    public static string ParseSelectStmt(NordeNia.cNodeType jtnode, string s_sql, string s_caption)
+    public static string ParseSelectStmt(cNodeType jtnode, string s_sql, string s_caption)
     {
       return ParseSelectStmt((DataRow)jtnode.NodeRow, (string)jtnode.NodeCode,
         s_sql, s_caption);
@@ -2484,13 +2484,13 @@ namespace WELDEBEX
     #endregion 
     #region ReplaceSQLText
     public static string ReplaceSQLText(JTDBConn.cDBConn conn, string s_sql_in, string s_objin,
-      string s_objowner, string s_cat, NordeNia.cNodeType jtnode)
+      string s_objowner, string s_cat, cNodeType jtnode)
     {
       return ReplaceSQLText(conn, s_sql_in, s_objin, s_objowner, s_cat, jtnode, false);
     }
     
     public static string ReplaceSQLText(JTDBConn.cDBConn conn, string s_sql_in, string s_objin,
-        string s_objowner, string s_cat, NordeNia.cNodeType jtnode, bool b_fromtree)
+        string s_objowner, string s_cat, cNodeType jtnode, bool b_fromtree)
     {
       string s_objkod = s_objin;
       if (s_cat == "RCM" || s_cat == "GROV" || (s_cat != null && s_cat.StartsWith("ROS")))
@@ -2767,14 +2767,14 @@ namespace WELDEBEX
     }
     #endregion 
     #region GetEquipCode
-    public static string GetEquipCode(JTDBConn.cDBConn conn, NordeNia.cNodeType jtnode)
+    public static string GetEquipCode(JTDBConn.cDBConn conn, cNodeType jtnode)
     {
       return GetEquipCode(conn, jtnode, "u.", "u.");
     }
-    public static string GetEquipCode(JTDBConn.cDBConn conn, NordeNia.cNodeType jtnode, string s_prefix, string s_proprefix)
+    public static string GetEquipCode(JTDBConn.cDBConn conn, cNodeType jtnode, string s_prefix, string s_proprefix)
     { return GetEquipCode(conn, jtnode, s_prefix, s_proprefix, false, "objid"); }
     
-    public static string GetEquipCode(JTDBConn.cDBConn conn, NordeNia.cNodeType jtnode, string s_prefix, string s_proprefix,
+    public static string GetEquipCode(JTDBConn.cDBConn conn, cNodeType jtnode, string s_prefix, string s_proprefix,
       bool b_utstableinsql, string s_eqidfield)
     {
       string s_retvalue = "OK";

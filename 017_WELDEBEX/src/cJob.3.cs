@@ -13,7 +13,7 @@ namespace WELDEBEX
 	/// Objektet inneholder alle metoder som må finnes for JOBB objektene
 	/// Objektene som har et JOBB nr som primærnøkkel skal være avledet fra dette objektet
 	/// </summary>
-	public class cJob: cObject
+	public partial class cJob: cObject
 		{
 		/// <summary>
 		/// Holds the last event passed to JobEvent, or null if JobEvent has not been called.

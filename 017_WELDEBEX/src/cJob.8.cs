@@ -492,13 +492,6 @@ namespace WELDEBEX
 			return s_status;
 		}
 
-		private static string EscapeSqlText(string s_text)
-		{
-			if (s_text == null)
-				return "";
-			return s_text.Replace("'", "''");
-		}
-
 		public static string DecodeJobEvent(cDBConn conn, ref cNodeType jtnode, string s_inevent, 
             bool b_setdatefromnode, bool b_fromsuperior, string s_exectext)
 		{

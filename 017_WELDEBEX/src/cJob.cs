@@ -8,19 +8,16 @@ namespace WELDEBEX
 
 	public partial class cJob : WELDEBEX.cObject
 	{
-		string  s_eventtype;
 		bool b_updateclob;
 		string  s_clob_hms_tekst;
 		string  s_clob_tekst;
 		string  s_clob_jobspes_t;
 		string  s_jsobjectid;
 		string  s_jscounter;
-        bool b_notgenjob; // not generated for job template
 
 		System.Data.DataRow jobrow;
 		System.Data.DataTable jobtable;
 		System.DateTime date_rest;
-		string  s_WOtext;
 		string  s_restobjid;
 		string s_jobstatus;
 		string s_jobapprovalstatus;

@@ -11,7 +11,7 @@ using JobPlanGeneration.Controller;
 
 namespace WELDEBEX
 {
-	public class cJobSpes : cObject
+	public partial class cJobSpes : cObject
 	{
 		
     

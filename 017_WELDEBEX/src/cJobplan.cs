@@ -7,7 +7,7 @@ using System.Collections;
 
 namespace WELDEBEX
 {
-    public class cJobPlan : cObject
+    public partial class cJobPlan : cObject
     {
         private bool b_simplesearch = false;
         private string s_simplevalue;

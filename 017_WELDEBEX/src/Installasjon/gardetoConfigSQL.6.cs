@@ -1,7 +1,6 @@
 using System.Linq;
 using System.Windows.Forms;
 using NordeNia;
-using NordeNia.Kommunikasjon;
 using JTDBConn;
 using JTUserMessage;
 using DBscripts;

@@ -85,7 +85,7 @@ namespace WELDEBEX.Objektklasser
                 restSQL = cJTGetDataLists.ReplaceCodeAndName(budgetMessageSQL) +
                           " where " + whereString;
 
-                res = connection.GetDataSet(resultDataset, "BUDGETMESSAGE", restSQL);
+                res = connection.GetDataSet(ref resultDataset, "BUDGETMESSAGE", restSQL);
                 
                 if (res != "OK")
                 {
@@ -136,7 +136,7 @@ namespace WELDEBEX.Objektklasser
                 {
                     string selectionSql = cJTGetDataLists.ReplaceCodeAndName(budgetMessageSQL) + " where " +
                         whereString;
-                    error_message = conn.GetDataSet(ds, "BUDGETMESSAGE", selectionSql);
+                    error_message = conn.GetDataSet(ref ds, "BUDGETMESSAGE", selectionSql);
                     if (error_message != "OK")
                     {
                         // This propagates to the caller, so a failed query never reaches the
@@ -205,7 +205,7 @@ namespace WELDEBEX.Objektklasser
         {
             string queryString = "";
 
-            NordeNia.HelpClasses.GetDataForTable(CommonLibraries.DatabaseManager.ActiveDatabase.DatabaseHandler, ref tasks, queryString);
+            NordeNia.HelpClasses.GetDataForTable(JTDBConn.cActiveConn.ActiveConn, ref tasks, queryString);
         }
 
         public void CommitTasks()

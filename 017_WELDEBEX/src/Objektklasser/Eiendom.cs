@@ -266,7 +266,7 @@ namespace WELDEBEX.Objektklasser {
             string s_returns = "OK";
             if (ds_object.Tables["pro"].Rows[0]["image_id"].ToString().Length > 0) {
                 image_id = ds_object.Tables["pro"].Rows[0]["image_id"].ToString();
-                ds_object.Tables["pro"].Rows[0]["image"] = cImages.GetThumbnailToByte(JTDBConn.cActiveConn.ActiveConn, image_id, ref s_returns);
+                ds_object.Tables["pro"].Rows[0]["image"] = cImages.GetThumbnailToByte(JTDBConn.cActiveConn.ActiveConn, image_id, out s_returns);
             } else {
                 ds_object.Tables["pro"].Rows[0]["image"] = HelpClasses.DefaultImage();
             }

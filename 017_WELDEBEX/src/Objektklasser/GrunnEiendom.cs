@@ -295,12 +295,12 @@ namespace WELDEBEX.Objektklasser
                     }
                     // The usage-right rows are matched on equip_objectid and relnr. Their t282
                     // counterparts are matched on objid and relnr.
-                    s_message = HelpClasses.DeleteFromTable(ds_object, "t276bruksrett_proground", "t276bruksrett", new List<string> { "equip_objectid", "relnr" });
+                    s_message = HelpClasses.DeleteFromTable(ds_object, "t276bruksrett_proground", "t276bruksrett", new List<string> { "equip_objectid", "relnr" }, null);
                     if (s_message != "OK")
                     {
                         throw new JTDBConn.cDBException(s_message);
                     }
-                    s_message = HelpClasses.DeleteFromTable(ds_object, "t282bruksrett_rel_proground", "t282bruksrett_rel", new List<string> { "objid", "relnr" });
+                    s_message = HelpClasses.DeleteFromTable(ds_object, "t282bruksrett_rel_proground", "t282bruksrett_rel", new List<string> { "objid", "relnr" }, null);
                     if (s_message != "OK")
                     {
                         throw new JTDBConn.cDBException(s_message);
@@ -862,7 +862,7 @@ namespace WELDEBEX.Objektklasser
                             }
                         }
                         updrow.EndEdit();
-                        HelpClasses.UpdateTable(insertSet, "proground", "proground", new List<string> { "proground_code" });
+                        HelpClasses.UpdateTable(insertSet, "proground", "proground", new List<string> { "proground_code" }, null);
                         // The table is cleared after each row, so the next fetch leaves exactly
                         // one row at index 0.
                         insertSet.Tables["proground"].Clear();

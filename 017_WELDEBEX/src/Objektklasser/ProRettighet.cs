@@ -100,7 +100,7 @@ namespace WELDEBEX.Objektklasser
             {
                 if (qry_List.Count > 0)
                 {
-                    string s_where = Objektklasser.cObject.BuildAdvancedSearchWhere(qry_List, category, category);
+                    string s_where = cObject.BuildAdvancedSearchWhere(qry_List, category, category);
                     if (s_where.Length > 0)
                     {
                         string s_select = string.Format("{0} where {1}", SelectSQL(), s_where);

@@ -3,14 +3,13 @@ using System.Collections;
 using System.Data;
 using System.Windows.Forms;
 
-using bkk.ida.client.jtappcom;
 using JTDBConn;
 using NordeNia;
 using JTUserMessage;
 
 namespace WELDEBEX.Objektklasser
 {
-    public class ProTrans : WELDEBEX.Objektklasser.cGARDETOObject
+    public class ProTrans : WELDEBEX.cGARDETOObject
     {
         //Primary key accessors
         public string ProTransID { get { return ds_object.Tables["protrans"].Rows[0]["protrans_id"].ToString(); } }
@@ -81,9 +80,9 @@ namespace WELDEBEX.Objektklasser
             ArrayList list_return = new ArrayList();
 
             DataTable dt = new DataTable();
-            WELDEBEX.Objektklasser.cNodeType node;
+            WELDEBEX.cNodeType node;
 
-            node = new WELDEBEX.Objektklasser.cNodeType();
+            node = new WELDEBEX.cNodeType();
             node.NodeName = "Salg av eiendommer";
             node.ObjectCategory = "PROTRANSSROOT";
             node.ObjectCatType = "Node";
@@ -103,7 +102,7 @@ namespace WELDEBEX.Objektklasser
             // list.
             node = null;
 
-            node = new WELDEBEX.Objektklasser.cNodeType();
+            node = new WELDEBEX.cNodeType();
             node.NodeName = "Kjøp av eiendommer";
             node.ObjectCategory = "PROTRANSKROOT";
             node.ObjectCatType = "Node";
@@ -140,25 +139,25 @@ from (select protrans.*,
        (select sum(" + NordeNia.gardetoDBC.gardetoNvl("b_areal_brutto", "0") + @") from matrikkel_bygg inner join proground on matrikkel_bygg.kommunenr = proground.komm and matrikkel_bygg.gardsnr = proground.gnr and matrikkel_bygg.bruksnr = proground.bnr inner join protransrel on proground.proground_code = protransrel.proground_code where protransrel.protrans_id = {protrans_id} and not exists (select null from probld where probld.probld_code = matrikkel_bygg.bygningsnr and probld.proground_code = proground.proground_code)) sum_bygg_ikkereg
        from protrans where protrans.protrans_id = {protrans_id}) protrans_t";
 
-        public ProTrans(JTDBConn.cDBConn conn, String s_cat_in, WELDEBEX.Objektklasser.cNodeType jtnode)
+        public ProTrans(JTDBConn.cDBConn conn, String s_cat_in, WELDEBEX.cNodeType jtnode)
             : base(conn, s_cat_in, jtnode)
         {
             cGARDETOObject.GARDETOTableDef tabledef;
 
-            tabledef = (WELDEBEX.Objektklasser.cGARDETOObject.GARDETOTableDef)ht_tables["protrans"];
+            tabledef = (WELDEBEX.cGARDETOObject.GARDETOTableDef)ht_tables["protrans"];
             // The "override" prefix is kept in front of the statement; the {protrans_id}
             // placeholders are left unreplaced in this constructor.
             tabledef.s_sql = "override" + s_mainsql;
             ht_tables["protrans"] = tabledef;
         }
 
-        public ProTrans(WELDEBEX.Objektklasser.cNodeType jtnode, string sevent)
+        public ProTrans(WELDEBEX.cNodeType jtnode, string sevent)
             : base(JTDBConn.cActiveConn.ActiveConn, jtnode.ObjectCategory, jtnode)
         {
             DataRow row;
             cGARDETOObject.GARDETOTableDef tabledef;
 
-            tabledef = (WELDEBEX.Objektklasser.cGARDETOObject.GARDETOTableDef)ht_tables["protrans"];
+            tabledef = (WELDEBEX.cGARDETOObject.GARDETOTableDef)ht_tables["protrans"];
             long l_protrans_id;
             if (long.TryParse(jtnode.NodeCode, out l_protrans_id))
             {

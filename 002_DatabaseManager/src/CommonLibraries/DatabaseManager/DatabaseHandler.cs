@@ -293,6 +293,17 @@ namespace CommonLibraries.DatabaseManager
 			return conn.GetDataTable(ref datatable, sql);
 		}
 
+		/// <summary>
+		/// The rows of a query (used by 013_ElvoVel and 016_JTReports). A query that fails gives the
+		/// rows read so far, as the ref form leaves its table.
+		/// </summary>
+		public DataTable GetDataTable(string sql)
+		{
+			DataTable datatable = new DataTable();
+			conn.GetDataTable(ref datatable, sql);
+			return datatable;
+		}
+
 		public string GetText(string sql, ref string text)
 		{
 			return conn.GetText(sql, ref text);
@@ -306,6 +317,16 @@ namespace CommonLibraries.DatabaseManager
 		public string GetInteger(string sql, ref int number)
 		{
 			return conn.GetInteger(sql, ref number);
+		}
+
+		/// <summary>
+		/// The number a query returns (used by 013_ElvoVel); 0 when the query fails.
+		/// </summary>
+		public int GetInteger(string sql)
+		{
+			int number = 0;
+			conn.GetInteger(sql, ref number);
+			return number;
 		}
 
 		public string NextObjectId(ref int newObjectId)

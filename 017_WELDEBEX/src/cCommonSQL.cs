@@ -1,0 +1,324 @@
+using System;
+using System.Collections;
+using System.Data;
+using NordeNia;
+
+namespace WELDEBEX
+{
+    /// <summary>
+    /// Felles oppslag i databasen: navn og ledetekster for utstyr, jobber, personer, ressurser
+    /// og enheter. conn er en cDBConn eller en DatabaseHandler.
+    /// </summary>
+    public class cCommonSQL
+    {
+        private static string Lang
+        {
+            get { return cStartData.LangSuffix; }
+        }
+
+        #region Utstyr
+
+        /// <summary>Ledeteksten for nivå s_level i utstyrshierarkiet for kategorien (fra objektledetekster).</summary>
+        public static string EquipLevelPrompt(object conn, string s_category, string s_level)
+        {
+            string s_text = cDBQuery.Text(conn, "select ledetekst_" + Lang + " from objektledetekster where kategori = ? and lower(feltnavn) = ?",
+                s_category, "k" + s_level);
+            return s_text.Length > 0 ? s_text : "k" + s_level;
+        }
+
+        /// <summary>
+        /// Objekttypen for nivået: det øverste (fysiske) nivået er utstyr, nivået over er gruppe
+        /// (EQUIPGROUP), nivået over der område (AREA), resten organisasjon (ORG).
+        /// </summary>
+        public static string EquipLevelObjType(object conn, string s_category, string s_level)
+        {
+            int i_level = Convert.ToInt32(s_level);
+            int i_levels = cStartData.NoOfEquipLevels;
+            if (i_level > i_levels - 4)
+                return "EQUIPMENT";
+            if (i_level == i_levels - 4)
+                return "EQUIPGROUP";
+            if (i_level == i_levels - 5)
+                return "AREA";
+            return "ORG";
+        }
+
+        /// <summary>
+        /// Kodene til utstyret: [0..9] k1..k10, [10] navn, [11] utstyr_k, [12] nivaa, [13] objid,
+        /// [14] kategori, [15] parent_objid, [16] objekttypen for nivået, [17] driftsmerk.
+        /// Ukjent utstyr gir tomme tekster.
+        /// </summary>
+        public static string[] EquipmentCode(object conn, string s_objid)
+        {
+            string[] s_ret = new string[18];
+            for (int i = 0; i < s_ret.Length; i++)
+                s_ret[i] = "";
+            DataTable dt = cDBQuery.Select(conn, "select k1, k2, k3, k4, k5, k6, k7, k8, k9, k10, navn, utstyr_k, nivaa, objid, kategori, parent_objid, driftsmerk from utstyr where objid = ?",
+                ObjId(s_objid));
+            if (dt.Rows.Count == 0)
+                return s_ret;
+            DataRow dr = dt.Rows[0];
+            for (int i = 0; i < 16; i++)
+                s_ret[i] = dr[i].ToString();
+            s_ret[16] = s_ret[12].Length > 0 ? EquipLevelObjType(conn, s_ret[14], s_ret[12]) : "";
+            s_ret[17] = dr["driftsmerk"].ToString();
+            return s_ret;
+        }
+
+        /// <summary>Koden satt sammen av k1..k10 med "." mellom, uten tomme nivåer (f.eks. "A.B.C").</summary>
+        public static string CreateFullEquipmentcode(string[] s_codes)
+        {
+            string s_full = "";
+            for (int i = 0; i < 10 && i < s_codes.Length; i++)
+            {
+                if (s_codes[i] != null && s_codes[i].Length > 0 && s_codes[i] != ".")
+                    s_full += (s_full.Length > 0 ? "." : "") + s_codes[i];
+            }
+            return s_full;
+        }
+
+        /// <summary>Navnet på nivå s_level i utstyret med kodene s_codes (raden i utstyr på det nivået).</summary>
+        public static string EquipmentLevelNameFromCode(object conn, string s_category, string[] s_codes, string s_level)
+        {
+            int i_level = Convert.ToInt32(s_level);
+            string s_sql = "select navn from utstyr where nivaa = ?";
+            ArrayList al = new ArrayList();
+            al.Add(i_level);
+            if (s_category != null)
+            {
+                s_sql += " and kategori = ?";
+                al.Add(s_category);
+            }
+            for (int i = 1; i <= i_level; i++)
+            {
+                s_sql += " and k" + i.ToString() + " = ?";
+                al.Add(s_codes[i - 1]);
+            }
+            return cDBQuery.Text(conn, s_sql, al.ToArray());
+        }
+
+        /// <summary>Navnet på utstyret; b_withcode setter hele koden foran navnet.</summary>
+        public static string EquipmentName(object conn, string s_objid, bool b_withcode)
+        {
+            string[] s_codes = EquipmentCode(conn, s_objid);
+            if (b_withcode)
+                return CreateFullEquipmentcode(s_codes) + " " + s_codes[10];
+            return s_codes[10];
+        }
+
+        /// <summary>objid til utstyret som har kodene k1..k10 i raden, eller "0".</summary>
+        public static string GetEquipmentObjidFromCodes(object conn, DataRow dr)
+        {
+            string s_sql = "select objid from utstyr where 1 = 1";
+            ArrayList al = new ArrayList();
+            for (int i = 1; i <= 10; i++)
+            {
+                string s_col = "k" + i.ToString();
+                if (!dr.Table.Columns.Contains(s_col) || dr[s_col].ToString().Length == 0)
+                {
+                    s_sql += " and nivaa = ?";
+                    al.Add(i - 1);
+                    break;
+                }
+                s_sql += " and " + s_col + " = ?";
+                al.Add(dr[s_col].ToString());
+            }
+            string s_objid = cDBQuery.Text(conn, s_sql, al.ToArray());
+            return s_objid.Length > 0 ? s_objid : "0";
+        }
+
+        /// <summary>Kodene k1..kN til utstyret (nøkkel "k1" ...) og stien k1/k2/.. i s_path.</summary>
+        public static Hashtable GetEquipmentPath(object conn, string s_objid, ref string s_path)
+        {
+            Hashtable ht = new Hashtable();
+            string[] s_codes = EquipmentCode(conn, s_objid);
+            s_path = "";
+            for (int i = 0; i < 10; i++)
+            {
+                if (s_codes[i].Length == 0)
+                    continue;
+                ht["k" + (i + 1).ToString()] = s_codes[i];
+                s_path += (s_path.Length > 0 ? "/" : "") + s_codes[i];
+            }
+            return ht;
+        }
+
+        public static string GetComponentDescription(object conn, string s_objid)
+        {
+            return cDBQuery.Text(conn, "select beskrivelse from utstyr where objid = ?", ObjId(s_objid));
+        }
+
+        public static string GetComponentManufacturer(object conn, string s_objid)
+        {
+            return cDBQuery.Text(conn, "select fabrikat from utstyr where objid = ?", ObjId(s_objid));
+        }
+
+        public static string GetComponentSerialNo(object conn, string s_objid)
+        {
+            return cDBQuery.Text(conn, "select serienr from utstyr where objid = ?", ObjId(s_objid));
+        }
+
+        public static string GetComponentTypeDescription(object conn, string s_objid)
+        {
+            return cDBQuery.Text(conn, "select t.beskrivelse_" + Lang + " from utstyr u inner join t136tekn_type t on t.utstyr_k = u.utstyr_k where u.objid = ?", ObjId(s_objid));
+        }
+
+        /// <summary>True når dato ligger innenfor garantitiden til utstyret (garanti_dato).</summary>
+        public static bool InGuaranteePeriod(object conn, string s_objid, DateTime dt_date)
+        {
+            string s_date = cDBQuery.Text(conn, "select garanti_dato from utstyr where objid = ?", ObjId(s_objid));
+            DateTime dt_guarantee;
+            return s_date.Length > 0 && DateTime.TryParse(s_date, out dt_guarantee) && dt_date.Date <= dt_guarantee.Date;
+        }
+
+        #endregion
+
+        #region Jobber
+
+        public static string JobStatus(object conn, string s_status)
+        {
+            return cDBQuery.Text(conn, "select beskrivelse_" + Lang + " from jtjobbstatusnavn where kode = ?", s_status);
+        }
+
+        public static string JobApprovalStatus(object conn, string s_status)
+        {
+            return cDBQuery.Text(conn, "select beskrivelse_" + Lang + " from jtjobbstatusnavn where kode = ?", "SYS" + s_status);
+        }
+
+        public static string JobName(object conn, string s_objectid)
+        {
+            return JobName(conn, s_objectid, false);
+        }
+
+        /// <summary>
+        /// "utstyrskode - kategori - jobbnavn" for jobben; b_jobspec slår opp i jobbspesifikasjonene
+        /// (t29jobb_spesifikasjon) i stedet for jobbhistorikken.
+        /// </summary>
+        public static string JobName(object conn, string s_objectid, bool b_jobspec)
+        {
+            string s_table = b_jobspec ? "t29jobb_spesifikasjon" : "t24jobb_historikk";
+            DataTable dt = cDBQuery.Select(conn, "select objid, kategori, navn from " + s_table + " where objectid = ?", ObjId(s_objectid));
+            if (dt.Rows.Count == 0)
+                return "";
+            string s_code = CreateFullEquipmentcode(EquipmentCode(conn, dt.Rows[0]["objid"].ToString()));
+            return s_code + " - " + dt.Rows[0]["kategori"].ToString() + " - " + dt.Rows[0]["navn"].ToString();
+        }
+
+        public static string GetDriftsmerkFromJob(object conn, string s_objectid)
+        {
+            return cDBQuery.Text(conn, "select u.driftsmerk from utstyr u inner join t24jobb_historikk j on j.objid = u.objid where j.objectid = ?", ObjId(s_objectid));
+        }
+
+        public static string GetStatusCodesAndNames(object conn, ref DataTable dt)
+        {
+            return Fill(conn, ref dt, "select kode, beskrivelse_" + Lang + " as navn from jtjobbstatusnavn order by kode");
+        }
+
+        #endregion
+
+        #region Personer og enheter
+
+        public static string GetPersonName(object conn, string s_person, string s_firm)
+        {
+            return cDBQuery.Text(conn, "select person_t from t146person where person_k = ? and firma_k = ?", s_person, s_firm);
+        }
+
+        /// <summary>Navnet på ressursen: "P" personellkategori, "R" reservedel, ellers koden selv.</summary>
+        public static string GetResourceName(object conn, string s_restype, string s_code, bool b_withcode = false)
+        {
+            string s_name;
+            if (s_restype == "P")
+                s_name = cDBQuery.Text(conn, "select beskrivelse_" + Lang + " from t41personell_kategori where perskat_k = ?", s_code);
+            else if (s_restype == "R")
+                s_name = cDBQuery.Text(conn, "select navn from t45reserve_del where resdel_k = ?", s_code);
+            else
+                s_name = s_code;
+            return b_withcode ? s_code + " " + s_name : s_name;
+        }
+
+        public static string GetWorkgroupFromUserID(object conn, ref string s_unit)
+        {
+            return One(conn, ref s_unit, "select arbeidsgruppe from t146person where upper(brukerid) = ?", cStartData.JTUser.ToUpper());
+        }
+
+        public static string GetDepartmentFromUserID(object conn, ref string s_unit)
+        {
+            return One(conn, ref s_unit, "select avd from t146person where upper(brukerid) = ?", cStartData.JTUser.ToUpper());
+        }
+
+        public static string GetPersonsRelatedToWorkGroup(object conn, string s_unit, ref DataTable dt)
+        {
+            return Fill(conn, ref dt, "select person_k, person_t from t146person where firma_k = 'INTERN' and arbeidsgruppe = ? order by person_t", s_unit);
+        }
+
+        public static string GetPersonsRelatedToDepartment(object conn, string s_unit, ref DataTable dt)
+        {
+            return Fill(conn, ref dt, "select person_k, person_t from t146person where firma_k = 'INTERN' and avd = ? order by person_t", s_unit);
+        }
+
+        public static string GetAllWorkgroups(object conn, ref DataTable dt)
+        {
+            return Fill(conn, ref dt, "select * from arbeidsgruppe order by kode");
+        }
+
+        public static string GetAllActiveDepartment(object conn, ref DataTable dt)
+        {
+            return Fill(conn, ref dt, "select jobbkat_k, beskrivelse_" + Lang + " as beskrivelse from t23jobb_kategori where status is null or status <> 'P' order by jobbkat_k");
+        }
+
+        public static string GetAllActivePersCat(object conn, ref DataTable dt)
+        {
+            return Fill(conn, ref dt, "select perskat_k, beskrivelse_" + Lang + " as beskrivelse, pris, intern_time from t41personell_kategori where status is null or status <> 'P' order by 1");
+        }
+
+        public static string GetPersonFromPersonCode(object conn, string s_code, ref DataTable dt)
+        {
+            return Fill(conn, ref dt, "select * from t146person where firma_k = 'INTERN' and person_k = ?", s_code);
+        }
+
+        public static string GetPersonFromPersonName(object conn, string s_name, ref DataTable dt)
+        {
+            return Fill(conn, ref dt, "select * from t146person where firma_k = 'INTERN' and person_t = ?", s_name);
+        }
+
+        #endregion
+
+        #region Hjelpemetoder
+
+        private static object ObjId(string s_id)
+        {
+            long l_id;
+            if (long.TryParse(s_id, out l_id))
+                return l_id;
+            return s_id;
+        }
+
+        private static string Fill(object conn, ref DataTable dt, string s_sql, params object[] values)
+        {
+            try
+            {
+                dt = cDBQuery.Select(conn, s_sql, values);
+                return "OK";
+            }
+            catch (Exception e)
+            {
+                return e is JTDBConn.cDBException ? ((JTDBConn.cDBException)e).JTMessage : e.Message;
+            }
+        }
+
+        private static string One(object conn, ref string s_value, string s_sql, params object[] values)
+        {
+            try
+            {
+                s_value = cDBQuery.Text(conn, s_sql, values);
+                return "OK";
+            }
+            catch (Exception e)
+            {
+                return e is JTDBConn.cDBException ? ((JTDBConn.cDBException)e).JTMessage : e.Message;
+            }
+        }
+
+        #endregion
+    }
+}

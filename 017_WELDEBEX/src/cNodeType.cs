@@ -1,0 +1,266 @@
+using System;
+using System.Collections;
+using System.Data;
+using JTDBConn;
+using NordeNia;
+
+namespace WELDEBEX
+{
+    /// <summary>
+    /// En node i navigatoren (tre, liste, meny). Noden holder kode, kategori, hendelse og
+    /// egenskapene til objektet den peker på. Noder bygges enten tomme og fylles av kalleren,
+    /// eller fra en rad i en datatabell (objekter, brukersporringer, utstyr, jobber ...).
+    /// </summary>
+    public class cNodeType
+    {
+        // Kolonner som kan holde nodens kode, i prioritert rekkefølge.
+        private static readonly string[] codecolumns = { "objectid", "indeks", "objid", "jobbordre", "kode", "code" };
+        // Kolonner som kan holde nodens overordnede kode.
+        private static readonly string[] parentcolumns = { "parent_objectid", "parent_objid", "parent_code", "parent" };
+
+        public cNodeType()
+        {
+            NodeCode = "";
+            NodeName = "";
+            NodeType = "";
+            NodeEvent = "";
+            ObjectCategory = "";
+            ObjectCatType = "";
+            ObjectCatType2 = "";
+            ParentNodeCode = "";
+            ParentCategory = "";
+            IsPhysicalEquipment = "N";
+            NodeLevel = 0;
+            NodeIcon = -1;
+            NodeSelectedIcon = -1;
+            ListIndex = -1;
+            AllowShow = true;
+            IsObject = true;
+        }
+
+        /// <summary>
+        /// Tom node av en gitt nodetype (f.eks. "Child" for en barnenode som fylles senere).
+        /// </summary>
+        public cNodeType(string s_nodetype) : this()
+        {
+            NodeType = s_nodetype ?? "";
+        }
+
+        public cNodeType(cDBConn conn, DataRow row, string s_tablename) : this(conn, row, s_tablename, null, null)
+        {
+        }
+
+        /// <summary>
+        /// Bygger en node fra en datarad. Tabellnavnet blir nodetypen (brukersporringer blir USERQUERY),
+        /// koden hentes fra den første nøkkelkolonnen raden har, navnet fra navn_[språk], navn,
+        /// beskrivelse_[språk] eller description. parentnode gir nivå, rotnode og overordnede navn.
+        /// </summary>
+        public cNodeType(cDBConn conn, DataRow row, string s_tablename, string s_event, cNodeType parentnode) : this()
+        {
+            if (row == null)
+                throw new ArgumentNullException("row");
+            string s_table = s_tablename ?? (row.Table != null ? row.Table.TableName : "");
+            NodeRow = row;
+            ObjTable = s_table;
+            FromListType = s_table.ToUpper();
+            NodeType = s_table.ToLower() == "brukersporringer" ? "USERQUERY" : s_table.ToUpper();
+            NodeEvent = s_event ?? "";
+
+            string s_code = FirstValue(row, codecolumns);
+            if (s_code == null && row.Table.Columns.Contains(s_table + "_code"))
+                s_code = row[s_table + "_code"].ToString();
+            if (s_code == null && row.Table.Columns.Count > 0)
+                s_code = row[0].ToString();
+            NodeCode = s_code ?? "";
+            LevelCode = FirstValue(row, "kode", s_table + "_code") ?? NodeCode;
+
+            NodeName = FirstValue(row, "navn_" + cStartData.LangSuffix, "navn", "beskrivelse_" + cStartData.LangSuffix,
+                "description", "utstyr_n", "overskrift") ?? "";
+            DspName = NodeName;
+            ObjectCategory = FirstValue(row, "kategori", "uts_kategori") ?? "";
+            ObjectCatType = FirstValue(row, "cat_type", "objvariant") ?? "";
+            ObjectOwner = FirstValue(row, "brukerid", "eier");
+            SQLText = FirstValue(row, "sql_tekst");
+            SystemStatus = FirstValue(row, "systemstatus") ?? "";
+            IndividualStatus = FirstValue(row, "individstatus", "status") ?? "";
+            IsPhysicalEquipment = FirstValue(row, "fysiskutstyr") ?? "N";
+            JSCode = FirstValue(row, "jobbspes_k");
+            JSCounter = FirstValue(row, "js_teller");
+            string s_objtable = FirstValue(row, "objtabell");
+            if (!string.IsNullOrEmpty(s_objtable))
+                ObjTable = s_objtable;
+
+            string s_date = FirstValue(row, "forfdato", "dato");
+            DateTime dt;
+            if (s_date != null && DateTime.TryParse(s_date, out dt))
+                NodeDate = dt;
+
+            if (parentnode != null)
+            {
+                ParentNodeCode = parentnode.NodeCode;
+                ParentCategory = parentnode.ObjectCategory;
+                NodeLevel = parentnode.NodeLevel + 1;
+                RootNode = parentnode.RootNode ?? parentnode;
+                ParentNames = AddName(parentnode.ParentNames, parentnode.NodeName);
+            }
+            else
+            {
+                ParentNodeCode = FirstValue(row, parentcolumns) ?? "";
+            }
+            string s_level = FirstValue(row, "nivaa");
+            int i_level;
+            if (s_level != null && int.TryParse(s_level, out i_level))
+                NodeLevel = i_level;
+
+            // Brukerspørringer eid av en annen bruker vises ikke.
+            if (NodeType == "USERQUERY" && !string.IsNullOrEmpty(ObjectOwner))
+                AllowShow = string.Equals(ObjectOwner, cStartData.JTUser, StringComparison.OrdinalIgnoreCase);
+        }
+
+        private static Hashtable AddName(Hashtable ht_names, string s_name)
+        {
+            Hashtable ht_ret = ht_names == null ? new Hashtable() : (Hashtable)ht_names.Clone();
+            ht_ret.Add(ht_ret.Count + 1, s_name);
+            return ht_ret;
+        }
+
+        private static string FirstValue(DataRow row, params string[] columns)
+        {
+            foreach (string s_col in columns)
+            {
+                if (row.Table.Columns.Contains(s_col) && row[s_col] != DBNull.Value)
+                    return row[s_col].ToString();
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// Kopi av noden: alle felt kopieres, overordnede navn får en egen tabell, slik at
+        /// endringer i kopien ikke når originalen.
+        /// </summary>
+        public static cNodeType CopyNode(cNodeType node)
+        {
+            if (node == null)
+                return null;
+            cNodeType copy = (cNodeType)node.MemberwiseClone();
+            if (node.ParentNames != null)
+                copy.ParentNames = (Hashtable)node.ParentNames.Clone();
+            return copy;
+        }
+
+        public string NodeCode { get; set; }
+        public string NodeName { get; set; }
+        public string DspName { get; set; }
+        public string NodeType { get; set; }
+        public string NodeEvent { get; set; }
+        public int NodeLevel { get; set; }
+        public DateTime NodeDate { get; set; }
+        public DataRow NodeRow { get; set; }
+        public object NodeTag { get; set; }
+        public string NodeIconName { get; set; }
+        public int NodeIcon { get; set; }
+        public int NodeSelectedIcon { get; set; }
+        public int NodeImage { get; set; }
+        public string NodeProperty1 { get; set; }
+        public string NodeProperty2 { get; set; }
+        public string NodeProperty3 { get; set; }
+        public string NodeProperty4 { get; set; }
+        public string LevelCode { get; set; }
+
+        public string ObjectCategory { get; set; }
+        public string ObjectCatType { get; set; }
+        public string ObjectCatType2 { get; set; }
+        public string ObjectOwner { get; set; }
+        public string ObjectFieldName { get; set; }
+        public string ObjTable { get; set; }
+        public string FromListType { get; set; }
+        public string SystemStatus { get; set; }
+        public string IndividualStatus { get; set; }
+        /// <summary>"J" for fysisk utstyr, ellers "N"; aldri null.</summary>
+        public string IsPhysicalEquipment { get; set; }
+        public string JSCode { get; set; }
+        public string JSCounter { get; set; }
+
+        public string ParentNodeCode { get; set; }
+        public string ParentCategory { get; set; }
+        /// <summary>Navnene på nodene over denne, med nøkkel 1 (øverst) til Count.</summary>
+        public Hashtable ParentNames { get; set; }
+        public cNodeType RootNode { get; set; }
+        public bool IsRoot { get; set; }
+        public bool IsObject { get; set; }
+        public bool CanExpand { get; set; }
+        public bool AllowShow { get; set; }
+        public bool Checked { get; set; }
+        public int ListIndex { get; set; }
+        public string CalledFromObject { get; set; }
+        public string ShownIn { get; set; }
+        public bool ShowList { get; set; }
+        public bool UseSQLInTree { get; set; }
+
+        public string SQLText { get; set; }
+        public string ListSQL { get; set; }
+        public string TreeSQL { get; set; }
+        public string FolderSQL { get; set; }
+
+        public string ConfCategory { get; set; }
+        public int ConfLevel { get; set; }
+        public string ConfType { get; set; }
+        public string ConfShowTreeObj { get; set; }
+        public string ConfShowObjInTree { get; set; }
+        public string ConfExtraListObj { get; set; }
+        public string ConfTable { get; set; }
+        public string ConfListName { get; set; }
+        public string ConfFolders { get; set; }
+        public string ConfFromTable { get; set; }
+        public string ConfListSQL { get; set; }
+        public string ConfTreeSQL { get; set; }
+        /// <summary>Objektet noden viser (f.eks. BIM-modellen under en BIM-rotnode).</summary>
+        public object NodesObject { get; set; }
+
+        /// <summary>
+        /// Kode- og navnerader (KODER-noder og rader fra kodetabeller) er koderader.
+        /// </summary>
+        public bool IsCodeRow
+        {
+            get { return NodeType == "KODER" || ObjectCategory == "KODER" || ObjectCatType == "KODE"; }
+        }
+
+        /// <summary>
+        /// Fullt navn: de overordnede navnene fra toppen, så nodens eget, skilt med " - ".
+        /// </summary>
+        public string NodeFullName
+        {
+            get
+            {
+                string s_name = "";
+                if (ParentNames != null)
+                {
+                    for (int i = 1; i <= ParentNames.Count; i++)
+                    {
+                        if (ParentNames[i] != null && ParentNames[i].ToString().Length > 0)
+                            s_name += ParentNames[i].ToString() + " - ";
+                    }
+                }
+                return s_name + (string.IsNullOrEmpty(DspName) ? NodeName : DspName);
+            }
+        }
+
+        /// <summary>
+        /// Noden åpner objektets detaljbilde: en objektnode med kode som ikke er en mappe, en
+        /// brukerspørring eller en liste.
+        /// </summary>
+        public bool ShowDetailForm
+        {
+            get
+            {
+                return IsObject && !string.IsNullOrEmpty(NodeCode) && !ShowList
+                    && NodeType != "FOLDER" && NodeType != "OBJFOLDERS" && NodeType != "USERQUERY";
+            }
+        }
+
+        public override string ToString()
+        {
+            return string.IsNullOrEmpty(DspName) ? NodeName : DspName;
+        }
+    }
+}
