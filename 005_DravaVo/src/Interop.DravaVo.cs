@@ -242,6 +242,12 @@ namespace DravaVo
     [Guid("83FB3479-75BC-4BDF-911D-4D007FC6CDDF")]
     public interface IStepGenGroup
     {
+        [DispId(1)]
+        string Name { [return: MarshalAs(UnmanagedType.BStr)] [MethodImpl(MethodImplOptions.InternalCall)] get; }
+
+        [DispId(2)]
+        int ItemCount { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(3)]
         [return: MarshalAs(UnmanagedType.Interface)]

@@ -13,6 +13,12 @@ namespace DravaVo
     [global::System.Runtime.InteropServices.GuidAttribute("35D4B3C4-BA1A-47DF-8BC2-818F9774F802")]
     public class StepGenGroupClass : IStepGenGroup, StepGenGroup
     {
+        [global::System.Runtime.InteropServices.DispIdAttribute(1)]
+        public virtual extern string Name { [return: global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.BStr)] [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall, MethodCodeType = global::System.Runtime.CompilerServices.MethodCodeType.Runtime)] get; }
+
+        [global::System.Runtime.InteropServices.DispIdAttribute(2)]
+        public virtual extern int ItemCount { [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall, MethodCodeType = global::System.Runtime.CompilerServices.MethodCodeType.Runtime)] get; }
+
         /// <summary>
         /// Items returned here are the same StepGenItem type that StepModel.Qunatity hands back.
         /// </summary>
