@@ -210,7 +210,7 @@ namespace GaldeVik
 
                 // Placeholders in the stored SQL are filled from the node before the query runs.
                 legendSQL = CadViewer.FindWhere(jtNode, legendSQL);
-                legendSQL = cJTGetDataLists.ReplaceSQLText(dbConn, legendSQL);
+                legendSQL = cJTGetDataLists.ReplaceSQLText(dbConn, legendSQL, null, null, null, null);
                 DataTable dt2 = new DataTable();
 
                 sReturn = dbConn.GetDataTable(ref dt2, legendSQL);

@@ -765,13 +765,13 @@ namespace GaldeVik
                                         }
                                         else if (plotType == PlotType.Layout)
                                         {
-                                            Extents2d limits = layout.Limits;
-                                            Point3d center = new Point3d((limits.MinPoint.X + limits.MaxPoint.X) / 2, (limits.MinPoint.Y + limits.MaxPoint.Y) / 2, 0);
+                                            Extents2d layoutLimits = layout.Limits;
+                                            Point3d center = new Point3d((layoutLimits.MinPoint.X + layoutLimits.MaxPoint.X) / 2, (layoutLimits.MinPoint.Y + layoutLimits.MaxPoint.Y) / 2, 0);
                                             position = center + new Vector3d(0.0, 0.0, 1.0);
                                             target = center;
                                             upVector = printHelperDevice.ActiveView.UpVector;
-                                            width = Math.Abs(limits.MaxPoint.X - limits.MinPoint.X);
-                                            height = Math.Abs(limits.MaxPoint.Y - limits.MinPoint.Y);
+                                            width = Math.Abs(layoutLimits.MaxPoint.X - layoutLimits.MinPoint.X);
+                                            height = Math.Abs(layoutLimits.MaxPoint.Y - layoutLimits.MinPoint.Y);
                                         }
                                         else
                                         {

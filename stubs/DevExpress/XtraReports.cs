@@ -75,6 +75,56 @@ namespace DevExpress.XtraReports.UI
             set { width = value; }
         }
 
+        public float WidthF
+        {
+            get { return width ?? SizeF.Width; }
+            set { width = value; }
+        }
+
+        public int Height
+        {
+            get { return (int)HeightF; }
+            set { HeightF = value; }
+        }
+
+        public Size Size
+        {
+            get { return new Size(Width, Height); }
+            set { SizeF = value; width = null; }
+        }
+
+        public PointF LocationF
+        {
+            get { return LocationFloat.ToPointF(); }
+            set { LocationFloat = new PointFloat(value.X, value.Y); }
+        }
+
+        public Point Location
+        {
+            get { return Point.Round(LocationF); }
+            set { LocationF = value; }
+        }
+
+        public float TopF
+        {
+            get { return LocationFloat.Y; }
+            set { LocationFloat = new PointFloat(LocationFloat.X, value); }
+        }
+
+        public int Top
+        {
+            get { return (int)TopF; }
+            set { TopF = value; }
+        }
+
+        public int Left
+        {
+            get { return (int)LocationFloat.X; }
+            set { LocationFloat = new PointFloat(value, LocationFloat.Y); }
+        }
+
+        public VerticalAnchorStyles AnchorVertical { get; set; }
+
         internal bool IsCollapsed
         {
             get { return width.HasValue && width.Value <= 0; }
@@ -284,6 +334,7 @@ namespace DevExpress.XtraReports.UI
         }
 
         public DefaultBoolean Visible { get; set; }
+        public Color BackColor { get; set; }
     }
 
     public class FormattingRuleCollection : List<FormattingRule>
@@ -317,7 +368,38 @@ namespace DevExpress.XtraReports.UI
         }
     }
 
+    public enum VerticalAnchorStyles
+    {
+        None,
+        Top,
+        Bottom,
+        Both
+    }
+
     public class XRLabel : XRControl
+    {
+        public bool AutoWidth { get; set; }
+    }
+
+    /// <summary>A check box; it prints [x] or [ ].</summary>
+    public class XRCheckBox : XRControl
+    {
+        public bool Checked { get; set; }
+
+        public override string Text
+        {
+            get { return (Checked ? "[x] " : "[ ] ") + base.Text; }
+            set { base.Text = value; }
+        }
+    }
+
+    /// <summary>Starts a new page (the text document has no pages; it prints nothing).</summary>
+    public class XRPageBreak : XRControl
+    {
+    }
+
+    /// <summary>A container of controls; it prints the text of the controls it holds.</summary>
+    public class XRPanel : XRControl
     {
     }
 
@@ -343,6 +425,7 @@ namespace DevExpress.XtraReports.UI
         }
 
         public XRControlCollection<XRTableRow> Rows { get; private set; }
+        public PaddingInfo SnapLineMargin { get; set; }
     }
 
     /// <summary>Rich text; its printed text is the plain text of Rtf.</summary>
@@ -362,10 +445,24 @@ namespace DevExpress.XtraReports.UI
             set { Rtf = value; }
         }
 
+        private string html;
+
+        /// <summary>The text as HTML; it prints without its tags.</summary>
+        public string Html
+        {
+            get { return html; }
+            set { html = value; rtf = ""; }
+        }
+
         public override string Text
         {
-            get { return RtfText.ToPlainText(Rtf); }
-            set { Rtf = value; }
+            get
+            {
+                if (html != null)
+                    return System.Net.WebUtility.HtmlDecode(System.Text.RegularExpressions.Regex.Replace(html.Replace("<br>", "\n"), "<[^>]*>", "")).Trim();
+                return RtfText.ToPlainText(Rtf);
+            }
+            set { Rtf = value; html = null; }
         }
     }
 
@@ -374,6 +471,7 @@ namespace DevExpress.XtraReports.UI
         public Image Image { get; set; }
         public string ImageUrl { get; set; }
         public ImageSizeMode Sizing { get; set; }
+        public string NavigateUrl { get; set; }
     }
 
     public class XRPageInfo : XRControl
@@ -522,6 +620,20 @@ namespace DevExpress.XtraReports.UI
         public Watermark Watermark { get; private set; }
         public List<IComponent> ComponentStorage { get; private set; }
         public PrinterSettingsUsing DefaultPrinterSettingsUsing { get; private set; }
+        public DevExpress.XtraReports.Parameters.ParameterCollection Parameters { get; } = new DevExpress.XtraReports.Parameters.ParameterCollection();
+        public bool RequestParameters { get; set; }
+
+        /// <summary>Raised by the preview before it shows the parameters panel.</summary>
+        public event EventHandler<DevExpress.XtraReports.Parameters.ParametersRequestEventArgs> ParametersRequestBeforeShow;
+
+        internal void RaiseParametersRequestBeforeShow(DevExpress.XtraReports.Parameters.ParametersRequestEventArgs e)
+        {
+            EventHandler<DevExpress.XtraReports.Parameters.ParametersRequestEventArgs> handler = ParametersRequestBeforeShow;
+            if (handler != null)
+                handler(this, e);
+        }
+
+        public bool Landscape { get; set; }
 
         /// <summary>The data row being printed (valid inside BeforePrint handlers).</summary>
         public object GetCurrentRow()

@@ -96,7 +96,8 @@ namespace DevExpress.XtraReports.UI
                     continue;
                 string member = detailReport.DataMember ?? "";
                 IList rows;
-                if (detailReport.DataSource != null && !SameSource(detailReport.DataSource, report.DataSource))
+                if (detailReport.DataSource != null && !SameSource(detailReport.DataSource, report.DataSource)
+                    && !IsDesignTimeBinding(detailReport.DataSource))
                     rows = RowsOf(detailReport.DataSource, member);
                 else if (member.Length == 0)
                 {
@@ -135,6 +136,15 @@ namespace DevExpress.XtraReports.UI
         {
             return ReferenceEquals(a, b) || (a is ObjectDataSource && b is ObjectDataSource
                 && ReferenceEquals(((ObjectDataSource)a).DataSource, ((ObjectDataSource)b).DataSource));
+        }
+
+        /// <summary>A BindingSource that only names the row type (the designer's binding): a sub-report
+        /// on it reads its DataMember from the report's current row, whatever data the report was
+        /// given.</summary>
+        private static bool IsDesignTimeBinding(object dataSource)
+        {
+            BindingSource binding = dataSource as BindingSource;
+            return binding != null && binding.DataSource is Type;
         }
 
         private Frame Current
@@ -238,7 +248,20 @@ namespace DevExpress.XtraReports.UI
                 if (row != null)
                     field = name => ValueOf(row, name) ?? Resolve(name, false);
             }
+            if (rule.Condition.Contains("[Parameters."))
+            {
+                // [Parameters.Name] reads the value of the report's parameter Name.
+                Func<string, object> rowField = field;
+                field = name => name.StartsWith("Parameters.", StringComparison.Ordinal)
+                    ? ParameterValue(name.Substring("Parameters.".Length)) : rowField(name);
+            }
             return ReportCondition.IsTrue(new ReportCondition(rule.Condition, field).Evaluate());
+        }
+
+        private object ParameterValue(string name)
+        {
+            DevExpress.XtraReports.Parameters.Parameter parameter = report.Parameters[name];
+            return parameter != null ? parameter.Value : null;
         }
 
         private void ApplyBinding(XRControl control, XRBinding binding)

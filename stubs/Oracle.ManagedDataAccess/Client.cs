@@ -313,6 +313,14 @@ namespace Oracle.ManagedDataAccess.Client
             { "to_date", new KeyValuePair<string, int>("to_date", 2) },
         };
 
+        /// <summary>True where a value stands next: after "=", ",", "(" or the word SELECT.</summary>
+        private static bool FollowsValuePosition(StringBuilder written)
+        {
+            string before = written.ToString().TrimEnd();
+            return before.EndsWith("=") || before.EndsWith(",") || before.EndsWith("(")
+                || before.EndsWith(" select", StringComparison.OrdinalIgnoreCase) || before.Equals("select", StringComparison.OrdinalIgnoreCase);
+        }
+
         internal static string ToStandInFunctions(string sql)
         {
             if (sql == null)
@@ -352,6 +360,13 @@ namespace Oracle.ManagedDataAccess.Client
                     }
                     result.Append(')');
                     i = close;
+                }
+                else if (end > i && string.Equals(sql.Substring(i, end - i), "user", StringComparison.OrdinalIgnoreCase)
+                    && (open >= sql.Length || sql[open] != '(') && FollowsValuePosition(result))
+                {
+                    // Oracle's USER pseudo-column: the session user, upper-cased.
+                    result.Append("sys_context('USERENV', 'SESSION_USER')");
+                    i = end - 1;
                 }
                 else if (end > i)
                 {

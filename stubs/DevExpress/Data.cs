@@ -1,0 +1,8 @@
+// Stand-in for DevExpress.Data (DevExpress WinForms suite): sort orders, summary and unbound
+// column kinds the grids use.
+namespace DevExpress.Data
+{
+    public enum ColumnSortOrder { None, Ascending, Descending }
+    public enum SummaryItemType { Sum, Min, Max, Count, Average, Custom, None }
+    public enum UnboundColumnType { Bound, Integer, Decimal, DateTime, String, Boolean, Object }
+}

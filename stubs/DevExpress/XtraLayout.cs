@@ -1,0 +1,84 @@
+// Stand-in for DevExpress.XtraLayout (DevExpress WinForms layout control): a Panel that holds
+// the controls added to it; its root group keeps the appearance settings, without visible effect.
+using System.Drawing;
+using System.Windows.Forms;
+using DevExpress.LookAndFeel;
+using DevExpress.Utils;
+
+namespace DevExpress.XtraLayout
+{
+    public class OptionsViewLayoutControl
+    {
+        public bool ShareLookAndFeelWithChildren { get; set; } = true;
+        public bool DrawItemBorders { get; set; }
+    }
+
+    /// <summary>A group of layout items; the root group of a LayoutControl.</summary>
+    public class LayoutControlGroup
+    {
+        public string Name { get; set; }
+        public string Text { get; set; }
+        public bool TextVisible { get; set; } = true;
+        public bool GroupBordersVisible { get; set; } = true;
+        public DevExpress.XtraLayout.Utils.Padding Spacing { get; set; }
+        public DevExpress.XtraLayout.Utils.Padding Padding { get; set; }
+        public AppearanceObject AppearanceGroup { get; } = new AppearanceObject();
+        public AppearanceObject AppearanceItemCaption { get; } = new AppearanceObject();
+    }
+
+    public class LayoutControl : Panel
+    {
+        public LayoutControl()
+        {
+            Root = new LayoutControlGroup { Name = "Root" };
+        }
+
+        public LayoutControlGroup Root { get; private set; }
+        public OptionsViewLayoutControl OptionsView { get; } = new OptionsViewLayoutControl();
+        public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
+
+        public void BeginUpdate() { SuspendLayout(); }
+        public void EndUpdate() { ResumeLayout(); }
+    }
+}
+
+namespace DevExpress.XtraLayout.Utils
+{
+    /// <summary>Space around a layout item (left, right, top, bottom).</summary>
+    public struct Padding
+    {
+        public Padding(int all) : this(all, all, all, all) { }
+
+        public Padding(int left, int right, int top, int bottom)
+        {
+            Left = left;
+            Right = right;
+            Top = top;
+            Bottom = bottom;
+        }
+
+        public int Left { get; set; }
+        public int Right { get; set; }
+        public int Top { get; set; }
+        public int Bottom { get; set; }
+        public int All { get { return Left == Right && Right == Top && Top == Bottom ? Left : -1; } }
+    }
+
+    public enum LayoutVisibility { Always, Never, OnlyInCustomization, OnlyInRuntime }
+}
+
+namespace DevExpress.XtraLayout.Customization
+{
+    /// <summary>The window in which a user arranges a layout; it lists the layout's controls.</summary>
+    public class LayoutCustomizationWindow : Form
+    {
+    }
+}
+
+namespace DevExpress.XtraLayout.Customization.Controls
+{
+    /// <summary>The list of hidden layout items shown in the customization window.</summary>
+    public class HiddenItemsListControl : ListBox
+    {
+    }
+}
