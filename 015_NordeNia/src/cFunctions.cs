@@ -384,6 +384,21 @@ namespace NordeNia
             return o == DBNull.Value ? 0 : Convert.ToDouble(o);
         }
 
+        /// <summary>
+        /// The name of an account (konto): the account codes are the activity codes of
+        /// t154aktivitetskode. Empty when the code is not there.
+        /// </summary>
+        public static string GetAccName(cDBConn conn, string s_account)
+        {
+            conn.NewSelectCommand("select navn from t154aktivitetskode where kode = ?");
+            conn.NewParameterValue("Select", "kode", "varchar2", 255, s_account ?? "");
+            DataSet ds = new DataSet();
+            string s_ret = conn.GetDataSetForSelectCommand(ref ds, "account");
+            if (s_ret != "OK")
+                throw new cDBException(s_ret);
+            return ds.Tables["account"].Rows.Count > 0 ? ds.Tables["account"].Rows[0][0].ToString() : "";
+        }
+
         static readonly string[] logfields = { "endret_av", "endret_dato", "opprettet_av", "opprettet_dato", "timestamp", "timestamp_field" };
 
         /// <summary>

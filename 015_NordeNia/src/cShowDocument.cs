@@ -84,6 +84,31 @@ namespace NordeNia
             SaveAndShowDocObject(conn, s_objectid, true, true, true, "", "", false, 0);
         }
 
+        /// <summary>
+        /// Prints the file s_docid (a doc_id of DOCUMENTS) with the program the system has for
+        /// its type (used by 013_ElvoVel for the documents printed after a report). i_number, the
+        /// file's place in the print run, leads the temporary file's name.
+        /// </summary>
+        public static void PrintDocObject(cDBConn conn, string s_docid, int i_number)
+        {
+            int i_docid = Convert.ToInt32(s_docid);
+            conn.NewSelectCommand("select dok_filnavn from t250dok_revisjon where doc_id = ?");
+            conn.NewParameterValue("Select", "p0", "number", 0, i_docid);
+            DataSet ds = new DataSet();
+            string s_ret = conn.GetDataSetForSelectCommand(ref ds, "revisjon");
+            if (s_ret != "OK")
+                throw new cDBException(s_ret);
+            if (ds.Tables["revisjon"].Rows.Count == 0)
+                throw new cDBException(cJTApplicationText.GetUserMessage("DOCNOTFOUNDINDB"));
+            string s_file = TempFile(i_number + "_" + Path.GetFileName(ds.Tables["revisjon"].Rows[0]["dok_filnavn"].ToString()));
+            if (File.Exists(s_file))
+                File.SetAttributes(s_file, FileAttributes.Normal);
+            s_ret = cDBDoc.SaveFileToDisk(conn, i_docid, ref s_file, "DOCUMENTS");
+            if (s_ret != "OK")
+                throw new cDBException(s_ret);
+            Process.Start(new ProcessStartInfo(s_file) { UseShellExecute = true, Verb = "print" });
+        }
+
         static DataRow GetRevision(cDBConn conn, string s_objectid, int i_rev)
         {
             int i_id = Convert.ToInt32(s_objectid);

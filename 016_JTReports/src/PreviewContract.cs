@@ -4,7 +4,6 @@ using System.Data;
 using System.Drawing;
 using DevExpress.XtraPrinting;
 using DevExpress.XtraReports.UI;
-using DevExpress.XtraCharts;
 using NordeNia;
 using WELDEBEX;
 using WELDEBEX.Objektklasser;

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using DevExpress.XtraPrinting;
 using DevExpress.XtraReports.UI;
 
-using JTUtils;
 
 namespace JTReports
 {

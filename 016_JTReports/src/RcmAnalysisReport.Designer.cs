@@ -1158,7 +1158,7 @@ namespace JTReports
             // 
             // bindingSource1
             // 
-            this.bindingSource1.DataSource = typeof(JTModels.Eam.RcmAnalyses.RcmAnalysis);
+            this.bindingSource1.DataSource = typeof(JTReports.RcmAnalysis);
             // 
             // hideDetailReport1
             // 

@@ -21,7 +21,7 @@ namespace JTReports
             string sqlBlob = "select firmalogo from jt_kunde where dbms_lob.getlength(firmalogo) > 0 and pos = '1'";
                 
             // Any status other than "OK" yields no logo; callers must accept null.
-            if (ActiveDatabase.DatabaseHandler.ReadBlob(sqlBlob, out stream) != "OK")
+            if (ActiveDatabase.DatabaseHandler.ReadBlob(sqlBlob, ref stream) != "OK")
                 return null;
             if (stream != null)
             {

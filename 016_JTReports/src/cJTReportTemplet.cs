@@ -320,7 +320,7 @@ namespace JTReports
             // The estimated-hours row is added only when s_cat is "J" and s_var is "REPORT".
             if (s_cat == "J" && s_var == "REPORT")
             {
-                cJTXRLabel l_reshours = new cJTXRLabel();
+                cJTXRText l_reshours = new cJTXRText();
                 l_reshours.CanGrow = true;
                 l_reshours.Location = new Point(10, yLoc);
                 l_reshours.Width = 100;
@@ -351,14 +351,14 @@ namespace JTReports
                     }
 
                     cObject.PanQuery p = (cObject.PanQuery)al_where[i];
-                    cJTXRLabel l_whereFieldText = new cJTXRLabel();
+                    cJTXRText l_whereFieldText = new cJTXRText();
                     l_whereFieldText.CanGrow = true;
                     l_whereFieldText.Location = new Point(xLoc, yLoc);
                     l_whereFieldText.Width = 100;
                     l_whereFieldText.Text = p.fieldtext + ":";
                     tmp_det.Controls.Add(l_whereFieldText);
 
-                    cJTXRLabel l_whereValue = new cJTXRLabel();
+                    cJTXRText l_whereValue = new cJTXRText();
                     l_whereValue.CanGrow = true;
                     l_whereValue.Location = new Point(xLoc + 110, yLoc);
                     l_whereValue.Width = 170;

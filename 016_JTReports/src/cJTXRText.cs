@@ -1,9 +1,7 @@
 using DevExpress.XtraReports.UI;
 using DevExpress.XtraPrinting;
-using DevExpress.XtraReports.UserDesigner;
 using System.Drawing;
 using System.Drawing.Design;
-using DevExpress.Utils.Design;
 using System.ComponentModel.Design;
 using DevExpress.XtraEditors.Repository;
 

@@ -204,6 +204,28 @@ namespace WELDEBEX
             return s_code + " - " + dt.Rows[0]["kategori"].ToString() + " - " + dt.Rows[0]["navn"].ToString();
         }
 
+        /// <summary>
+        /// Standardteksten (std_taskproc.stdtekst) til prosedyren (taskproc_code) på
+        /// jobbspesifikasjonen s_objectid; b_withquality legger til teksten for kvaliteten som er
+        /// valgt på jobben (verdien i t270jobb_det for kvalitetsfeltet), på egen linje, slik
+        /// jobbspesifikasjonsbildet viser den. Tom når prosedyren ikke har noen tekst.
+        /// </summary>
+        public static string GetStandardMaintenanceText(object conn, string s_objectid, bool b_withquality)
+        {
+            string s_taskproc = cDBQuery.Text(conn, "select taskproc_code from t29jobb_spesifikasjon where objectid = ?", ObjId(s_objectid));
+            if (s_taskproc.Length == 0)
+                return "";
+            string s_text = cDBQuery.Text(conn, "select stdtekst from std_taskproc where taskproc_code = ?", s_taskproc);
+            if (b_withquality)
+            {
+                string s_quality = cDBQuery.Text(conn, "select v.std_text from std_taskproc_det_values v, std_taskproc_det d, t270jobb_det j " +
+                    "where v.taskproc_code = d.taskproc_code and v.isyindex = d.isyindex and d.isyfieldmapping = 'kvalitet' and d.taskproc_code = ? " +
+                    "and j.objid = ? and j.tek_nr = d.isyindex and j.tekn_verdi = to_char(v.value_text)", s_taskproc, ObjId(s_objectid));
+                s_text = cFunctions.AddCharacterSeparatedText(s_text, s_quality, "\r\n");
+            }
+            return s_text;
+        }
+
         public static string GetDriftsmerkFromJob(object conn, string s_objectid)
         {
             return cDBQuery.Text(conn, "select u.driftsmerk from utstyr u inner join t24jobb_historikk j on j.objid = u.objid where j.objectid = ?", ObjId(s_objectid));
@@ -211,7 +233,7 @@ namespace WELDEBEX
 
         public static string GetStatusCodesAndNames(object conn, ref DataTable dt)
         {
-            return Fill(conn, ref dt, "select kode, beskrivelse_" + Lang + " as navn from jtjobbstatusnavn order by kode");
+            return Fill(conn, ref dt, "select kode, beskrivelse_" + Lang + " as beskrivelse_lang from jtjobbstatusnavn order by kode");
         }
 
         #endregion
@@ -248,12 +270,12 @@ namespace WELDEBEX
 
         public static string GetPersonsRelatedToWorkGroup(object conn, string s_unit, ref DataTable dt)
         {
-            return Fill(conn, ref dt, "select person_k, person_t from t146person where firma_k = 'INTERN' and arbeidsgruppe = ? order by person_t", s_unit);
+            return Fill(conn, ref dt, "select person_k, person_t, pers_kat from t146person where firma_k = 'INTERN' and arbeidsgruppe = ? order by person_t", s_unit);
         }
 
         public static string GetPersonsRelatedToDepartment(object conn, string s_unit, ref DataTable dt)
         {
-            return Fill(conn, ref dt, "select person_k, person_t from t146person where firma_k = 'INTERN' and avd = ? order by person_t", s_unit);
+            return Fill(conn, ref dt, "select person_k, person_t, pers_kat from t146person where firma_k = 'INTERN' and avd = ? order by person_t", s_unit);
         }
 
         public static string GetAllWorkgroups(object conn, ref DataTable dt)
@@ -268,7 +290,7 @@ namespace WELDEBEX
 
         public static string GetAllActivePersCat(object conn, ref DataTable dt)
         {
-            return Fill(conn, ref dt, "select perskat_k, beskrivelse_" + Lang + " as beskrivelse, pris, intern_time from t41personell_kategori where status is null or status <> 'P' order by 1");
+            return Fill(conn, ref dt, "select perskat_k, beskrivelse_" + Lang + " as description, pris, intern_time from t41personell_kategori where status is null or status <> 'P' order by 1");
         }
 
         public static string GetPersonFromPersonCode(object conn, string s_code, ref DataTable dt)

@@ -8,17 +8,28 @@ namespace WELDEBEX
 {
     /// <summary>
     /// Oppslagene bemanningsplanleggingen (cStaffScheduler) gjør: jobber og planlagte jobber for
-    /// en avdeling (utførende avdeling utf_avd) eller en arbeidsgruppe (personene på jobben hører
-    /// til gruppen), og timene hver person har per dag. Alle gir "OK" eller feilmeldingen.
+    /// en avdeling (utførende avdeling utf_avd) eller en arbeidsgruppe (avdelingene personene i
+    /// gruppen hører til), og timene hver person har per dag. Alle gir "OK" eller feilmeldingen.
     /// </summary>
     public partial class cJobPlan
     {
-        private const string s_jobselect = "select j.* from t24jobb_historikk j where (j.systemstatus is null or j.systemstatus <> 'L')";
-        private const string s_groupjobs = " and exists (select 1 from t135ressurser r inner join t146person p on p.person_k = r.person_k and p.firma_k = r.firma_k where r.objectid = j.objectid and r.restype = 'P' and p.arbeidsgruppe = ?)";
-        private const string s_planselect = "select jp.* from t100jobbplan jp where 1 = 1";
+        // Kolonnene bemanningsplanleggingen (ResourceManagementController) leser: arbeidsordren fra
+        // jobbplanen, personellbehovet (t135ressurser, kode er personellkategorien), og for planlagte
+        // jobber personene som er satt på jobben, med timer per dag (t219person_timer). Én rad per
+        // behov og person; rader med samme jobb_unik_id slås sammen av leseren.
+        private const string s_jobcolumns = "select jp.overskrift, jp.objectid, jp.forfdato, jp.ferdig_dato, jp.k1_n, jp.k2_n, jp.k3_n, jp.k4_n, jp.k5_n, jp.k6_n, jp.k7_n, jp.k8_n, "
+            + "jp.prioritet, jp.omstendig_k1, jp.altjobb_k, jp.varighet, jp.status_k, jp.utstyr_n, jp.js_objectid, jp.jobbspes_k, jp.jobb_unik_id, jp.objid, jp.ansv_utforelse, "
+            + "(select j.plannedstatus from t24jobb_historikk j where j.objectid = jp.objectid) as plannedstatus, "
+            + "r.kode as perskat, r.timer_est as perskat_timer_est, r.antall_est as perskat_antall_est";
+        private const string s_needjoin = " left join t135ressurser r on r.objectid = jp.objectid and r.restype = 'P'";
+        private const string s_jobselect = s_jobcolumns + " from t100jobbplan jp" + s_needjoin + " where (jp.systemstatus is null or jp.systemstatus <> 'L')";
+        private const string s_groupjobs = " and exists (select 1 from t146person p where p.arbeidsgruppe = ? and p.avd = jp.utf_avd)";
+        private const string s_planselect = s_jobcolumns + ", pt.person_k as person, pt.timer_est as person_timer_est, pt.dayofwork, pt.startdate "
+            + "from t100jobbplan jp inner join t219person_timer pt on pt.objectid = jp.objectid" + s_needjoin + " where 1 = 1";
         private const string s_groupplan = " and exists (select 1 from t146person p where p.arbeidsgruppe = ? and p.avd = jp.utf_avd)";
-        private const string s_hoursselect = "select r.person_k, r.dato, sum(r.timer_est) as timer from t135ressurser r inner join t24jobb_historikk j on j.objectid = r.objectid inner join t146person p on p.person_k = r.person_k and p.firma_k = r.firma_k where r.restype = 'P'";
-        private const string s_hoursgroup = " group by r.person_k, r.dato order by r.person_k, r.dato";
+        // Timene hver person er satt opp med per dag; kolonnene er person_k, dayofwork og sum(timer_est).
+        private const string s_hoursselect = "select t.person_k, t.dayofwork, sum(timer_est) from t219person_timer t inner join t146person p on p.person_k = t.person_k and p.firma_k = t.firma_k where 1 = 1";
+        private const string s_hoursgroup = " group by t.person_k, t.dayofwork order by t.person_k, t.dayofwork";
 
         private static string Fill(DatabaseHandler conn, ref DataTable dt, string s_sql, params object[] values)
         {
@@ -35,22 +46,22 @@ namespace WELDEBEX
 
         public static string GetJobsForDepartment(DatabaseHandler conn, string s_unit, ref DataTable dt)
         {
-            return Fill(conn, ref dt, s_jobselect + " and j.utf_avd = ? order by j.plan_dato", s_unit);
+            return Fill(conn, ref dt, s_jobselect + " and jp.utf_avd = ? order by jp.forfdato", s_unit);
         }
 
         public static string GetJobsForDepartmentTimeSpand(DatabaseHandler conn, string s_unit, DateTime d_from, DateTime d_to, ref DataTable dt)
         {
-            return Fill(conn, ref dt, s_jobselect + " and j.utf_avd = ? and j.plan_dato >= ? and j.plan_dato <= ? order by j.plan_dato", s_unit, d_from, d_to);
+            return Fill(conn, ref dt, s_jobselect + " and jp.utf_avd = ? and jp.forfdato >= ? and jp.forfdato <= ? order by jp.forfdato", s_unit, d_from, d_to);
         }
 
         public static string GetJobsForWorkgroup(DatabaseHandler conn, string s_unit, ref DataTable dt)
         {
-            return Fill(conn, ref dt, s_jobselect + s_groupjobs + " order by j.plan_dato", s_unit);
+            return Fill(conn, ref dt, s_jobselect + s_groupjobs + " order by jp.forfdato", s_unit);
         }
 
         public static string GetJobsForWorkgroupTimeSpand(DatabaseHandler conn, string s_unit, DateTime d_from, DateTime d_to, ref DataTable dt)
         {
-            return Fill(conn, ref dt, s_jobselect + s_groupjobs + " and j.plan_dato >= ? and j.plan_dato <= ? order by j.plan_dato", s_unit, d_from, d_to);
+            return Fill(conn, ref dt, s_jobselect + s_groupjobs + " and jp.forfdato >= ? and jp.forfdato <= ? order by jp.forfdato", s_unit, d_from, d_to);
         }
 
         public static string GetPlanedJobsForDepartment(DatabaseHandler conn, string s_unit, ref DataTable dt)
@@ -98,7 +109,7 @@ namespace WELDEBEX
 
         public static string GetHoursEachDayForEachPersonWorkDep(DatabaseHandler conn, string s_unit, DateTime d_from, DateTime d_to, ref DataTable dt)
         {
-            return Fill(conn, ref dt, s_hoursselect + " and p.avd = ? and r.dato >= ? and r.dato <= ?" + s_hoursgroup, s_unit, d_from, d_to);
+            return Fill(conn, ref dt, s_hoursselect + " and p.avd = ? and t.dayofwork >= ? and t.dayofwork <= ?" + s_hoursgroup, s_unit, d_from, d_to);
         }
 
         public static string GetHoursEachDayForEachPersonWorkGroup(DatabaseHandler conn, string s_unit, ref DataTable dt)
@@ -108,7 +119,7 @@ namespace WELDEBEX
 
         public static string GetHoursEachDayForEachPersonWorkGroup(DatabaseHandler conn, string s_unit, DateTime d_from, DateTime d_to, ref DataTable dt)
         {
-            return Fill(conn, ref dt, s_hoursselect + " and p.arbeidsgruppe = ? and r.dato >= ? and r.dato <= ?" + s_hoursgroup, s_unit, d_from, d_to);
+            return Fill(conn, ref dt, s_hoursselect + " and p.arbeidsgruppe = ? and t.dayofwork >= ? and t.dayofwork <= ?" + s_hoursgroup, s_unit, d_from, d_to);
         }
 
         private static string PersonList(List<string> personCodes, List<object> values)
@@ -131,21 +142,20 @@ namespace WELDEBEX
             }
             List<object> values = new List<object> { d_from, d_to };
             string s_in = PersonList(personCodes, values);
-            return Fill(conn, ref dt, s_hoursselect + " and r.dato >= ? and r.dato <= ? and r.person_k in (" + s_in + ")" + s_hoursgroup, values.ToArray());
+            return Fill(conn, ref dt, s_hoursselect + " and t.dayofwork >= ? and t.dayofwork <= ? and t.person_k in (" + s_in + ")" + s_hoursgroup, values.ToArray());
         }
 
         /// <summary>
-        /// Ledige timer per person og dag i perioden: arbeidstiden per dag (cStartData.WorkingHours;
-        /// lørdag og søndag 0) minus timene personen er satt opp med.
-        /// Kolonnene er person_k, dato og timer.
+        /// Arbeidstiden hver person har per dag i perioden (cStartData.WorkingHours; lørdag og
+        /// søndag 0), i kolonnene Person, Day og Hours. Timene personen er satt opp med trekker
+        /// bemanningsplanleggingen fra selv (GetHoursEachDayForEachPersonInList).
         /// </summary>
         public static void GetAvailableHoursEachDayForEachPersonInList(DatabaseHandler conn, DateTime d_from, DateTime d_to, ref DataTable dt, List<string> personCodes)
         {
-            DataTable dt_booked = null;
-            string s_ret = GetHoursEachDayForEachPersonInList(conn, d_from, d_to, ref dt_booked, personCodes);
-            if (s_ret != "OK")
-                throw new JTDBConn.cDBException(s_ret);
-            dt = AvailableHours(dt_booked, d_from, d_to, personCodes, cStartData.WorkingHours);
+            dt = AvailableHours(null, d_from, d_to, personCodes, cStartData.WorkingHours);
+            dt.Columns["person_k"].ColumnName = "Person";
+            dt.Columns["dato"].ColumnName = "Day";
+            dt.Columns["timer"].ColumnName = "Hours";
         }
 
         /// <summary>Ledige timer per person og dag fra de oppsatte timene (person_k, dato, timer).</summary>

@@ -16,7 +16,7 @@ namespace WELDEBEX
         public static string DoesEarlierNotPlannedJobsExistForWOS(DatabaseHandler conn, string s_jsobjectid, string s_wosname, DateTime d_duedate)
         {
             string s_count = cDBQuery.Text(conn, "select count(*) from t24jobb_historikk j where j.js_objectid = ? and j.mwoweekplan_code = ? and j.plan_dato < ? "
-                + "and (j.systemstatus is null or j.systemstatus <> 'L') and not exists (select 1 from t135ressurser r where r.objectid = j.objectid and r.restype = 'P')",
+                + "and (j.systemstatus is null or j.systemstatus <> 'L') and not exists (select 1 from t219person_timer pt where pt.objectid = j.objectid)",
                 Convert.ToInt64(s_jsobjectid), s_wosname, d_duedate);
             return s_count == "0" || s_count.Length == 0 ? "OK" : cJTApplicationText.GetUserMessage("EARLIERJOBSNOTPLANNED") + " (" + s_count + ")";
         }
@@ -24,8 +24,8 @@ namespace WELDEBEX
         /// <summary>
         /// Lagrer arbeidsordrene fra bemanningsplanleggingen (tabellen workorders) med
         /// personellet (resources, koblet med AOID). En arbeidsordre som er en jobb (AOID er en
-        /// jobb-id) får nye datoer og ny status; en ny arbeidsordre blir en jobb fra
-        /// jobbspesifikasjonen. Personellet til arbeidsordren skrives på nytt. SuccessfulWO får
+        /// jobb-id) får nye datoer, ny status og planleggingsstatusen (ALLOCATIONSTATUS); en ny arbeidsordre blir en jobb fra
+        /// jobbspesifikasjonen. Personellet til arbeidsordren (t219person_timer, timer per dag) skrives på nytt. SuccessfulWO får
         /// AOID og jobb-id-en for hver arbeidsordre som ble lagret. Gir "OK" eller den første feilen.
         /// </summary>
         public string SaveWorkOrders(DatabaseHandler conn, DataSet resourcemanagement, ref Dictionary<string, string> SuccessfulWO)
@@ -43,30 +43,28 @@ namespace WELDEBEX
                     string s_ret;
                     if (b_exists)
                     {
-                        s_ret = cDBQuery.Execute(conn, "update t24jobb_historikk set plan_dato = ?, ferdig_dato = ?, status_k = ?, ansv_utforelse = ? where objectid = ?",
-                            wo["PLANNEDSTARTDATE"], wo["PLANNEDENDDATE"], wo["STATUS"], wo["RESPFOREXEC"], l_job);
+                        s_ret = cDBQuery.Execute(conn, "update t24jobb_historikk set plan_dato = ?, ferdig_dato = ?, status_k = ?, ansv_utforelse = ?, plannedstatus = ? where objectid = ?",
+                            wo["PLANNEDSTARTDATE"], wo["PLANNEDENDDATE"], wo["STATUS"], wo["RESPFOREXEC"], wo["ALLOCATIONSTATUS"], l_job);
                     }
                     else
                     {
                         l_job = cDBQuery.NextObjectId(conn);
-                        s_ret = cDBQuery.Execute(conn, "insert into t24jobb_historikk (objectid, objid, js_objectid, jobbspes_k, navn, forf_dato, plan_dato, ferdig_dato, status_k, ansv_utforelse, jobb_unik_id, opprettet_av, opprettet_dato) values (?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?)",
+                        s_ret = cDBQuery.Execute(conn, "insert into t24jobb_historikk (objectid, objid, js_objectid, jobbspes_k, navn, forf_dato, plan_dato, ferdig_dato, status_k, ansv_utforelse, plannedstatus, jobb_unik_id, opprettet_av, opprettet_dato) values (?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?)",
                             l_job, wo["EQUIPMENTID"], wo["AOSID"], wo["AOSCODE"], wo["AONAME"], wo["FORFDATO"], wo["PLANNEDSTARTDATE"], wo["PLANNEDENDDATE"],
-                            wo["STATUS"], wo["RESPFOREXEC"], wo["UNIQUEJOBPLANID"], cStartData.JTUser, DateTime.Now);
+                            wo["STATUS"], wo["RESPFOREXEC"], wo["ALLOCATIONSTATUS"], wo["UNIQUEJOBPLANID"], cStartData.JTUser, DateTime.Now);
                     }
                     if (s_ret != "OK")
                         throw new JTDBConn.cDBException(s_ret);
 
-                    s_ret = cDBQuery.Execute(conn, "delete from t135ressurser where objectid = ? and restype = 'P'", l_job);
+                    s_ret = cDBQuery.Execute(conn, "delete from t219person_timer where objectid = ?", l_job);
                     if (s_ret != "OK")
                         throw new JTDBConn.cDBException(s_ret);
-                    int i_ressnr = 0;
                     foreach (DataRow res in resourcemanagement.Tables["resources"].Select("AOID = '" + s_aoid.Replace("'", "''") + "'"))
                     {
-                        i_ressnr++;
                         double d_hours;
                         double.TryParse(res["HOURS"].ToString(), System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.CurrentCulture, out d_hours);
-                        s_ret = cDBQuery.Execute(conn, "insert into t135ressurser (objectid, ressnr, restype, firma_k, person_k, dato, antall_est, timer_est, reg_av) values (?, ?, 'P', 'INTERN', ?, ?, 1, ?, ?)",
-                            l_job, i_ressnr, res["PERSON"], res["DAYOFWORK"], d_hours, cStartData.JTUser);
+                        s_ret = cDBQuery.Execute(conn, "insert into t219person_timer (objectid, firma_k, person_k, startdate, enddate, dayofwork, timer_est) values (?, 'INTERN', ?, ?, ?, ?, ?)",
+                            l_job, res["PERSON"], res["STARTDATE"], res["ENDDATE"], res["DAYOFWORK"], d_hours);
                         if (s_ret != "OK")
                             throw new JTDBConn.cDBException(s_ret);
                     }

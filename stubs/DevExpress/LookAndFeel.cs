@@ -22,6 +22,9 @@ namespace DevExpress.LookAndFeel
 
     public class DefaultLookAndFeel : Component
     {
+        public DefaultLookAndFeel() { }
+        public DefaultLookAndFeel(IContainer container) { if (container != null) container.Add(this); }
+
         public UserLookAndFeel LookAndFeel { get { return UserLookAndFeel.Default; } }
     }
 }

@@ -22,7 +22,7 @@ namespace DevExpress.XtraEditors
 {
     public enum ImageLocation { Default, TopCenter, TopLeft, TopRight, MiddleCenter, MiddleLeft, MiddleRight, BottomCenter, BottomLeft, BottomRight }
     public enum ImageAlignToText { None, LeftTop, LeftCenter, LeftBottom, RightTop, RightCenter, RightBottom, TopLeft, TopCenter, TopRight, BottomLeft, BottomCenter, BottomRight }
-    public enum LabelAutoSizeMode { Default, None, Horizontal, Vertical }
+    public enum LabelAutoSizeMode { Default, None, Horizontal, Vertical, Both }
     public enum SplitFixedPanel { None, Panel1, Panel2 }
     public enum SplitPanelVisibility { Both, Panel1, Panel2 }
 
@@ -33,6 +33,12 @@ namespace DevExpress.XtraEditors
 
     public class XtraUserControl : UserControl
     {
+        public XtraUserControl()
+        {
+            Appearance = new AppearanceObject(a => a.ApplyTo(this));
+        }
+
+        public AppearanceObject Appearance { get; private set; }
         public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
     }
 
@@ -109,6 +115,12 @@ namespace DevExpress.XtraEditors
         /// <summary>Where Appearance.Image stands beside the text.</summary>
         public ImageAlignToText ImageAlignToText { get; set; }
 
+        public new BorderStyles BorderStyle
+        {
+            get { return base.BorderStyle == System.Windows.Forms.BorderStyle.None ? BorderStyles.NoBorder : BorderStyles.Simple; }
+            set { base.BorderStyle = value == BorderStyles.NoBorder || value == BorderStyles.Default ? System.Windows.Forms.BorderStyle.None : value == BorderStyles.Style3D ? System.Windows.Forms.BorderStyle.Fixed3D : System.Windows.Forms.BorderStyle.FixedSingle; }
+        }
+
         public LabelAutoSizeMode AutoSizeMode
         {
             get { return AutoSize ? LabelAutoSizeMode.Default : LabelAutoSizeMode.None; }
@@ -132,6 +144,26 @@ namespace DevExpress.XtraEditors
         public new AppearanceObject Appearance { get; private set; }
         public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
         public ImageLocation ImageLocation { get; set; }
+
+        /// <summary>Flat border styles draw the button flat.</summary>
+        public BorderStyles BorderStyle
+        {
+            get { return FlatStyle == FlatStyle.Flat ? BorderStyles.Flat : BorderStyles.Default; }
+            set { FlatStyle = value == BorderStyles.Flat || value == BorderStyles.NoBorder || value == BorderStyles.UltraFlat || value == BorderStyles.HotFlat ? FlatStyle.Flat : FlatStyle.Standard; if (value == BorderStyles.NoBorder) FlatAppearance.BorderSize = 0; }
+        }
+
+        /// <summary>Whether the button takes the focus when clicked.</summary>
+        public bool AllowFocus { get { return GetStyle(ControlStyles.Selectable); } set { SetStyle(ControlStyles.Selectable, value); } }
+
+        private readonly ToolTip toolTip = new ToolTip();
+        private string toolTipText;
+
+        /// <summary>The text shown when the mouse rests on the button.</summary>
+        public string ToolTip
+        {
+            get { return toolTipText; }
+            set { toolTipText = value; toolTip.SetToolTip(this, value); }
+        }
     }
 
     /// <summary>A button that stays down when pressed (a check box shown as a button).</summary>
@@ -146,6 +178,15 @@ namespace DevExpress.XtraEditors
         public new AppearanceObject Appearance { get; private set; }
         public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
         public int GroupIndex { get; set; }
+
+        /// <summary>Whether the button takes the focus when clicked.</summary>
+        public bool AllowFocus { get { return GetStyle(ControlStyles.Selectable); } set { SetStyle(ControlStyles.Selectable, value); } }
+
+        public BorderStyles BorderStyle
+        {
+            get { return FlatStyle == FlatStyle.Flat ? BorderStyles.Flat : BorderStyles.Default; }
+            set { FlatStyle = value == BorderStyles.Flat || value == BorderStyles.NoBorder ? FlatStyle.Flat : FlatStyle.Standard; }
+        }
     }
 
     /// <summary>Message boxes.</summary>
@@ -191,6 +232,12 @@ namespace DevExpress.XtraEditors
             inner.MouseEnter += (s, e) => OnMouseEnter(e);
             inner.MouseLeave += (s, e) => OnMouseLeave(e);
             inner.TextChanged += (s, e) => { if (!showing) { OnTextChanged(e); HostChanged(); } };
+            KeyDown += (s, e) => properties.RaiseKeyDown(this, e);
+            KeyPress += (s, e) => properties.RaiseKeyPress(this, e);
+            Click += (s, e) => properties.RaiseClick(this, e);
+            DoubleClick += (s, e) => properties.RaiseDoubleClick(this, e);
+            Enter += (s, e) => properties.RaiseEnter(this, e);
+            Leave += (s, e) => properties.RaiseLeave(this, e);
         }
 
         /// <summary>The WinForms control that shows the value.</summary>
@@ -215,6 +262,16 @@ namespace DevExpress.XtraEditors
         public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
         public BorderStyles BorderStyle { get; set; }
         public bool EnterMoveNextControl { get; set; }
+        public object MenuManager { get; set; }
+        private readonly ToolTip toolTip = new ToolTip();
+        private string toolTipText;
+
+        /// <summary>The text shown when the mouse rests on the editor.</summary>
+        public string ToolTip
+        {
+            get { return toolTipText; }
+            set { toolTipText = value; toolTip.SetToolTip(Inner, value); }
+        }
 
         public override string Text
         {
@@ -338,6 +395,13 @@ namespace DevExpress.XtraEditors
 
         public new bool Focus() { return Inner.Focus(); }
 
+        /// <summary>The focus goes on to the hosted control, which takes the keys.</summary>
+        protected override void OnGotFocus(EventArgs e)
+        {
+            base.OnGotFocus(e);
+            Inner.Focus();
+        }
+
         public string GetDisplayText() { return Inner.Text; }
 
         public void BeginInit() { properties.BeginInit(); }
@@ -398,6 +462,18 @@ namespace DevExpress.XtraEditors
 
         public new RepositoryItemButtonEdit Properties { get { return (RepositoryItemButtonEdit)base.Properties; } }
 
+        public event ButtonPressedEventHandler ButtonClick
+        {
+            add { Properties.ButtonClick += value; }
+            remove { Properties.ButtonClick -= value; }
+        }
+
+        public event ButtonPressedEventHandler ButtonPressed
+        {
+            add { Properties.ButtonPressed += value; }
+            remove { Properties.ButtonPressed -= value; }
+        }
+
         private void RebuildButtons()
         {
             buttonPanel.Controls.Clear();
@@ -414,7 +490,6 @@ namespace DevExpress.XtraEditors
         /// <summary>Presses a button as the user does.</summary>
         public void PerformClick(EditorButton button)
         {
-            if (Properties.ReadOnly && !(button != null && button.Enabled && Properties.TextEditStyle != TextEditStyles.Standard)) { }
             var e = new ButtonPressedEventArgs(button);
             Properties.RaiseButtonPressed(this, e);
             Properties.RaiseButtonClick(this, e);
@@ -526,6 +601,7 @@ namespace DevExpress.XtraEditors
             {
                 HostChanged();
                 if (CheckedChanged != null) CheckedChanged(this, e);
+                Properties.RaiseCheckedChanged(this, e);
             };
             Box.CheckStateChanged += (s, e) => { if (CheckStateChanged != null) CheckStateChanged(this, e); };
             EditValue = false;
@@ -565,7 +641,7 @@ namespace DevExpress.XtraEditors
 
         protected override object ReadValue()
         {
-            return Box.Checked ? Properties.ValueChecked : Properties.ValueUnchecked;
+            return Properties.ValueOf(Box.CheckState, this);
         }
 
         internal override void ApplyReadOnly(bool readOnly) { Box.AutoCheck = !readOnly; }
@@ -810,6 +886,15 @@ namespace DevExpress.XtraEditors
             return Properties.GetDataSourceRowByKeyValue(EditValue);
         }
 
+        /// <summary>The value of a field (or column) of the row shown.</summary>
+        public object GetColumnValue(string fieldName)
+        {
+            var p = (RepositoryItemLookUpEditBase)base.Properties;
+            return p.ValueOf(GetSelectedDataRow(), fieldName);
+        }
+
+        public object GetColumnValue(LookUpColumnInfo column) { return column == null ? null : GetColumnValue(column.FieldName); }
+
         public int ItemIndex
         {
             get { return Properties.GetIndexByKeyValue(EditValue); }
@@ -878,6 +963,8 @@ namespace DevExpress.XtraEditors
         }
 
         public event OpenLinkEventHandler OpenLink;
+
+        public new RepositoryItemHyperLinkEdit Properties { get { return (RepositoryItemHyperLinkEdit)base.Properties; } }
     }
 
     /// <summary>A picture; EditValue is the Image (or its bytes).</summary>
@@ -1071,10 +1158,24 @@ namespace DevExpress.XtraEditors.Repository
         public event EventHandler EditValueChanged;
         public event ChangingEventHandler EditValueChanging;
 
+        public event KeyEventHandler KeyDown;
+        public event KeyPressEventHandler KeyPress;
+        public event EventHandler Click;
+        public event EventHandler DoubleClick;
+        public event EventHandler Enter;
+        public event EventHandler Leave;
+
         internal void RaiseEditValueChanged(object sender)
         {
             if (EditValueChanged != null) EditValueChanged(sender, EventArgs.Empty);
         }
+
+        internal void RaiseKeyDown(object sender, KeyEventArgs e) { if (KeyDown != null) KeyDown(sender, e); }
+        internal void RaiseKeyPress(object sender, KeyPressEventArgs e) { if (KeyPress != null) KeyPress(sender, e); }
+        internal void RaiseClick(object sender, EventArgs e) { if (Click != null) Click(sender, e); }
+        internal void RaiseDoubleClick(object sender, EventArgs e) { if (DoubleClick != null) DoubleClick(sender, e); }
+        internal void RaiseEnter(object sender, EventArgs e) { if (Enter != null) Enter(sender, e); }
+        internal void RaiseLeave(object sender, EventArgs e) { if (Leave != null) Leave(sender, e); }
 
         /// <summary>The text shown for a value.</summary>
         public virtual string GetDisplayText(object value)
@@ -1183,6 +1284,7 @@ namespace DevExpress.XtraEditors.Repository
         }
 
         public EditorButtonCollection Buttons { get; private set; }
+        public bool AllowFocused { get; set; } = true;
 
         public event ButtonPressedEventHandler ButtonClick;
         public event ButtonPressedEventHandler ButtonPressed;
@@ -1218,6 +1320,9 @@ namespace DevExpress.XtraEditors.Repository
 
     public class RepositoryItemHyperLinkEdit : RepositoryItemTextEdit
     {
+        public Image Image { get; set; }
+        public HorzAlignment ImageAlignment { get; set; }
+
         public override BaseEdit CreateEditor() { return new HyperLinkEdit(); }
     }
 
@@ -1277,6 +1382,9 @@ namespace DevExpress.XtraEditors.Repository
         public HorzAlignment GlyphAlignment { get; set; }
 
         public event QueryCheckStateByValueEventHandler QueryCheckStateByValue;
+        public event EventHandler CheckedChanged;
+
+        internal void RaiseCheckedChanged(object sender, EventArgs e) { if (CheckedChanged != null) CheckedChanged(sender, e); }
         public event QueryValueByCheckStateEventHandler QueryValueByCheckState;
 
         /// <summary>Whether a value counts as checked: ValueChecked, or what QueryCheckStateByValue says.</summary>
@@ -1285,11 +1393,23 @@ namespace DevExpress.XtraEditors.Repository
             if (QueryCheckStateByValue != null)
             {
                 var e = new QueryCheckStateByValueEventArgs(value);
-                QueryCheckStateByValue(this, e);
+                QueryCheckStateByValue((object)OwnerEdit ?? this, e);
                 if (e.Handled) return Equals(e.CheckState, CheckState.Checked) || Equals(e.CheckState, true);
             }
             if (value == null || value == DBNull.Value) return false;
             return Equals(value, ValueChecked) || value.ToString() == Convert.ToString(ValueChecked);
+        }
+
+        /// <summary>The value of a check state: ValueChecked/ValueUnchecked, or what QueryValueByCheckState says.</summary>
+        internal object ValueOf(CheckState state, object sender)
+        {
+            if (QueryValueByCheckState != null)
+            {
+                var e = new QueryValueByCheckStateEventArgs(state);
+                QueryValueByCheckState(sender ?? this, e);
+                if (e.Handled) return e.Value;
+            }
+            return state == CheckState.Checked ? ValueChecked : ValueUnchecked;
         }
 
         public override string GetDisplayText(object value) { return IsChecked(value) ? "True" : "False"; }
@@ -1526,6 +1646,21 @@ namespace DevExpress.XtraEditors.Repository
         public SearchMode SearchMode { get; set; }
         public int AutoSearchColumnIndex { get; set; }
         public bool HotTrackItems { get; set; } = true;
+
+        /// <summary>A column for each field of the data source.</summary>
+        public void PopulateColumns()
+        {
+            Columns.Clear();
+            var rows = Rows();
+            PropertyDescriptorCollection props = null;
+            var typed = rows as ITypedList;
+            if (typed != null) props = typed.GetItemProperties(null);
+            else if (rows.Count > 0) props = TypeDescriptor.GetProperties(rows[0]);
+            if (props == null) return;
+            Columns.BeginUpdate();
+            foreach (PropertyDescriptor p in props) Columns.Add(new LookUpColumnInfo(p.Name, p.DisplayName));
+            Columns.EndUpdate();
+        }
         public override BaseEdit CreateEditor() { return new LookUpEdit(); }
     }
 
@@ -1657,7 +1792,7 @@ namespace DevExpress.XtraEditors.Controls
             return -1;
         }
 
-        public void Add(string description, object value, int imageIndex) { Add(new ImageComboBoxItem(description, value, imageIndex)); }
+        public void Add(string description, object value, int imageIndex) { base.Add(new ImageComboBoxItem(description, value, imageIndex)); }
     }
 
     public class CheckedListBoxItem
@@ -1676,9 +1811,9 @@ namespace DevExpress.XtraEditors.Controls
 
     public class CheckedListBoxItemCollection : NotifyingCollection<CheckedListBoxItem>
     {
-        public void Add(object value) { Add(new CheckedListBoxItem(value)); }
-        public void Add(object value, string description) { Add(new CheckedListBoxItem(value, description)); }
-        public void Add(object value, bool isChecked) { Add(new CheckedListBoxItem(value, isChecked)); }
+        public void Add(object value) { base.Add(value as CheckedListBoxItem ?? new CheckedListBoxItem(value)); }
+        public void Add(object value, string description) { base.Add(new CheckedListBoxItem(value, description)); }
+        public void Add(object value, bool isChecked) { base.Add(new CheckedListBoxItem(value, isChecked)); }
         public void AddRange(CheckedListBoxItem[] items) { base.AddRange(items); }
 
         public void SetCheckStates(bool isChecked)
@@ -1741,7 +1876,7 @@ namespace DevExpress.XtraEditors.Controls
     {
         public void AddRange(LookUpColumnInfo[] columns) { base.AddRange(columns); }
         public LookUpColumnInfo this[string fieldName] { get { return this.FirstOrDefault(c => c.FieldName == fieldName); } }
-        public void Add(string fieldName) { Add(new LookUpColumnInfo(fieldName)); }
+        public void Add(string fieldName) { base.Add(new LookUpColumnInfo(fieldName)); }
     }
 
     public class ButtonPressedEventArgs : EventArgs
@@ -1887,5 +2022,13 @@ namespace DevExpress.XtraEditors.DXErrorProvider
             }
             return ok;
         }
+    }
+}
+
+namespace DevExpress.XtraEditors.Container
+{
+    // The program imports this namespace but calls none of its types; the marker makes the namespace exist.
+    internal static class NamespaceMarker
+    {
     }
 }

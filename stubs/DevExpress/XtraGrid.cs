@@ -28,7 +28,6 @@ using DevExpress.XtraGrid.Views.Grid;
 namespace DevExpress.XtraGrid
 {
     public enum ColumnGroupInterval { Default, Value, Date, DateMonth, DateYear, DateRange, Alphabetical, DisplayText }
-    public enum GridMenuType { User, Summary, Column, Group, Row }
 
     /// <summary>The grid: a DataGridView that shows the rows of DataSource through its MainView.</summary>
     public class GridControl : DataGridView, ISupportInitialize
@@ -60,6 +59,30 @@ namespace DevExpress.XtraGrid
         public GridLevelNode LevelTree { get; private set; }
         public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
         public bool UseEmbeddedNavigator { get; set; }
+        public object MenuManager { get; set; }
+
+        /// <summary>A record navigator over the grid's rows.</summary>
+        public BindingNavigator EmbeddedNavigator
+        {
+            get { return navigator ?? (navigator = new BindingNavigator(true)); }
+        }
+
+        private BindingNavigator navigator;
+
+        public event EventHandler Load;
+        public event KeyEventHandler ProcessGridKey;
+
+        protected override void OnCreateControl()
+        {
+            base.OnCreateControl();
+            if (Load != null) Load(this, EventArgs.Empty);
+        }
+
+        protected override void OnKeyDown(KeyEventArgs e)
+        {
+            if (ProcessGridKey != null) ProcessGridKey(this, e);
+            if (!e.Handled) base.OnKeyDown(e);
+        }
         public DefaultBoolean ShowOnlyPredefinedDetails { get; set; }
         public PersistentRepository ExternalRepository { get; set; }
 
@@ -109,6 +132,7 @@ namespace DevExpress.XtraGrid
             if (view != null && view.Columns.Count == 0 && dataSource != null)
                 view.PopulateColumns(dataSource);
             RebuildColumns();
+            if (view != null) view.ForgetFocus();
             base.DataSource = dataSource;
             if (view != null) view.OnDataBound();
         }
@@ -128,6 +152,7 @@ namespace DevExpress.XtraGrid
         {
             var view = MainView as ColumnView;
             object ds = dataSource;
+            if (view != null) view.ForgetFocus();
             base.DataSource = null;
             base.DataSource = ds;
             if (view != null) view.OnDataBound();
@@ -365,6 +390,7 @@ namespace DevExpress.XtraGrid.Columns
         public GridColumnSummaryItemCollection Summary { get; private set; }
         public GridColumnSummaryItem SummaryItem { get { if (Summary.Count == 0) Summary.Add(new GridColumnSummaryItem()); return (GridColumnSummaryItem)Summary[0]; } }
         public ColumnView View { get; internal set; }
+        public bool ReadOnly { get { return OptionsColumn.ReadOnly; } set { OptionsColumn.ReadOnly = value; } }
         public int AbsoluteIndex { get { return View == null ? -1 : View.Columns.IndexOf(this); } }
         public int ColumnHandle { get { return AbsoluteIndex; } }
 
@@ -528,13 +554,30 @@ namespace DevExpress.XtraGrid.Views.Base
     {
         public string Name { get; set; }
         public object Tag { get; set; }
-        public GridControl GridControl { get; private set; }
+
+        /// <summary>The grid this view belongs to; the grid's MainView is the one it shows.</summary>
+        public GridControl GridControl
+        {
+            get { return grid; }
+            set { grid = value; }
+        }
+
+        private GridControl grid;
+
+        /// <summary>The bound item of a row: a DataRowView or the list's object.</summary>
+        public object GetRow(int rowHandle)
+        {
+            var g = GridControl;
+            if (g == null || rowHandle < 0 || rowHandle >= g.Rows.Count) return null;
+            return g.Rows[rowHandle].DataBoundItem;
+        }
+
         public string ViewCaption { get; set; }
         public bool IsLoading { get; private set; }
 
         internal virtual void Attach(GridControl grid)
         {
-            GridControl = grid;
+            this.grid = grid;
         }
 
         public virtual void BeginInit() { IsLoading = true; }
@@ -546,6 +589,8 @@ namespace DevExpress.XtraGrid.Views.Base
         public void LayoutChanged() { if (GridControl != null) GridControl.RebuildColumns(); }
         public void Invalidate() { if (GridControl != null) GridControl.Invalidate(); }
         public void Focus() { if (GridControl != null) GridControl.Focus(); }
+        public virtual bool UpdateCurrentRow() { return true; }
+        public virtual void CloseEditor() { }
 
         public void ExportToXls(string filePath) { if (GridControl != null) GridControl.ExportToXls(filePath); }
         public void ExportToXlsx(string filePath) { if (GridControl != null) GridControl.ExportToXls(filePath); }
@@ -663,6 +708,7 @@ namespace DevExpress.XtraGrid.Views.Base
         public bool PrintDetails { get; set; }
         public bool PrintHorzLines { get; set; } = true;
         public bool PrintVertLines { get; set; } = true;
+        public bool PrintFilterInfo { get; set; }
     }
 
     public class ColumnViewOptionsDetail
@@ -837,10 +883,13 @@ namespace DevExpress.XtraGrid.Views.Base
             set { if (ActiveEditor != null) ActiveEditor.Text = Convert.ToString(value); }
         }
 
+        private GridControl hookedTo;
+
         internal override void Attach(GridControl grid)
         {
-            if (GridControl == grid) return;
             base.Attach(grid);
+            if (hookedTo == grid) return;
+            hookedTo = grid;
             grid.CurrentCellChanged += (s, e) =>
             {
                 if (grid.CurrentCell != null) ChangeFocus(grid.CurrentCell.RowIndex);
@@ -934,9 +983,14 @@ namespace DevExpress.XtraGrid.Views.Base
             ApplySort();
             FillUnboundColumns();
             int row = GridControl.CurrentCell != null ? GridControl.CurrentCell.RowIndex : RowCount > 0 ? 0 : GridControl.InvalidRowHandle;
-            lastFocusedRow = int.MaxValue;
             ChangeFocus(row);
             if (DataSourceChanged != null) DataSourceChanged(this, EventArgs.Empty);
+        }
+
+        /// <summary>Before the rows are bound again: the row focused next is announced even at the same handle.</summary>
+        internal void ForgetFocus()
+        {
+            lastFocusedRow = int.MaxValue;
         }
 
         internal void ColumnsChanged()
@@ -1107,14 +1161,6 @@ namespace DevExpress.XtraGrid.Views.Base
             return ex.ExceptionMode == ExceptionMode.Ignore;
         }
 
-        /// <summary>The bound item of a row: a DataRowView or the list's object.</summary>
-        public object GetRow(int rowHandle)
-        {
-            var g = GridControl;
-            if (g == null || rowHandle < 0 || rowHandle >= g.Rows.Count) return null;
-            return g.Rows[rowHandle].DataBoundItem;
-        }
-
         public object GetFocusedRow() { return GetRow(FocusedRowHandle); }
 
         public DataRow GetDataRow(int rowHandle)
@@ -1282,12 +1328,16 @@ namespace DevExpress.XtraGrid.Views.Base
             FocusedRowHandle = handle;
         }
 
-        public void UpdateCurrentRow()
+        /// <summary>Ends the edit of the focused row and writes it to the data source; false if the row is refused.</summary>
+        public override bool UpdateCurrentRow()
         {
-            if (GridControl == null) return;
-            GridControl.EndEdit();
+            if (GridControl == null) return true;
+            if (!GridControl.EndEdit()) return false;
+            int row = FocusedRowHandle;
+            if (row >= 0 && GridControl.IsCurrentRowDirty && !RaiseValidateRow(row)) return false;
             var cm = GridControl.BindingContext == null || GridControl.DataSource == null ? null : GridControl.BindingContext[GridControl.DataSource, GridControl.DataMember];
             if (cm != null) cm.EndCurrentEdit();
+            return true;
         }
 
         public bool PostEditor()
@@ -1296,7 +1346,7 @@ namespace DevExpress.XtraGrid.Views.Base
             return GridControl.CommitEdit(DataGridViewDataErrorContexts.Commit);
         }
 
-        public void CloseEditor() { if (GridControl != null && GridControl.IsCurrentCellInEditMode) GridControl.EndEdit(); }
+        public override void CloseEditor() { if (GridControl != null && GridControl.IsCurrentCellInEditMode) GridControl.EndEdit(); }
         public void HideEditor() { if (GridControl != null) GridControl.CancelEdit(); }
         public void ShowEditor() { if (GridControl != null) GridControl.BeginEdit(true); }
         public void CancelUpdateCurrentRow() { if (GridControl != null) GridControl.CancelEdit(); }
@@ -1470,6 +1520,7 @@ namespace DevExpress.XtraGrid.Views.Base
 namespace DevExpress.XtraGrid.Views.Grid
 {
     public enum GridMultiSelectMode { RowSelect, CellSelect, CheckBoxRowSelect }
+    public enum GridMenuType { User, Summary, Column, Group, Row }
     public enum GroupFooterShowMode { Hidden, VisibleIfExpanded, VisibleAlways }
     public enum NewItemRowPosition { None, Top, Bottom }
 
@@ -1480,6 +1531,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         public GridView(GridControl grid) { grid.MainView = this; }
 
         public int GroupRowHeight { get; set; }
+        public GroupFooterShowMode GroupFooterShowMode { get { return OptionsView.GroupFooterShowMode; } set { OptionsView.GroupFooterShowMode = value; } }
         public int IndicatorWidth { get; set; }
         public int FooterPanelHeight { get; set; }
         public string GroupFormat { get; set; }
@@ -1500,11 +1552,13 @@ namespace DevExpress.XtraGrid.Views.Grid
         public event DevExpress.XtraGrid.Views.Grid.RowIndicatorCustomDrawEventHandler CustomDrawRowIndicator;
         public event EventHandler GroupRowExpanded;
 
+        private GridControl rowEventsOf;
+
         internal override void Attach(GridControl grid)
         {
-            bool first = GridControl != grid;
             base.Attach(grid);
-            if (!first) return;
+            if (rowEventsOf == grid) return;
+            rowEventsOf = grid;
             grid.CellMouseClick += (s, e) =>
             {
                 if (e.RowIndex < 0) return;
@@ -1898,14 +1952,18 @@ namespace DevExpress.XtraGrid.Views.Card
     }
 }
 
-namespace DevExpress.XtraGrid.Views
-{
-}
-
 namespace DevExpress.XtraGrid.Painters
 {
+    // The program imports this namespace but calls none of its types; the marker makes the namespace exist.
+    internal static class NamespaceMarker
+    {
+    }
 }
 
 namespace DevExpress.XtraGrid.Drawing
 {
+    // The program imports this namespace but calls none of its types; the marker makes the namespace exist.
+    internal static class NamespaceMarker
+    {
+    }
 }

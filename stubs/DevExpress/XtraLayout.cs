@@ -67,18 +67,10 @@ namespace DevExpress.XtraLayout.Utils
     public enum LayoutVisibility { Always, Never, OnlyInCustomization, OnlyInRuntime }
 }
 
-namespace DevExpress.XtraLayout.Customization
-{
-    /// <summary>The window in which a user arranges a layout; it lists the layout's controls.</summary>
-    public class LayoutCustomizationWindow : Form
-    {
-    }
-}
-
 namespace DevExpress.XtraLayout.Customization.Controls
 {
-    /// <summary>The list of hidden layout items shown in the customization window.</summary>
-    public class HiddenItemsListControl : ListBox
+    // The program imports this namespace but calls none of its types; the marker makes the namespace exist.
+    internal static class NamespaceMarker
     {
     }
 }

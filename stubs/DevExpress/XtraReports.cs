@@ -484,6 +484,45 @@ namespace DevExpress.XtraReports.UI
     {
         public System.Drawing.Drawing2D.DashStyle LineStyle { get; set; }
         public int LineWidth { get; set; }
+        public LineDirection LineDirection { get; set; }
+    }
+
+    public enum LineDirection
+    {
+        Horizontal,
+        Vertical,
+        Slant,
+        BackSlant
+    }
+
+    public enum XRColumnSortOrder
+    {
+        None,
+        Ascending,
+        Descending
+    }
+
+    /// <summary>A field that groups (GroupHeaderBand.GroupFields) or sorts (DetailBand.SortFields)
+    /// the rows of a report.</summary>
+    public class GroupField
+    {
+        public GroupField()
+        {
+            SortOrder = XRColumnSortOrder.Ascending;
+        }
+
+        public GroupField(string fieldName, XRColumnSortOrder sortOrder)
+        {
+            FieldName = fieldName;
+            SortOrder = sortOrder;
+        }
+
+        public string FieldName { get; set; }
+        public XRColumnSortOrder SortOrder { get; set; }
+    }
+
+    public class GroupFieldCollection : List<GroupField>
+    {
     }
 
     public enum PageBreak
@@ -517,9 +556,12 @@ namespace DevExpress.XtraReports.UI
         public DetailBand()
         {
             MultiColumn = new MultiColumn();
+            SortFields = new GroupFieldCollection();
         }
 
         public MultiColumn MultiColumn { get; private set; }
+        /// <summary>Sort the rows, after the group fields.</summary>
+        public GroupFieldCollection SortFields { get; private set; }
     }
 
     public class TopMarginBand : Band
@@ -546,13 +588,25 @@ namespace DevExpress.XtraReports.UI
     {
     }
 
+    /// <summary>Prints above each run of rows that share the values of its GroupFields and of those
+    /// of the headers around it (higher Level); without GroupFields, once above all rows. The rows
+    /// are sorted by the group fields, outermost first.</summary>
     public class GroupHeaderBand : Band
     {
+        public GroupHeaderBand()
+        {
+            GroupFields = new GroupFieldCollection();
+        }
+
         public int Level { get; set; }
+        public GroupFieldCollection GroupFields { get; private set; }
     }
 
+    /// <summary>Prints below each group of the header of its Level (below all rows when that
+    /// header has no GroupFields).</summary>
     public class GroupFooterBand : Band
     {
+        public int Level { get; set; }
     }
 
     public class ReportPrintOptions
@@ -578,6 +632,15 @@ namespace DevExpress.XtraReports.UI
         public object DataSource { get; set; }
         public string DataMember { get; set; }
         public ReportPrintOptions ReportPrintOptions { get; private set; }
+
+        internal object currentRow;
+
+        /// <summary>The data row being printed (valid inside BeforePrint handlers); for rows of a
+        /// DataTable, its DataRowView.</summary>
+        public object GetCurrentRow()
+        {
+            return currentRow;
+        }
     }
 
     /// <summary>A sub-report over a list of the report's data (DataMember, e.g. "Tasks"); sub-reports
@@ -597,8 +660,6 @@ namespace DevExpress.XtraReports.UI
     /// export.</summary>
     public class XtraReport : XtraReportBase
     {
-        internal object currentRow;
-
         public XtraReport()
         {
             StyleSheet = new XRControlStyleSheet();
@@ -634,12 +695,6 @@ namespace DevExpress.XtraReports.UI
         }
 
         public bool Landscape { get; set; }
-
-        /// <summary>The data row being printed (valid inside BeforePrint handlers).</summary>
-        public object GetCurrentRow()
-        {
-            return currentRow;
-        }
 
         /// <summary>Builds the report's document: the lines of text its controls print.</summary>
         public IList<string> CreateDocument()

@@ -48,6 +48,7 @@ namespace DevExpress.XtraReports.UI
             WriteBands(bands.OfType<ReportHeaderBand>(), rows.Count > 0 ? rows[0] : null, "");
             if (rows.Count == 0 && report.DataSource == null)
                 rows = new object[] { null };
+            rows = Sorted(rows, bands);
             for (int i = 0; i < rows.Count; i++)
             {
                 object row = rows[i];
@@ -55,12 +56,10 @@ namespace DevExpress.XtraReports.UI
                 Push("", row);
                 report.currentRow = row;
                 WriteBands(bands.Where(b => b is TopMarginBand || b is PageHeaderBand), null, null);
-                if (i == 0)
-                    WriteBands(GroupHeaders(bands), null, null);
+                WriteBands(GroupHeadersAt(bands, rows, i), null, null);
                 WriteBands(bands.OfType<DetailBand>(), null, null);
                 WriteDetailReports(bands.OfType<DetailReportBand>());
-                if (i == rows.Count - 1)
-                    WriteBands(bands.OfType<GroupFooterBand>(), null, null);
+                WriteBands(GroupFootersAt(bands, rows, i), null, null);
                 WriteBands(bands.Where(b => b is PageFooterBand || b is BottomMarginBand), null, null);
                 frames.RemoveAt(frames.Count - 1);
             }
@@ -109,27 +108,84 @@ namespace DevExpress.XtraReports.UI
                 if (rows.Count == 0 && !detailReport.ReportPrintOptions.PrintOnEmptyDataSource)
                     continue;
                 Band[] bands = detailReport.Bands.ToArray();
+                rows = Sorted(rows, bands);
                 WriteBands(bands.OfType<ReportHeaderBand>(), rows.Count > 0 ? rows[0] : null, member);
                 for (int i = 0; i < rows.Count; i++)
                 {
                     Push(member, rows[i]);
-                    if (i == 0)
-                        WriteBands(GroupHeaders(bands), null, null);
+                    detailReport.currentRow = rows[i];
+                    WriteBands(GroupHeadersAt(bands, rows, i), null, null);
                     WriteBands(bands.OfType<DetailBand>(), null, null);
                     WriteDetailReports(bands.OfType<DetailReportBand>());
-                    if (i == rows.Count - 1)
-                        WriteBands(bands.OfType<GroupFooterBand>(), null, null);
+                    WriteBands(GroupFootersAt(bands, rows, i), null, null);
                     frames.RemoveAt(frames.Count - 1);
                 }
+                detailReport.currentRow = null;
                 WriteBands(bands.OfType<ReportFooterBand>(), null, null);
             }
         }
 
-        /// <summary>Group headers (without group fields) print once above a list's rows, the
-        /// outermost (highest Level) first.</summary>
-        private static IEnumerable<Band> GroupHeaders(IEnumerable<Band> bands)
+        /// <summary>The group headers that start at row i, outermost (highest Level) first: one
+        /// without group fields above the first row only, one with group fields also where its
+        /// group's values differ from those of the row before.</summary>
+        private static IEnumerable<Band> GroupHeadersAt(Band[] bands, IList rows, int i)
         {
-            return bands.OfType<GroupHeaderBand>().OrderByDescending(g => g.Level);
+            return bands.OfType<GroupHeaderBand>().OrderByDescending(g => g.Level)
+                .Where(g => i == 0 || (g.GroupFields.Count > 0 && !SameGroup(bands, g, rows[i - 1], rows[i])));
+        }
+
+        /// <summary>The group footers that end at row i, innermost (lowest Level) first.</summary>
+        private static IEnumerable<Band> GroupFootersAt(Band[] bands, IList rows, int i)
+        {
+            return bands.OfType<GroupFooterBand>().OrderBy(f => f.Level).Where(f =>
+            {
+                if (i == rows.Count - 1)
+                    return true;
+                GroupHeaderBand header = bands.OfType<GroupHeaderBand>().FirstOrDefault(g => g.Level == f.Level && g.GroupFields.Count > 0);
+                return header != null && !SameGroup(bands, header, rows[i], rows[i + 1]);
+            });
+        }
+
+        /// <summary>Two rows are in one group of a header when they agree on its group fields and
+        /// on those of the headers around it.</summary>
+        private static bool SameGroup(Band[] bands, GroupHeaderBand header, object a, object b)
+        {
+            return bands.OfType<GroupHeaderBand>().Where(g => g.Level >= header.Level).SelectMany(g => g.GroupFields)
+                .All(f => CompareValues(ValueOf(a, f.FieldName), ValueOf(b, f.FieldName)) == 0);
+        }
+
+        /// <summary>The rows ordered by the group fields, outermost first, then by the detail
+        /// band's sort fields.</summary>
+        private static IList Sorted(IList rows, Band[] bands)
+        {
+            List<GroupField> fields = bands.OfType<GroupHeaderBand>().OrderByDescending(g => g.Level).SelectMany(g => g.GroupFields)
+                .Concat(bands.OfType<DetailBand>().SelectMany(d => d.SortFields))
+                .Where(f => f.SortOrder != XRColumnSortOrder.None).ToList();
+            if (fields.Count == 0)
+                return rows;
+            Comparison<object> compare = (a, b) =>
+            {
+                foreach (GroupField field in fields)
+                {
+                    int order = CompareValues(ValueOf(a, field.FieldName), ValueOf(b, field.FieldName));
+                    if (order != 0)
+                        return field.SortOrder == XRColumnSortOrder.Descending ? -order : order;
+                }
+                return 0;
+            };
+            // OrderBy keeps rows that compare equal in their order.
+            return rows.Cast<object>().OrderBy(r => r, Comparer<object>.Create(compare)).ToList();
+        }
+
+        private static int CompareValues(object a, object b)
+        {
+            if (a == null || b == null)
+                return a == null ? (b == null ? 0 : -1) : 1;
+            if (a is IConvertible && b is IConvertible && !(a is string) && !(b is string) && !(a is DateTime) && !(b is DateTime))
+                return Convert.ToDecimal(a, CultureInfo.InvariantCulture).CompareTo(Convert.ToDecimal(b, CultureInfo.InvariantCulture));
+            if (a is DateTime && b is DateTime)
+                return ((DateTime)a).CompareTo((DateTime)b);
+            return string.CompareOrdinal(Convert.ToString(a, CultureInfo.InvariantCulture), Convert.ToString(b, CultureInfo.InvariantCulture));
         }
 
         private static bool SameSource(object a, object b)
@@ -169,12 +225,12 @@ namespace DevExpress.XtraReports.UI
                         List<string> cells = new List<string>();
                         foreach (XRTableCell cell in tableRow.Cells.ToList())
                         {
-                            string text = IsShown(cell) ? TextOf(cell) : null;
+                            string text = IsShown(cell) ? CellText(cell) : null;
                             if (!string.IsNullOrEmpty(text))
                                 cells.Add(text);
                         }
                         if (cells.Count > 0)
-                            lines.Add(string.Join(" | ", cells));
+                            lines.AddRange(string.Join(" | ", cells).Replace("\r\n", "\n").Split('\n'));
                     }
                 }
                 else if (IsShown(control))
@@ -186,6 +242,18 @@ namespace DevExpress.XtraReports.UI
                         WriteControls(control);
                 }
             }
+        }
+
+        /// <summary>A cell's text and the texts of the controls placed in it.</summary>
+        private string CellText(XRTableCell cell)
+        {
+            List<string> texts = new List<string> { TextOf(cell) };
+            foreach (XRControl control in cell.Controls.ToList())
+            {
+                if (IsShown(control))
+                    texts.Add(TextOf(control));
+            }
+            return string.Join(" ", texts.Where(t => !string.IsNullOrEmpty(t)));
         }
 
         private string TextOf(XRControl control)
@@ -330,6 +398,8 @@ namespace DevExpress.XtraReports.UI
             string name = dot < 0 ? path : path.Substring(0, dot);
             string rest = dot < 0 ? "" : path.Substring(dot + 1);
             object value;
+            if (row is System.Data.DataRowView)
+                row = ((System.Data.DataRowView)row).Row;
             if (row is System.Data.DataRow)
             {
                 System.Data.DataRow dataRow = (System.Data.DataRow)row;
@@ -374,7 +444,7 @@ namespace DevExpress.XtraReports.UI
             if (value == null || value is Type)
                 return new object[0];
             if (value is System.Data.DataTable)
-                return ((System.Data.DataTable)value).Rows.Cast<object>().ToList();
+                return ((System.Data.DataTable)value).DefaultView.Cast<object>().ToList();
             if (value is IEnumerable && !(value is string))
                 return ((IEnumerable)value).Cast<object>().ToList();
             return new[] { value };

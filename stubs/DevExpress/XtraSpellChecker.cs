@@ -52,3 +52,11 @@ namespace DevExpress.XtraSpellChecker
         }
     }
 }
+
+namespace DevExpress.XtraSpellChecker.Parser
+{
+    // The program imports this namespace but calls none of its types; the marker makes the namespace exist.
+    internal static class NamespaceMarker
+    {
+    }
+}

@@ -128,10 +128,10 @@ namespace ElvoVel.BaseReport
         /// Every public property of T must have a column of the same name with an assignable value,
         /// or SetValue throws.
         /// </summary>
-        public static IList<T> ToList<T>(this DataTable table) where T : new()
+        public static List<T> ToList<T>(this DataTable table) where T : new()
         {
             IList<PropertyInfo> properties = typeof(T).GetProperties().ToList();
-            IList<T> result = new List<T>();
+            List<T> result = new List<T>();
 
             foreach (var row in table.Rows)
             {
@@ -146,10 +146,10 @@ namespace ElvoVel.BaseReport
         /// Maps rows through property-to-column names; properties without a mapping, a column or a
         /// non-null value keep their defaults.
         /// </summary>
-        public static IList<T> ToList<T>(this DataTable table, Dictionary<string,string> mappings) where T : new()
+        public static List<T> ToList<T>(this DataTable table, Dictionary<string,string> mappings) where T : new()
         {
             IList<PropertyInfo> properties = typeof(T).GetProperties().ToList();
-            IList<T> result = new List<T>();
+            List<T> result = new List<T>();
 
             foreach (var row in table.Rows)
             {
@@ -160,10 +160,10 @@ namespace ElvoVel.BaseReport
             return result;
         }
 
-        public static IList<T> ToList<T>(this DataRow[] tablerows, Dictionary<string, string> mappings) where T : new()
+        public static List<T> ToList<T>(this DataRow[] tablerows, Dictionary<string, string> mappings) where T : new()
         {
             IList<PropertyInfo> properties = typeof(T).GetProperties().ToList();
-            IList<T> result = new List<T>();
+            List<T> result = new List<T>();
 
             foreach (var row in tablerows)
             {
@@ -177,10 +177,10 @@ namespace ElvoVel.BaseReport
         /// <summary>
         /// Wraps a single row in a one-item list.
         /// </summary>
-        public static IList<T> ToList<T>(this DataRow row, Dictionary<string, string> mappings) where T : new()
+        public static List<T> ToList<T>(this DataRow row, Dictionary<string, string> mappings) where T : new()
         {
             IList<PropertyInfo> properties = typeof(T).GetProperties().ToList();
-            IList<T> result = new List<T>();
+            List<T> result = new List<T>();
 
             var item = CreateItemFromRow<T>((DataRow)row, properties, mappings);
             result.Add(item);

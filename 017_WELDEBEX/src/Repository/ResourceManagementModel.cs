@@ -61,8 +61,8 @@ namespace WELDEBEX.Repository
         public string Id { get; set; }
         public string Name { get; set; }
         public cJobPersonellCategory PersonellCategory { get; set; }
-        /// <summary>Personen hører til en annen enhet enn den som planlegges.</summary>
-        public bool IsFromAnotherDepartment { get; set; }
+        /// <summary>"*" når personen hører til en annen enhet enn den som planlegges, ellers tom.</summary>
+        public string IsFromAnotherDepartment { get; set; }
         /// <summary>Personen er ansvarlig for utførelsen av arbeidsordren som er valgt.</summary>
         public bool IsResponsible { get; set; }
 

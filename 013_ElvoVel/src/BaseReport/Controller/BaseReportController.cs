@@ -56,7 +56,7 @@ namespace ElvoVel.BaseReport.Controller
                 {
                     for (int i = 0; i < pdfs.Count; i++)
                     {
-                        cShowDocument.PrintDocObject(DatabaseHandler, pdfs[i], i + 1); 
+                        cShowDocument.PrintDocObject(JTDBConn.cActiveConn.ActiveConn, pdfs[i], i + 1); 
                     }
                 }
             }

@@ -158,7 +158,7 @@ namespace ElvoVel.BaseReport.Database
 
             try
             {
-                ret = cDBDoc.GetTextFromDB(DatabaseHandler, ref text_stream_mem, s_params, tablename, fieldname);
+                ret = cDBDoc.GetTextFromDB(JTDBConn.cActiveConn.ActiveConn, ref text_stream_mem, s_params, tablename, fieldname);
                 if (ret == "NotFound")
                 {
                     return false;
@@ -223,7 +223,7 @@ namespace ElvoVel.BaseReport.Database
             }
             else
             {
-                return cImages.GetImageFromDB(DatabaseHandler, imageId);
+                return cImages.GetImageFromDB(JTDBConn.cActiveConn.ActiveConn, imageId);
             }
         }
 

@@ -14,8 +14,8 @@ using DevExpress.XtraReports.UI;
 namespace ElvoVel.DefectReport.Controller
 {
     /// <summary>
-    /// defectReport is never assigned in this class, so PdfStream returns null unless something
-    /// else sets the report.
+    /// Builds the defect report over the defects of the given ids; PdfStream returns null when no
+    /// defect was found.
     /// </summary>
     public class DefectReportController : BaseReportController
     {
@@ -42,6 +42,26 @@ namespace ElvoVel.DefectReport.Controller
         public DefectReportController(DatabaseHandler databaseHandler)
             : base(databaseHandler)
         { }
+
+        /// <summary>
+        /// Loads the defects for each id in the given order. When none is found, no report is
+        /// built.
+        /// </summary>
+        public DefectReportController(List<string> defectIds, DatabaseHandler databaseHandler)
+            : base(databaseHandler)
+        {
+            Defects = new List<Defect>();
+            foreach (var defectId in defectIds)
+                Defects.AddRange(DefectHandler.GetDefects(defectId));
+
+            if (Defects.Count > 0)
+            {
+                WorkOrderReportDatabaseHandler dbHandler = new WorkOrderReportDatabaseHandler(databaseHandler);
+                defectReport = new ElvoVel.View.DefectViews.DefectReport(Defects, dbHandler.CompanyLogo);
+                ReportView = defectReport;
+                LocalizeReport(dbHandler.GetLocalizedTexts(defectReport.ReportName));
+            }
+        }
 
         /// <summary>
         /// This throws NullReferenceException when no report has been assigned.

@@ -7,7 +7,6 @@ namespace ElvoVel.View.WorkOrderViews
     using DevExpress.XtraReports;
     using DevExpress.XtraReports.UI;
     using DevExpress.XtraPrinting;
-    using DevExpress.XtraPrinting.BarCode;
     using DevExpress.Utils;
     using DevExpress.XtraPrinting.Drawing;
     

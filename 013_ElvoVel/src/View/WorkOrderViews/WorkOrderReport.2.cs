@@ -3,13 +3,10 @@ using System.Windows.Forms;
 using System.Data.SqlClient;
 using DevExpress.XtraReports.UI;
 using ElvoVel.BaseReport;
-using ElvoVel.UserMessage;
 using DevExpress.XtraPrinting;
 using System.Data.Common;
-using ElvoVel.BaseReport.Preview;
 using System.Drawing.Printing;
 using System.Drawing.Text;
-using ElvoVel.BaseReport.ReportPrinter;
 using System.ComponentModel.DataAnnotations;
 
 namespace ElvoVel.View.WorkOrderViews

@@ -9,7 +9,6 @@ namespace ElvoVel.View.WorkOrderViews
     using System;
     using NordeNia;
     using ElvoVel.WorkOrderReport.Model;
-    using DevExpress.XtraReports.Parameters;
     using System.Collections.Generic;
     using ElvoVel.BaseReport;
     using DevExpress.DataAccess.ObjectBinding;

@@ -2,9 +2,6 @@ namespace ElvoVel.View.WorkOrderViews
 {
     #region Using Directives.
 
-    using JTLanguage;
-    using ElvoVel.Model.ReportModels;
-    using NordeNia.BLL;
     using DevExpress.XtraReports.UI;
     using ElvoVel.BaseReport;
 

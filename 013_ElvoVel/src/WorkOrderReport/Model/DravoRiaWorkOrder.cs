@@ -2,8 +2,6 @@ using CommonLibraries.DatabaseManager;
 using ElvoVel.BaseReport;
 using ElvoVel.BaseReport.EquipmentModels;
 using ElvoVel.BaseReport.Model;
-using ElvoVel.BaseReport.ReportGroup.Model;
-using ElvoVel.BaseReport.SageIntegration.Model;
 using ElvoVel.WorkOrderReport.Database;
 using ElvoVel.WorkOrderReport.Model;
 using System;
