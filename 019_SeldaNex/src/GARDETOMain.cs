@@ -15,6 +15,7 @@ using DevExpress.XtraBars.Ribbon;
 using DevExpress.XtraEditors;
 using DevExpress.XtraPrinting;
 using System.Drawing.Printing;
+using GaldeVik;
 
 namespace SeldaNex
 {

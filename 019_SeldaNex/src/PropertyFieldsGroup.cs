@@ -5,7 +5,6 @@ using System.Drawing;
 using NordeNia;
 using WELDEBEX;
 using JTDBConn;
-using JTControls;
 namespace SeldaNex
 {
     /// <summary>

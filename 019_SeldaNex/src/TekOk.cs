@@ -8,6 +8,7 @@ using JTDBConn;
 using JTUserMessage;
 using WELDEBEX;
 using NordeNia;
+using GaldeVik;
 
 namespace SeldaNex {
   /// <summary>

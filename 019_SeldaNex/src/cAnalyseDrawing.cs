@@ -14,8 +14,8 @@ using WELDEBEX;
 using JTImageRes;
 using JTCharts;
 using eDOCSQuickViewer;
-using JTTreeMainForm;
 using JTWin32;
+using GaldeVik;
 
 namespace SeldaNex
 {
@@ -23,7 +23,7 @@ namespace SeldaNex
     /// Window that shows a building's CAD drawing above its detail form. From here the user scans,
     /// analyses and imports the drawing against the objects linked to it.
     /// </summary>
-    public class cAnalyseDrawing : JTDevEx.cJTRibbonFormWindow, IDisposable
+    public class cAnalyseDrawing : cJTRibbonFormWindow, IDisposable
     {
         #region declarations
         JTDBConn.cDBConn activeconn;
@@ -49,7 +49,7 @@ namespace SeldaNex
             InitializeRibbonForm("LOVSTD");
             #endregion general variables
             #region details toolstrip
-            JTDevEx.cJTDevExToolStrip jtstrip = new JTDevEx.cJTDevExToolStrip(activeconn, "FORM", "", jtnode);
+            cJTDevExToolStrip jtstrip = new cJTDevExToolStrip(activeconn, "FORM", "", jtnode);
             jtstrip.ItemClicked += new EventHandler(det_tstr_ItemClicked);
             jtstrip.Dock = DockStyle.Top;
             #endregion details toolstrip
@@ -107,60 +107,60 @@ namespace SeldaNex
             #region buttons
             // Each button is looked up by name and wired only if present, so a form layout without
             // a button leaves that action unavailable.
-            JTControls.cJTButton tmp_btn = (JTControls.cJTButton)(frm.GetControl("BTN_SCAN"));
+            cJTButton tmp_btn = (cJTButton)(frm.GetControl("BTN_SCAN"));
             if (tmp_btn != null)
             {
                 tmp_btn.Click += new EventHandler(btn_Click_Scan);
             }
             tmp_btn = null;
-            tmp_btn = (JTControls.cJTButton)(frm.GetControl("BTN_ANALYSER"));
+            tmp_btn = (cJTButton)(frm.GetControl("BTN_ANALYSER"));
             if (tmp_btn != null)
             {
                 tmp_btn.Click += new EventHandler(btn_Click_Analyser);
             }
             tmp_btn = null;
-            tmp_btn = (JTControls.cJTButton)(frm.GetControl("BTN_SHOWARESULT"));
+            tmp_btn = (cJTButton)(frm.GetControl("BTN_SHOWARESULT"));
             if (tmp_btn != null)
             {
                 tmp_btn.Click += new EventHandler(btn_Click_ShowAResult);
             }
             tmp_btn = null;
-            tmp_btn = (JTControls.cJTButton)(frm.GetControl("BTN_IMPORT"));
+            tmp_btn = (cJTButton)(frm.GetControl("BTN_IMPORT"));
             if (tmp_btn != null)
             {
                 tmp_btn.Click += new EventHandler(btn_Click_Import);
             }
             tmp_btn = null;
-            tmp_btn = (JTControls.cJTButton)(frm.GetControl("BTN_SHOWIRESULT"));
+            tmp_btn = (cJTButton)(frm.GetControl("BTN_SHOWIRESULT"));
             if (tmp_btn != null)
             {
                 tmp_btn.Click += new EventHandler(btn_Click_ShowIResult);
             }
             tmp_btn = null;
-            tmp_btn = (JTControls.cJTButton)(frm.GetControl("BTN_SHOWRULE_A"));
+            tmp_btn = (cJTButton)(frm.GetControl("BTN_SHOWRULE_A"));
             if (tmp_btn != null)
             {
                 tmp_btn.Click += new EventHandler(btn_Click_ShowARule);
             }
             tmp_btn = null;
-            tmp_btn = (JTControls.cJTButton)(frm.GetControl("BTN_NEWRULE_A"));
+            tmp_btn = (cJTButton)(frm.GetControl("BTN_NEWRULE_A"));
             if (tmp_btn != null)
             {
                 tmp_btn.Click += new EventHandler(btn_Click_NewARule);
             }
             tmp_btn = null;
-            tmp_btn = (JTControls.cJTButton)(frm.GetControl("BTN_SHOWRULE_I"));
+            tmp_btn = (cJTButton)(frm.GetControl("BTN_SHOWRULE_I"));
             if (tmp_btn != null)
             {
                 tmp_btn.Click += new EventHandler(btn_Click_ShowIRule);
             }
-            JTControls.cJTLookUpEdit tmp_comb = (JTControls.cJTLookUpEdit)(frm.GetControl("CADRULE_ID"));
+            cJTLookUpEdit tmp_comb = (cJTLookUpEdit)(frm.GetControl("CADRULE_ID"));
             if (tmp_comb != null)
             {
                 tmp_comb.jtcombochanged += new EventHandler(comb_jtcombochanged);
             }
             tmp_comb = null;
-            tmp_comb = (JTControls.cJTLookUpEdit)(frm.GetControl("CADIMPRULE_ID"));
+            tmp_comb = (cJTLookUpEdit)(frm.GetControl("CADIMPRULE_ID"));
             if (tmp_comb != null)
             {
                 tmp_comb.jtcombochanged += new EventHandler(comb_jtcombochanged);

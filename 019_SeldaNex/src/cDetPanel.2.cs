@@ -390,19 +390,19 @@ public partial class cDetPanel : cJTPanelControl
                     cJTLookUpEdit lookupedit = (cJTLookUpEdit)a_lookupedits[i];
                     // The lookup, MRU and checked-combo lists are refilled for every new object.
                     // They are passed by ref because the fill helpers take the control that way.
-                    cDetPanel.FillLookUpEdit(ref lookupedit);
+                    FillLookUpEdit(ref lookupedit);
                 }
 
                 for (int i = 0; i < a_mruedits.Count; i++)
                 {
                     cJTMRUEdit mruedit = (cJTMRUEdit)a_mruedits[i];
-                    cDetPanel.FillMRUEdit(ref mruedit);
+                    FillMRUEdit(ref mruedit);
                 }
 
                 for (int i = 0; i < a_checkedcomboboxes.Count; i++)
                 {
                     cJTCheckedComboBoxEdit checkedcomboboxedit = (cJTCheckedComboBoxEdit)a_checkedcomboboxes[i];
-                    cDetPanel.FillCheckedComboBoxEdit(ref checkedcomboboxedit);
+                    FillCheckedComboBoxEdit(ref checkedcomboboxedit);
                 }
 
                 for (int i = 0; i < a_listgrids.Count; i++)

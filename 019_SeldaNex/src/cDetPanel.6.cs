@@ -97,20 +97,6 @@ namespace SeldaNex
 		#endregion MRU
 
 		#region LookUp
-		internal void FillLookUpEdit(ref cJTLookUpEdit lue)
-		{
-			
-			try
-			{
-				if (lue.Tag != null && pan_dataobject != null)
-				{
-					lue.UpdateData(pan_dataobject.DSObject);
-				}
-			}
-			catch {}
-
-		}
-
 		private void cob_detfield_Enter(object sender, EventArgs e)
 		{
 			try

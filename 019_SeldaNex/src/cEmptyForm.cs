@@ -6,9 +6,6 @@ using JTDBConn;
 using NordeNia;
 using WELDEBEX;
 using JTImageRes;
-using jtWinReportsCtl;
-using JTControl;
-using jtLHoptool;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 

@@ -32,6 +32,7 @@ using DevExpress.XtraGrid.Painters;
 using DevExpress.Utils;
 using DevExpress.XtraRichEdit.Commands;
 using DevExpress.XtraLayout.Customization.Controls;
+using GaldeVik;
 
 
 namespace SeldaNex {

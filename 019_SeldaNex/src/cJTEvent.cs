@@ -18,6 +18,7 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraReports.UI;
 using JTImageRes;
 using DevExpress.XtraBars;
+using GaldeVik;
 
 namespace SeldaNex
 {

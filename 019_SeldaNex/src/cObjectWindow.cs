@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using System.Data;
 using System.Threading;
 using System.Drawing;
+using GaldeVik;
 
 namespace SeldaNex {
 

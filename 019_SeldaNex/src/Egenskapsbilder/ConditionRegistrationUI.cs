@@ -6,7 +6,6 @@ using System;
 using System.Linq;
 using System.Windows.Forms;
 using JTUserMessage;
-using Park.Rem.EkstTjenester;
 using JTWin32;
 
 namespace SeldaNex.Egenskapsbilder

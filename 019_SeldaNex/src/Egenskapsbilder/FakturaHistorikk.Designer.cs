@@ -39,7 +39,7 @@ namespace SeldaNex.Egenskapsbilder
         System.Data.DataSet _DataModel;
         cJTDetailGridControl gridleaout;
         cJTDetailGridControl gridlealog;
-        LeieKontrakt kontrakt;
+        WELDEBEX.Objektklasser.LeieKontrakt kontrakt;
         System.Data.DataSet ds_fakt;
 
     }

@@ -303,6 +303,38 @@ namespace MessageDataManagement
 			Run(ctx => new CodeService(ctx).DeleteEvaluationCheckListConfig(id));
 		}
 
+		/// <summary>
+		/// Saves the added and modified message categories (StateText "Added"/"Modified") and
+		/// gives all categories back; the cached list is read anew on next use.
+		/// </summary>
+		public List<MessageCategory> UpdateMessageCategoryItems(List<MessageCategory> items)
+		{
+			_MessageCategories = null;
+			return Run(ctx => new CodeService(ctx).SaveMessageCategory(items).ToList());
+		}
+
+		public void DeleteMessageCategoryItem(string code)
+		{
+			_MessageCategories = null;
+			Run(ctx => new CodeService(ctx).DeleteMessageCategory(code));
+		}
+
+		/// <summary>
+		/// Saves the added and modified maturity codes (StateText "Added"/"Modified") and gives all
+		/// codes back; the cached list is read anew on next use.
+		/// </summary>
+		public List<MaturityCode> UpdateMaturityCodeItems(List<MaturityCode> items)
+		{
+			_MaturityCodes = null;
+			return Run(ctx => new CodeService(ctx).SaveMaturityCode(items).ToList());
+		}
+
+		public void DeleteMaturityCodeItem(string code)
+		{
+			_MaturityCodes = null;
+			Run(ctx => new CodeService(ctx).DeleteMaturityCode(code));
+		}
+
 		#endregion
 
 		#region Personer og utstyr

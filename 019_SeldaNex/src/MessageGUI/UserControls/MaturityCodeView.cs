@@ -1,9 +1,7 @@
 using CommonLibraries;
 using DevExpress.XtraEditors;
-using JTComponents;
 using NordeNia;
 using JTUserMessage;
-using Nis.Core;
 using System.Windows.Forms;
 
 namespace SeldaNex.MessageGUI.UserControls

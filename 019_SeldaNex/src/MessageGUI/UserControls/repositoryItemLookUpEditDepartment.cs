@@ -1,10 +1,10 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
 using CommonLibraries.DatabaseManager;
-using CommonLibraries.DatabaseManager.Models;
+using DatabaseManager.Models;
 using DevExpress.Utils;
 using DevExpress.XtraEditors.Repository;
-using JTMessages.Database;
+using MessageDataManagement;
 using DatabaseManager.Models;
 
 

@@ -2,9 +2,9 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using DevExpress.Utils;
 using CommonLibraries.DatabaseManager;
-using CommonLibraries.DatabaseManager.Models;
+using DatabaseManager.Models;
 using DevExpress.XtraEditors.Repository;
-using JTMessages.Database;
+using MessageDataManagement;
 using DatabaseManager.Models;
 
 namespace SeldaNex.MessageGUI.UserControls
