@@ -1,4 +1,3 @@
-using DevExpress.Xpf.Core.Native;
 using WELDEBEX.Repository;
 using System;
 using System.Collections.Generic;

@@ -413,7 +413,7 @@ namespace ResourceManagement
             string result = this.StaffScheduler.GetUnitFromUserID(ActiveConnection, ref unitFromUserId);
 
             if (result != "OK")
-                MessageBox.Show("Enhet (avdeling eller arbeidsgruppe) for bruker: " + ActiveConnection.DatabaseUser + " kunne ikke hentes fra databasen.");
+                MessageBox.Show("Enhet (avdeling eller arbeidsgruppe) for bruker: " + ActiveConnection.DBJTUser + " kunne ikke hentes fra databasen.");
 
             // Returns an empty string when the unit cannot be read.
             return unitFromUserId;

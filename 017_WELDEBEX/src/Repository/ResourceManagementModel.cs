@@ -124,6 +124,13 @@ namespace WELDEBEX.Repository
     /// <summary>En arbeidsordre i bemanningsplanleggingen, med utstyrsnivåene, oppgavene og ressursbehovet.</summary>
     public class cJobWorkOrder
     {
+        /// <summary>En ny arbeidsordre har ingen oppgaver og ikke noe ressursbehov ennå.</summary>
+        public cJobWorkOrder()
+        {
+            Tasks = new List<cJobWorkOrderTask>();
+            ResourcesNeeded = new List<cJobResourceNeed>();
+        }
+
         public string Id { get; set; }
         public string UniqueId { get; set; }
         public string Name { get; set; }
