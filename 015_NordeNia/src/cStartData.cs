@@ -4412,6 +4412,40 @@ namespace NordeNia
 
         }
 
+        /// <summary>
+        /// True when work orders go through job approval (module PARAM_JOBAPPROV), so that the
+        /// approval status is shown with them.
+        /// </summary>
+        public static bool JobApproval
+        {
+            get
+            {
+                return CheckModule("PARAM_JOBAPPROV");
+            }
+        }
+
+        /// <summary>
+        /// True when the user may read the module but not change it: a read-only user, or a role
+        /// whose privilege on the module is "Les".
+        /// </summary>
+        public static bool OnlyReadOnlyAccessToModule(string modul)
+        {
+            if (JTReadOnly)
+            {
+                return true;
+            }
+            if (UserSetup == null || UserSetup.Tables["t11bruker"] == null || UserSetup.Tables["t11bruker"].Rows.Count == 0)
+            {
+                return false;
+            }
+            DataRow urow = UserSetup.Tables["t11bruker"].Rows[0];
+            if (urow["rol_sup"].ToString() == "J")
+            {
+                return false;
+            }
+            return urow.Table.Columns.Contains(modul) && urow[modul].ToString() == "Les";
+        }
+
         public static bool HandleListGridDoubleClickEvent
         {
             get

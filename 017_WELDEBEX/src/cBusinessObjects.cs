@@ -131,7 +131,7 @@ namespace WELDEBEX
     }
 
     /// <summary>En tilstand (målepunkt) på utstyr (t160tilstander) med verdiene (t161tilstander_verdi).</summary>
-    public class cCondition : cTableObject
+    public partial class cCondition : cTableObject
     {
         public static string s_viewcond = "select 'Condition' foldericon, t.* from t160tilstander t where 1 = 1";
 

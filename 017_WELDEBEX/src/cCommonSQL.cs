@@ -342,5 +342,22 @@ namespace WELDEBEX
         }
 
         #endregion
+        /// <summary>E-postadressen til personen.</summary>
+        public static string GetPersonEmailAdd(object conn, string s_person, string s_firm)
+        {
+            return cDBQuery.Text(conn, "select epost from t146person where person_k = ? and firma_k = ?", s_person, s_firm);
+        }
+
+        /// <summary>Beskrivelsen av omstendigheten på brukerens språk.</summary>
+        public static string GetCircumstance(object conn, string s_omstendig_k)
+        {
+            return cDBQuery.Text(conn, "select beskrivelse_" + cStartData.LangSuffix + " from t123omstendighet where omstendig_k = ?", s_omstendig_k);
+        }
+
+        /// <summary>Objekt-id for profilen (brukeren i t11bruker med profilens brukerid), eller "".</summary>
+        public static string GetProfileID(object conn, string s_profile)
+        {
+            return cDBQuery.Text(conn, "select objectid from t11bruker where brukerid = ?", s_profile);
+        }
     }
 }

@@ -9,7 +9,7 @@ namespace WELDEBEX
     /// Spørringer med parametere mot begge forbindelsestypene programmet bruker (cDBConn og
     /// DatabaseHandler). Hvert ? i SQL-teksten får neste verdi som parameter.
     /// </summary>
-    internal static class cDBQuery
+    public static class cDBQuery
     {
         private static string ParType(object value)
         {

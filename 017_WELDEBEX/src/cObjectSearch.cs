@@ -355,6 +355,9 @@ namespace WELDEBEX
                     return new cJobSpes(conn, s_category, i_level);
                 case "JP":
                     return new cJobPlanRow(conn);
+                case "B":
+                case "P":
+                    return new cUser(conn);
                 case "Q":
                 case "U_Q":
                     return new cUserQuery(conn);

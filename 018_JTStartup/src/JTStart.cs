@@ -1554,6 +1554,15 @@ namespace JTStartup
 				if (s_LogonStatus == "OK")
 				{
 					cUserMessage.ShowDebugMessage("Pålogget database");
+					//Rapportene og modulene som bruker DatabaseManager, leser forbindelsen fra ActiveDatabase
+					if (s_password != null)
+					{
+						CommonLibraries.DatabaseManager.ActiveDatabase.DatabaseHandler = new CommonLibraries.DatabaseManager.DatabaseHandler(s_username, s_database, s_password, cStartData.DBProviderType, cStartData.DBProvider);
+					}
+					else
+					{
+						CommonLibraries.DatabaseManager.ActiveDatabase.DatabaseHandler = new CommonLibraries.DatabaseManager.DatabaseHandler(s_database, cStartData.DBProviderType, cStartData.DBProvider);
+					}
 					cStartData jt=new cStartData(cActiveConn.ActiveConn, cStartData.JTUser);
 					if (jt.StartDataOK != "OK")
 					{

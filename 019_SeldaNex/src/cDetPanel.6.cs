@@ -25,7 +25,6 @@ using JTUserMessage;
 using SeldaNex;
 using WELDEBEX;
 using JTDBConn;
-using JTScheduler;
 
 namespace SeldaNex
 {

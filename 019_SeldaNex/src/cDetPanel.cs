@@ -253,15 +253,15 @@ namespace SeldaNex
         }
 
         /// <summary>
-        /// Get ArrayList of grids availiable in panel
+        /// Get list of grids availiable in panel
         /// </summary>
-        public ArrayList ListGrids
+        public System.Collections.Generic.List<cJTDetailGridControl> ListGrids
         {
             get
             {
                 // This returns the detail grid list a_detgrids. The list of listgrids is exposed
                 // separately as ListGridControls.
-                return a_detgrids;
+                return a_detgrids == null ? null : new System.Collections.Generic.List<cJTDetailGridControl>(System.Linq.Enumerable.Cast<cJTDetailGridControl>(a_detgrids));
             }
         }
 
@@ -290,11 +290,11 @@ namespace SeldaNex
         /// <summary>
         /// Get ArrayList of lookupedits availiable in panel
         /// </summary>
-        public ArrayList LookupEdits
+        public cJTControlList LookupEdits
         {
             get
             {
-                return (ArrayList)a_lookupedits;
+                return (cJTControlList)a_lookupedits;
             }
         }
         
@@ -323,11 +323,11 @@ namespace SeldaNex
         /// <summary>
         /// Get ArrayList of labels availiable in panel
         /// </summary>
-        public ArrayList Labels
+        public cJTControlList Labels
         {
             get
             {
-                return (ArrayList)a_labels;
+                return (cJTControlList)a_labels;
             }
         }
 
@@ -347,11 +347,11 @@ namespace SeldaNex
         /// <summary>
         /// Get ArrayList of checkedcomboboxes availiable in panel
         /// </summary>
-        public ArrayList CheckedComboBoxes
+        public cJTControlList CheckedComboBoxes
         {
             get
             {
-                return (ArrayList)a_checkedcomboboxes;
+                return (cJTControlList)a_checkedcomboboxes;
             }
         }
 
@@ -368,11 +368,11 @@ namespace SeldaNex
         /// <summary>
         /// Get ArrayList of mruedits availiable in panel
         /// </summary>
-        public ArrayList MRUEdits
+        public cJTControlList MRUEdits
         {
             get
             {
-                return (ArrayList)a_mruedits;
+                return (cJTControlList)a_mruedits;
             }
         }
 
@@ -406,11 +406,11 @@ namespace SeldaNex
         ///
         ///Returns the liste of cTexbox handlers with can for instance be set to visible= false/true
         /// </summary>
-        public ArrayList TextControlsVal
+        public cJTControlList TextControlsVal
         {
             get
             {
-                return a_txb_tags;
+                return (cJTControlList)a_txb_tags;
             }
         }
 
@@ -418,44 +418,44 @@ namespace SeldaNex
         /// Legacy code some places.  Instances of cTextboxButtonEdit 
         ///Returns the liste of cTextboxButtonEdit handlers with can for instance be set to visible= false/true
         /// </summary>
-        public ArrayList ButtonEdits
+        public cJTControlList ButtonEdits
         {
             get
             {
-                return a_buttonedits;
+                return (cJTControlList)a_buttonedits;
             }
         }
 
         /// <summary>
         /// Get memo controls in Panel
         /// </summary>
-        public ArrayList MemoEdits
+        public cJTControlList MemoEdits
         {
             get
             {
-                return a_memoedits;
+                return (cJTControlList)a_memoedits;
             }
         }
 
         /// <summary>
         /// Get CheckEdit controls in Panel
         /// </summary>
-        public ArrayList CheckEdits
+        public cJTControlList CheckEdits
         {
             get
             {
-                return a_checkedits;
+                return (cJTControlList)a_checkedits;
             }
         }
 
         /// <summary>
         /// Get DateEdit controls in Panel
         /// </summary>
-        public ArrayList DateEdits
+        public cJTControlList DateEdits
         {
             get
             {
-                return a_dateedits;
+                return (cJTControlList)a_dateedits;
             }
         }
 
@@ -479,11 +479,11 @@ namespace SeldaNex
         /// <summary>
         /// Get button controls in Panel
         /// </summary>
-        public ArrayList Buttons
+        public cJTControlList Buttons
         {
             get
             {
-                return a_buttons;
+                return (cJTControlList)a_buttons;
             }
         }
 
@@ -496,11 +496,11 @@ namespace SeldaNex
             }
         }
 
-        public ArrayList Groups
+        public cJTControlList Groups
         {
             get
             {
-                return a_groups;
+                return (cJTControlList)a_groups;
             }
         }
 
@@ -706,26 +706,26 @@ namespace SeldaNex
             // The getters hand out these same instances, so callers see later additions and
             // removals, such as those made by ClearProperties. Running this again replaces the
             // lists, and anyone holding an old list keeps a stale copy.
-            a_buttonedits = new ArrayList();
-            a_memoedits = new ArrayList();
-            a_checkedits = new ArrayList();
-            a_lookupedits = new ArrayList();
-            a_checkedcomboboxes = new ArrayList();
+            a_buttonedits = new cJTControlList();
+            a_memoedits = new cJTControlList();
+            a_checkedits = new cJTControlList();
+            a_lookupedits = new cJTControlList();
+            a_checkedcomboboxes = new cJTControlList();
             a_listboxes = new ArrayList();
-            a_labels = new ArrayList();
-            a_dateedits = new ArrayList();
+            a_labels = new cJTControlList();
+            a_dateedits = new cJTControlList();
             a_detgrids = new ArrayList();
             a_listgrids = new ArrayList();
             a_listviews = new ArrayList();
-            a_mruedits = new ArrayList();
+            a_mruedits = new cJTControlList();
             a_objpanels = new ArrayList();
             a_rtfeditribbonfields = new ArrayList();
             a_specialcomboboxes = new ArrayList();
             a_subforms = new ArrayList();
-            a_groups = new ArrayList();
-            a_txb_tags = new ArrayList();
+            a_groups = new cJTControlList();
+            a_txb_tags = new cJTControlList();
             a_detachedbuttonedits = new ArrayList();
-            a_buttons = new ArrayList();
+            a_buttons = new cJTControlList();
             a_timeedits = new ArrayList();
             a_hyperlinks = new ArrayList();
             a_imagecontrols = new ArrayList();

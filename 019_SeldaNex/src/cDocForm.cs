@@ -1260,7 +1260,7 @@ namespace SeldaNex
                     if (s_RecipientMail != null && s_RecipientMail.Length > 0 && s_RecipientMail.IndexOf("@") > 0)
                     {
                         string s_DocumentTitle = dbval_object.DSObject.Tables["t110dok_dokument"].Rows[0]["dok_tittel"].ToString();
-                        NordeNia.cJTMailMessage jmm = new NordeNia.cJTMailMessage(s_RecipientMail, s_RecipientName);
+                        EMailManagement.MailBase.GARDETOMailMessage jmm = new EMailManagement.MailBase.GARDETOMailMessage(s_RecipientMail, s_RecipientName);
                         jmm.AddDocPropertiesAttatchment(FormObjectID);
                         jmm.SetSubject("Endret dokument: " + s_DocumentTitle);
                         jmm.AddNewLineToBody(s_emailBody);
@@ -1268,7 +1268,7 @@ namespace SeldaNex
                         jmm.AddNewLineToBody("(Dette er en e-post automatisk generert fra " + cStartData.JTAppMainName + ")");
                         jmm.AddNewLineToBody("");
                         jmm.SetBody();
-                        NordeNia.cJTSmtpClient jsc = new NordeNia.cJTSmtpClient();
+                        EMailManagement.MailBase.GARDETOSmtpClient jsc = new EMailManagement.MailBase.GARDETOSmtpClient();
                         jsc.SendEMail(jmm.JTMail);
                         s_result = "E-post er sendt til interessent " + s_RecipientName + " (" + s_RecipientMail + ").";
                     }

@@ -47,6 +47,14 @@ namespace SeldaNex
         public bool Mandatory { get; set; }
 
         /// <summary>
+        /// "OK", or the message that the mandatory field is empty.
+        /// </summary>
+        public string Validate()
+        {
+            return cJTButtonEdit.CheckMandatory(this, Mandatory);
+        }
+
+        /// <summary>
         /// Loads the list again with the {COLUMN} tags filled from the shown object's row; a
         /// select that still holds tags is not run.
         /// </summary>

@@ -14,7 +14,7 @@ namespace SeldaNex
     /// (cForm.UseLOV, from the cControl in Tag) or hands the field's event on. CustomArg is the
     /// object the panel currently shows.
     /// </summary>
-    public class cJTCodeTextEdit : ButtonEdit
+    public class cJTCodeTextEdit : cJTButtonEdit
     {
         protected cDBConn activeconn;
 
@@ -39,11 +39,6 @@ namespace SeldaNex
         }
 
         public object CustomArg { get; set; }
-
-        /// <summary>
-        /// A field the user must fill in.
-        /// </summary>
-        public bool Mandatory { get; set; }
 
         public void AddButton(string s_image, string s_action)
         {
@@ -70,14 +65,6 @@ namespace SeldaNex
             this.Properties.Mask.EditMask = "";
             this.Properties.Mask.MaskType = DevExpress.XtraEditors.Mask.MaskType.None;
             this.Mandatory = false;
-        }
-
-        /// <summary>
-        /// Sets the field's tool tip, or removes it when b_show is false.
-        /// </summary>
-        public void ToolTipTxt(string s_tooltip, bool b_show)
-        {
-            this.ToolTip = b_show ? s_tooltip : null;
         }
 
         private void cJTCodeTextEdit_ButtonClick(object sender, ButtonPressedEventArgs e)

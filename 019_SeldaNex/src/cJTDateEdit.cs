@@ -13,6 +13,14 @@ namespace SeldaNex
         public bool Mandatory { get; set; }
 
         /// <summary>
+        /// "OK", or the message that the mandatory field is empty.
+        /// </summary>
+        public string Validate()
+        {
+            return cJTButtonEdit.CheckMandatory(this, Mandatory);
+        }
+
+        /// <summary>
         /// Sets the field's tool tip, or removes it when b_show is false.
         /// </summary>
         public void ToolTipTxt(string s_tooltip, bool b_show)

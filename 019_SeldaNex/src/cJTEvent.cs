@@ -3052,7 +3052,7 @@ namespace SeldaNex
             {
                 if (s_toaddress != null && s_toaddress.Length > 0 && s_toaddress.IndexOf("@") > 0)
                 {
-                    cJTMailMessage jemail = new cJTMailMessage(s_toaddress, s_toaddress);
+                    EMailManagement.MailBase.GARDETOMailMessage jemail = new EMailManagement.MailBase.GARDETOMailMessage(s_toaddress, s_toaddress);
                     jemail.AddAttachment(msRepPDF, s_repname + ".pdf");
                     jemail.SetSubject(s_repname);
                     jemail.AddNewLineToBody(cJTApplicationText.GetUserMessage("DRAVORIAREPORTINCLUDED"));
@@ -3060,7 +3060,7 @@ namespace SeldaNex
                     jemail.AddNewLineToBody("");
                     jemail.AddNewLineToBody(cJTApplicationText.GetUserMessage("AUTOMATICEMAILFROMDRAVORIA"));
 
-                    new cJTSmtpClient().SendEMail(jemail.JTMail);
+                    new EMailManagement.MailBase.GARDETOSmtpClient().SendEMail(jemail.JTMail);
                     cUserMessage.ShowMessage(cJTApplicationText.GetUserMessage("EMAILSENT"));
                 }
                 else

@@ -62,6 +62,14 @@ namespace SeldaNex
         public bool Mandatory { get; set; }
 
         /// <summary>
+        /// "OK", or the message that the mandatory field is empty.
+        /// </summary>
+        public string Validate()
+        {
+            return cJTButtonEdit.CheckMandatory(this, Mandatory);
+        }
+
+        /// <summary>
         /// Loads the list again with the {COLUMN} tags filled from the shown object's row.
         /// </summary>
         public void UpdateData(DataSet ds_object)

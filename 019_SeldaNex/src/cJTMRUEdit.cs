@@ -41,6 +41,14 @@ namespace SeldaNex
         public bool Mandatory { get; set; }
 
         /// <summary>
+        /// "OK", or the message that the mandatory field is empty.
+        /// </summary>
+        public string Validate()
+        {
+            return cJTButtonEdit.CheckMandatory(this, Mandatory);
+        }
+
+        /// <summary>
         /// Reads the values with {objectid} in the field's select replaced by s_objectid.
         /// </summary>
         public void UpdateData(string s_objectid)

@@ -13,6 +13,14 @@ namespace SeldaNex
         public bool Mandatory { get; set; }
 
         /// <summary>
+        /// "OK", or the message that the mandatory field is empty.
+        /// </summary>
+        public string Validate()
+        {
+            return cJTButtonEdit.CheckMandatory(this, Mandatory);
+        }
+
+        /// <summary>
         /// In a search form the field takes the search text as typed and nothing is mandatory.
         /// </summary>
         public void SetSearchMode()

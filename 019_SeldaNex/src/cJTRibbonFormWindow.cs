@@ -13,7 +13,7 @@ namespace SeldaNex
     /// a cJTEventArgs whose EventType is the button's Tag. JTWindowUpdated tells the owner of
     /// the window what happened in it (jtwindowupdated: Save, Close, Search ...).
     /// </summary>
-    public class cJTRibbonFormWindow : RibbonForm
+    public partial class cJTRibbonFormWindow : RibbonForm
     {
         protected string s_ribbonkey;
         protected RibbonPage rib_page;
@@ -40,6 +40,7 @@ namespace SeldaNex
                 ribbon.Pages.Add(rib_page);
                 ribbon.ItemClick += new ItemClickEventHandler(ribbon_ItemClick);
                 this.Ribbon = ribbon;
+                AddDialogItems(s_key);
             }
             else
             {
@@ -80,6 +81,10 @@ namespace SeldaNex
 
         private void ribbon_ItemClick(object sender, ItemClickEventArgs e)
         {
+            if (e.Item.Tag != null && DialogItemClicked(e.Item.Tag.ToString()))
+            {
+                return;
+            }
             if (jtribbonclicked != null && e.Item.Tag != null)
             {
                 jtribbonclicked(this, new cJTEventArgs(e.Item.Tag.ToString(), (cNodeType)null));

@@ -1,3 +1,4 @@
+using JTDBConn;
 using DevExpress.XtraEditors;
 
 namespace SeldaNex
@@ -11,6 +12,15 @@ namespace SeldaNex
         /// A field the user must fill in.
         /// </summary>
         public bool Mandatory { get; set; }
+
+        /// <summary>
+        /// "OK", or the message that the mandatory field is empty. The field is checked the same
+        /// way for every event and object.
+        /// </summary>
+        public string Validate(cDBConn conn, string s_event, string s_objid)
+        {
+            return cJTButtonEdit.CheckMandatory(this, Mandatory);
+        }
 
         /// <summary>
         /// Sets the field's tool tip, or removes it when b_show is false.

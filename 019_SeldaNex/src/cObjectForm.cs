@@ -21,6 +21,10 @@ using JTCharts;
 using JTReports;
 using JTImageRes;
 using WOMod=WorkOrderModule;
+using EMailManagement.MailBase;
+using EMailManagement.DefectMail;
+using EMailManagement.WorkOrderMail;
+using CommonLibraries.DatabaseManager;
 using DevExpress.XtraTreeList;
 namespace SeldaNex
 {
@@ -1229,18 +1233,18 @@ namespace SeldaNex
 							if (s_to_p == "ANSVARLIG") 
 							{
 								string sqlstr = "select person_t, epost from t146person where person_t = '" + s_ansvperson.Replace("'", "''") + "'";
-								cJTMailMessage.AddRecipient(activeconn, ref s_to_prsn, ref s_to_dept, aryTo, aryCC, ref b_hasaddresscc, sqlstr, "TO");
+								GARDETOMailMessage.AddRecipient(ActiveDatabase.DatabaseHandler, ref s_to_prsn, ref s_to_dept, aryTo, aryCC, ref b_hasaddresscc, sqlstr, "TO");
 							} else if (s_to_p == "OPPRETTET_AV") 
 							{
 								string sqlstr = "select person_t, epost from t146person where brukerid = '" + s_optperson.Replace("'", "''") + "'";
-								cJTMailMessage.AddRecipient(activeconn, ref s_to_prsn, ref s_to_dept, aryTo, aryCC, ref b_hasaddresscc, sqlstr, "TO");
+								GARDETOMailMessage.AddRecipient(ActiveDatabase.DatabaseHandler, ref s_to_prsn, ref s_to_dept, aryTo, aryCC, ref b_hasaddresscc, sqlstr, "TO");
 							} 
 
 						}
 						if (s_to_d.Length > 0) 
 						{
 							string sqlstr = "select person_t, epost from t146person where avd = '" + s_to_d.Replace("'", "''") + "'";
-							cJTMailMessage.AddRecipient(activeconn, ref s_to_prsn, ref s_to_dept, aryTo, aryCC, ref b_hasaddresscc, sqlstr, "TO");
+							GARDETOMailMessage.AddRecipient(ActiveDatabase.DatabaseHandler, ref s_to_prsn, ref s_to_dept, aryTo, aryCC, ref b_hasaddresscc, sqlstr, "TO");
 							}
 						if (b_hasaddresscc) 
 						{
@@ -1249,18 +1253,18 @@ namespace SeldaNex
 								if (s_cc_p == "ANSVARLIG") 
 								{
 									string sqlstr = "select person_t, epost from t146person where person_t = '" + s_ansvperson.Replace("'", "''") + "'";
-									cJTMailMessage.AddRecipient(activeconn, ref s_cc_prsn, ref s_cc_dept, aryTo, aryCC, ref b_hasaddresscc, sqlstr, "CC");
+									GARDETOMailMessage.AddRecipient(ActiveDatabase.DatabaseHandler, ref s_cc_prsn, ref s_cc_dept, aryTo, aryCC, ref b_hasaddresscc, sqlstr, "CC");
 								} else if (s_cc_p == "OPPRETTET_AV") 
 								{
 									string sqlstr = "select person_t, epost from t146person where brukerid = '" + s_optperson.Replace("'", "''") + "'";
-									cJTMailMessage.AddRecipient(activeconn, ref s_cc_prsn, ref s_cc_dept, aryTo, aryCC, ref b_hasaddresscc, sqlstr, "CC");
+									GARDETOMailMessage.AddRecipient(ActiveDatabase.DatabaseHandler, ref s_cc_prsn, ref s_cc_dept, aryTo, aryCC, ref b_hasaddresscc, sqlstr, "CC");
 								} 
 
 							}
 							if (s_cc_d.Length > 0) 
 							{
 								string sqlstr = "select person_t, epost from t146person where avd = '" + s_cc_d.Replace("'", "''") + "'";
-								cJTMailMessage.AddRecipient(activeconn, ref s_cc_prsn, ref s_cc_dept, aryTo, aryCC, ref b_hasaddresscc, sqlstr, "CC");
+								GARDETOMailMessage.AddRecipient(ActiveDatabase.DatabaseHandler, ref s_cc_prsn, ref s_cc_dept, aryTo, aryCC, ref b_hasaddresscc, sqlstr, "CC");
 							}
 						} else 
 						{
@@ -1281,14 +1285,14 @@ namespace SeldaNex
 						    JTReports.cJTDetailReportForm jtdrf = new JTReports.cJTDetailReportForm(activeconn, order_of_args0, "MemoryStream", false);
 							ms_pdf = jtdrf.MSPdfFile;						 
 						}
-						cJTMailMessage jtm = new cJTMailMessage(aryTo, aryCC);
-						jtm.CreateDefectNonConfEmail(ms_pdf, s_subject, s_body, node.NodeCode, node.NodeName, s_equipment_name, s_objno, dt_dato);
-						if (cJTMailMessage.MailSendingMethod == "AUTOSEND") 
+						GARDETODefectMailMessage jtm = new GARDETODefectMailMessage(aryTo.Cast<System.Net.Mail.MailAddress>().Select(a => new MailRecipient { Address = a }).ToList(), aryCC.Cast<System.Net.Mail.MailAddress>().Select(a => new MailRecipient { Address = a }).ToList());
+						jtm.CreateDefectNonConfEmail(ms_pdf, s_subject, s_body, node.NodeCode, node.NodeName, s_equipment_name, s_objno, "", dt_dato);
+						if (GARDETOMailMessage.MailSendingMethod == "AUTOSEND") 
 						{
-							cJTSmtpClient sndmsg = new cJTSmtpClient();
+							GARDETOSmtpClient sndmsg = new GARDETOSmtpClient();
 							sndmsg.SendEMail(jtm.JTMail);
 							cUserMessage.ShowMessage(cJTApplicationText.GetUserMessage("EMAILSENT") + " " + s_to_prsn + s_cc_prsn + s_sendagain + s_to_dept + s_cc_dept);
-						} else if (cJTMailMessage.MailSendingMethod == "MAILTO") 
+						} else if (GARDETOMailMessage.MailSendingMethod == "MAILTO") 
 						{		
 							Process.Start(jtm.MailtoText);				 
 						}
@@ -1387,34 +1391,34 @@ namespace SeldaNex
 							if (s_to_p == "ANSVARLIG") 
 							{
 								string sqlstr = "select person_t, epost from t146person where person_t = '" + s_ansvperson.Replace("'", "''") + "'";
-								cJTMailMessage.AddRecipient(activeconn, ref s_to_prsn, ref s_to_dept, aryTo, aryCC, ref b_hasaddresscc, sqlstr, "TO");
+								GARDETOMailMessage.AddRecipient(ActiveDatabase.DatabaseHandler, ref s_to_prsn, ref s_to_dept, aryTo, aryCC, ref b_hasaddresscc, sqlstr, "TO");
 							} else if (s_to_p == "OPPRETTET_AV") 
 							{
 								string sqlstr = "select person_t, epost from t146person where brukerid = '" + s_optperson.Replace("'", "''") + "'";
-								cJTMailMessage.AddRecipient(activeconn, ref s_to_prsn, ref s_to_dept, aryTo, aryCC, ref b_hasaddresscc, sqlstr, "TO");
+								GARDETOMailMessage.AddRecipient(ActiveDatabase.DatabaseHandler, ref s_to_prsn, ref s_to_dept, aryTo, aryCC, ref b_hasaddresscc, sqlstr, "TO");
 							} else if (s_to_p == "ANSV_UTF") 
 							{
 								string sqlstr = "select person_t, epost from t146person where person_t = '" + s_mainperson.Replace("'", "''") + "'";
-								cJTMailMessage.AddRecipient(activeconn, ref s_to_prsn, ref s_to_dept, aryTo, aryCC, ref b_hasaddresscc, sqlstr, "TO");
+								GARDETOMailMessage.AddRecipient(ActiveDatabase.DatabaseHandler, ref s_to_prsn, ref s_to_dept, aryTo, aryCC, ref b_hasaddresscc, sqlstr, "TO");
 							} else if (s_to_p == "ANSV_UTFORELSE") 
 							{
 								string sqlstr = "select person_t, epost from t146person where person_t = '" + s_execperson.Replace("'", "''") + "'";
-								cJTMailMessage.AddRecipient(activeconn, ref s_to_prsn, ref s_to_dept, aryTo, aryCC, ref b_hasaddresscc, sqlstr, "TO");
+								GARDETOMailMessage.AddRecipient(ActiveDatabase.DatabaseHandler, ref s_to_prsn, ref s_to_dept, aryTo, aryCC, ref b_hasaddresscc, sqlstr, "TO");
 							} else if (s_to_p == "LEDER_SIKK") 
 							{
 								string sqlstr = "select person_t, epost from t146person where person_t = '" + s_safety.Replace("'", "''") + "'";
-								cJTMailMessage.AddRecipient(activeconn, ref s_to_prsn, ref s_to_dept, aryTo, aryCC, ref b_hasaddresscc, sqlstr, "TO");
+								GARDETOMailMessage.AddRecipient(ActiveDatabase.DatabaseHandler, ref s_to_prsn, ref s_to_dept, aryTo, aryCC, ref b_hasaddresscc, sqlstr, "TO");
 							} else if (s_to_p == "PERSONS") 
 							{
 								string sqlstr = "select person_t, epost from t146person where person_k in (select person_k from t219person_timer where objectid = " + node.NodeCode + ")";
-								cJTMailMessage.AddRecipient(activeconn, ref s_to_prsn, ref s_to_dept, aryTo, aryCC, ref b_hasaddresscc, sqlstr, "TO");
+								GARDETOMailMessage.AddRecipient(ActiveDatabase.DatabaseHandler, ref s_to_prsn, ref s_to_dept, aryTo, aryCC, ref b_hasaddresscc, sqlstr, "TO");
 							} 
 
 						}
 						if (s_to_d.Length > 0) 
 						{
 							string sqlstr = "select person_t, epost from t146person where avd = '" + s_to_d.Replace("'", "''") + "'";
-							cJTMailMessage.AddRecipient(activeconn, ref s_to_prsn, ref s_to_dept, aryTo, aryCC, ref b_hasaddresscc, sqlstr, "TO");
+							GARDETOMailMessage.AddRecipient(ActiveDatabase.DatabaseHandler, ref s_to_prsn, ref s_to_dept, aryTo, aryCC, ref b_hasaddresscc, sqlstr, "TO");
 						}
 						if (b_hasaddresscc) 
 						{
@@ -1423,34 +1427,34 @@ namespace SeldaNex
 								if (s_cc_p == "ANSVARLIG") 
 								{
 									string sqlstr = "select person_t, epost from t146person where person_t = '" + s_ansvperson.Replace("'", "''") + "'";
-									cJTMailMessage.AddRecipient(activeconn, ref s_cc_prsn, ref s_cc_dept, aryTo, aryCC, ref b_hasaddresscc, sqlstr, "CC");
+									GARDETOMailMessage.AddRecipient(ActiveDatabase.DatabaseHandler, ref s_cc_prsn, ref s_cc_dept, aryTo, aryCC, ref b_hasaddresscc, sqlstr, "CC");
 								} else if (s_cc_p == "OPPRETTET_AV") 
 								{
 									string sqlstr = "select person_t, epost from t146person where brukerid = '" + s_optperson.Replace("'", "''") + "'";
-									cJTMailMessage.AddRecipient(activeconn, ref s_cc_prsn, ref s_cc_dept, aryTo, aryCC, ref b_hasaddresscc, sqlstr, "CC");
+									GARDETOMailMessage.AddRecipient(ActiveDatabase.DatabaseHandler, ref s_cc_prsn, ref s_cc_dept, aryTo, aryCC, ref b_hasaddresscc, sqlstr, "CC");
 								} else if (s_cc_p == "ANSV_UTF") 
 								{
 									string sqlstr = "select person_t, epost from t146person where person_t = '" + s_mainperson.Replace("'", "''") + "'";
-									cJTMailMessage.AddRecipient(activeconn, ref s_cc_prsn, ref s_cc_dept, aryTo, aryCC, ref b_hasaddresscc, sqlstr, "CC");
+									GARDETOMailMessage.AddRecipient(ActiveDatabase.DatabaseHandler, ref s_cc_prsn, ref s_cc_dept, aryTo, aryCC, ref b_hasaddresscc, sqlstr, "CC");
 								} else if (s_cc_p == "ANSV_UTFORELSE") 
 								{
 									string sqlstr = "select person_t, epost from t146person where person_t = '" + s_execperson.Replace("'", "''") + "'";
-									cJTMailMessage.AddRecipient(activeconn, ref s_cc_prsn, ref s_cc_dept, aryTo, aryCC, ref b_hasaddresscc, sqlstr, "CC");
+									GARDETOMailMessage.AddRecipient(ActiveDatabase.DatabaseHandler, ref s_cc_prsn, ref s_cc_dept, aryTo, aryCC, ref b_hasaddresscc, sqlstr, "CC");
 								} else if (s_cc_p == "LEDER_SIKK") 
 								{
 									string sqlstr = "select person_t, epost from t146person where person_t = '" + s_safety.Replace("'", "''") + "'";
-									cJTMailMessage.AddRecipient(activeconn, ref s_cc_prsn, ref s_cc_dept, aryTo, aryCC, ref b_hasaddresscc, sqlstr, "CC");
+									GARDETOMailMessage.AddRecipient(ActiveDatabase.DatabaseHandler, ref s_cc_prsn, ref s_cc_dept, aryTo, aryCC, ref b_hasaddresscc, sqlstr, "CC");
 								} else if (s_cc_p == "PERSONS") 
 								{
 									string sqlstr = "select person_t, epost from t146person where person_k in (select person_k from t219person_timer where objectid = " + node.NodeCode + ")";
-									cJTMailMessage.AddRecipient(activeconn, ref s_cc_prsn, ref s_cc_dept, aryTo, aryCC, ref b_hasaddresscc, sqlstr, "CC");
+									GARDETOMailMessage.AddRecipient(ActiveDatabase.DatabaseHandler, ref s_cc_prsn, ref s_cc_dept, aryTo, aryCC, ref b_hasaddresscc, sqlstr, "CC");
 								} 
 
 							}
 							if (s_cc_d.Length > 0) 
 							{
 								string sqlstr = "select person_t, epost from t146person where avd = '" + s_cc_d.Replace("'", "''") + "'";
-								cJTMailMessage.AddRecipient(activeconn, ref s_cc_prsn, ref s_cc_dept, aryTo, aryCC, ref b_hasaddresscc, sqlstr, "CC");
+								GARDETOMailMessage.AddRecipient(ActiveDatabase.DatabaseHandler, ref s_cc_prsn, ref s_cc_dept, aryTo, aryCC, ref b_hasaddresscc, sqlstr, "CC");
 							}
 						} else 
 						{
@@ -1470,14 +1474,14 @@ namespace SeldaNex
 						    JTReports.cJTDetailReportForm jtdrf = new JTReports.cJTDetailReportForm(activeconn, order_of_args0, "MemoryStream", false);
 							ms_pdf = jtdrf.MSPdfFile;						 
 						}
-						cJTMailMessage jtm = new cJTMailMessage(aryTo, aryCC);
-						jtm.CreateWorkOrderEmailNew(ms_pdf, s_subject, s_body, node.NodeCode, s_nodename, s_equipment_name, s_direksjon, dt_duedate, s_omst_type);
-						if (cJTMailMessage.MailSendingMethod == "AUTOSEND") 
+						GARDETOWorkOrderMailMessage jtm = new GARDETOWorkOrderMailMessage(aryTo.Cast<System.Net.Mail.MailAddress>().Select(a => new MailRecipient { Address = a }).ToList(), aryCC.Cast<System.Net.Mail.MailAddress>().Select(a => new MailRecipient { Address = a }).ToList());
+						jtm.CreateWorkOrderEmailNew(ms_pdf, false, s_subject, s_body, node.NodeCode, s_nodename, s_equipment_name, s_direksjon, dt_duedate, s_omst_type, "");
+						if (GARDETOMailMessage.MailSendingMethod == "AUTOSEND") 
 						{
-							cJTSmtpClient sndmsg = new cJTSmtpClient();
+							GARDETOSmtpClient sndmsg = new GARDETOSmtpClient();
 							sndmsg.SendEMail(jtm.JTMail);
 							cUserMessage.ShowMessage(cJTApplicationText.GetUserMessage("EMAILSENT") + " " + s_to_prsn + s_cc_prsn + s_sendagain + s_to_dept + s_cc_dept);
-						} else if (cJTMailMessage.MailSendingMethod == "MAILTO") 
+						} else if (GARDETOMailMessage.MailSendingMethod == "MAILTO") 
 						{		
 							Process.Start(jtm.MailtoText);				 
 						}

@@ -13,7 +13,6 @@ using JTReports;
 using JTWin32;
 using JTUserMessage;
 using SeldaNex.GARDETOControls;
-using SeldaNex.GARDETOControls.Enums;
 
 namespace SeldaNex
 {

@@ -201,10 +201,11 @@ namespace SeldaNex
 
         /// <summary>
         /// Dispatches on sLOVType: the object pickers and file/folder dialogs ignore sSQL, s_table,
-        /// s_topelement and b_multiselect, which are used only by the generic cLOV branch at the
-        /// end. Every branch returns null when the user cancels.
+        /// s_topelement, b_multiselect and s_startobject (the object the picker opens at), which
+        /// are used only by the generic cLOV branch at the end. Every branch returns null when the
+        /// user cancels.
         /// </summary>
-        public static ArrayList ShowLOV(cDBConn conn, string sSQL, string sLOVType, string s_table, string s_topelement, bool b_multiselect)
+        public static ArrayList ShowLOV(cDBConn conn, string sSQL, string sLOVType, string s_table, string s_topelement, bool b_multiselect, string s_startobject = null)
         {
             if (sLOVType == "JOBTOBJ")
             {
@@ -373,7 +374,7 @@ namespace SeldaNex
             }
             else
             {
-                cLOV newLOV = new cLOV(conn, sSQL, sLOVType, s_table, s_topelement, b_multiselect, null, null);
+                cLOV newLOV = new cLOV(conn, sSQL, sLOVType, s_table, s_topelement, b_multiselect, null, s_startobject);
                 if (newLOV.ShowDialog() == DialogResult.OK)
                 {
                     // ChosenNodes is read before Close and Dispose so the selection is taken

@@ -10,8 +10,6 @@ namespace DevExpress.XtraPrinting
     public class XlsExportOptionsEx
     {
         public DevExpress.Export.ExportType ExportType { get; set; }
-        public string SheetName { get; set; }
-        public bool ShowGridLines { get; set; } = true;
     }
 
     public class XlsxExportOptionsEx : XlsExportOptionsEx

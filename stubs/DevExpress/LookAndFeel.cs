@@ -16,7 +16,6 @@ namespace DevExpress.LookAndFeel
         public bool UseDefaultLookAndFeel { get; set; } = true;
         public bool UseWindowsXPTheme { get; set; }
 
-        public void SetSkinStyle(string skinName) { SkinName = skinName; Style = LookAndFeelStyle.Skin; }
         public string ActiveSkinName { get { return SkinName ?? (UseDefaultLookAndFeel && this != Default ? Default.ActiveSkinName : null); } }
     }
 

@@ -42,14 +42,12 @@ namespace DevExpress.Utils
     public enum WordWrap { Default, Wrap, NoWrap }
     public enum FormatType { None, Numeric, DateTime, Custom }
     public enum EditorShowMode { Default, MouseDown, MouseUp, Click, MouseDownFocused }
-    public enum Locations { Default, Left, Top, Right, Bottom }
 
     public class TextOptions
     {
         public HorzAlignment HAlignment { get; set; }
         public VertAlignment VAlignment { get; set; }
         public WordWrap WordWrap { get; set; }
-        public StringTrimming Trimming { get; set; }
     }
 
     public class AppearanceOptions
@@ -59,7 +57,6 @@ namespace DevExpress.Utils
         public bool UseForeColor { get; set; }
         public bool UseBorderColor { get; set; }
         public bool UseTextOptions { get; set; }
-        public bool UseImage { get; set; }
     }
 
     /// <summary>Colours, font and text layout of a control or a part of it; a control that owns it
@@ -78,7 +75,6 @@ namespace DevExpress.Utils
         public Color ForeColor { get { return foreColor; } set { foreColor = value; Options.UseForeColor = true; Changed(); } }
         public Color BorderColor { get; set; }
         public Font Font { get { return font; } set { font = value; Options.UseFont = true; Changed(); } }
-        public System.Drawing.Drawing2D.LinearGradientMode GradientMode { get; set; }
         public Image Image { get; set; }
         public object ImageList { get; set; }
         public int ImageIndex { get; set; }
@@ -97,6 +93,16 @@ namespace DevExpress.Utils
         }
     }
 
+    /// <summary>Appearance settings kept with the designer's buttons.</summary>
+    public class SerializableAppearanceObject : AppearanceObject
+    {
+    }
+
+    /// <summary>Thrown by an event handler to stop the control's own handling of the event.</summary>
+    public class HideException : Exception
+    {
+    }
+
     /// <summary>How a value is shown: a .NET format string of the given kind.</summary>
     public class FormatInfo
     {
@@ -107,6 +113,8 @@ namespace DevExpress.Utils
         public string GetDisplayText(object value)
         {
             if (value == null || value == DBNull.Value) return string.Empty;
+            var custom = Format == null ? null : Format.GetFormat(typeof(ICustomFormatter)) as ICustomFormatter;
+            if (custom != null) return custom.Format(FormatString, value, Format);
             if (!string.IsNullOrEmpty(FormatString) && value is IFormattable)
                 return ((IFormattable)value).ToString(FormatString, Format);
             if (!string.IsNullOrEmpty(FormatString) && FormatString.Contains("{0"))
@@ -155,23 +163,6 @@ namespace DevExpress.Utils.Menu
             var item = new ToolStripMenuItem(Caption, Image, (s, e) => PerformClick());
             item.Enabled = Enabled;
             item.Tag = Tag;
-            return item;
-        }
-    }
-
-    public class DXMenuCheckItem : DXMenuItem
-    {
-        public DXMenuCheckItem() { }
-        public DXMenuCheckItem(string caption) : base(caption) { }
-        public DXMenuCheckItem(string caption, bool check) : base(caption) { Checked = check; }
-        public bool Checked { get; set; }
-        public event EventHandler CheckedChanged;
-
-        internal override ToolStripItem CreateItem()
-        {
-            var item = new ToolStripMenuItem(Caption, Image) { Checked = Checked, CheckOnClick = true, Enabled = Enabled };
-            item.CheckedChanged += (s, e) => { Checked = item.Checked; if (CheckedChanged != null) CheckedChanged(this, e); };
-            item.Click += (s, e) => PerformClick();
             return item;
         }
     }

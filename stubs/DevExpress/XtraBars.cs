@@ -64,12 +64,6 @@ namespace DevExpress.XtraBars
         public int LargeImageIndex { get; set; } = -1;
     }
 
-    public class BarShortcut
-    {
-        public BarShortcut(Keys key) { Key = key; }
-        public Keys Key { get; private set; }
-    }
-
     /// <summary>
     /// An item of bars, menus and ribbons. Each place that links it gets a ToolStrip item made by
     /// CreateToolStripItem; changes of caption, image, enabled state and visibility are shown on all of them.
@@ -96,15 +90,12 @@ namespace DevExpress.XtraBars
         public string Description { get; set; }
         public BarItemPaintStyle PaintStyle { get; set; }
         public BarItemLinkAlignment Alignment { get; set; }
-        public BarShortcut ItemShortcut { get; set; }
         public BarManager Manager { get; set; }
         public BarItemImageOptions ImageOptions { get; private set; }
         public AppearanceObject Appearance { get; private set; }
-        public AppearanceObject ItemAppearance { get { return Appearance; } }
         public int ImageIndex { get; set; } = -1;
         public int LargeImageIndex { get; set; } = -1;
         public DevExpress.XtraBars.Ribbon.RibbonItemStyles RibbonStyle { get; set; }
-        public SuperToolTip SuperTip { get; set; }
         public int Width { get; set; }
 
         public event ItemClickEventHandler ItemClick;
@@ -172,9 +163,6 @@ namespace DevExpress.XtraBars
         public BarButtonStyle ButtonStyle { get; set; }
         public bool AllowAllUp { get; set; }
         public int GroupIndex { get; set; }
-        public bool ActAsDropDown { get; set; }
-        public PopupMenu DropDownControl { get; set; }
-        public bool DropDownEnabled { get; set; } = true;
 
         public bool Down { get { return down; } set { down = value; Refresh(); } }
 
@@ -246,27 +234,6 @@ namespace DevExpress.XtraBars
 
     public class BarToggleSwitchItem : BarCheckItem
     {
-    }
-
-    /// <summary>A submenu: a drop-down of the items it links.</summary>
-    public class BarSubItem : BarItem
-    {
-        public BarSubItem() { ItemLinks = new BarItemLinkCollection(); }
-        public BarItemLinkCollection ItemLinks { get; private set; }
-        public LinksInfo LinksPersistInfo { get { return new LinksInfo(ItemLinks); } }
-        public BarItemLink AddItem(BarItem item) { return ItemLinks.Add(item); }
-
-        protected override ToolStripItem CreateToolStripItem(BarItemLink link, bool inMenu)
-        {
-            ToolStripDropDownItem item = inMenu ? (ToolStripDropDownItem)new ToolStripMenuItem() : new ToolStripDropDownButton();
-            item.DropDownOpening += (s, e) =>
-            {
-                item.DropDownItems.Clear();
-                item.DropDownItems.AddRange(ItemLinks.CreateItems(true));
-            };
-            item.DropDownItems.Add(new ToolStripMenuItem());
-            return item;
-        }
     }
 
     /// <summary>A link of an item in a bar or menu.</summary>
@@ -366,7 +333,6 @@ namespace DevExpress.XtraBars
     public class BarItems : List<BarItem>
     {
         public void AddRange(BarItem[] items) { base.AddRange(items); }
-        public BarItem FindById(int id) { return this.FirstOrDefault(i => i.Id == id); }
     }
 
     public class BarOptions
@@ -375,8 +341,6 @@ namespace DevExpress.XtraBars
         public bool DrawDragBorder { get; set; } = true;
         public bool AllowQuickCustomization { get; set; } = true;
         public bool MultiLine { get; set; }
-        public bool DrawSizeGrip { get; set; }
-        public bool AllowRename { get; set; }
     }
 
     /// <summary>A tool bar: a ToolStrip of the items it links, docked where DockStyle says.</summary>
@@ -391,7 +355,6 @@ namespace DevExpress.XtraBars
         public int DockRow { get; set; }
         public BarDockStyle DockStyle { get; set; } = BarDockStyle.Top;
         public BarCanDockStyle CanDockStyle { get; set; } = BarCanDockStyle.All;
-        public Point FloatLocation { get; set; }
         public BarOptions OptionsBar { get; } = new BarOptions();
         public BarItemLinkCollection ItemLinks { get; private set; }
         public LinksInfo LinksPersistInfo { get { return new LinksInfo(ItemLinks); } }
@@ -453,10 +416,7 @@ namespace DevExpress.XtraBars
         public Bar StatusBar { get; set; }
         public object Images { get; set; }
         public object LargeImages { get; set; }
-        public bool AllowCustomization { get; set; } = true;
         public bool AllowQuickCustomization { get; set; } = true;
-        public bool AllowShowToolbarsPopup { get; set; } = true;
-        public bool ShowFullMenus { get; set; }
         public DevExpress.XtraBars.Docking.DockManager DockManager { get; set; }
         public object Controller { get; set; }
 
@@ -493,7 +453,6 @@ namespace DevExpress.XtraBars
         public void BeginUpdate() { }
         public void EndUpdate() { EndInit(); }
         public void ForceInitialize() { EndInit(); }
-        public void SetPopupContextMenu(Control control, PopupMenu menu) { control.ContextMenuStrip = menu.CreateMenu(); }
     }
 
     /// <summary>A popup menu of bar items; shown as a ContextMenuStrip.</summary>
@@ -518,7 +477,6 @@ namespace DevExpress.XtraBars
 
         public BarItemLink AddItem(BarItem item) { return ItemLinks.Add(item); }
         public void AddItems(BarItem[] items) { ItemLinks.AddRange(items); }
-        public void ClearLinks() { ItemLinks.Clear(); }
 
         internal ContextMenuStrip CreateMenu()
         {
@@ -583,12 +541,10 @@ namespace DevExpress.XtraBars.Ribbon
         public object Tag { get; set; }
         public bool Visible { get; set; } = true;
         public bool ShowCaptionButton { get; set; } = true;
-        public bool AllowTextClipping { get; set; } = true;
         public Image Glyph { get; set; }
         public BarItemLinkCollection ItemLinks { get; private set; }
         public RibbonPage Page { get; internal set; }
 
-        public event EventHandler CaptionButtonClick;
 
         public BarItemLink AddItem(BarItem item) { return ItemLinks.Add(item); }
 
@@ -609,7 +565,6 @@ namespace DevExpress.XtraBars.Ribbon
         public new void Add(RibbonPageGroup group) { base.Add(group); page.GroupsChanged(); }
         public void AddRange(RibbonPageGroup[] groups) { base.AddRange(groups); page.GroupsChanged(); }
         public new void Remove(RibbonPageGroup group) { base.Remove(group); page.GroupsChanged(); }
-        public RibbonPageGroup GetGroupByName(string name) { return this.FirstOrDefault(g => g.Name == name); }
     }
 
     /// <summary>A page of a ribbon: a tab page that shows its groups side by side.</summary>
@@ -692,12 +647,10 @@ namespace DevExpress.XtraBars.Ribbon
         public bool ShowQatLocationSelector { get; set; }
         public DefaultBoolean ShowPageHeadersInFormCaption { get; set; }
         public bool AutoHideEmptyItems { get; set; }
-        public string ApplicationButtonText { get; set; }
         public bool Minimized { get; set; }
         public RibbonControlStyle RibbonStyle { get; set; }
         public object Images { get; set; }
         public object LargeImages { get; set; }
-        public object ApplicationButtonDropDownControl { get; set; }
         public DevExpress.LookAndFeel.UserLookAndFeel LookAndFeel { get; } = new DevExpress.LookAndFeel.UserLookAndFeel();
 
         public event ItemClickEventHandler ItemClick
@@ -733,12 +686,6 @@ namespace DevExpress.XtraBars.Ribbon
                     tabs.SizeMode = TabSizeMode.Normal;
                 }
             }
-        }
-
-        public RibbonPage SelectedPage
-        {
-            get { return tabs.SelectedTab as RibbonPage; }
-            set { if (value != null && tabs.TabPages.Contains(value)) tabs.SelectedTab = value; }
         }
 
         internal void PagesChanged()

@@ -247,8 +247,6 @@ namespace DevExpress.XtraEditors
 
         public event EventHandler EditValueChanged;
         public event ChangingEventHandler EditValueChanging;
-        public event EventHandler Modified;
-        public event BaseContainerValidateEditorEventHandler InvalidValue;
 
         public virtual object EditValue
         {
@@ -257,8 +255,6 @@ namespace DevExpress.XtraEditors
         }
 
         public object OldEditValue { get; private set; }
-        public bool IsModified { get; set; }
-        public string ErrorText { get; set; }
         public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
         public BorderStyles BorderStyle { get; set; }
         public bool EnterMoveNextControl { get; set; }
@@ -271,6 +267,19 @@ namespace DevExpress.XtraEditors
         {
             get { return toolTipText; }
             set { toolTipText = value; toolTip.SetToolTip(Inner, value); }
+        }
+
+        private string errorText = "";
+
+        /// <summary>The error shown at the editor (as its tool tip) until it is cleared.</summary>
+        public string ErrorText
+        {
+            get { return errorText; }
+            set
+            {
+                errorText = value ?? "";
+                toolTip.SetToolTip(Inner, errorText.Length > 0 ? errorText : toolTipText);
+            }
         }
 
         public override string Text
@@ -316,11 +325,6 @@ namespace DevExpress.XtraEditors
             editValue = changing.NewValue;
             if (!fromUser)
                 ShowValueSafe();
-            if (fromUser)
-            {
-                IsModified = true;
-                if (Modified != null) Modified(this, EventArgs.Empty);
-            }
             OnEditValueChanged();
             return true;
         }
@@ -371,27 +375,6 @@ namespace DevExpress.XtraEditors
             else Inner.Enabled = !readOnly;
         }
 
-        internal void RaiseInvalidValue(BaseContainerValidateEditorEventArgs e)
-        {
-            if (InvalidValue != null) InvalidValue(this, e);
-        }
-
-        public virtual bool DoValidate()
-        {
-            var e = new CancelEventArgs();
-            OnValidating(e);
-            if (e.Cancel) return false;
-            OnValidated(EventArgs.Empty);
-            return true;
-        }
-
-        public void SelectAll()
-        {
-            var tb = Inner as TextBoxBase;
-            if (tb != null) tb.SelectAll();
-        }
-
-        public void Reset() { EditValue = null; }
 
         public new bool Focus() { return Inner.Focus(); }
 
@@ -401,8 +384,6 @@ namespace DevExpress.XtraEditors
             base.OnGotFocus(e);
             Inner.Focus();
         }
-
-        public string GetDisplayText() { return Inner.Text; }
 
         public void BeginInit() { properties.BeginInit(); }
         public void EndInit() { properties.EndInit(); }
@@ -717,18 +698,54 @@ namespace DevExpress.XtraEditors
 
         public event EventHandler Popup;
         public event ClosedEventHandler Closed;
-        public event EventHandler QueryPopUp;
 
         protected ComboBox Combo { get { return (ComboBox)Inner; } }
 
         public void ShowPopup() { Combo.DroppedDown = true; }
-        public void ClosePopup() { Combo.DroppedDown = false; }
-        public bool IsPopupOpen { get { return Combo.DroppedDown; } }
 
         /// <summary>Fills the list from the settings.</summary>
         protected virtual void FillItems() { }
 
         internal override void ApplyReadOnly(bool readOnly) { Combo.Enabled = !readOnly; }
+    }
+
+    /// <summary>The panel a PopupContainerEdit drops down.</summary>
+    public class PopupContainerControl : Panel
+    {
+    }
+
+    /// <summary>
+    /// An editor that drops down a PopupContainerControl. Popup is raised when it opens; when it
+    /// closes, QueryResultValue gives the value the editor takes.
+    /// </summary>
+    public class PopupContainerEdit : ButtonEdit
+    {
+        private ToolStripDropDown dropDown;
+
+        public PopupContainerEdit() : base(new TextBox { ReadOnly = true }, new RepositoryItemPopupContainerEdit())
+        {
+            ButtonClick += (s, e) => ShowPopup();
+        }
+
+        public new RepositoryItemPopupContainerEdit Properties { get { return (RepositoryItemPopupContainerEdit)base.Properties; } }
+
+        public void ShowPopup()
+        {
+            var panel = Properties.PopupControl;
+            if (panel == null) return;
+            dropDown = new ToolStripDropDown();
+            dropDown.Items.Add(new ToolStripControlHost(panel) { AutoSize = false, Size = panel.Size });
+            dropDown.Closed += (s, e) =>
+            {
+                dropDown.Items.Clear();
+                var args = new QueryResultValueEventArgs(EditValue);
+                Properties.RaiseQueryResultValue(this, args);
+                EditValue = args.Value;
+            };
+            Properties.RaisePopup(this);
+            dropDown.Show(this, new Point(0, Height));
+        }
+
     }
 
     /// <summary>A combo box of plain items; EditValue is the chosen item (or the text typed).</summary>
@@ -840,7 +857,6 @@ namespace DevExpress.XtraEditors
 
         public void SetEditValue(object value) { EditValue = value; }
 
-        public void CheckAll() { Properties.Items.SetCheckStates(true); EditValue = Properties.GetCheckedText(); }
 
         protected override void FillItems()
         {
@@ -895,19 +911,12 @@ namespace DevExpress.XtraEditors
 
         public object GetColumnValue(LookUpColumnInfo column) { return column == null ? null : GetColumnValue(column.FieldName); }
 
-        public int ItemIndex
-        {
-            get { return Properties.GetIndexByKeyValue(EditValue); }
-            set { EditValue = Properties.GetKeyValue(value); }
-        }
-
         protected override void FillItems()
         {
             var p = (RepositoryItemLookUpEditBase)base.Properties;
             Combo.Items.Clear();
             foreach (var row in p.Rows())
                 Combo.Items.Add(p.GetDisplayText(p.ValueOf(row, p.ValueMember)));
-            if (p.NullText != null && p.AllowNullInput != DefaultBoolean.False) { }
             RefreshShownValue();
         }
 
@@ -943,11 +952,6 @@ namespace DevExpress.XtraEditors
             get { return ((RepositoryItemLookUpEditBase)base.Properties).GetDisplayText(EditValue); }
             set { base.Text = value; }
         }
-    }
-
-    /// <summary>A lookup whose drop-down is a grid in DevExpress; here the same ComboBox lookup.</summary>
-    public class GridLookUpEdit : LookUpEdit
-    {
     }
 
     /// <summary>A link: clicking it opens the address it holds.</summary>
@@ -1011,7 +1015,6 @@ namespace DevExpress.XtraEditors
         }
 
         public void Increment(int step) { Position = Math.Min(Bar.Maximum, Position + step); }
-        public void PerformStep() { Increment(Properties.Step); }
 
         protected override void ShowValue(object value)
         {
@@ -1041,17 +1044,11 @@ namespace DevExpress.XtraEditors
         public AppearanceObject Appearance { get; private set; }
         public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
 
-        public object SelectedValueOrItem { get { return SelectedValue ?? SelectedItem; } }
-    }
-
-    public class CheckedListBoxControl : CheckedListBox
-    {
     }
 
     /// <summary>One side of a SplitContainerControl.</summary>
     public class SplitGroupPanel : Panel
     {
-        public string Text2 { get; set; }
         public bool ShowCaption { get; set; }
     }
 
@@ -1139,11 +1136,7 @@ namespace DevExpress.XtraEditors.Repository
         public ExportMode ExportMode { get; set; }
         public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
         public AppearanceObject Appearance { get; private set; }
-        public AppearanceObject AppearanceReadOnly { get; } = new AppearanceObject();
-        public AppearanceObject AppearanceDisabled { get; } = new AppearanceObject();
-        public AppearanceObject AppearanceFocused { get; } = new AppearanceObject();
         public FormatInfo DisplayFormat { get; } = new FormatInfo();
-        public FormatInfo EditFormat { get; } = new FormatInfo();
 
         public bool ReadOnly
         {
@@ -1295,11 +1288,28 @@ namespace DevExpress.XtraEditors.Repository
         public override BaseEdit CreateEditor() { return new ButtonEdit(); }
     }
 
+    public class RepositoryItemPopupContainerEdit : RepositoryItemButtonEdit
+    {
+        public RepositoryItemPopupContainerEdit()
+        {
+            Buttons[0].Kind = ButtonPredefines.Combo;
+        }
+
+        public PopupContainerControl PopupControl { get; set; }
+
+        public event EventHandler Popup;
+        public event QueryResultValueEventHandler QueryResultValue;
+
+        internal void RaisePopup(object sender) { if (Popup != null) Popup(sender, EventArgs.Empty); }
+        internal void RaiseQueryResultValue(object sender, QueryResultValueEventArgs e) { if (QueryResultValue != null) QueryResultValue(sender, e); }
+
+        public override BaseEdit CreateEditor() { return new PopupContainerEdit(); }
+    }
+
     public class RepositoryItemMemoEdit : RepositoryItemTextEdit
     {
         public ScrollBars ScrollBars { get; set; }
         public bool WordWrap { get; set; } = true;
-        public bool AcceptsTab { get; set; }
         public bool AcceptsReturn { get; set; } = true;
         public override BaseEdit CreateEditor() { return new MemoEdit(); }
     }
@@ -1329,7 +1339,6 @@ namespace DevExpress.XtraEditors.Repository
     public class RepositoryItemMRUEdit : RepositoryItemTextEdit
     {
         public ComboBoxItemCollection Items { get; } = new ComboBoxItemCollection();
-        public int MaxItemCount { get; set; }
         public override BaseEdit CreateEditor() { return new MRUEdit(); }
     }
 
@@ -1339,7 +1348,6 @@ namespace DevExpress.XtraEditors.Repository
         public DateTime MaxValue { get; set; }
         public DefaultBoolean VistaDisplayMode { get; set; }
         public DefaultBoolean VistaEditTime { get; set; }
-        public FormatInfo VistaTimeProperties { get; } = new FormatInfo();
         public override BaseEdit CreateEditor() { return new DateEdit(); }
     }
 
@@ -1375,11 +1383,8 @@ namespace DevExpress.XtraEditors.Repository
 
         public object ValueChecked { get; set; }
         public object ValueUnchecked { get; set; }
-        public object ValueGrayed { get; set; }
         public CheckStyles CheckStyle { get; set; }
         public int RadioGroupIndex { get; set; } = -1;
-        public bool AllowGrayed { get; set; }
-        public HorzAlignment GlyphAlignment { get; set; }
 
         public event QueryCheckStateByValueEventHandler QueryCheckStateByValue;
         public event EventHandler CheckedChanged;
@@ -1435,7 +1440,6 @@ namespace DevExpress.XtraEditors.Repository
     public class RepositoryItemPictureEdit : RepositoryItem
     {
         public PictureSizeMode SizeMode { get; set; }
-        public bool ShowMenu { get; set; }
         public override BaseEdit CreateEditor() { return new PictureEdit(); }
     }
 
@@ -1444,8 +1448,6 @@ namespace DevExpress.XtraEditors.Repository
         public int Minimum { get; set; }
         public int Maximum { get; set; } = 100;
         public int Step { get; set; } = 10;
-        public bool ShowTitle { get; set; }
-        public bool PercentView { get; set; } = true;
     }
 
     /// <summary>Settings of the drop-down editors; ItemsChanged asks the editor to list them again.</summary>
@@ -1457,9 +1459,7 @@ namespace DevExpress.XtraEditors.Repository
         }
 
         public int PopupWidth { get; set; }
-        public Size PopupFormSize { get; set; }
         public Size PopupFormMinSize { get; set; }
-        public bool ShowPopupShadow { get; set; }
         public event EventHandler ItemsChanged;
 
         protected void OnItemsChanged() { if (ItemsChanged != null) ItemsChanged(this, EventArgs.Empty); }
@@ -1518,7 +1518,6 @@ namespace DevExpress.XtraEditors.Repository
         public object DataSource { get; set; }
         public string ValueMember { get; set; }
         public string DisplayMember { get; set; }
-        public bool SelectAllItemVisible { get; set; } = true;
 
         /// <summary>The checked values joined by the separator.</summary>
         public string GetCheckedText()
@@ -1604,18 +1603,6 @@ namespace DevExpress.XtraEditors.Repository
             return i < 0 ? null : Rows()[i];
         }
 
-        public object GetDataSourceValue(string fieldName, int rowIndex)
-        {
-            var rows = Rows();
-            return rowIndex >= 0 && rowIndex < rows.Count ? ValueOf(rows[rowIndex], fieldName) : null;
-        }
-
-        public object GetDisplayValueByKeyValue(object keyValue)
-        {
-            object row = GetDataSourceRowByKeyValue(keyValue);
-            return row == null ? null : ValueOf(row, DisplayMember.Length > 0 ? DisplayMember : ValueMember);
-        }
-
         public object GetKeyValueByDisplayText(string displayText)
         {
             foreach (var row in Rows())
@@ -1637,15 +1624,11 @@ namespace DevExpress.XtraEditors.Repository
     public class RepositoryItemLookUpEdit : RepositoryItemLookUpEditBase
     {
         public LookUpColumnInfoCollection Columns { get; } = new LookUpColumnInfoCollection();
-        public bool ShowHeader { get; set; } = true;
         public bool ShowFooter { get; set; } = true;
         public bool ShowLines { get; set; } = true;
         public int DropDownRows { get; set; } = 7;
-        public int DropDownItemHeight { get; set; }
         public BestFitMode BestFitMode { get; set; }
         public SearchMode SearchMode { get; set; }
-        public int AutoSearchColumnIndex { get; set; }
-        public bool HotTrackItems { get; set; } = true;
 
         /// <summary>A column for each field of the data source.</summary>
         public void PopulateColumns()
@@ -1664,21 +1647,12 @@ namespace DevExpress.XtraEditors.Repository
         public override BaseEdit CreateEditor() { return new LookUpEdit(); }
     }
 
-    public class RepositoryItemGridLookUpEdit : RepositoryItemLookUpEdit
-    {
-        public override BaseEdit CreateEditor() { return new GridLookUpEdit(); }
-    }
-
     /// <summary>The editors a grid shares among its columns.</summary>
     public class RepositoryItemCollection : List<RepositoryItem>
     {
         public void AddRange(RepositoryItem[] items) { base.AddRange(items); }
     }
 
-    public class PersistentRepository : Component
-    {
-        public RepositoryItemCollection Items { get; } = new RepositoryItemCollection();
-    }
 }
 
 namespace DevExpress.XtraEditors.Controls
@@ -1690,7 +1664,6 @@ namespace DevExpress.XtraEditors.Controls
     public enum CheckStyles { Standard, Radio, UserDefined, Style1, Style2 }
     public enum BestFitMode { None, BestFit, BestFitResizePopup }
     public enum SearchMode { OnlyInPopup, AutoComplete, AutoFilter, AutoSearch }
-    public enum PopupCloseMode { Normal, Cancel, Immediate, ButtonClick, CloseUpKey }
 
     /// <summary>A button of a ButtonEdit.</summary>
     public class EditorButton
@@ -1816,10 +1789,6 @@ namespace DevExpress.XtraEditors.Controls
         public void Add(object value, bool isChecked) { base.Add(new CheckedListBoxItem(value, isChecked)); }
         public void AddRange(CheckedListBoxItem[] items) { base.AddRange(items); }
 
-        public void SetCheckStates(bool isChecked)
-        {
-            foreach (var i in this) i.CheckState = isChecked ? CheckState.Checked : CheckState.Unchecked;
-        }
     }
 
     public class RadioGroupItem
@@ -1836,11 +1805,6 @@ namespace DevExpress.XtraEditors.Controls
     public class RadioGroupItemCollection : NotifyingCollection<RadioGroupItem>
     {
         public void AddRange(RadioGroupItem[] items) { base.AddRange(items); }
-        public int GetItemIndexByValue(object value)
-        {
-            for (int i = 0; i < Count; i++) if (Equals(this[i].Value, value)) return i;
-            return -1;
-        }
     }
 
     /// <summary>A column shown in a lookup's list.</summary>
@@ -1927,13 +1891,15 @@ namespace DevExpress.XtraEditors.Controls
 
     public delegate void BaseContainerValidateEditorEventHandler(object sender, BaseContainerValidateEditorEventArgs e);
 
-    public class InvalidValueExceptionEventArgs : BaseContainerValidateEditorEventArgs
+    public enum ExceptionMode { Default, DisplayError, ThrowException, NoAction, Ignore }
+
+    public class QueryResultValueEventArgs : EventArgs
     {
-        public InvalidValueExceptionEventArgs(object value) : base(value) { }
-        public ExceptionMode ExceptionMode { get; set; }
+        public QueryResultValueEventArgs(object value) { Value = value; }
+        public object Value { get; set; }
     }
 
-    public enum ExceptionMode { Default, DisplayError, ThrowException, NoAction, Ignore }
+    public delegate void QueryResultValueEventHandler(object sender, QueryResultValueEventArgs e);
 
     public class OpenLinkEventArgs : EventArgs
     {
@@ -1946,7 +1912,6 @@ namespace DevExpress.XtraEditors.Controls
 
     public class ClosedEventArgs : EventArgs
     {
-        public PopupCloseMode CloseMode { get; set; }
     }
 
     public delegate void ClosedEventHandler(object sender, ClosedEventArgs e);
@@ -1961,11 +1926,6 @@ namespace DevExpress.XtraEditors.Mask
         public MaskType MaskType { get; set; }
         public string EditMask { get; set; }
         public bool UseMaskAsDisplayFormat { get; set; }
-        public bool IgnoreMaskBlank { get; set; } = true;
-        public bool SaveLiteral { get; set; } = true;
-        public bool ShowPlaceHolders { get; set; } = true;
-        public char PlaceHolder { get; set; } = '_';
-        public bool BeepOnError { get; set; }
         public System.Globalization.CultureInfo Culture { get; set; } = System.Globalization.CultureInfo.CurrentCulture;
         public DevExpress.Utils.DefaultBoolean AutoComplete { get; set; }
     }
@@ -1976,51 +1936,17 @@ namespace DevExpress.XtraEditors.DXErrorProvider
     public enum ValidationMode { Default, Auto, Manual }
     public enum ErrorType { None, Default, Information, Warning, Critical, User1, User2, User3, User4, User5, User6, User7, User8, User9 }
 
-    /// <summary>A check of an editor's value.</summary>
-    public abstract class ValidationRule
-    {
-        public string ErrorText { get; set; }
-        public ErrorType ErrorType { get; set; } = ErrorType.Default;
-        public abstract bool Validate(Control control, object value);
-    }
-
     /// <summary>
-    /// Validates the editors given a rule; a failing editor gets the rule's text as its ErrorText
-    /// and is shown by a WinForms ErrorProvider.
+    /// Validates the editors it is given rules for. The program gives it no rules (its forms check
+    /// their fields themselves before they call Validate), so there is nothing that can fail.
     /// </summary>
     public class DXValidationProvider : Component
     {
-        private readonly Dictionary<Control, ValidationRule> rules = new Dictionary<Control, ValidationRule>();
-        private readonly ErrorProvider errorProvider = new ErrorProvider();
-
         public ValidationMode ValidationMode { get; set; }
 
-        public void SetValidationRule(Control control, ValidationRule rule)
-        {
-            if (rule == null) rules.Remove(control);
-            else rules[control] = rule;
-        }
-
-        public ValidationRule GetValidationRule(Control control)
-        {
-            ValidationRule rule;
-            return rules.TryGetValue(control, out rule) ? rule : null;
-        }
-
-        /// <summary>Runs every rule; true when all pass.</summary>
         public bool Validate()
         {
-            bool ok = true;
-            foreach (var pair in rules)
-            {
-                var edit = pair.Key as BaseEdit;
-                object value = edit != null ? edit.EditValue : pair.Key.Text;
-                bool valid = pair.Value.Validate(pair.Key, value);
-                if (edit != null) edit.ErrorText = valid ? null : pair.Value.ErrorText;
-                errorProvider.SetError(pair.Key, valid ? string.Empty : pair.Value.ErrorText ?? string.Empty);
-                ok &= valid;
-            }
-            return ok;
+            return true;
         }
     }
 }

@@ -24,6 +24,7 @@ using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
+using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 
 namespace DevExpress.XtraGrid
 {
@@ -58,7 +59,6 @@ namespace DevExpress.XtraGrid
         public RepositoryItemCollection RepositoryItems { get; private set; }
         public GridLevelNode LevelTree { get; private set; }
         public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
-        public bool UseEmbeddedNavigator { get; set; }
         public object MenuManager { get; set; }
 
         /// <summary>A record navigator over the grid's rows.</summary>
@@ -83,8 +83,6 @@ namespace DevExpress.XtraGrid
             if (ProcessGridKey != null) ProcessGridKey(this, e);
             if (!e.Handled) base.OnKeyDown(e);
         }
-        public DefaultBoolean ShowOnlyPredefinedDetails { get; set; }
-        public PersistentRepository ExternalRepository { get; set; }
 
         /// <summary>The view that shows the rows.</summary>
         public BaseView MainView
@@ -122,14 +120,18 @@ namespace DevExpress.XtraGrid
         public new string DataMember
         {
             get { return base.DataMember; }
-            set { base.DataMember = value; }
+            set
+            {
+                base.DataMember = value;
+                if (dataSource is DataSet) BindData();
+            }
         }
 
         private void BindData()
         {
             if (updateDepth > 0) return;
             var view = MainView as ColumnView;
-            if (view != null && view.Columns.Count == 0 && dataSource != null)
+            if (view != null && (view.Columns.Count == 0 || view.ColumnsFromSource) && dataSource != null)
                 view.PopulateColumns(dataSource);
             RebuildColumns();
             if (view != null) view.ForgetFocus();
@@ -179,7 +181,6 @@ namespace DevExpress.XtraGrid
         public void ExportToXlsx(string filePath) { ExportToXls(filePath); }
         public void ExportToXls(string filePath, object options) { ExportToXls(filePath); }
         public void ExportToXlsx(string filePath, object options) { ExportToXls(filePath); }
-        public void ExportToCsv(string filePath) { ExportText(filePath, ";"); }
         public void ExportToText(string filePath) { ExportText(filePath, "\t"); }
 
         private void ExportText(string filePath, string separator)
@@ -208,7 +209,6 @@ namespace DevExpress.XtraGrid
                 dlg.ShowDialog();
         }
 
-        public void ShowRibbonPrintPreview() { ShowPrintPreview(); }
 
         private System.Drawing.Printing.PrintDocument CreatePrintDocument()
         {
@@ -244,8 +244,6 @@ namespace DevExpress.XtraGrid
     public class GridLevelNode
     {
         public List<GridLevelNode> Nodes { get; } = new List<GridLevelNode>();
-        public string RelationName { get; set; }
-        public BaseView LevelTemplate { get; set; }
     }
 
     /// <summary>A summary shown under a group of rows.</summary>
@@ -335,18 +333,13 @@ namespace DevExpress.XtraGrid.Columns
         public bool FixedWidth { get; set; }
         public bool ShowCaption { get; set; } = true;
         public bool ShowInCustomizationForm { get; set; } = true;
-        public bool AllowShowHide { get; set; } = true;
-        public DefaultBoolean AllowMerge { get; set; }
         public bool TabStop { get; set; } = true;
         public DefaultBoolean AllowIncrementalSearch { get; set; }
-        public DefaultBoolean Printable { get; set; }
     }
 
     public class OptionsColumnFilter
     {
         public bool AllowFilter { get; set; } = true;
-        public bool AllowAutoFilter { get; set; } = true;
-        public bool ImmediateUpdateAutoFilter { get; set; } = true;
     }
 
     /// <summary>A column of a view: the field it shows and how.</summary>
@@ -366,14 +359,11 @@ namespace DevExpress.XtraGrid.Columns
         public string Name { get; set; }
         public string FieldName { get; set; } = string.Empty;
         public string Caption { get { return caption ?? FieldName; } set { caption = value; } }
-        public string CustomizationCaption { get; set; }
         public int Width { get; set; } = 75;
         public int MinWidth { get; set; }
-        public int MaxWidth { get; set; }
         public object Tag { get; set; }
         public string ToolTip { get; set; }
         public RepositoryItem ColumnEdit { get; set; }
-        public RepositoryItem RealColumnEdit { get { return ColumnEdit ?? new RepositoryItemTextEdit(); } }
         public OptionsColumn OptionsColumn { get; } = new OptionsColumn();
         public OptionsColumnFilter OptionsFilter { get; } = new OptionsColumnFilter();
         public FormatInfo DisplayFormat { get; } = new FormatInfo();
@@ -382,17 +372,13 @@ namespace DevExpress.XtraGrid.Columns
         public ColumnSortOrder SortOrder { get; set; }
         public int SortIndex { get; set; } = -1;
         public int GroupIndex { get; set; } = -1;
-        public ColumnGroupInterval GroupInterval { get; set; }
         public UnboundColumnType UnboundType { get; set; }
-        public string UnboundExpression { get; set; }
         public FixedStyle Fixed { get; set; }
         public ShowButtonModeEnum ShowButtonMode { get; set; }
         public GridColumnSummaryItemCollection Summary { get; private set; }
-        public GridColumnSummaryItem SummaryItem { get { if (Summary.Count == 0) Summary.Add(new GridColumnSummaryItem()); return (GridColumnSummaryItem)Summary[0]; } }
         public ColumnView View { get; internal set; }
         public bool ReadOnly { get { return OptionsColumn.ReadOnly; } set { OptionsColumn.ReadOnly = value; } }
         public int AbsoluteIndex { get { return View == null ? -1 : View.Columns.IndexOf(this); } }
-        public int ColumnHandle { get { return AbsoluteIndex; } }
 
         public bool Visible
         {
@@ -436,20 +422,10 @@ namespace DevExpress.XtraGrid.Columns
         internal DataGridViewColumn CreateGridViewColumn(ColumnView view)
         {
             DataGridViewColumn col;
-            var lookup = ColumnEdit as RepositoryItemLookUpEditBase;
             var check = ColumnEdit as RepositoryItemCheckEdit;
             var button = ColumnEdit as RepositoryItemButtonEdit;
-            if (lookup != null && lookup.DataSource != null && !string.IsNullOrEmpty(lookup.ValueMember))
-                col = new DataGridViewComboBoxColumn
-                {
-                    DataSource = lookup.Rows(),
-                    ValueMember = lookup.ValueMember,
-                    DisplayMember = lookup.DisplayMember.Length > 0 ? lookup.DisplayMember : lookup.ValueMember,
-                    DisplayStyle = DataGridViewComboBoxDisplayStyle.Nothing,
-                    FlatStyle = FlatStyle.Flat
-                };
-            else if (check != null)
-                col = new DataGridViewCheckBoxColumn { TrueValue = check.ValueChecked, FalseValue = check.ValueUnchecked };
+            if (check != null)
+                col = new DataGridViewCheckBoxColumn();
             else if (button != null && button.TextEditStyle == TextEditStyles.HideTextEditor && !(button is RepositoryItemPopupBase))
                 col = new DataGridViewButtonColumn();
             else
@@ -584,12 +560,16 @@ namespace DevExpress.XtraGrid.Views.Base
         public virtual void EndInit() { IsLoading = false; if (GridControl != null) GridControl.RebuildColumns(); }
         public void BeginUpdate() { BeginInit(); }
         public void EndUpdate() { EndInit(); }
-        public void BeginDataUpdate() { }
-        public void EndDataUpdate() { if (GridControl != null) GridControl.RefreshDataSource(); }
+        /// <summary>Holds the rows while the data source changes; EndDataUpdate binds them again.</summary>
+        public void BeginDataUpdate() { if (GridControl != null) GridControl.BeginUpdate(); }
+        public void EndDataUpdate() { if (GridControl != null) GridControl.EndUpdate(); }
         public void LayoutChanged() { if (GridControl != null) GridControl.RebuildColumns(); }
         public void Invalidate() { if (GridControl != null) GridControl.Invalidate(); }
         public void Focus() { if (GridControl != null) GridControl.Focus(); }
+        /// <summary>A view without rows of its own has no row edit to end.</summary>
         public virtual bool UpdateCurrentRow() { return true; }
+
+        /// <summary>A view without cells of its own has no cell editor to close.</summary>
         public virtual void CloseEditor() { }
 
         public void ExportToXls(string filePath) { if (GridControl != null) GridControl.ExportToXls(filePath); }
@@ -607,15 +587,6 @@ namespace DevExpress.XtraGrid.Views.Base
         public EditorShowMode EditorShowMode { get; set; }
         public bool AllowIncrementalSearch { get; set; }
         public bool AutoPopulateColumns { get; set; } = true;
-        public bool AutoSelectAllInEditor { get; set; } = true;
-        public bool FocusLeaveOnTab { get; set; }
-        public bool ImmediateUpdateRowPosition { get; set; } = true;
-        public DefaultBoolean AllowAddRows { get; set; }
-        public DefaultBoolean AllowDeleteRows { get; set; }
-        public bool AllowFixedGroups { get; set; }
-        public bool AutoExpandAllGroups { get; set; }
-        public bool AllowPartialRedrawOnScrolling { get; set; }
-        public bool CopyToClipboardWithColumnHeaders { get; set; }
     }
 
     public class ColumnViewOptionsSelection
@@ -624,9 +595,7 @@ namespace DevExpress.XtraGrid.Views.Base
         public GridMultiSelectMode MultiSelectMode { get; set; }
         public bool EnableAppearanceFocusedCell { get; set; } = true;
         public bool EnableAppearanceFocusedRow { get; set; } = true;
-        public bool EnableAppearanceHideSelection { get; set; } = true;
         public bool InvertSelection { get; set; }
-        public bool UseIndicatorForSelection { get; set; }
     }
 
     public class ColumnViewOptionsView
@@ -639,30 +608,20 @@ namespace DevExpress.XtraGrid.Views.Base
         public bool EnableAppearanceEvenRow { get; set; }
         public bool EnableAppearanceOddRow { get; set; }
         public bool ShowColumnHeaders { get; set; } = true;
-        public bool ShowGroupedColumns { get; set; }
-        public bool ShowHorizontalLines { get; set; } = true;
-        public bool ShowVerticalLines { get; set; } = true;
         public DefaultBoolean ShowHorzLines { get; set; }
         public DefaultBoolean ShowVertLines { get; set; }
         public bool ShowDetailButtons { get; set; } = true;
-        public bool ShowFilterPanel { get; set; }
         public DevExpress.XtraGrid.Views.Base.ShowFilterPanelMode ShowFilterPanelMode { get; set; }
         public bool RowAutoHeight { get; set; }
         public bool ShowPreview { get; set; }
-        public bool ShowViewCaption { get; set; }
         public bool ShowButtonMode { get; set; }
         public GroupFooterShowMode GroupFooterShowMode { get; set; }
         public NewItemRowPosition NewItemRowPosition { get; set; }
         public bool ShowCardCaption { get; set; } = true;
         public bool ShowLines { get; set; } = true;
-        public bool ShowQuickCustomizeButtons { get; set; }
         public bool ShowHeaderPanel { get; set; }
-        public bool ShowCardExpandButton { get; set; }
         public bool ShowEmptyFields { get; set; } = true;
-        public bool ShowFieldCaptions { get; set; } = true;
-        public bool ShowBands { get; set; } = true;
         public LayoutViewMode ViewMode { get; set; }
-        public int CardColumnCount { get; set; }
     }
 
     public enum ShowFilterPanelMode { Default, ShowAlways, Never }
@@ -670,14 +629,9 @@ namespace DevExpress.XtraGrid.Views.Base
 
     public class ColumnViewOptionsMenu
     {
-        public bool EnableColumnMenu { get; set; } = true;
-        public bool EnableFooterMenu { get; set; } = true;
-        public bool EnableGroupPanelMenu { get; set; } = true;
         public bool ShowGroupSummaryEditorItem { get; set; }
         public bool ShowConditionalFormattingItem { get; set; }
         public bool ShowGroupSortSummaryItems { get; set; } = true;
-        public bool ShowAutoFilterRowItem { get; set; } = true;
-        public bool ShowDateTimeGroupIntervalItems { get; set; } = true;
     }
 
     public class ColumnViewOptionsCustomization
@@ -687,54 +641,17 @@ namespace DevExpress.XtraGrid.Views.Base
         public bool AllowGroup { get; set; } = true;
         public bool AllowColumnMoving { get; set; } = true;
         public bool AllowColumnResizing { get; set; } = true;
-        public bool AllowQuickHideColumns { get; set; } = true;
-        public bool AllowRowSizing { get; set; }
-        public bool AllowBandMoving { get; set; } = true;
-        public bool AllowBandResizing { get; set; } = true;
-        public bool AllowChangeColumnParent { get; set; }
-        public bool AllowRuntimeCustomization { get; set; }
-        public bool ShowBandsInCustomizationForm { get; set; } = true;
     }
 
     public class ColumnViewOptionsPrint
     {
         public bool AutoWidth { get; set; } = true;
-        public bool PrintHeader { get; set; } = true;
-        public bool PrintFooter { get; set; } = true;
-        public bool PrintGroupFooter { get; set; } = true;
         public bool EnableAppearanceEvenRow { get; set; }
-        public bool UsePrintStyles { get; set; }
-        public bool ExpandAllDetails { get; set; }
-        public bool PrintDetails { get; set; }
-        public bool PrintHorzLines { get; set; } = true;
-        public bool PrintVertLines { get; set; } = true;
         public bool PrintFilterInfo { get; set; }
-    }
-
-    public class ColumnViewOptionsDetail
-    {
-        public bool EnableMasterViewMode { get; set; } = true;
-        public bool ShowDetailTabs { get; set; } = true;
-        public bool AllowZoomDetail { get; set; } = true;
-        public bool SmartDetailExpand { get; set; } = true;
     }
 
     public class ColumnViewOptionsFilter
     {
-        public bool AllowFilterEditor { get; set; } = true;
-        public bool AllowColumnMRUFilterList { get; set; } = true;
-        public bool AllowMRUFilterList { get; set; } = true;
-    }
-
-    public class ColumnViewOptionsFind
-    {
-        public bool AlwaysVisible { get; set; }
-        public bool AllowFindPanel { get; set; } = true;
-    }
-
-    public class ColumnViewOptionsLayout
-    {
-        public bool StoreAllOptions { get; set; }
     }
 
     /// <summary>Appearances of the parts of a grid view; colours of Row, EvenRow and FocusedRow are used.</summary>
@@ -748,19 +665,13 @@ namespace DevExpress.XtraGrid.Views.Base
         public AppearanceObject SelectedRow { get; } = new AppearanceObject();
         public AppearanceObject HideSelectionRow { get; } = new AppearanceObject();
         public AppearanceObject HeaderPanel { get; } = new AppearanceObject();
-        public AppearanceObject FooterPanel { get; } = new AppearanceObject();
-        public AppearanceObject GroupFooter { get; } = new AppearanceObject();
-        public AppearanceObject GroupRow { get; } = new AppearanceObject();
         public AppearanceObject GroupPanel { get; } = new AppearanceObject();
         public AppearanceObject RowHeaderPanel { get; } = new AppearanceObject();
         public AppearanceObject Empty { get; } = new AppearanceObject();
         public AppearanceObject ViewCaption { get; } = new AppearanceObject();
         public AppearanceObject Preview { get; } = new AppearanceObject();
         public AppearanceObject FieldCaption { get; } = new AppearanceObject();
-        public AppearanceObject FieldValue { get; } = new AppearanceObject();
         public AppearanceObject Card { get; } = new AppearanceObject();
-        public AppearanceObject CardCaption { get; } = new AppearanceObject();
-        public AppearanceObject BandPanel { get; } = new AppearanceObject();
     }
 
     /// <summary>
@@ -788,26 +699,17 @@ namespace DevExpress.XtraGrid.Views.Base
         public ColumnViewOptionsMenu OptionsMenu { get; } = new ColumnViewOptionsMenu();
         public ColumnViewOptionsCustomization OptionsCustomization { get; } = new ColumnViewOptionsCustomization();
         public ColumnViewOptionsPrint OptionsPrint { get; } = new ColumnViewOptionsPrint();
-        public ColumnViewOptionsDetail OptionsDetail { get; } = new ColumnViewOptionsDetail();
         public ColumnViewOptionsFilter OptionsFilter { get; } = new ColumnViewOptionsFilter();
-        public ColumnViewOptionsFind OptionsFind { get; } = new ColumnViewOptionsFind();
-        public ColumnViewOptionsLayout OptionsLayout { get; } = new ColumnViewOptionsLayout();
         public GridViewAppearances Appearance { get; } = new GridViewAppearances();
-        public GridViewAppearances AppearancePrint { get; } = new GridViewAppearances();
-        public string ActiveFilterString { get; set; }
-        public bool ActiveFilterEnabled { get; set; } = true;
         public int RowHeight { get; set; } = -1;
         public int GroupCount { get { return Columns.Count(c => c.GroupIndex >= 0); } }
 
         public event FocusedRowChangedEventHandler FocusedRowChanged;
-        public event FocusedColumnChangedEventHandler FocusedColumnChanged;
         public event CellValueChangedEventHandler CellValueChanged;
         public event CellValueChangedEventHandler CellValueChanging;
         public event EventHandler DoubleClick;
         public event EventHandler Click;
         public event KeyEventHandler KeyDown;
-        public event KeyEventHandler KeyUp;
-        public event KeyPressEventHandler KeyPress;
         public event MouseEventHandler MouseDown;
         public event MouseEventHandler MouseUp;
         public event MouseEventHandler MouseMove;
@@ -815,16 +717,10 @@ namespace DevExpress.XtraGrid.Views.Base
         public event ValidateRowEventHandler ValidateRow;
         public event InvalidRowExceptionEventHandler InvalidRowException;
         public event CustomColumnDataEventHandler CustomUnboundColumnData;
-        public event CustomColumnDisplayTextEventHandler CustomColumnDisplayText;
         public event EventHandler ShownEditor;
         public event CancelEventHandler ShowingEditor;
-        public event EventHandler HiddenEditor;
         public event BaseContainerValidateEditorEventHandler ValidatingEditor;
         public event RowObjectEventHandler RowUpdated;
-        public event InitNewRowEventHandler InitNewRow;
-        public event EventHandler DataSourceChanged;
-        public event EventHandler ColumnFilterChanged;
-        public event EventHandler Layout;
 
         /// <summary>The handle of the focused row; InvalidRowHandle if there is none.</summary>
         public int FocusedRowHandle
@@ -866,13 +762,9 @@ namespace DevExpress.XtraGrid.Views.Base
             }
         }
 
-        public object FocusedValue { get { return GetRowCellValue(FocusedRowHandle, FocusedColumn); } }
-
         public int RowCount { get { return GridControl == null ? 0 : GridControl.Rows.Count; } }
         public int DataRowCount { get { return RowCount; } }
         public int SelectedRowsCount { get { return GetSelectedRows().Length; } }
-        public bool IsEditing { get { return GridControl != null && GridControl.IsCurrentCellInEditMode; } }
-        public bool IsFocusedView { get { return GridControl != null && GridControl.Focused; } }
 
         /// <summary>The editor of the cell being edited, if any (the DataGridView's editing control).</summary>
         public Control ActiveEditor { get { return GridControl == null ? null : GridControl.EditingControl; } }
@@ -890,11 +782,7 @@ namespace DevExpress.XtraGrid.Views.Base
             base.Attach(grid);
             if (hookedTo == grid) return;
             hookedTo = grid;
-            grid.CurrentCellChanged += (s, e) =>
-            {
-                if (grid.CurrentCell != null) ChangeFocus(grid.CurrentCell.RowIndex);
-                if (FocusedColumnChanged != null) FocusedColumnChanged(this, new FocusedColumnChangedEventArgs(null, FocusedColumn));
-            };
+            grid.CurrentCellChanged += (s, e) => { if (grid.CurrentCell != null) ChangeFocus(grid.CurrentCell.RowIndex); };
             grid.SelectionChanged += (s, e) => { if (SelectionChanged != null) SelectionChanged(this, new SelectionChangedEventArgs()); };
             grid.CellValueChanged += (s, e) =>
             {
@@ -924,6 +812,7 @@ namespace DevExpress.XtraGrid.Views.Base
                 }
             };
             grid.CellFormatting += (s, e) => FormatCell(e);
+            grid.CellParsing += (s, e) => ParseCell(e);
             grid.RowPrePaint += (s, e) => StyleRow(e);
             grid.RowValidating += (s, e) =>
             {
@@ -943,28 +832,31 @@ namespace DevExpress.XtraGrid.Views.Base
                 e.Cancel = c.Cancel;
             };
             grid.EditingControlShowing += (s, e) => { if (ShownEditor != null) ShownEditor(this, EventArgs.Empty); };
-            grid.CellEndEdit += (s, e) => { if (HiddenEditor != null) HiddenEditor(this, EventArgs.Empty); };
             grid.CellValidating += (s, e) =>
             {
                 if (ValidatingEditor == null || !grid.IsCurrentCellDirty) return;
                 var args = new BaseContainerValidateEditorEventArgs(e.FormattedValue);
                 ValidatingEditor(this, args);
+                grid.Rows[e.RowIndex].ErrorText = args.Valid ? string.Empty : args.ErrorText ?? string.Empty;
                 if (!args.Valid)
                 {
+                    // The value the handler gives back is shown again, and the edit stays open.
+                    if (grid.EditingControl != null) grid.EditingControl.Text = Convert.ToString(args.Value);
                     e.Cancel = true;
-                    grid.Rows[e.RowIndex].ErrorText = args.ErrorText;
                 }
             };
             grid.DoubleClick += (s, e) => { if (DoubleClick != null) DoubleClick(this, e); };
             grid.Click += (s, e) => { if (Click != null) Click(this, e); };
-            grid.KeyDown += (s, e) => { if (KeyDown != null) KeyDown(this, e); };
-            grid.KeyUp += (s, e) => { if (KeyUp != null) KeyUp(this, e); };
-            grid.KeyPress += (s, e) => { if (KeyPress != null) KeyPress(this, e); };
+            grid.KeyDown += (s, e) =>
+            {
+                if (KeyDown == null) return;
+                try { KeyDown(this, e); }
+                catch (HideException) { e.Handled = true; }
+            };
             grid.MouseDown += (s, e) => { OnGridMouseDown(e); if (MouseDown != null) MouseDown(this, e); };
             grid.MouseUp += (s, e) => { if (MouseUp != null) MouseUp(this, e); };
             grid.MouseMove += (s, e) => { if (MouseMove != null) MouseMove(this, e); };
             grid.DataBindingComplete += (s, e) => FillUnboundColumns();
-            grid.Layout += (s, e) => { if (Layout != null) Layout(this, e); };
         }
 
         protected virtual void OnGridMouseDown(MouseEventArgs e) { }
@@ -984,7 +876,6 @@ namespace DevExpress.XtraGrid.Views.Base
             FillUnboundColumns();
             int row = GridControl.CurrentCell != null ? GridControl.CurrentCell.RowIndex : RowCount > 0 ? 0 : GridControl.InvalidRowHandle;
             ChangeFocus(row);
-            if (DataSourceChanged != null) DataSourceChanged(this, EventArgs.Empty);
         }
 
         /// <summary>Before the rows are bound again: the row focused next is announced even at the same handle.</summary>
@@ -995,6 +886,7 @@ namespace DevExpress.XtraGrid.Views.Base
 
         internal void ColumnsChanged()
         {
+            if (!populating) ColumnsFromSource = false;
             if (GridControl != null && !IsLoading) GridControl.RebuildColumns();
         }
 
@@ -1039,8 +931,15 @@ namespace DevExpress.XtraGrid.Views.Base
             }
         }
 
-        private static IList ListOf(object dataSource)
+        /// <summary>The list of rows a data source gives (a DataSet gives the table DataMember names).</summary>
+        private IList ListOf(object dataSource)
         {
+            var set = dataSource as DataSet;
+            if (set != null)
+            {
+                string member = GridControl == null ? null : GridControl.DataMember;
+                dataSource = !string.IsNullOrEmpty(member) && set.Tables.Contains(member) ? set.Tables[member] : set.Tables.Count > 0 ? set.Tables[0] : null;
+            }
             var dt = dataSource as DataTable;
             if (dt != null) return dt.DefaultView;
             var src = dataSource as IListSource;
@@ -1060,6 +959,9 @@ namespace DevExpress.XtraGrid.Views.Base
             if (GridControl != null) PopulateColumnsFrom(GridControl.DataSource);
         }
 
+        /// <summary>Whether the columns were made from the data source's fields (and are made again for another source).</summary>
+        internal bool ColumnsFromSource { get; private set; }
+
         private void PopulateColumnsFrom(object dataSource)
         {
             var list = ListOf(dataSource);
@@ -1076,9 +978,11 @@ namespace DevExpress.XtraGrid.Views.Base
             if (props == null) return;
             populating = true;
             BeginInit();
+            Columns.Clear();
             int i = 0;
             foreach (PropertyDescriptor p in props)
                 Columns.Add(new GridColumn { FieldName = p.Name, Caption = p.DisplayName, VisibleIndex = i++ });
+            ColumnsFromSource = true;
             IsLoadingEnd();
             populating = false;
         }
@@ -1120,23 +1024,49 @@ namespace DevExpress.XtraGrid.Views.Base
             var g = GridControl;
             if (e.RowIndex < 0 || e.ColumnIndex < 0) return;
             var col = g.Columns[e.ColumnIndex].Tag as GridColumn;
-            if (col == null || g.Columns[e.ColumnIndex] is DataGridViewCheckBoxColumn || g.Columns[e.ColumnIndex] is DataGridViewComboBoxColumn) return;
+            if (col == null) return;
             RepositoryItem edit = GetRowCellRepositoryItem(e.RowIndex, col);
+            if (g.Columns[e.ColumnIndex] is DataGridViewCheckBoxColumn)
+            {
+                var check = edit as RepositoryItemCheckEdit;
+                e.Value = check != null ? check.IsChecked(e.Value) : e.Value is bool && (bool)e.Value;
+                e.FormattingApplied = true;
+                return;
+            }
             string text = null;
             if (edit != null && !(edit is RepositoryItemTextEdit && edit.GetType() == typeof(RepositoryItemTextEdit) && string.IsNullOrEmpty(col.DisplayFormat.FormatString)))
                 text = edit.GetDisplayText(e.Value);
             if (!string.IsNullOrEmpty(col.DisplayFormat.FormatString))
                 text = col.DisplayFormat.GetDisplayText(e.Value);
-            if (CustomColumnDisplayText != null)
-            {
-                var args = new CustomColumnDisplayTextEventArgs(col, e.Value, text ?? Convert.ToString(e.Value), e.RowIndex);
-                CustomColumnDisplayText(this, args);
-                text = args.DisplayText;
-            }
             if (text != null)
             {
                 e.Value = text;
                 e.FormattingApplied = true;
+            }
+        }
+
+        /// <summary>What the user entered in a cell becomes the value its editor holds: a lookup's key, a check edit's value.</summary>
+        private void ParseCell(DataGridViewCellParsingEventArgs e)
+        {
+            var g = GridControl;
+            if (e.RowIndex < 0 || e.ColumnIndex < 0) return;
+            var col = g.Columns[e.ColumnIndex].Tag as GridColumn;
+            RepositoryItem edit = col == null ? null : GetRowCellRepositoryItem(e.RowIndex, col);
+            var check = edit as RepositoryItemCheckEdit;
+            var lookup = edit as RepositoryItemLookUpEditBase;
+            if (check != null && e.Value is bool)
+            {
+                e.Value = check.ValueOf((bool)e.Value ? CheckState.Checked : CheckState.Unchecked, this);
+                e.ParsingApplied = true;
+            }
+            else if (lookup != null && e.Value is string)
+            {
+                object key = lookup.GetKeyValueByDisplayText((string)e.Value);
+                if (key != null)
+                {
+                    e.Value = key;
+                    e.ParsingApplied = true;
+                }
             }
         }
 
@@ -1191,12 +1121,7 @@ namespace DevExpress.XtraGrid.Views.Base
             return GridControl.InvalidRowHandle;
         }
 
-        public int GetVisibleIndex(int rowHandle) { return rowHandle; }
         public int GetVisibleRowHandle(int visibleIndex) { return visibleIndex; }
-        public bool IsDataRow(int rowHandle) { return rowHandle >= 0 && rowHandle < RowCount; }
-        public bool IsValidRowHandle(int rowHandle) { return IsDataRow(rowHandle); }
-        public bool IsNewItemRow(int rowHandle) { return rowHandle == GridControl.NewItemRowHandle || (GridControl != null && rowHandle >= 0 && rowHandle < RowCount && GridControl.Rows[rowHandle].IsNewRow); }
-        public bool IsGroupRow(int rowHandle) { return false; }
 
         /// <summary>The value of a field in a row (bound or unbound column).</summary>
         public object GetRowCellValue(int rowHandle, GridColumn column)
@@ -1267,7 +1192,6 @@ namespace DevExpress.XtraGrid.Views.Base
 
         public void SetFocusedRowCellValue(GridColumn column, object value) { SetRowCellValue(FocusedRowHandle, column, value); }
         public void SetFocusedRowCellValue(string fieldName, object value) { SetRowCellValue(FocusedRowHandle, fieldName, value); }
-        public void SetFocusedValue(object value) { SetRowCellValue(FocusedRowHandle, FocusedColumn, value); }
 
         public int[] GetSelectedRows()
         {
@@ -1281,11 +1205,6 @@ namespace DevExpress.XtraGrid.Views.Base
 
         public bool IsRowSelected(int rowHandle) { return GetSelectedRows().Contains(rowHandle); }
 
-        public void SelectRow(int rowHandle)
-        {
-            if (GridControl != null && rowHandle >= 0 && rowHandle < RowCount) GridControl.Rows[rowHandle].Selected = true;
-        }
-
         public void UnselectRow(int rowHandle)
         {
             if (GridControl != null && rowHandle >= 0 && rowHandle < RowCount) GridControl.Rows[rowHandle].Selected = false;
@@ -1293,10 +1212,6 @@ namespace DevExpress.XtraGrid.Views.Base
 
         public void SelectAll() { if (GridControl != null) GridControl.SelectAll(); }
         public void ClearSelection() { if (GridControl != null) GridControl.ClearSelection(); }
-        public void SelectRange(int startRowHandle, int endRowHandle)
-        {
-            for (int i = Math.Min(startRowHandle, endRowHandle); i <= Math.Max(startRowHandle, endRowHandle); i++) SelectRow(i);
-        }
 
         /// <summary>Removes a row from the data source.</summary>
         public void DeleteRow(int rowHandle)
@@ -1314,18 +1229,6 @@ namespace DevExpress.XtraGrid.Views.Base
         public void DeleteSelectedRows()
         {
             foreach (int r in GetSelectedRows().OrderByDescending(i => i)) DeleteRow(r);
-        }
-
-        /// <summary>Adds a new row to the data source and focuses it.</summary>
-        public void AddNewRow()
-        {
-            var g = GridControl;
-            var list = g == null ? null : ListOf(g.DataSource) as IBindingList;
-            if (list == null || !list.AllowNew) return;
-            list.AddNew();
-            int handle = g.Rows.Count - 1;
-            if (InitNewRow != null) InitNewRow(this, new InitNewRowEventArgs(handle));
-            FocusedRowHandle = handle;
         }
 
         /// <summary>Ends the edit of the focused row and writes it to the data source; false if the row is refused.</summary>
@@ -1347,15 +1250,10 @@ namespace DevExpress.XtraGrid.Views.Base
         }
 
         public override void CloseEditor() { if (GridControl != null && GridControl.IsCurrentCellInEditMode) GridControl.EndEdit(); }
-        public void HideEditor() { if (GridControl != null) GridControl.CancelEdit(); }
-        public void ShowEditor() { if (GridControl != null) GridControl.BeginEdit(true); }
-        public void CancelUpdateCurrentRow() { if (GridControl != null) GridControl.CancelEdit(); }
         public void RefreshData() { if (GridControl != null) GridControl.RefreshDataSource(); }
-        public void RefreshRow(int rowHandle) { if (GridControl != null && rowHandle >= 0 && rowHandle < RowCount) GridControl.InvalidateRow(rowHandle); }
         public void MoveFirst() { FocusedRowHandle = 0; }
         public void MoveLast() { FocusedRowHandle = RowCount - 1; }
         public void MoveNext() { FocusedRowHandle = FocusedRowHandle + 1; }
-        public void MovePrev() { FocusedRowHandle = FocusedRowHandle - 1; }
         public void ClearColumnErrors() { if (GridControl != null) foreach (DataGridViewRow r in GridControl.Rows) r.ErrorText = string.Empty; }
         public void SetColumnError(GridColumn column, string errorText)
         {
@@ -1366,14 +1264,7 @@ namespace DevExpress.XtraGrid.Views.Base
             foreach (var c in Columns) c.SortOrder = ColumnSortOrder.None;
             SortInfo.Clear();
         }
-        public void ClearColumnsFilter() { ActiveFilterString = null; }
         public void BestFitColumns() { if (GridControl != null) GridControl.AutoResizeColumns(); }
-        public void CopyToClipboard()
-        {
-            if (GridControl == null) return;
-            var content = GridControl.GetClipboardContent();
-            if (content != null) Clipboard.SetDataObject(content);
-        }
     }
 }
 
@@ -1392,20 +1283,6 @@ namespace DevExpress.XtraGrid.Views.Base
     }
 
     public delegate void FocusedRowChangedEventHandler(object sender, FocusedRowChangedEventArgs e);
-
-    public class FocusedColumnChangedEventArgs : EventArgs
-    {
-        public FocusedColumnChangedEventArgs(GridColumn prevFocusedColumn, GridColumn focusedColumn)
-        {
-            PrevFocusedColumn = prevFocusedColumn;
-            FocusedColumn = focusedColumn;
-        }
-
-        public GridColumn PrevFocusedColumn { get; private set; }
-        public GridColumn FocusedColumn { get; private set; }
-    }
-
-    public delegate void FocusedColumnChangedEventHandler(object sender, FocusedColumnChangedEventArgs e);
 
     public class RowEventArgs : EventArgs
     {
@@ -1454,20 +1331,12 @@ namespace DevExpress.XtraGrid.Views.Base
         }
 
         public string ErrorText { get; set; }
-        public string WindowCaption { get; set; }
         public object Row { get; private set; }
         public int RowHandle { get; private set; }
         public ExceptionMode ExceptionMode { get; set; }
     }
 
     public delegate void InvalidRowExceptionEventHandler(object sender, InvalidRowExceptionEventArgs e);
-
-    public class InitNewRowEventArgs : RowEventArgs
-    {
-        public InitNewRowEventArgs(int rowHandle) : base(rowHandle) { }
-    }
-
-    public delegate void InitNewRowEventHandler(object sender, InitNewRowEventArgs e);
 
     /// <summary>A value of an unbound column asked for (IsGetData) or given back (IsSetData).</summary>
     public class CustomColumnDataEventArgs : EventArgs
@@ -1491,27 +1360,8 @@ namespace DevExpress.XtraGrid.Views.Base
 
     public delegate void CustomColumnDataEventHandler(object sender, CustomColumnDataEventArgs e);
 
-    public class CustomColumnDisplayTextEventArgs : EventArgs
-    {
-        public CustomColumnDisplayTextEventArgs(GridColumn column, object value, string displayText, int listSourceRowIndex)
-        {
-            Column = column;
-            Value = value;
-            DisplayText = displayText;
-            ListSourceRowIndex = listSourceRowIndex;
-        }
-
-        public GridColumn Column { get; private set; }
-        public object Value { get; private set; }
-        public string DisplayText { get; set; }
-        public int ListSourceRowIndex { get; private set; }
-    }
-
-    public delegate void CustomColumnDisplayTextEventHandler(object sender, CustomColumnDisplayTextEventArgs e);
-
     public class SelectionChangedEventArgs : EventArgs
     {
-        public int ControllerRow { get; set; }
     }
 
     public delegate void SelectionChangedEventHandler(object sender, SelectionChangedEventArgs e);
@@ -1530,52 +1380,13 @@ namespace DevExpress.XtraGrid.Views.Grid
         public GridView() { }
         public GridView(GridControl grid) { grid.MainView = this; }
 
-        public int GroupRowHeight { get; set; }
         public GroupFooterShowMode GroupFooterShowMode { get { return OptionsView.GroupFooterShowMode; } set { OptionsView.GroupFooterShowMode = value; } }
-        public int IndicatorWidth { get; set; }
-        public int FooterPanelHeight { get; set; }
         public string GroupFormat { get; set; }
-        public string PreviewFieldName { get; set; }
-        public int LevelIndent { get; set; }
         public VertScrollVisibility VertScrollVisibility { get; set; }
-        public ScrollVisibility HorzScrollVisibility { get; set; }
-        public GridColumn GroupedColumns { get { return Columns.FirstOrDefault(c => c.GroupIndex >= 0); } }
 
         public event RowStyleEventHandler RowStyle;
-        public event RowCellStyleEventHandler RowCellStyle;
         public event CustomRowCellEditEventHandler CustomRowCellEdit;
-        public event CustomRowCellEditEventHandler CustomRowCellEditForEditing;
         public event PopupMenuShowingEventHandler PopupMenuShowing;
-        public event RowClickEventHandler RowClick;
-        public event RowCellClickEventHandler RowCellClick;
-        public event DevExpress.XtraGrid.Views.Grid.RowCellCustomDrawEventHandler CustomDrawCell;
-        public event DevExpress.XtraGrid.Views.Grid.RowIndicatorCustomDrawEventHandler CustomDrawRowIndicator;
-        public event EventHandler GroupRowExpanded;
-
-        private GridControl rowEventsOf;
-
-        internal override void Attach(GridControl grid)
-        {
-            base.Attach(grid);
-            if (rowEventsOf == grid) return;
-            rowEventsOf = grid;
-            grid.CellMouseClick += (s, e) =>
-            {
-                if (e.RowIndex < 0) return;
-                if (RowClick != null) RowClick(this, new RowClickEventArgs(new DXMouseEventArgs(e.Button, e.Clicks, e.X, e.Y, e.Delta), e.RowIndex));
-                if (RowCellClick != null && e.ColumnIndex >= 0)
-                    RowCellClick(this, new RowCellClickEventArgs(new DXMouseEventArgs(e.Button, e.Clicks, e.X, e.Y, e.Delta), e.RowIndex, grid.Columns[e.ColumnIndex].Tag as GridColumn));
-            };
-            grid.CellFormatting += (s, e) =>
-            {
-                if (RowCellStyle == null || e.RowIndex < 0 || e.ColumnIndex < 0) return;
-                var app = new AppearanceObject();
-                RowCellStyle(this, new RowCellStyleEventArgs(e.RowIndex, grid.Columns[e.ColumnIndex].Tag as GridColumn, app));
-                if (!app.BackColor.IsEmpty) e.CellStyle.BackColor = app.BackColor;
-                if (!app.ForeColor.IsEmpty) e.CellStyle.ForeColor = app.ForeColor;
-                if (app.Font != null) e.CellStyle.Font = app.Font;
-            };
-        }
 
         /// <summary>Right click: the row menu (PopupMenuShowing), as the grid offers it.</summary>
         protected override void OnGridMouseDown(MouseEventArgs e)
@@ -1640,63 +1451,33 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         public GridHitInfo CalcHitInfo(int x, int y) { return CalcHitInfo(new Point(x, y)); }
 
+        /// <summary>No column groups the rows any more.</summary>
+        public void ClearGrouping()
+        {
+            foreach (var c in Columns) c.GroupIndex = -1;
+        }
+
+        // The rows are shown flat, not grouped and without detail rows, so every row is already
+        // shown: expanding and collapsing groups or master rows changes nothing.
         public void ExpandAllGroups() { }
-        public void CollapseAllGroups() { }
         public void ExpandMasterRow(int rowHandle) { }
         public void CollapseMasterRow(int rowHandle) { }
-        public bool GetRowExpanded(int rowHandle) { return true; }
-        public void SetRowExpanded(int rowHandle, bool expanded) { }
         public void MakeRowVisible(int rowHandle) { MakeRowVisible(rowHandle, false); }
         public void MakeRowVisible(int rowHandle, bool invalidate)
         {
             if (GridControl != null && rowHandle >= 0 && rowHandle < RowCount) GridControl.FirstDisplayedScrollingRowIndex = rowHandle;
         }
-        public int TopRowIndex
-        {
-            get { return GridControl == null ? 0 : Math.Max(0, GridControl.FirstDisplayedScrollingRowIndex); }
-            set { MakeRowVisible(value); }
-        }
-        public void ShowCustomization() { }
-        public void HideCustomization() { }
-        public void SelectCell(int rowHandle, GridColumn column)
-        {
-            var col = GridControl == null ? null : GridControl.Columns.Cast<DataGridViewColumn>().FirstOrDefault(c => c.Tag == column);
-            if (col != null && rowHandle >= 0 && rowHandle < RowCount) GridControl.Rows[rowHandle].Cells[col.Index].Selected = true;
-        }
-        public GridCell[] GetSelectedCells()
-        {
-            if (GridControl == null) return new GridCell[0];
-            return GridControl.SelectedCells.Cast<DataGridViewCell>().Select(c => new GridCell(c.RowIndex, GridControl.Columns[c.ColumnIndex].Tag as GridColumn)).ToArray();
-        }
     }
 
-    public enum ScrollVisibility { Never, Always, Auto }
     public enum VertScrollVisibility { Never, Always, Auto }
-
-    public class GridCell
-    {
-        public GridCell(int rowHandle, GridColumn column) { RowHandle = rowHandle; Column = column; }
-        public int RowHandle { get; private set; }
-        public GridColumn Column { get; private set; }
-    }
 
     public class RowStyleEventArgs : RowEventArgs
     {
         public RowStyleEventArgs(int rowHandle, AppearanceObject appearance) : base(rowHandle) { Appearance = appearance; }
         public AppearanceObject Appearance { get; private set; }
-        public bool HighPriority { get; set; }
     }
 
     public delegate void RowStyleEventHandler(object sender, RowStyleEventArgs e);
-
-    public class RowCellStyleEventArgs : RowEventArgs
-    {
-        public RowCellStyleEventArgs(int rowHandle, GridColumn column, AppearanceObject appearance) : base(rowHandle) { Column = column; Appearance = appearance; }
-        public GridColumn Column { get; private set; }
-        public AppearanceObject Appearance { get; private set; }
-    }
-
-    public delegate void RowCellStyleEventHandler(object sender, RowCellStyleEventArgs e);
 
     public class CustomRowCellEditEventArgs : RowEventArgs
     {
@@ -1711,72 +1492,6 @@ namespace DevExpress.XtraGrid.Views.Grid
     }
 
     public delegate void CustomRowCellEditEventHandler(object sender, CustomRowCellEditEventArgs e);
-
-    public class DXMouseEventArgs : MouseEventArgs
-    {
-        public DXMouseEventArgs(MouseButtons button, int clicks, int x, int y, int delta) : base(button, clicks, x, y, delta) { }
-        public bool Handled { get; set; }
-    }
-
-    public class RowClickEventArgs : DXMouseEventArgs
-    {
-        public RowClickEventArgs(DXMouseEventArgs e, int rowHandle) : base(e.Button, e.Clicks, e.X, e.Y, e.Delta) { RowHandle = rowHandle; }
-        public int RowHandle { get; private set; }
-    }
-
-    public delegate void RowClickEventHandler(object sender, RowClickEventArgs e);
-
-    public class RowCellClickEventArgs : RowClickEventArgs
-    {
-        public RowCellClickEventArgs(DXMouseEventArgs e, int rowHandle, GridColumn column) : base(e, rowHandle) { Column = column; }
-        public GridColumn Column { get; private set; }
-        public object CellValue { get; set; }
-    }
-
-    public delegate void RowCellClickEventHandler(object sender, RowCellClickEventArgs e);
-
-    public class RowCellCustomDrawEventArgs : EventArgs
-    {
-        public int RowHandle { get; set; }
-        public GridColumn Column { get; set; }
-        public object CellValue { get; set; }
-        public string DisplayText { get; set; }
-        public AppearanceObject Appearance { get; } = new AppearanceObject();
-        public Graphics Graphics { get; set; }
-        public Rectangle Bounds { get; set; }
-        public bool Handled { get; set; }
-    }
-
-    public delegate void RowCellCustomDrawEventHandler(object sender, RowCellCustomDrawEventArgs e);
-
-    public class RowIndicatorCustomDrawEventArgs : EventArgs
-    {
-        public int RowHandle { get; set; }
-        public Graphics Graphics { get; set; }
-        public Rectangle Bounds { get; set; }
-        public bool Handled { get; set; }
-    }
-
-    public delegate void RowIndicatorCustomDrawEventHandler(object sender, RowIndicatorCustomDrawEventArgs e);
-
-    public enum GridHitTest { None, Column, ColumnEdge, ColumnButton, ColumnFilterButton, ColumnPanel, RowCell, RowIndicator, RowGroupButton, Row, RowPreview, RowDetail, EmptyRow, GroupPanel, GroupPanelColumn, Footer, FilterPanel }
-
-    /// <summary>What lies at a point of a grid view.</summary>
-    public class GridHitInfo
-    {
-        public GridHitTest HitTest { get; set; }
-        public int RowHandle { get; set; } = GridControl.InvalidRowHandle;
-        public GridColumn Column { get; set; }
-        public Point HitPoint { get; set; }
-        public bool InRow { get { return RowHandle >= 0 && (HitTest == GridHitTest.RowCell || HitTest == GridHitTest.RowIndicator || HitTest == GridHitTest.Row); } }
-        public bool InRowCell { get { return HitTest == GridHitTest.RowCell; } }
-        public bool InColumn { get { return HitTest == GridHitTest.Column; } }
-        public bool InColumnPanel { get { return HitTest == GridHitTest.Column || HitTest == GridHitTest.ColumnPanel; } }
-        public bool InGroupPanel { get { return HitTest == GridHitTest.GroupPanel; } }
-        public bool InGroupRow { get { return false; } }
-        public bool InDataRow { get { return InRow; } }
-        public bool IsValid { get { return HitTest != GridHitTest.None; } }
-    }
 
     public class PopupMenuShowingEventArgs : EventArgs
     {
@@ -1801,8 +1516,19 @@ namespace DevExpress.XtraGrid.Views.Grid
 
 namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
 {
-    public class GridHitInfo : DevExpress.XtraGrid.Views.Grid.GridHitInfo
+    public enum GridHitTest { None, Column, ColumnEdge, ColumnButton, ColumnFilterButton, ColumnPanel, RowCell, RowIndicator, RowGroupButton, Row, RowPreview, RowDetail, EmptyRow, GroupPanel, GroupPanelColumn, Footer, FilterPanel }
+
+    /// <summary>What lies at a point of a grid view.</summary>
+    public class GridHitInfo
     {
+        public GridHitTest HitTest { get; set; }
+        public int RowHandle { get; set; } = GridControl.InvalidRowHandle;
+        public GridColumn Column { get; set; }
+        public Point HitPoint { get; set; }
+        public bool InRow { get { return RowHandle >= 0 && (HitTest == GridHitTest.RowCell || HitTest == GridHitTest.RowIndicator || HitTest == GridHitTest.Row); } }
+        public bool InRowCell { get { return HitTest == GridHitTest.RowCell; } }
+        public bool InColumn { get { return HitTest == GridHitTest.Column; } }
+        public bool IsValid { get { return HitTest != GridHitTest.None; } }
     }
 }
 
@@ -1840,21 +1566,16 @@ namespace DevExpress.XtraGrid.Views.BandedGrid
         public bool AllowSize { get; set; } = true;
         public bool FixedWidth { get; set; }
         public bool ShowCaption { get; set; } = true;
-        public bool AllowPress { get; set; } = true;
     }
 
     public class GridBandCollection : List<GridBand>
     {
         public void AddRange(GridBand[] bands) { base.AddRange(bands); }
-        public GridBand AddBand(string caption) { var b = new GridBand { Caption = caption }; Add(b); return b; }
     }
 
     public class BandedGridColumn : GridColumn
     {
-        public GridBand OwnerBand { get; set; }
         public int RowIndex { get; set; }
-        public int ColVIndex { get; set; }
-        public bool AutoFillDown { get; set; }
     }
 
     public class BandedGridColumnCollection : List<BandedGridColumn>
@@ -1869,12 +1590,8 @@ namespace DevExpress.XtraGrid.Views.BandedGrid
         public BandedGridView() { }
         public BandedGridView(GridControl grid) : base(grid) { }
         public GridBandCollection Bands { get; } = new GridBandCollection();
-        public int BandPanelRowHeight { get; set; }
     }
 
-    public class AdvBandedGridView : BandedGridView
-    {
-    }
 }
 
 namespace DevExpress.XtraGrid.Views.Layout
@@ -1884,18 +1601,6 @@ namespace DevExpress.XtraGrid.Views.Layout
     {
         public LayoutView() { }
         public LayoutView(GridControl grid) { grid.MainView = this; }
-        public LayoutViewCard TemplateCard { get; set; }
-        public Size CardMinSize { get; set; }
-        public DevExpress.XtraGrid.Views.Layout.LayoutViewOptionsView OptionsLayoutView { get; } = new LayoutViewOptionsView();
-        public object HiddenItems { get; set; }
-        public void ShowCustomization() { }
-    }
-
-    public class LayoutViewOptionsView
-    {
-        public bool ShowCardCaption { get; set; } = true;
-        public bool ShowHeaderPanel { get; set; } = true;
-        public DevExpress.XtraGrid.Views.Base.LayoutViewMode ViewMode { get; set; }
     }
 
     /// <summary>The place of a column on a card.</summary>
@@ -1907,7 +1612,6 @@ namespace DevExpress.XtraGrid.Views.Layout
         public bool TextVisible { get; set; } = true;
         public Point Location { get; set; }
         public Size Size { get; set; }
-        public Size TextSize { get; set; }
     }
 
     /// <summary>The card template: the fields it holds.</summary>
@@ -1915,7 +1619,6 @@ namespace DevExpress.XtraGrid.Views.Layout
     {
         public string Name { get; set; }
         public string Text { get; set; }
-        public string CustomizationFormText { get; set; }
         public GroupBordersVisibility GroupBordersVisible { get; set; }
         public List<LayoutViewField> Items { get; } = new List<LayoutViewField>();
     }
@@ -1925,7 +1628,8 @@ namespace DevExpress.XtraGrid.Views.Layout
 
 namespace DevExpress.XtraGrid.Views.Layout.ViewInfo
 {
-    public class LayoutViewHitInfo : DevExpress.XtraGrid.Views.Grid.GridHitInfo
+    // The program imports this namespace but calls none of its types; the marker makes the namespace exist.
+    internal static class NamespaceMarker
     {
     }
 }
@@ -1937,19 +1641,8 @@ namespace DevExpress.XtraGrid.Views.Card
     {
         public CardView() { }
         public CardView(GridControl grid) { grid.MainView = this; }
-        public int CardWidth { get; set; }
-        public string CardCaptionFormat { get; set; }
-        public int MaximumCardColumns { get; set; }
-        public int MaximumCardRows { get; set; }
-        public Card.CardViewOptionsView OptionsCardView { get; } = new CardViewOptionsView();
     }
 
-    public class CardViewOptionsView
-    {
-        public bool ShowCardCaption { get; set; } = true;
-        public bool ShowQuickCustomizeButton { get; set; } = true;
-        public bool ShowEmptyFields { get; set; } = true;
-    }
 }
 
 namespace DevExpress.XtraGrid.Painters

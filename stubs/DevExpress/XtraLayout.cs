@@ -10,7 +10,6 @@ namespace DevExpress.XtraLayout
     public class OptionsViewLayoutControl
     {
         public bool ShareLookAndFeelWithChildren { get; set; } = true;
-        public bool DrawItemBorders { get; set; }
     }
 
     /// <summary>A group of layout items; the root group of a LayoutControl.</summary>
@@ -23,7 +22,6 @@ namespace DevExpress.XtraLayout
         public DevExpress.XtraLayout.Utils.Padding Spacing { get; set; }
         public DevExpress.XtraLayout.Utils.Padding Padding { get; set; }
         public AppearanceObject AppearanceGroup { get; } = new AppearanceObject();
-        public AppearanceObject AppearanceItemCaption { get; } = new AppearanceObject();
     }
 
     public class LayoutControl : Panel
@@ -64,7 +62,6 @@ namespace DevExpress.XtraLayout.Utils
         public int All { get { return Left == Right && Right == Top && Top == Bottom ? Left : -1; } }
     }
 
-    public enum LayoutVisibility { Always, Never, OnlyInCustomization, OnlyInRuntime }
 }
 
 namespace DevExpress.XtraLayout.Customization.Controls

@@ -105,8 +105,6 @@ namespace DevExpress.XtraNavBar
     {
         public int ExpandedWidth { get; set; }
         public bool ShowExpandButton { get; set; } = true;
-        public bool ShowOverflowPanel { get; set; } = true;
-        public bool ShowGroupImageInHeader { get; set; }
         public NavPaneState NavPaneState { get; set; }
     }
 
@@ -156,10 +154,19 @@ namespace DevExpress.XtraNavBar
             }
         }
 
+        private int maxVisibleGroups = -1;
+
+        /// <summary>How many group buttons the pane shows (-1: all).</summary>
+        public int NavigationPaneMaxVisibleGroups
+        {
+            get { return maxVisibleGroups; }
+            set { maxVisibleGroups = value; RefreshButtons(); }
+        }
+
         internal void RefreshButtons()
         {
             buttons.Controls.Clear();
-            foreach (var g in Groups.Where(g => g.Visible))
+            foreach (var g in Groups.Where(g => g.Visible).Take(maxVisibleGroups < 0 ? int.MaxValue : maxVisibleGroups))
             {
                 var group = g;
                 var b = new Button { Text = g.Caption, Width = Math.Max(60, Width - 6), Image = g.SmallImage, ImageAlign = ContentAlignment.MiddleLeft, FlatStyle = g == activeGroup ? FlatStyle.Flat : FlatStyle.Standard };

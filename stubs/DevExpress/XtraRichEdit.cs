@@ -33,7 +33,6 @@ namespace DevExpress.XtraRichEdit
             LoadFile(stream, format == DocumentFormat.PlainText ? RichTextBoxStreamType.PlainText : RichTextBoxStreamType.RichText);
         }
 
-        public void CreateNewDocument() { Clear(); }
         public void BeginInit() { }
         public void EndInit() { }
     }

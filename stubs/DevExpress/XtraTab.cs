@@ -14,16 +14,10 @@ using DevExpress.XtraEditors.Controls;
 
 namespace DevExpress.XtraTab
 {
-    public enum TabHeaderLocation { Top, Bottom, Left, Right }
-    public enum TabOrientation { Default, Horizontal, Vertical }
 
     public class PageAppearance
     {
         public AppearanceObject Header { get; } = new AppearanceObject();
-        public AppearanceObject HeaderActive { get; } = new AppearanceObject();
-        public AppearanceObject HeaderDisabled { get; } = new AppearanceObject();
-        public AppearanceObject HeaderHotTracked { get; } = new AppearanceObject();
-        public AppearanceObject PageClient { get; } = new AppearanceObject();
     }
 
     /// <summary>A page of an XtraTabControl.</summary>
@@ -49,14 +43,7 @@ namespace DevExpress.XtraTab
             }
         }
 
-        public bool PageEnabled
-        {
-            get { return pageEnabled; }
-            set { pageEnabled = value; Enabled = value; }
-        }
-
         public Image Image { get; set; }
-        public int TabPageWidth { get; set; }
         public string Tooltip { get; set; }
         public PageAppearance Appearance { get; } = new PageAppearance();
         public DefaultBoolean ShowCloseButton { get; set; }
@@ -137,20 +124,12 @@ namespace DevExpress.XtraTab
         }
 
         public new XtraTabPageCollection TabPages { get; private set; }
+        /// <summary>The control's inner padding (TabControl.Padding is the tab header padding).</summary>
+        public new Padding Padding { get { return ((Control)this).Padding; } set { ((Control)this).Padding = value; } }
         public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
         public BorderStyles BorderStyle { get; set; }
-        public BorderStyles BorderStylePage { get; set; }
-        public PageAppearance AppearancePage { get; } = new PageAppearance();
-        public DefaultBoolean ShowTabHeader { get; set; }
         public DefaultBoolean MultiLine { get; set; }
-        public TabOrientation HeaderOrientation { get; set; }
         public object Images { get; set; }
-
-        public TabHeaderLocation HeaderLocation
-        {
-            get { return Alignment == TabAlignment.Bottom ? TabHeaderLocation.Bottom : Alignment == TabAlignment.Left ? TabHeaderLocation.Left : Alignment == TabAlignment.Right ? TabHeaderLocation.Right : TabHeaderLocation.Top; }
-            set { Alignment = value == TabHeaderLocation.Bottom ? TabAlignment.Bottom : value == TabHeaderLocation.Left ? TabAlignment.Left : value == TabHeaderLocation.Right ? TabAlignment.Right : TabAlignment.Top; }
-        }
 
         public event TabPageChangedEventHandler SelectedPageChanged;
         public event TabPageChangingEventHandler SelectedPageChanging;
@@ -159,12 +138,6 @@ namespace DevExpress.XtraTab
         {
             get { return base.SelectedTab as XtraTabPage; }
             set { if (value != null && base.TabPages.Contains(value)) base.SelectedTab = value; }
-        }
-
-        public int SelectedTabPageIndex
-        {
-            get { return SelectedTabPage == null ? -1 : TabPages.IndexOf(SelectedTabPage); }
-            set { if (value >= 0 && value < TabPages.Count) SelectedTabPage = TabPages[value]; }
         }
 
         /// <summary>Puts the visible pages on the TabControl, in the order of TabPages.</summary>

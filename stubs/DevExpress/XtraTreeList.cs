@@ -25,33 +25,18 @@ namespace DevExpress.XtraTreeList
     {
         public bool ShowIndicator { get; set; } = true;
         public bool AutoWidth { get; set; } = true;
-        public bool ShowColumns { get; set; } = true;
         public bool ShowHorzLines { get; set; } = true;
         public bool ShowVertLines { get; set; } = true;
-        public bool ShowButtons { get; set; } = true;
-        public bool ShowRoot { get; set; } = true;
-        public bool ShowFocusedFrame { get; set; } = true;
-        public bool ShowSummaryFooter { get; set; }
         public bool EnableAppearanceEvenRow { get; set; }
         public bool EnableAppearanceOddRow { get; set; }
         public bool ShowCheckBoxes { get; set; }
-        public bool ShowTreeLines { get; set; } = true;
     }
 
     public class TreeListOptionsBehavior
     {
         public bool Editable { get; set; } = true;
         public bool AutoChangeParent { get; set; } = true;
-        public bool DragNodes { get; set; }
-        public bool EnableFiltering { get; set; }
-        public bool ImmediateEditor { get; set; } = true;
-        public bool AllowExpandOnDblClick { get; set; } = true;
-        public bool AutoNodeHeight { get; set; } = true;
-        public bool PopulateServiceColumns { get; set; }
         public bool ReadOnly { get; set; }
-        public bool AllowIndeterminateCheckState { get; set; }
-        public bool AllowRecursiveNodeChecking { get; set; }
-        public bool ExpandNodesOnIncrementalSearch { get; set; }
         public bool AllowIncrementalSearch { get; set; }
     }
 
@@ -73,7 +58,6 @@ namespace DevExpress.XtraTreeList
         public AppearanceObject Empty { get; } = new AppearanceObject();
         public AppearanceObject EvenRow { get; } = new AppearanceObject();
         public AppearanceObject OddRow { get; } = new AppearanceObject();
-        public AppearanceObject TreeLine { get; } = new AppearanceObject();
         public AppearanceObject HideSelectionRow { get; } = new AppearanceObject();
     }
 
@@ -123,7 +107,6 @@ namespace DevExpress.XtraTreeList
         public string KeyFieldName { get; set; } = "ID";
         public string ParentFieldName { get; set; } = "ParentID";
         public object RootValue { get; set; }
-        public LineStyle TreeLineStyle { get; set; }
         public int RowHeight { get { return ItemHeight; } set { if (value > 0) ItemHeight = value; } }
         public TreeListColumn FocusedColumn { get; set; }
 
@@ -154,8 +137,6 @@ namespace DevExpress.XtraTreeList
         public event GetNodeDisplayValueEventHandler GetNodeDisplayValue;
         public event CellValueChangedEventHandler CellValueChanged;
         public event CellValueChangedEventHandler CellValueChanging;
-        public event GetStateImageEventHandler GetStateImage;
-        public event GetSelectImageEventHandler GetSelectImage;
         public event EventHandler SelectionChanged;
 
         /// <summary>The focused node (the TreeView's selected node).</summary>
@@ -220,7 +201,6 @@ namespace DevExpress.XtraTreeList
             return table.Rows.Cast<DataRow>().Any(r => Convert.ToString(r[KeyFieldName]) == key);
         }
 
-        public object GetDataRecordByNode(TreeListNode node) { return node == null ? null : node.DataRecord; }
 
         public TreeListNode AppendNode(object nodeData, TreeListNode parentNode) { return AppendNode(nodeData, parentNode, null); }
         public TreeListNode AppendNode(object nodeData, int parentNodeId) { return AppendNode(nodeData, FindNodeByID(parentNodeId), null); }
@@ -235,13 +215,6 @@ namespace DevExpress.XtraTreeList
             return node;
         }
 
-        public void DeleteNode(TreeListNode node)
-        {
-            if (node == null) return;
-            Selection.Remove(node);
-            node.Remove();
-        }
-
         public void ClearNodes()
         {
             Nodes.Clear();
@@ -251,12 +224,6 @@ namespace DevExpress.XtraTreeList
 
         public TreeListNode FindNodeByID(int id) { return AllNodes().FirstOrDefault(n => n.Id == id); }
 
-        public TreeListNode FindNodeByFieldValue(string fieldName, object value)
-        {
-            return AllNodes().FirstOrDefault(n => Equals(n.GetValue(fieldName), value) || Convert.ToString(n.GetValue(fieldName)) == Convert.ToString(value));
-        }
-
-        public TreeListNode FindNodeByKeyID(object keyValue) { return FindNodeByFieldValue(KeyFieldName, keyValue); }
 
         /// <summary>All nodes, depth first.</summary>
         public IEnumerable<TreeListNode> AllNodes()
@@ -269,8 +236,6 @@ namespace DevExpress.XtraTreeList
                 foreach (var c in n.Nodes.Reverse()) stack.Push(c);
             }
         }
-
-        public int AllNodesCount { get { return AllNodes().Count(); } }
 
         public new void BeginUpdate() { updateDepth++; base.BeginUpdate(); }
         public new void EndUpdate()
@@ -285,9 +250,7 @@ namespace DevExpress.XtraTreeList
         public void BeginInit() { SuspendLayout(); }
         public void EndInit() { ResumeLayout(); }
 
-        public void CollapseAll(TreeListNode node) { if (node != null) node.Collapse(); }
         public void RefreshDataSource() { LoadDataSource(); }
-        public void RefreshNode(TreeListNode node) { if (node != null) node.RefreshText(); }
         public void PostEditor() { }
         public void CloseEditor() { }
         public void BestFitColumns() { }
@@ -376,10 +339,19 @@ namespace DevExpress.XtraTreeList
         protected override void OnBeforeExpand(TreeViewCancelEventArgs e)
         {
             base.OnBeforeExpand(e);
-            if (BeforeExpand == null) return;
-            var args = new BeforeExpandEventArgs(e.Node as TreeListNode);
-            BeforeExpand(this, args);
-            e.Cancel = !args.CanExpand;
+            var node = e.Node as TreeListNode;
+            if (BeforeExpand != null)
+            {
+                var args = new BeforeExpandEventArgs(node);
+                BeforeExpand(this, args);
+                e.Cancel = !args.CanExpand;
+            }
+            // A node marked HasChildren whose children did not come: no expand button any more.
+            if (node != null && node.Nodes.Count == 0)
+            {
+                node.RemovePlaceholder();
+                e.Cancel = true;
+            }
         }
 
         protected override void OnAfterExpand(TreeViewEventArgs e)
@@ -534,21 +506,6 @@ namespace DevExpress.XtraTreeList
 
     public delegate void CellValueChangedEventHandler(object sender, CellValueChangedEventArgs e);
 
-    public class GetStateImageEventArgs : NodeEventArgs
-    {
-        public GetStateImageEventArgs(TreeListNode node) : base(node) { }
-        public int NodeImageIndex { get; set; }
-    }
-
-    public delegate void GetStateImageEventHandler(object sender, GetStateImageEventArgs e);
-
-    public class GetSelectImageEventArgs : GetStateImageEventArgs
-    {
-        public GetSelectImageEventArgs(TreeListNode node, bool focused) : base(node) { FocusedNode = focused; }
-        public bool FocusedNode { get; private set; }
-    }
-
-    public delegate void GetSelectImageEventHandler(object sender, GetSelectImageEventArgs e);
 }
 
 namespace DevExpress.XtraTreeList.Columns
@@ -607,7 +564,6 @@ namespace DevExpress.XtraTreeList.Columns
 
         public void BestFit() { }
 
-        public string GetTextCaption() { return Caption ?? FieldName; }
     }
 
     public class TreeListColumnCollection : IEnumerable<TreeListColumn>
@@ -670,7 +626,6 @@ namespace DevExpress.XtraTreeList.Nodes
         public TreeListNode RootNode { get { var n = this; while (n.ParentNode != null) n = n.ParentNode; return n; } }
         public int Level { get { return base.Level; } }
         public bool HasChildren { get { return nodes.Count > 0 || hasChildrenMark; } set { SetHasChildren(value); } }
-        public object DataRecord { get { return Tag as DataRow; } }
         public bool Selected { get { return TreeList != null && TreeList.Selection.Contains(this); } set { if (TreeList == null) return; if (value) TreeList.Selection.Add(this); else TreeList.Selection.Remove(this); } }
         public bool Focused { get { return TreeList != null && TreeList.FocusedNode == this; } }
         public bool Visible { get; set; } = true;
@@ -801,11 +756,6 @@ namespace DevExpress.XtraTreeList.Nodes
 
         public void ExpandAll() { base.ExpandAll(); }
 
-        public bool HasAsParent(TreeListNode node)
-        {
-            for (var p = ParentNode; p != null; p = p.ParentNode) if (p == node) return true;
-            return false;
-        }
     }
 
     /// <summary>The child nodes of a tree list or of a node.</summary>

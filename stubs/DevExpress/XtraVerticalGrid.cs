@@ -19,7 +19,6 @@ namespace DevExpress.XtraVerticalGrid
     public class VGridAppearanceCollection
     {
         public AppearanceObject RowHeaderPanel { get; } = new AppearanceObject();
-        public AppearanceObject RecordValue { get; } = new AppearanceObject();
         public AppearanceObject Category { get; } = new AppearanceObject();
         public AppearanceObject FocusedRow { get; } = new AppearanceObject();
     }

@@ -3,7 +3,7 @@
 namespace System.Windows.Media
 {
     /// <summary>A colour as alpha, red, green and blue bytes.</summary>
-    public struct Color : IEquatable<Color>
+    public struct Color
     {
         public byte A { get; set; }
         public byte R { get; set; }
@@ -13,37 +13,6 @@ namespace System.Windows.Media
         public static Color FromArgb(byte a, byte r, byte g, byte b)
         {
             return new Color { A = a, R = r, G = g, B = b };
-        }
-
-        public bool Equals(Color other)
-        {
-            return A == other.A && R == other.R && G == other.G && B == other.B;
-        }
-
-        public override bool Equals(object obj)
-        {
-            return obj is Color && Equals((Color)obj);
-        }
-
-        public override int GetHashCode()
-        {
-            return (A << 24) | (R << 16) | (G << 8) | B;
-        }
-
-        public static bool operator ==(Color left, Color right)
-        {
-            return left.Equals(right);
-        }
-
-        public static bool operator !=(Color left, Color right)
-        {
-            return !left.Equals(right);
-        }
-
-        /// <summary>"#AARRGGBB".</summary>
-        public override string ToString()
-        {
-            return string.Format("#{0:X2}{1:X2}{2:X2}{3:X2}", A, R, G, B);
         }
     }
 

@@ -46,5 +46,29 @@ namespace MessageDataManagement.Tests
             Assert.Null(new BudgetMessageWithResources { MessageCategoryCode = "X" + n }.ProjectName);
             conn.Dispose();
         }
+
+        [Fact]
+        public void RemovedAttachmentLinkIsDeletedAndTheOthersStay()
+        {
+            cDBConn conn = new cDBConn("dravoria", "DRAVORIA", "dravoria", "Oracle.NET", "Oracle");
+            cActiveConn.ActiveConn = conn;
+            int n = new Random().Next(1, 1000000);
+            Exec(conn, "create table if not exists jtparameters (parametername varchar2(100), parametervalue varchar2(2000))");
+            Exec(conn, "delete from jtparameters where parametername = 'DB_EF_ADDRESS'");
+            Exec(conn, "insert into jtparameters (parametername, parametervalue) values ('DB_EF_ADDRESS', 'DRAVORIA')");
+            Exec(conn, "create table if not exists MESSAGE_ATTACHMENT (MESSAGE_ID number(10), ATTACHMENT_ID number(10), CREATED_BY varchar2(30), CREATED_DATE date, primary key (ATTACHMENT_ID, MESSAGE_ID))");
+            Exec(conn, "insert into MESSAGE_ATTACHMENT (MESSAGE_ID, ATTACHMENT_ID) values (:p0, :p1)", n, 1);
+            Exec(conn, "insert into MESSAGE_ATTACHMENT (MESSAGE_ID, ATTACHMENT_ID) values (:p0, :p1)", n, 2);
+            cStartData.JTUser = "dravoria";
+            cStartData.JTPwd = "dravoria";
+            MessageDatabaseHandler.Instance.RefreshConnection();
+
+            MessageDatabaseHandler.Instance.DeleteAttachment(n, 1);
+
+            int left = -1;
+            Assert.Equal("OK", conn.GetInteger("select sum(ATTACHMENT_ID) from MESSAGE_ATTACHMENT where MESSAGE_ID = " + n, ref left));
+            Assert.Equal(2, left);
+            conn.Dispose();
+        }
     }
 }

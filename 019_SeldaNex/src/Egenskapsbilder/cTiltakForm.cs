@@ -10,7 +10,6 @@ using JTDBConn;
 using NordeNia;
 using WELDEBEX;
 using WELDEBEX.Objektklasser;
-using WELDEBEX.Systemoppsett;
 using JTWin32;
 using SeldaNex.GARDETOControls;
 

@@ -1,7 +1,6 @@
 using DevExpress.XtraGrid.Views.Grid;
 using JTDBConn;
 using WELDEBEX;
-using WELDEBEX.Systemoppsett;
 using SeldaNex.GARDETOControls;
 using System;
 using System.Collections.Generic;

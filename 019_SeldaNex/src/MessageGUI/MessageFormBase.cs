@@ -7,7 +7,7 @@ namespace SeldaNex.MessageGUI
     /// keeps the forms it opened as MessageFormBase to refresh them and to merge their changes
     /// back when they close.
     /// </summary>
-    public class MessageFormBase : XtraForm
+    public partial class MessageFormBase : XtraForm
     {
     }
 }

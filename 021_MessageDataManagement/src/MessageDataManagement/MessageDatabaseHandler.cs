@@ -553,6 +553,24 @@ namespace MessageDataManagement
 			return Run(ctx => new MessageService(ctx).SaveAttachmentForDocumentInDatabase(messageId, documentId));
 		}
 
+		/// <summary>
+		/// Deletes the link between a message and a document or image; the document stays.
+		/// </summary>
+		public void DeleteAttachment(int messageId, int attachmentId)
+		{
+			Run(ctx => new MessageService(ctx).DeleteAttachment(messageId, attachmentId));
+		}
+
+		public void DeleteResourceEstimate(int id)
+		{
+			Run(ctx => new ResourceService(ctx).DeleteResourceEstimate(id));
+		}
+
+		public void DeleteDepartmentResourceEstimate(int id)
+		{
+			Run(ctx => new ResourceService(ctx).DeleteDepartmentResourceEstimate(id));
+		}
+
 		#endregion
 
 		#region E-post

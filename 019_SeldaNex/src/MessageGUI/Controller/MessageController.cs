@@ -263,7 +263,7 @@ namespace SeldaNex.MessageGUI.Controller
         private static void AddNewDocumentLink(MessageEventArgs returnArgs)
         {
             cJTSaveDocObject saveDocObject =
-                new cJTSaveDocObject(ActiveDatabase.DatabaseHandler);
+                new cJTSaveDocObject(JTDBConn.cActiveConn.ActiveConn);
             int messOutput = 0;
             saveDocObject.SaveNewDocObject("STD", 0, ref messOutput, "DOCUMENT", "NewRel_DocLink");
 
@@ -287,7 +287,7 @@ namespace SeldaNex.MessageGUI.Controller
         /// </summary>
         private static void AddNewDocumentRelation(MessageEventArgs returnArgs)
         {
-            var items = cWinFunctions.ShowLOV(ActiveDatabase.DatabaseHandler, "", "JTDocS");
+            var items = cWinFunctions.ShowLOV(JTDBConn.cActiveConn.ActiveConn, "", "JTDocS");
             if (items != null && items.Count > 0)
             {
                 List<string> docCodes = new List<string>();
@@ -347,7 +347,7 @@ namespace SeldaNex.MessageGUI.Controller
 
                 cJTPopupMenu jtPopupMenu = new cJTPopupMenu("objectList");
                 jtPopupMenu.jtpopupmenuclicked += Mnu_popup_list_jtpopupmenuclicked;
-                jtPopupMenu.UpdatePUMenu(ActiveDatabase.DatabaseHandler, popupNode, false, null);
+                jtPopupMenu.UpdatePUMenu(JTDBConn.cActiveConn.ActiveConn, popupNode, false, null);
                 jtPopupMenu.Show(Cursor.Position);
             }
         }
@@ -539,7 +539,7 @@ namespace SeldaNex.MessageGUI.Controller
                 return;
             }
 
-            cJTSaveDocObject saveDocObject = new cJTSaveDocObject(ActiveDatabase.DatabaseHandler);
+            cJTSaveDocObject saveDocObject = new cJTSaveDocObject(JTDBConn.cActiveConn.ActiveConn);
             int messOutput = 0;
             string doit = saveDocObject.SaveNewDocObject("STD", 0, ref messOutput, "DOCUMENT", "Doc");
             if (doit != "OK")
@@ -567,7 +567,7 @@ namespace SeldaNex.MessageGUI.Controller
         /// </summary>
         private static void AddImageRelation(MessageEventArgs returnArgs)
         {
-            var items = cWinFunctions.ShowLOV(ActiveDatabase.DatabaseHandler, "", "JTMediaS");
+            var items = cWinFunctions.ShowLOV(JTDBConn.cActiveConn.ActiveConn, "", "JTMediaS");
             if (items != null && items.Count > 0)
             {
                 List<string> docCodes = new List<string>();
@@ -592,7 +592,7 @@ namespace SeldaNex.MessageGUI.Controller
                 XtraMessageBox.Show(cJTApplicationText.GetUserMessage("NOTPRIV"));
                 return;
             }
-            cJTSaveDocObject saveDocObject = new cJTSaveDocObject(ActiveDatabase.DatabaseHandler);
+            cJTSaveDocObject saveDocObject = new cJTSaveDocObject(JTDBConn.cActiveConn.ActiveConn);
             int messOutput = 0;
             string doit = saveDocObject.SaveNewDocObject(cStartData.DefaultMetatype, 0, ref messOutput, "IMAGE", "Image");
             if (doit != "OK")
@@ -706,7 +706,7 @@ namespace SeldaNex.MessageGUI.Controller
         private static void FindAndUpdateEquipment(MessageEventArgs budgetEventArgs)
         {
             ArrayList items = null;
-            items = cWinFunctions.ShowLOV(ActiveDatabase.DatabaseHandler, "", "FOLDER_U");
+            items = cWinFunctions.ShowLOV(JTDBConn.cActiveConn.ActiveConn, "", "FOLDER_U");
             if (items != null)
             {
                 var objectData = (cNodeType)items[0];
@@ -721,7 +721,7 @@ namespace SeldaNex.MessageGUI.Controller
         private static void ChooseEquipmentObject(MessageEventArgs returnArgs, string orgObjid)
         {
             ArrayList items = null;
-            items = cWinFunctions.ShowLOV(ActiveDatabase.DatabaseHandler, "", "FOLDER_U", null, null, false, orgObjid);
+            items = cWinFunctions.ShowLOV(JTDBConn.cActiveConn.ActiveConn, "", "FOLDER_U", null, null, false, orgObjid);
             if (items != null)
             {
                 var objectData = (cNodeType)items[0];

@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using MessageDataManagement;
 using DevExpress.XtraEditors.Controls;
-using DatabaseManager.Repositories;
 
 namespace SeldaNex.MessageGUI.UserControls
 {

@@ -221,13 +221,13 @@ namespace SeldaNex.MessageGUI.UserDialogs
                 this.colBudgetPriorityCode.ColumnEdit = new UserControls.repositoryItemLookUpEditBudgetPriorityCode();
                 this.colOptimalCompletionMonth.ColumnEdit = new UserControls.repositoryItemLookUpEditMonths();
                 this.colOptimalStartMonth.ColumnEdit = new UserControls.repositoryItemLookUpEditMonths();
-                this.colEvaluationResponsibleCode.ColumnEdit = new repositoryItemLookUpEditPersonCode();
-                this.colCaseHandlerCode.ColumnEdit = new repositoryItemLookUpEditPersonCode();
-                this.colMaturityCode.ColumnEdit = new repositoryItemLookUpEditMaturityCode();
+                this.colEvaluationResponsibleCode.ColumnEdit = new repositoryItemLookUpEditPersonCode(null);
+                this.colCaseHandlerCode.ColumnEdit = new repositoryItemLookUpEditPersonCode(null);
+                this.colMaturityCode.ColumnEdit = new repositoryItemLookUpEditMaturityCode(null);
                 this.colDowntimeUnitCode.ColumnEdit = new repositoryItemLookUpTimeUnits();
                 this.colStatusCode.ColumnEdit = new repositoryItemLookUpEditStatusCode();
                 this.colStatusCode.ColumnEdit.ReadOnly = true;
-                this.colMessageCategoryCode.ColumnEdit = new repositoryItemLookUpEditMessageCategoryCode();
+                this.colMessageCategoryCode.ColumnEdit = new repositoryItemLookUpEditMessageCategoryCode(null);
                 this.colMessageCategoryCode.ColumnEdit.EditValueChanged += this.ColumnEdit_EditValueChanged;
                 this.AddHoursForDepartmentColumns();
                 this.ActiveForms = new List<MessageFormBase>();

@@ -18,7 +18,6 @@ using NordeNia;
 using JTReports;
 using WELDEBEX;
 using JTUserMessage;
-using SeldaNex.Specification.WorkOrderReport.Model;
 using DatabaseManager = CommonLibraries.DatabaseManager;
 
 namespace SeldaNex.RelatedJobs.Model

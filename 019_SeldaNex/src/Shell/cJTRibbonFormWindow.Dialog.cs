@@ -1,0 +1,157 @@
+using System;
+using System.Collections;
+using System.Data;
+using System.Windows.Forms;
+using DevExpress.XtraBars;
+using DevExpress.XtraBars.Ribbon;
+using JTDBConn;
+using JTUserMessage;
+using NordeNia;
+using WELDEBEX;
+
+namespace SeldaNex
+{
+    /// <summary>
+    /// The dialog part of the ribbon windows: dialogs (EDITOR, LOV, LOVSTD) get OK and Cancel;
+    /// OK raises jtdialogenter (the window saves or keeps its choice and closes with OK), Cancel
+    /// closes the window with Cancel. UpdateRibbonToolbar shows what the window works on, and
+    /// AddListReport fills a list report window (LISTREP) from a saved user query.
+    /// </summary>
+    public partial class cJTRibbonFormWindow
+    {
+        private static readonly string[] DialogKeys = { "EDITOR", "LOV", "LOVSTD" };
+
+        public event EventHandler jtdialogenter;
+
+        private void AddDialogItems(string s_key)
+        {
+            if (Array.IndexOf(DialogKeys, s_key) < 0)
+            {
+                return;
+            }
+            AddDialogItem("DialogEnter", "OK");
+            AddDialogItem("DialogCancel", "Cancel");
+        }
+
+        private void AddDialogItem(string s_tag, string s_image)
+        {
+            BarButtonItem item = new BarButtonItem();
+            item.Caption = cJTApplicationText.GetUserMessage("M" + s_image);
+            item.Tag = s_tag;
+            item.Name = "bbi_" + s_tag;
+            item.Glyph = JTImageRes.cJTImageRes.GetJTImage(s_image + "Small");
+            item.Manager = this.Ribbon.Manager;
+            this.Ribbon.Items.Add(item);
+            rib_group.ItemLinks.Add(item);
+        }
+
+        /// <summary>Handles OK and Cancel of a dialog; false for every other item.</summary>
+        private bool DialogItemClicked(string s_tag)
+        {
+            if (s_tag == "DialogEnter")
+            {
+                if (jtdialogenter != null)
+                {
+                    jtdialogenter(this, new cJTEventArgs("DialogEnter"));
+                }
+                else
+                {
+                    this.DialogResult = DialogResult.OK;
+                }
+                return true;
+            }
+            if (s_tag == "DialogCancel")
+            {
+                this.DialogResult = DialogResult.Cancel;
+                return true;
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// ShowObjectInfo and ActiveNodeChanged name the object the window works on in the
+        /// ribbon's page; ShowObjectInfo reads its name when only its id is given.
+        /// </summary>
+        public void UpdateRibbonToolbar(object sender, EventArgs e)
+        {
+            cJTEventArgs jte = e as cJTEventArgs;
+            if (jte == null || jte.EventNode == null || this.Ribbon == null)
+            {
+                return;
+            }
+            if (jte.EventType != "ShowObjectInfo" && jte.EventType != "ActiveNodeChanged")
+            {
+                return;
+            }
+            string s_text = jte.EventNode.DspName;
+            if (string.IsNullOrEmpty(s_text))
+            {
+                s_text = jte.EventNode.NodeName;
+            }
+            if (string.IsNullOrEmpty(s_text))
+            {
+                s_text = jte.EventNode.NodeCode;
+            }
+            if (rib_group != null)
+            {
+                rib_group.Text = s_text;
+            }
+        }
+
+        /// <summary>
+        /// Shows the rows of the user query of the node (brukersporringer), limited by the where
+        /// criteria and sorted by the sort criteria (PanQuery lists), in a list grid.
+        /// </summary>
+        public void AddListReport(cDBConn conn, ArrayList a_wherepanquery, ArrayList a_sortincludepanquery, cNodeType jtnode)
+        {
+            try
+            {
+                cUserQuery qry = new cUserQuery(conn, jtnode.NodeCode);
+                if (!qry.QueryFound)
+                {
+                    return;
+                }
+                this.Text = qry.QueryName;
+                string s_sql = "select * from (" + qry.SQLText + ") lr";
+                string s_where = cObject.BuildAdvancedSearchWhere(a_wherepanquery, qry.ObjectCategory, "LISTREP", "lr");
+                if (s_where.Length > 0)
+                {
+                    s_sql += " where " + s_where;
+                }
+                string s_order = "";
+                if (a_sortincludepanquery != null)
+                {
+                    foreach (cObject.PanQuery pq in a_sortincludepanquery)
+                    {
+                        if (!string.IsNullOrEmpty(pq.fieldname))
+                        {
+                            s_order += (s_order.Length > 0 ? ", " : "") + "lr." + pq.fieldname;
+                        }
+                    }
+                }
+                if (s_order.Length > 0)
+                {
+                    s_sql += " order by " + s_order;
+                }
+                DataSet ds = new DataSet();
+                string s_ret = conn.GetDataSet(ref ds, "listreport", s_sql);
+                if (s_ret != "OK")
+                {
+                    throw new cDBException(s_ret);
+                }
+                cJTListGrid lis_report = new cJTListGrid(conn);
+                lis_report.Dock = DockStyle.Fill;
+                lis_report.PopulateList("LISTREP", ds, "listreport", false);
+                this.Controls.Add(lis_report);
+            }
+            catch (cDBException dbe)
+            {
+                cUserMessage.ShowMessage(dbe.JTMessage);
+            }
+            catch (Exception ex)
+            {
+                cUserMessage.ShowMessage(ex.Message);
+            }
+        }
+    }
+}

@@ -1,0 +1,152 @@
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using System.Windows.Forms;
+using DevExpress.XtraEditors;
+using JTDBConn;
+using NordeNia;
+using SeldaNex;
+using WELDEBEX;
+using Xunit;
+
+namespace SeldaNex.Tests
+{
+    /// <summary>
+    /// The grid classes: detail grid, list grid and grid lookup, with their columns from
+    /// listledetekster, against the test database seldanex_grid.
+    /// </summary>
+    public class GridTests
+    {
+        private static cDBConn conn;
+
+        public GridTests()
+        {
+            if (conn != null)
+                return;
+            Run(new cDBConn("dravoria", "DRAVORIA", "dravoria", "Oracle.NET", "Oracle"), "create database if not exists seldanex_grid");
+            conn = new cDBConn("dravoria", "SELDANEX_GRID", "dravoria", "Oracle.NET", "Oracle");
+            Table("listledetekster", "listtype varchar2(20), listnavn varchar2(30), indeks number(3), overskrift_no varchar2(30), overskrift_en varchar2(30), "
+                + "overskrift_se varchar2(30), overskrift_de varchar2(30), overskrift_es varchar2(30), overskrift_fr varchar2(30), kolonne varchar2(1), "
+                + "tabellnavn varchar2(30), feltnavn varchar2(30), felttype varchar2(20), bredde number(5), dspsql varchar2(200), listsql varchar2(200), "
+                + "akkumulert varchar2(1), sorteringsindeks number(3), sorteringsretning varchar2(4), defaultvalue varchar2(20), obligatorisk varchar2(1), "
+                + "validatetype varchar2(20), validatesql varchar2(200), lovtype varchar2(20), lovsql varchar2(200), maxlength number(5), ikonnavn varchar2(20), radindeks number(3)");
+            Columns("'DETAIL', 'ROM', 1, 'Romnr', 'J', 'rom', 'romnr', 'TEKST', null, 'select objectid, romnr, areal, merknad from rom where objectid = {objectid}', 'J', null");
+            Columns("'DETAIL', 'ROM', 2, 'Areal', 'J', 'rom', 'areal', 'TEKST', null, null, 'N', '10'");
+            Columns("'DETAIL', 'ROM', 3, 'Merknad', 'N', 'rom', 'merknad', 'TEKST', null, null, 'N', null");
+            Columns("'LIST', 'ROM', 1, 'Rom', 'J', 'rom', 'romnr', 'TEKST', null, null, 'N', null");
+            Columns("'LIST', 'ROM', 2, 'Eier', 'J', 'rom', 'eier', 'DSP', 'select person_t from person where person_k = ''{eier}''', null, 'N', null");
+            Table("rom", "objectid number(10), romnr varchar2(10), areal number(10), merknad varchar2(50), eier varchar2(10)",
+                "7, '101', 20, 'a', 'OLA'", "7, '102', 30, 'b', 'KARI'", "8, '201', 40, 'c', 'OLA'");
+            Table("person", "person_k varchar2(10), person_t varchar2(50)", "'OLA', 'Ola Nordmann'", "'KARI', 'Kari Holm'");
+        }
+
+        private static void Run(cDBConn c, string sql)
+        {
+            int rows = 0;
+            c.NewNonQueryCommand(sql);
+            Assert.Equal("OK", c.ExecuteNonQuerySQL(ref rows));
+        }
+
+        private static void Columns(string values)
+        {
+            Run(conn, "insert into listledetekster (listtype, listnavn, indeks, overskrift_no, kolonne, tabellnavn, feltnavn, felttype, dspsql, listsql, "
+                + "obligatorisk, defaultvalue) values (" + values + ")");
+        }
+
+        private static void Table(string name, string columns, params string[] rows)
+        {
+            Run(conn, "drop table if exists " + name);
+            Run(conn, "create table " + name + " (" + columns + ")");
+            foreach (string r in rows)
+                Run(conn, "insert into " + name + " values (" + r + ")");
+        }
+
+        [Fact]
+        public void DetailGridReadsTheObjectsRowsAddsChecksAndFollowsAnotherObject()
+        {
+            DataSet ds = new DataSet();
+            XtraUserControl host = new XtraUserControl();
+            using (Form form = new Form())
+            {
+                form.Controls.Add(host);
+                cJTDetailGridControl grid = new cJTDetailGridControl(conn, ref ds, "7", "PRO", "STD", "ROM", false, 400, false, ref host);
+                form.Show();
+                Assert.Equal(new[] { "romnr", "areal" }, grid.MainView.Columns.Select(c => c.FieldName).ToArray());
+                Assert.Equal("Romnr", grid.MainView.Columns["romnr"].Caption);
+                Assert.Equal(2, ds.Tables["rom"].Rows.Count);
+                Assert.Equal("OK", grid.Validate("Save"));
+
+                List<string> events = new List<string>();
+                grid.jttoolbarclicked += (s, e) => events.Add("clicked " + ((cJTEventArgs)e).EventType);
+                grid.jtaftertoolbarevent += (s, e) => events.Add("after " + ((cJTEventArgs)e).EventType);
+                grid.PerformToolbarEvent("NewRel");
+                Assert.Equal(new[] { "clicked NewRel", "after NodeAdded" }, events);
+                DataRow added = ds.Tables["rom"].Rows[2];
+                Assert.Equal("7", added["objectid"].ToString());
+                Assert.Equal("10", added["areal"].ToString());
+                Assert.NotEqual("OK", grid.Validate("Save"));
+                added["romnr"] = "103";
+                Assert.Equal("OK", grid.Validate("Save"));
+
+                grid.HandleToolbarEvent = false;
+                grid.PerformToolbarEvent("NewRel");
+                Assert.Equal(3, ds.Tables["rom"].Rows.Count);
+
+                grid.UpdateData("8");
+                Assert.Equal("201", ds.Tables["rom"].Rows.Cast<DataRow>().Single()["romnr"]);
+                Assert.Equal("201", grid.FocusedRowNode.NodeRow["romnr"]);
+            }
+        }
+
+        [Fact]
+        public void ListGridShowsItsListColumnsAndReportsTheSelectedObject()
+        {
+            DataSet ds = new DataSet();
+            DataTable rom = ds.Tables.Add("rom");
+            rom.Columns.Add("objectid");
+            rom.Columns.Add("romnr");
+            rom.Columns.Add("eier");
+            rom.Rows.Add("7", "101", "KARI");
+            using (Form form = new Form())
+            {
+                cJTListGrid list = new cJTListGrid(conn);
+                form.Controls.Add(list);
+                form.Show();
+                cNodeType selected = null;
+                list.jtlistgridupdated += (s, e) => selected = ((cJTEventArgs)e).EventNode;
+                list.PopulateList("ROM", ds);
+                Assert.Equal(new[] { "romnr", "eier" }, list.MainView.Columns.Select(c => c.FieldName).ToArray());
+                Assert.Equal("ROM", cJTListGrid.LastShownListType);
+                Assert.Equal(1, list.RowsCount);
+                Assert.NotNull(selected);
+                Assert.Same(rom.Rows[0], selected.NodeRow);
+
+                cJTGridSupport support = new cJTGridSupport(list, conn, ds, "ROM");
+                Assert.Equal("Kari Holm", support.Formdatacell_BeforePrint((cControl)list.MainView.Columns["eier"].Tag, rom.Rows[0]).ToString());
+            }
+        }
+
+        [Fact]
+        public void LookupKeepsItsListUntilDynamicAsksAgain()
+        {
+            cControl ctl = new cControl("rom", "eier", true, "COMBOBOX", "STDLOV_PERSON", "select person_k, person_t from person", "", "", "N", null);
+            cJTRepositoryItemLookUpEditor lookup = new cJTRepositoryItemLookUpEditor(conn, "ROMTEST", "Eier", 100, ctl);
+            Assert.Equal(2, ((DataTable)lookup.DataSource).Rows.Count);
+            Assert.Equal("person_t", lookup.DisplayMember);
+
+            Run(conn, "insert into person values ('PER', 'Per Hansen')");
+            try
+            {
+                lookup.PopulateCombo("STDLOV_PERSON");
+                Assert.Equal(2, ((DataTable)lookup.DataSource).Rows.Count);
+                lookup.Dynamic = true;
+                lookup.PopulateCombo("STDLOV_PERSON");
+                Assert.Equal(3, ((DataTable)lookup.DataSource).Rows.Count);
+            }
+            finally
+            {
+                Run(conn, "delete from person where person_k = 'PER'");
+            }
+        }
+    }
+}
