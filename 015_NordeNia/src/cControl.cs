@@ -44,6 +44,8 @@ namespace NordeNia
         public string DspSQL { get; set; }
         public string DefaultValue { get; set; }
         public string FieldCaption { get; set; }
+        /// <summary>The field's calculation (listledetekster calculate), for grid rows that compute their value.</summary>
+        public string FieldCalculate { get; set; }
         public string ControlName { get; set; }
         public object DetValue { get; set; }
         public string EventType { get; set; }

@@ -88,7 +88,7 @@ namespace WELDEBEX
     }
 
     /// <summary>En feilmelding eller et avvik (t119feil), med jobbene som retter den.</summary>
-    public class cDefect : cTableObject
+    public partial class cDefect : cTableObject
     {
         public static string DefectFields { get { return "r.*"; } }
 
@@ -209,7 +209,7 @@ namespace WELDEBEX
     }
 
     /// <summary>Et dokument eller bilde (t110dok_dokument).</summary>
-    public class cDocument : cTableObject
+    public partial class cDocument : cTableObject
     {
         public cDocument(cDBConn conn) : base(conn, "t110dok_dokument", "objectid", "D") { }
 
@@ -247,6 +247,9 @@ namespace WELDEBEX
         public static string SimpleSearch(cDBConn conn, ref DataSet ds, string s_value, cUserQuery usr_qry) { return Search(conn, ref ds, cObject.BuildSimpleSearchWhere(s_value, usr_qry, "RESDEL")); }
         public static string AdvancedSearch(cDBConn conn, ref DataSet ds, ArrayList qry_list) { return Search(conn, ref ds, cObject.BuildAdvancedSearchWhere(qry_list, "RESDEL", "RESDEL")); }
         public static string DeleteArticle(cDBConn conn, string s_code) { return cDBQuery.Execute(conn, "delete from t45reserve_del where resdel_k = ?", s_code); }
+
+        /// <summary>Lageret reservedelen står på (det første når den står på flere), eller "".</summary>
+        public static string GetArticleStore(cDBConn conn, string s_code) { return cDBQuery.Text(conn, "select min(reslager_k) from t45reserve_del_pa_lager where resdel_k = ?", s_code); }
         private static string Search(cDBConn conn, ref DataSet ds, string s_where) { return s_where.Length == 0 ? "OK" : conn.GetDataSet(ref ds, "t45reserve_del", "select * from t45reserve_del where " + s_where); }
     }
 

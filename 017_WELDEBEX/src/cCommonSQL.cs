@@ -354,6 +354,12 @@ namespace WELDEBEX
             return cDBQuery.Text(conn, "select beskrivelse_" + cStartData.LangSuffix + " from t123omstendighet where omstendig_k = ?", s_omstendig_k);
         }
 
+        /// <summary>Godkjenningsstatusen (systemstatus) til arbeidsordren; "L" er låst (godkjent).</summary>
+        public static string GetJobApprovalStatus(object conn, string s_objectid)
+        {
+            return cDBQuery.Text(conn, "select systemstatus from t24jobb_historikk where objectid = ?", ObjId(s_objectid));
+        }
+
         /// <summary>Objekt-id for profilen (brukeren i t11bruker med profilens brukerid), eller "".</summary>
         public static string GetProfileID(object conn, string s_profile)
         {

@@ -27,6 +27,12 @@ namespace WELDEBEX
             return HelpClasses.GenerateUpdateParamsList(ds, s_table, null);
         }
 
+        /// <summary>Parametrene til en setning uten where-del (insert).</summary>
+        public static void GenerateParameters(cDBConn conn, DataSet ds, string s_table, string s_commandtype)
+        {
+            GenerateParameters(conn, ds, s_table, s_commandtype, null);
+        }
+
         /// <summary>Parametrene; keyparams er nøkkelkolonnene i where-delen, i den rekkefølgen.</summary>
         public static void GenerateParameters(cDBConn conn, DataSet ds, string s_table, string s_commandtype, string[] keyparams)
         {

@@ -134,6 +134,15 @@ namespace WELDEBEX
             return null;
         }
 
+        /// <summary>Slipper raden, taggen og foreldrenodene noden holder på.</summary>
+        public void Dispose()
+        {
+            NodeRow = null;
+            NodeTag = null;
+            ParentNames = null;
+            RootNode = null;
+        }
+
         /// <summary>
         /// Kopi av noden: alle felt kopieres, overordnede navn får en egen tabell, slik at
         /// endringer i kopien ikke når originalen.

@@ -138,6 +138,12 @@ namespace WELDEBEX
             return Save();
         }
 
+        /// <summary>Nytt objekt under s_parent, uten node som kaller.</summary>
+        public void NewObject(string sParent, string scat)
+        {
+            NewObject(sParent, scat, null);
+        }
+
         /// <summary>Nytt objekt under sParent i kategori scat, kalt fra noden call_node.</summary>
         public virtual void NewObject(string sParent, string scat, cNodeType call_node)
         {
@@ -328,21 +334,25 @@ namespace WELDEBEX
         public string CodeFieldName
         {
             get { return s_codefieldname; }
+            set { s_codefieldname = value; }
         }
 
         public string NameFieldName
         {
             get { return s_namefieldname; }
+            set { s_namefieldname = value; }
         }
 
         public string ObjectFieldName
         {
             get { return s_objectfieldname; }
+            set { s_objectfieldname = value; }
         }
 
         public string ObjectParentFieldName
         {
             get { return s_parentfieldname; }
+            set { s_parentfieldname = value; }
         }
 
         public string ParentID
@@ -354,6 +364,7 @@ namespace WELDEBEX
         public string ObjectPropType
         {
             get { return sobjproptype; }
+            set { sobjproptype = value; }
         }
 
         public string ObjectTypeName

@@ -655,6 +655,19 @@ namespace WELDEBEX
             return DeleteRelRow("t282bruksrett_rel", s_objid, s_rel_objid);
         }
 
+        /// <summary>Tar dokumentet s_docid (objectid) bort fra utstyret s_objid (t114dok_utstyr).</summary>
+        public string DeleteOneRow_t114(string s_docid, string s_objid)
+        {
+            return cDBQuery.Execute(Conn, "delete from t114dok_utstyr where objid = ? and dok_ref in (select dok_ref from t110dok_dokument where objectid = ?)",
+                s_objid, long.Parse(s_docid));
+        }
+
+        /// <summary>Tar koblingen mellom objektet s_objectid1 og dokumentet s_objectid2 bort (objekt_rel).</summary>
+        public string DeleteOneRow_ObjRel(string s_objectid1, string s_objectid2)
+        {
+            return cDBQuery.Execute(Conn, "delete from objekt_rel where objectid1 = ? and objectid2 = ?", long.Parse(s_objectid1), long.Parse(s_objectid2));
+        }
+
         private string DeleteRelRow(string s_table, string s_objid, string s_rel_objid)
         {
             Conn.NewDeleteCommand("delete from " + s_table + " where objid = ? and rel_objid = ?");

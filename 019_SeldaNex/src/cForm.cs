@@ -121,8 +121,8 @@ public class    cForm : DevExpress.XtraEditors.XtraUserControl {
         set { dbval_object.DSObject = value; }
     }
     public int FormParent {
-        get { return(dbval_object.ParentID); }
-        set { dbval_object.ParentID = value; }
+        get { return(cFunctions.ObjectIdToInt(dbval_object.ParentID)); }
+        set { dbval_object.ParentID = value.ToString(); }
     }
     public string FormCodeFieldName {
         get { if(dbval_object != null && dbval_object.CodeFieldName != null) {return(dbval_object.CodeFieldName);} else {return("");} }
@@ -384,7 +384,7 @@ public void  SendEventFormUpdated(string s_event) {
         return(cusrqry);
     }
     public virtual void SaveQuery(ref int i_txtobj, string s_name) {
-        string sret = dbval_object.SaveQuery(ref i_txtobj, s_name);
+        string sret = ((cUserQuery)dbval_object).SaveQuery(ref i_txtobj, s_name);
         if (sret != "OK") {
             cUserMessage.ShowMessage(sret);
         }
@@ -411,7 +411,7 @@ public void  SendEventFormUpdated(string s_event) {
             DevExpress.XtraTreeList.Nodes.TreeListNode SelNode;
             ArrayList SelectedNodes = new ArrayList();
             SelectedNodes.Add(this.callingnode);
-            SelNode = jtevent.PerformEvent("Search", SelectedNodes);
+            jtevent.PerformEvent("Search", SelectedNodes);
         }
     }
     #endregion
@@ -1591,7 +1591,7 @@ public void  SendEventFormUpdated(string s_event) {
     }
     public void SaveToCache() {
         if (cStartData.UseCache) {
-            string s_panelkey = pan_detpanel.AddDetPanelToCache();
+            pan_detpanel.AddDetPanelToCache();
             pan_detpanel = null;
 
         } else {

@@ -1,8 +1,6 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Data;
-using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using DevExpress.Data;
@@ -26,22 +24,23 @@ namespace SeldaNex
     /// listledetekster rows with listtype 'DETAIL' and the list's name. The grid shows the table
     /// of the data set named by the list (or by the setup's tabellnavn); given an object id
     /// and no such table, it reads the rows with the setup's listsql, {objectid} or
-    /// p_objectid_p standing for the object. The bar's buttons raise jttoolbarclicked with a
-    /// cJTEventArgs whose EventType is the button's tag; while HandleToolbarEvent is set the
-    /// grid itself adds a row on NewRel (and New) and deletes the focused row on Delete, then
-    /// raises jtaftertoolbarevent (NodeAdded, NodeDeleted). A double click opens the focused
-    /// row's object unless RemoveDoubleClickEvent took that away.
+    /// p_objectid_p standing for the object. The bar holds NewRel, Delete and the list's
+    /// jtmenyelementer buttons; a button raises jttoolbarclicked with a cJTEventArgs whose
+    /// EventType is the button's tag, and while HandleToolbarEvent is set the grid carries the
+    /// event out (see PerformToolbarEvent). A double click runs Get for the focused row unless
+    /// RemoveDoubleClickEvent took that away.
     /// </summary>
-    public class cJTDetailGridControl : GridControl
+    public class cJTDetailGridControl : cJTGridControl
     {
         private const string ListMode = "DETAIL";
-        private static readonly Hashtable ht_layouts = new Hashtable();
 
         protected cDBConn activeconn;
         private DataSet ds_data;
         private string s_listtype;
         private string s_tablename;
         private string s_objectid;
+        private string s_category;
+        private string s_variant;
         private bool b_readonly;
         private bool b_readfromdb;
         private string s_listsql;
@@ -92,8 +91,8 @@ namespace SeldaNex
         }
 
         /// <summary>
-        /// A grid of an object's detail rows: s_objid the object (s_cat and s_var, the panel's
-        /// category and variant, choose nothing here), s_list the list (listledetekster DETAIL), i_width the width at
+        /// A grid of an object's detail rows: s_objid the object, s_cat and s_var the panel's
+        /// category and variant (handed on to the bar's events), s_list the list (listledetekster DETAIL), i_width the width at
         /// hand. With a master binding, the rows follow the master grid's focused row through
         /// the data set's relation between the two tables.
         /// </summary>
@@ -104,6 +103,8 @@ namespace SeldaNex
             {
                 ds = new DataSet();
             }
+            s_category = s_cat;
+            s_variant = s_var;
             Init(conn, ds, s_objid, s_list, null, b_ro, !b_nostandard && !b_ro, ref host, master);
             if (i_width > 0 && host.Width < i_width)
             {
@@ -163,6 +164,19 @@ namespace SeldaNex
             {
                 AddToolbarItem("NewRel", cJTApplicationText.GetUserMessage(activeconn, "MNew"), "NewSmall");
                 AddToolbarItem("Delete", cJTApplicationText.GetUserMessage(activeconn, "MDelete"), "DeleteSmall");
+                if (activeconn != null)
+                {
+                    // The list's own buttons: jtmenyelementer rows of the list's category shown
+                    // in tool bars, for all users ('%') or this one.
+                    DataTable dt_items = cDBQuery.Select(activeconn, "select * from jtmenyelementer where kategori = ? and variant = 'STD' "
+                        + "and (menytype = 'TOOLBAR' or menytype = 'POPUPANDTOOLBAR') and brukerid in ('%', ?) order by sortering",
+                        s_listtype, cStartData.JTUser ?? "");
+                    foreach (DataRow dr in dt_items.Rows)
+                    {
+                        string s_caption = dt_items.Columns.Contains("ledetekst_" + cStartData.LangSuffix) ? dr["ledetekst_" + cStartData.LangSuffix].ToString() : "";
+                        AddToolbarItem(dr["hendelse"].ToString(), s_caption, dr["ikon"].ToString());
+                    }
+                }
             }
             this.Dock = DockStyle.Fill;
             grid_host = s_objid != null ? host : null;
@@ -254,7 +268,7 @@ namespace SeldaNex
         /// <summary>The detail panel that shows the fields of the focused row, where one is set up.</summary>
         public cDetPanel GridControlDetPanel { get; set; }
 
-        /// <summary>While set, the grid adds and deletes rows for NewRel/New and Delete itself.</summary>
+        /// <summary>While set, the grid carries out its bar's events itself (see PerformToolbarEvent).</summary>
         public bool HandleToolbarEvent { get; set; }
 
         public new cJTGridView MainView
@@ -351,7 +365,6 @@ namespace SeldaNex
             if (dr.Table.Columns.Contains("objectid"))
             {
                 node.NodeCode = dr["objectid"].ToString();
-                node.IsObject = true;
             }
             else if (dr.Table.Columns.Count > 0)
             {
@@ -412,8 +425,11 @@ namespace SeldaNex
         }
 
         /// <summary>
-        /// Runs a bar button's event: jttoolbarclicked first, then the grid's own handling of
-        /// NewRel/New and Delete while HandleToolbarEvent is set.
+        /// Runs a bar button's event: jttoolbarclicked first; then, while HandleToolbarEvent is
+        /// set and the grid may be changed, Delete deletes the focused row (NodeDeleted) and any
+        /// other event is carried out by cJTEvent for the grid's object, table and list (NewRel
+        /// adds a row through CreateNewRow). Its result (NewRowAdded, NodeAdded ...) is handed
+        /// on by jtaftertoolbarevent; a new row also raises jtcreaterowevent.
         /// </summary>
         public void PerformToolbarEvent(string s_event)
         {
@@ -427,38 +443,33 @@ namespace SeldaNex
                 {
                     return;
                 }
-                if (s_event == "NewRel" || s_event == "New")
-                {
-                    PostDataChanges();
-                    DataTable dt = ds_data.Tables[s_tablename];
-                    DataRow dr = dt.NewRow();
-                    foreach (GridColumn col in grid_view.Columns)
-                    {
-                        cControl ctl = col.Tag as cControl;
-                        if (ctl != null && !String.IsNullOrEmpty(ctl.DefaultValue) && dt.Columns.Contains(col.FieldName))
-                        {
-                            dr[col.FieldName] = ctl.DefaultValue;
-                        }
-                    }
-                    if (s_objectid != null && dt.Columns.Contains("objectid") && dr["objectid"] == DBNull.Value && s_objectid.Length > 0)
-                    {
-                        dr["objectid"] = s_objectid;
-                    }
-                    if (jtcreaterowevent != null)
-                    {
-                        jtcreaterowevent(this, new cJTEventArgs("CreateRow", dr, "System.Data.DataRow"));
-                    }
-                    dt.Rows.Add(dr);
-                    AfterToolbarEvent("NodeAdded");
-                }
-                else if (s_event == "Delete")
+                PostDataChanges();
+                string s_result;
+                if (s_event == "Delete")
                 {
                     DataRow dr = grid_view.GetFocusedDataRow();
-                    if (dr != null)
+                    if (dr == null)
                     {
-                        dr.Delete();
-                        AfterToolbarEvent("NodeDeleted");
+                        return;
                     }
+                    dr.Delete();
+                    s_result = "NodeDeleted";
+                }
+                else
+                {
+                    s_result = GridEvent().PerformEvent(s_event);
+                }
+                if (s_result == "NewRowAdded" || s_result == "NodeAdded")
+                {
+                    grid_view.MoveLast();
+                    if (jtcreaterowevent != null)
+                    {
+                        jtcreaterowevent(this, new cJTEventArgs(s_result, this, this.GetType().FullName, this.Name));
+                    }
+                }
+                if (s_result != null)
+                {
+                    AfterToolbarEvent(s_result);
                 }
             }
             catch (cDBException exc)
@@ -469,6 +480,17 @@ namespace SeldaNex
             {
                 cUserMessage.ExceptionHandling(exc);
             }
+        }
+
+        /// <summary>An event handler for the grid's object, table, category, variant and list.</summary>
+        private cJTEvent GridEvent()
+        {
+            if (dbval_object != null)
+            {
+                cObject obj = dbval_object;
+                return new cJTEvent(activeconn, this, ref obj, s_tablename, s_objectid, s_category, s_variant, s_listtype);
+            }
+            return new cJTEvent(activeconn, this, ref ds_data, s_tablename, s_objectid, s_category, s_variant, s_listtype);
         }
 
         private void AfterToolbarEvent(string s_event)
@@ -572,21 +594,25 @@ namespace SeldaNex
             }
         }
 
+        /// <summary>A double click runs Get for the focused row, in the grid's context.</summary>
         private void grid_view_DoubleClick(object sender, EventArgs e)
         {
-            if (!b_dblclick)
+            cNodeType node = FocusedRowNode;
+            if (!b_dblclick || node == null)
             {
                 return;
             }
-            cNodeType node = FocusedRowNode;
-            if (node != null && node.IsObject && !String.IsNullOrEmpty(node.NodeCode))
+            try
             {
-                cJTEvent jte = new cJTEvent();
-                jte.PerformEvent("Get", node);
+                GridEvent().PerformEvent("Get", node);
+            }
+            catch (cDBException exc)
+            {
+                cUserMessage.ShowMessage(exc.JTMessage);
             }
         }
 
-        /// <summary>Takes away the grid's own double click (opening the row's object).</summary>
+        /// <summary>Takes away the grid's own double click (Get for the row).</summary>
         public void RemoveDoubleClickEvent()
         {
             b_dblclick = false;
@@ -658,39 +684,13 @@ namespace SeldaNex
         /// <summary>Keeps the order, widths, sorting and grouping of the columns for the list.</summary>
         public void SaveLayout()
         {
-            List<string> lines = new List<string>();
-            foreach (GridColumn col in grid_view.Columns)
-            {
-                lines.Add(string.Join(";", col.FieldName, col.VisibleIndex, col.Width, (int)col.SortOrder, col.GroupIndex));
-            }
-            lock (ht_layouts)
-            {
-                ht_layouts[s_listtype] = lines;
-            }
+            cJTGridSupport.SaveLayout(grid_view, ListMode + "_" + s_listtype);
         }
 
         /// <summary>Gives the columns the layout SaveLayout kept for the list.</summary>
         public void RestoreLayout()
         {
-            List<string> lines = ht_layouts[s_listtype] as List<string>;
-            if (lines == null)
-            {
-                return;
-            }
-            foreach (string s_line in lines)
-            {
-                string[] parts = s_line.Split(';');
-                GridColumn col = grid_view.Columns[parts[0]];
-                if (col == null)
-                {
-                    continue;
-                }
-                col.VisibleIndex = Convert.ToInt32(parts[1]);
-                col.Width = Convert.ToInt32(parts[2]);
-                col.SortOrder = (ColumnSortOrder)Convert.ToInt32(parts[3]);
-                col.GroupIndex = Convert.ToInt32(parts[4]);
-            }
-            grid_view.LayoutChanged();
+            cJTGridSupport.RestoreLayout(grid_view, ListMode + "_" + s_listtype);
         }
         #endregion
 

@@ -160,6 +160,58 @@ namespace SeldaNex
             return "";
         }
 
+        /// <summary>
+        /// Keeps the order, widths, sorting and grouping of a view's columns for the user, in a
+        /// file named after the list under the user's application data.
+        /// </summary>
+        public static void SaveLayout(ColumnView view, string s_name)
+        {
+            if (String.IsNullOrEmpty(s_name))
+            {
+                return;
+            }
+            System.IO.Directory.CreateDirectory(LayoutFolder);
+            System.IO.File.WriteAllLines(LayoutFile(s_name), System.Linq.Enumerable.Select(view.Columns,
+                c => String.Join(";", c.FieldName, c.VisibleIndex, c.Width, (int)c.SortOrder, c.GroupIndex)));
+        }
+
+        /// <summary>Gives the view's columns the layout SaveLayout kept for the list, if any.</summary>
+        public static void RestoreLayout(ColumnView view, string s_name)
+        {
+            if (String.IsNullOrEmpty(s_name) || !System.IO.File.Exists(LayoutFile(s_name)))
+            {
+                return;
+            }
+            foreach (string s_line in System.IO.File.ReadAllLines(LayoutFile(s_name)))
+            {
+                string[] parts = s_line.Split(';');
+                GridColumn col = parts.Length == 5 ? view.Columns[parts[0]] : null;
+                if (col == null)
+                {
+                    continue;
+                }
+                col.VisibleIndex = Convert.ToInt32(parts[1]);
+                col.Width = Convert.ToInt32(parts[2]);
+                col.SortOrder = (DevExpress.Data.ColumnSortOrder)Convert.ToInt32(parts[3]);
+                col.GroupIndex = Convert.ToInt32(parts[4]);
+            }
+            view.LayoutChanged();
+        }
+
+        private static string LayoutFolder
+        {
+            get { return System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "GARDETO", "Layout"); }
+        }
+
+        private static string LayoutFile(string s_name)
+        {
+            foreach (char c in System.IO.Path.GetInvalidFileNameChars())
+            {
+                s_name = s_name.Replace(c, '_');
+            }
+            return System.IO.Path.Combine(LayoutFolder, s_name + ".layout");
+        }
+
         private static string Text(DataRow dr, string s_col)
         {
             return dr.Table.Columns.Contains(s_col) ? dr[s_col].ToString() : "";

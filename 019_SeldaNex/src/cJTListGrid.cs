@@ -196,6 +196,7 @@ namespace SeldaNex
                 else
                     s_tablename = ds_list.Tables.Count > 0 ? ds_list.Tables[0].TableName : null;
                 grid_view.OptionsBehavior.Editable = b_edit;
+                cJTGridSupport.RestoreLayout(grid_view, "LIST_" + s_type);
                 this.DataSource = ds_list;
                 this.DataMember = s_tablename;
             }
@@ -382,18 +383,14 @@ namespace SeldaNex
             return true;
         }
 
-        /// <summary>Keeps the column widths of the list under the user's application data (s_file, or the list's name).</summary>
+        /// <summary>Keeps the layout of the list's columns (under s_file, or the list's name); PopulateList gives it back.</summary>
         public void SaveLayout(string s_file)
         {
-            if (String.IsNullOrEmpty(s_listtype) && String.IsNullOrEmpty(s_file))
+            if (String.IsNullOrEmpty(s_file) && String.IsNullOrEmpty(s_listtype))
             {
                 return;
             }
-            string s_path = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "GARDETO");
-            System.IO.Directory.CreateDirectory(s_path);
-            string s_name = String.IsNullOrEmpty(s_file) ? s_listtype + ".layout" : s_file;
-            System.IO.File.WriteAllLines(System.IO.Path.Combine(s_path, s_name),
-                grid_view.Columns.Select(c => c.FieldName + ";" + c.VisibleIndex + ";" + c.Width));
+            cJTGridSupport.SaveLayout(grid_view, String.IsNullOrEmpty(s_file) ? "LIST_" + s_listtype : s_file);
         }
         #endregion
 

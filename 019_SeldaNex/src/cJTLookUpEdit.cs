@@ -105,6 +105,20 @@ namespace SeldaNex
         }
 
         /// <summary>
+        /// As UpdateData(string) for the object s_objectid; with b_clear the value chosen before
+        /// is taken away, since it belongs to the list of another object. s_formmode is the
+        /// form's mode.
+        /// </summary>
+        public void UpdateData(string s_objectid, string s_formmode, bool b_clear)
+        {
+            UpdateData(s_objectid);
+            if (b_clear)
+            {
+                this.EditValue = null;
+            }
+        }
+
+        /// <summary>
         /// Takes a new select for the list and loads it.
         /// </summary>
         public void UpdateDataFromSQL(string s_sql)

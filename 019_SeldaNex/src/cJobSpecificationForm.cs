@@ -835,7 +835,7 @@ namespace SeldaNex
                         {
                             string sql = "select v.std_text from std_taskproc_det_values v, std_taskproc_det d where v.taskproc_code = d.taskproc_code and v.isyindex = d.isyindex and d.isyfieldmapping = 'kvalitet' and v.taskproc_code = '"
                                 + taskproc.Replace("'", "''") + "' and v.value_text = '" + quality.Replace("'", "''") + "'";
-                            formactiveconn.GetText(sql, out qualitytext);
+                            formactiveconn.GetText(sql, ref qualitytext);
                         }
                         // GetText yields "NOTVALID" when there is no text for the quality. Then
                         // only the procedure's standard text is shown. Otherwise both texts are
@@ -868,7 +868,7 @@ namespace SeldaNex
                     // the heading is still empty, so a typed heading is never overwritten.
                     if (dbval_object.DSObject.Tables["t29jobb_spesifikasjon"].Rows[0]["ovskrift"].ToString().Length == 0)
                     {
-                        formactiveconn.GetText("select beskrivelse_" + NordeNia.cStartData.LangSuffix + " from t220jobbspes_kode where kode = '" + mru_jobbspesk.EditValue.ToString().Replace("'", "''") + "'", out desc);
+                        formactiveconn.GetText("select beskrivelse_" + NordeNia.cStartData.LangSuffix + " from t220jobbspes_kode where kode = '" + mru_jobbspesk.EditValue.ToString().Replace("'", "''") + "'", ref desc);
                         // An empty description or "NOTVALID" (no matching code) leaves the heading
                         // unchanged.
                         if (desc.Length > 0 && desc != "NOTVALID")
@@ -1497,7 +1497,7 @@ namespace SeldaNex
                         // Rows with system status 'L' in the job history decide the display. Once
                         // any exist, the next due date can only be changed through a dialog that
                         // records who changed it and when.
-                        s_ret = formactiveconn.GetInteger("select count(*) from t24jobb_historikk where systemstatus = 'L' and js_objectid = " + objectid, out rc);
+                        s_ret = formactiveconn.GetInteger("select count(*) from t24jobb_historikk where systemstatus = 'L' and js_objectid = " + objectid, ref rc);
                         // Any return other than "OK" is turned into a cDBException. The catch
                         // below swallows it, so the due-date field then keeps its previous look.
                         if (s_ret != "OK")
@@ -1597,7 +1597,7 @@ namespace SeldaNex
             bool hasplannedWO = false;
             // GetText returns "NOTVALID" when the query finds no row. Any other result, including
             // the status of the first matching order, counts as a planned order in status R or A.
-            formactiveconn.GetText("select status_k from t24jobb_historikk where status_k in('R','A') and js_objectid=" + sobjectid, out s_statusk);
+            formactiveconn.GetText("select status_k from t24jobb_historikk where status_k in('R','A') and js_objectid=" + sobjectid, ref s_statusk);
             if (s_statusk.ToUpper() == "NOTVALID")
             {
                 hasplannedWO = false;
@@ -1719,7 +1719,7 @@ namespace SeldaNex
                         {
                             string _s_txt_comment = "";
                             if (formactiveconn.GetText("select kommentar from rcm_vedltilt where analyse_id = "
-                                + s_analyse_id + " and vedltilt_id = " + s_vedlegg_id, out _s_txt_comment) == "OK")
+                                + s_analyse_id + " and vedltilt_id = " + s_vedlegg_id, ref _s_txt_comment) == "OK")
                             {
                                 // The text editor is found lazily. Only TAB_TEKST is populated to
                                 // create it, rather than every tab.

@@ -21,6 +21,8 @@ namespace SeldaNex {
         private cJTDevExToolStrip det_tstr;
         private cForm ctl_form;
         private string sevent;
+        private string s_currentformtype;
+        private string s_windowmode;
         private WELDEBEX.cNodeType objnode;
         private JTDBConn.cDBConn activeconn;
         private bool b_showasdialog;

@@ -174,7 +174,7 @@ namespace SeldaNex
 					// exist. Keeping the current name is accepted without a lookup.
 					while (f_redo_namenot_ok)
 					{
-						cJTInputBox nameinput = new cJTInputBox(NordeNia.cJTApplicationText.GetMenuText("NAMEYOURSAVEDSEARCH"), s_oldname );
+						NordeNia.cJTInputBox nameinput = new NordeNia.cJTInputBox(NordeNia.cJTApplicationText.GetMenuText("NAMEYOURSAVEDSEARCH"), s_oldname );
 						if (nameinput.ShowDialog() == System.Windows.Forms.DialogResult.OK)
 						{
 							s_newname = nameinput.InputValue;

@@ -29,6 +29,14 @@ namespace DevExpress.XtraEditors
     public class XtraForm : Form
     {
         public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
+
+        /// <summary>Whether the title bar shows its close button; without it the window
+        /// shows no control box at all (Windows Forms has no close button of its own).</summary>
+        public bool CloseBox
+        {
+            get { return ControlBox; }
+            set { ControlBox = value; }
+        }
     }
 
     public class XtraUserControl : UserControl
@@ -540,6 +548,16 @@ namespace DevExpress.XtraEditors
             var p = (DateTimePicker)Inner;
             if (!p.Checked) return null;
             return p.Value;
+        }
+    }
+
+    /// <summary>A time editor: the date editor's picker showing the time of day.</summary>
+    public class TimeEdit : DateEdit
+    {
+        public TimeEdit()
+        {
+            ((DateTimePicker)Inner).Format = DateTimePickerFormat.Time;
+            ((DateTimePicker)Inner).ShowUpDown = true;
         }
     }
 

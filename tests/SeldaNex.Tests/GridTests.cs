@@ -38,6 +38,8 @@ namespace SeldaNex.Tests
             Table("rom", "objectid number(10), romnr varchar2(10), areal number(10), merknad varchar2(50), eier varchar2(10)",
                 "7, '101', 20, 'a', 'OLA'", "7, '102', 30, 'b', 'KARI'", "8, '201', 40, 'c', 'OLA'");
             Table("person", "person_k varchar2(10), person_t varchar2(50)", "'OLA', 'Ola Nordmann'", "'KARI', 'Kari Holm'");
+            Table("jtmenyelementer", "kategori varchar2(20), variant varchar2(20), menytype varchar2(20), brukerid varchar2(10), hendelse varchar2(50), "
+                + "ikon varchar2(20), ledetekst_no varchar2(50), sortering number(3)", "'ROM', 'STD', 'TOOLBAR', '%', 'MoveUp', 'Up', 'Flytt opp', 1");
         }
 
         private static void Run(cDBConn c, string sql)
@@ -80,7 +82,7 @@ namespace SeldaNex.Tests
                 grid.jttoolbarclicked += (s, e) => events.Add("clicked " + ((cJTEventArgs)e).EventType);
                 grid.jtaftertoolbarevent += (s, e) => events.Add("after " + ((cJTEventArgs)e).EventType);
                 grid.PerformToolbarEvent("NewRel");
-                Assert.Equal(new[] { "clicked NewRel", "after NodeAdded" }, events);
+                Assert.Equal(new[] { "clicked NewRel", "after NewRowAdded" }, events);
                 DataRow added = ds.Tables["rom"].Rows[2];
                 Assert.Equal("7", added["objectid"].ToString());
                 Assert.Equal("10", added["areal"].ToString());

@@ -97,7 +97,7 @@ namespace SeldaNex.Dialogbilder
             // Hent id-en til etasjens branntegning
             //
             string s_fsdraw_id = NordeNia.HelpClasses.GetDBText("select fire_fsdraw_id from probldfloor " +
-                "where probld_code = '" + s_probldplan_code.Replace("'", "''") + "' and probldfloor_code = '" + s_probldfloor_code.Replace("'", "''") + "'");
+                "where probld_code = '" + s_probldplan_code.Replace("'", "''") + "' and probldfloor_code = '" + s_probldfloor_code.Replace("'", "''") + "'").ToString();
 
             // On every early return, DrawingOk stays false and no viewer is added. The caller
             // should check DrawingOk before showing the form.
@@ -113,7 +113,7 @@ namespace SeldaNex.Dialogbilder
             // Hent filnavnet til tegningen
             //
             string s_drawing_name = NordeNia.HelpClasses.GetDBText("select drawing_name from fsdraw " +
-                "where fsdraw_id = " + s_fsdraw_id);
+                "where fsdraw_id = " + s_fsdraw_id).ToString();
 
             // drawing_name is used as a file path. The viewer is only built when that file exists.
             if (!System.IO.File.Exists(s_drawing_name))

@@ -27,6 +27,18 @@ namespace SeldaNex
 
         public event EventHandler jtmypagesetupevent;
 
+        /// <summary>A start page query in the list: its name is shown, its index kept.</summary>
+        private class PageItem
+        {
+            public string Name;
+            public string Indeks;
+
+            public override string ToString()
+            {
+                return Name;
+            }
+        }
+
         public MyPageSetup(cDBConn conn)
         {
             activeconn = conn;
@@ -73,7 +85,10 @@ namespace SeldaNex
                 }
                 al_listed.Add(s_indeks);
                 string s_name = dr[s_namecol].ToString();
-                lis_items.Items.Add(new cJTMenuEvent(s_name.Length > 0 ? s_name : s_indeks, s_indeks), al_onpage.Contains(s_indeks));
+                PageItem item = new PageItem();
+                item.Name = s_name.Length > 0 ? s_name : s_indeks;
+                item.Indeks = s_indeks;
+                lis_items.Items.Add(item, al_onpage.Contains(s_indeks));
             }
             b_filling = false;
         }
@@ -86,7 +101,7 @@ namespace SeldaNex
                 ArrayList al = new ArrayList();
                 foreach (object o in lis_items.CheckedItems)
                 {
-                    al.Add(((cJTMenuEvent)o).s_command);
+                    al.Add(((PageItem)o).Indeks);
                 }
                 return string.Join(";", (string[])al.ToArray(typeof(string)));
             }

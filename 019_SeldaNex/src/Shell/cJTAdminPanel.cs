@@ -31,9 +31,20 @@ namespace SeldaNex
         {
             if (adminform != null && !adminform.IsDisposed)
             {
-                if (adminform.SaveChanges(true) == "Cancel")
+                // The form left asks about its changes: Save saves them, Reset drops them, Cancel keeps
+                // the form.
+                string s_save = adminform.SaveChanges(true);
+                if (s_save == "Cancel")
                 {
                     return;
+                }
+                if (s_save == "Save")
+                {
+                    adminform.Save();
+                }
+                else if (s_save == "Reset")
+                {
+                    adminform.ClearDataSet();
                 }
             }
             this.SuspendLayout();

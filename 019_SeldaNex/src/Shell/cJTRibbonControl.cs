@@ -89,13 +89,27 @@ namespace SeldaNex
         }
 
         /// <summary>
-        /// Sets the items after the explorer has started: Admin is offered only to administrators.
+        /// Sets the items after the explorer has started: Admin is offered only to administrators
+        /// (rol_sup of the user), Save not to read-only users.
         /// </summary>
         public void UpdateToolbar()
         {
+            bool b_admin = false;
+            try
+            {
+                b_admin = cStartData.CheckIfAdmin();
+            }
+            catch (Exception)
+            {
+                // No user setup read (no session): no administration.
+            }
             foreach (BarItemLink link in grp_view.ItemLinks)
             {
                 if (link.Item.Tag.ToString() == "Explorer_Admin")
+                {
+                    link.Item.Visibility = b_admin ? BarItemVisibility.Always : BarItemVisibility.Never;
+                }
+                else if (link.Item.Tag.ToString() == "Save")
                 {
                     link.Item.Visibility = cStartData.JTReadOnly ? BarItemVisibility.Never : BarItemVisibility.Always;
                 }

@@ -50,7 +50,7 @@ namespace SeldaNex.RelatedJobs.Controller
                 // way, a found superior replaces both the shown and the submitted object.
                 if (objectid == jsObjectId)
                 {
-                    string xObjectId = HelpClasses.GetDBText("select objectid_a from t73rel_jobbspes where objectid_b = " + sqlObjectId);
+                    string xObjectId = HelpClasses.GetDBText("select objectid_a from t73rel_jobbspes where objectid_b = " + sqlObjectId).ToString();
                     if (xObjectId.Length > 0)
                     {
                         superiorOject = xObjectId;
@@ -59,7 +59,7 @@ namespace SeldaNex.RelatedJobs.Controller
                 }
                 else
                 {
-                    string xObjectId = HelpClasses.GetDBText("select a_objectid from t231jobb_rel where b_objectid = " + sqlObjectId);
+                    string xObjectId = HelpClasses.GetDBText("select a_objectid from t231jobb_rel where b_objectid = " + sqlObjectId).ToString();
                     if (xObjectId.Length > 0)
                     {
                         superiorOject = xObjectId;

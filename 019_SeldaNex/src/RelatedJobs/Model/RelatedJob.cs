@@ -18,10 +18,10 @@ using NordeNia;
 using JTReports;
 using WELDEBEX;
 using JTUserMessage;
-using DatabaseManager = CommonLibraries.DatabaseManager;
 
 namespace SeldaNex.RelatedJobs.Model
 {
+    using DatabaseManager = CommonLibraries.DatabaseManager;
 	public class RelatedJob : DravoRiaWorkOrder, IComparable
 	{
 		private bool _ChosenInstance;

@@ -22,6 +22,7 @@ using SeldaNex.RelatedJobs.Model;
 
 namespace SeldaNex.RelatedJobs.View
 {
+    using DatabaseManager = CommonLibraries.DatabaseManager;
     public partial class RelatedJobsForm : XtraForm
     {
         private void repositoryItemCheckEdit1_CheckedChanged(object sender, EventArgs e)

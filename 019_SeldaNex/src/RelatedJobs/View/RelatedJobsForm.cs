@@ -19,6 +19,7 @@ using SeldaNex.RelatedJobs.Model;
 
 namespace SeldaNex.RelatedJobs.View
 {
+    using DatabaseManager = CommonLibraries.DatabaseManager;
     /// <summary>
     ///  Form that shows related jobs
     /// </summary>

@@ -12,16 +12,65 @@ using WELDEBEX;
 namespace SeldaNex
 {
     /// <summary>
-    /// The dialog part of the ribbon windows: dialogs (EDITOR, LOV, LOVSTD) get OK and Cancel;
-    /// OK raises jtdialogenter (the window saves or keeps its choice and closes with OK), Cancel
-    /// closes the window with Cancel. UpdateRibbonToolbar shows what the window works on, and
-    /// AddListReport fills a list report window (LISTREP) from a saved user query.
+    /// The dialog and status parts of the ribbon windows: dialogs (EDITOR, LOV, LOVSTD) get OK and
+    /// Cancel; OK raises jtdialogenter (the window saves or keeps its choice and closes with OK),
+    /// Cancel closes the window with Cancel. UpdateRibbonToolbar shows what the window works on,
+    /// AddListReport fills a list report window (LISTREP) from a saved user query, and the status
+    /// bar (made when first used) holds a text and the saved icon.
     /// </summary>
     public partial class cJTRibbonFormWindow
     {
         private static readonly string[] DialogKeys = { "EDITOR", "LOV", "LOVSTD" };
 
         public event EventHandler jtdialogenter;
+
+        private cJTRibbonStatusBar win_statusbar;
+        private BarStaticItem bsi_statustext;
+        private BarStaticItem bsi_saved;
+
+        private void EnsureStatusBar()
+        {
+            if (win_statusbar != null)
+            {
+                return;
+            }
+            bsi_statustext = new BarStaticItem();
+            bsi_statustext.Alignment = BarItemLinkAlignment.Near;
+            bsi_saved = new BarStaticItem();
+            bsi_saved.Alignment = BarItemLinkAlignment.Far;
+            bsi_saved.Hint = cJTApplicationText.GetJTText("DATAPROPSAVED");
+            bsi_saved.Glyph = JTImageRes.cJTImageRes.GetJTImage("SaveSmall");
+            bsi_saved.Visibility = BarItemVisibility.Never;
+            win_statusbar = new cJTRibbonStatusBar();
+            win_statusbar.Ribbon = this.Ribbon;
+            win_statusbar.ItemLinks.Add(bsi_statustext);
+            win_statusbar.ItemLinks.Add(bsi_saved, true);
+            this.Controls.Add(win_statusbar);
+            this.StatusBar = win_statusbar;
+        }
+
+        /// <summary>Shows the text in the window's status bar.</summary>
+        public void UpdateStatusBar(string s_text)
+        {
+            EnsureStatusBar();
+            bsi_statustext.Caption = s_text ?? "";
+        }
+
+        /// <summary>Shows or hides the saved icon; a timer thread may set it.</summary>
+        public BarItemVisibility SaveIconVisibility
+        {
+            get { return bsi_saved == null ? BarItemVisibility.Never : bsi_saved.Visibility; }
+            set
+            {
+                if (this.InvokeRequired)
+                {
+                    this.BeginInvoke(new MethodInvoker(delegate { SaveIconVisibility = value; }));
+                    return;
+                }
+                EnsureStatusBar();
+                bsi_saved.Visibility = value;
+            }
+        }
 
         private void AddDialogItems(string s_key)
         {

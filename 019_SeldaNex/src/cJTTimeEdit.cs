@@ -1,0 +1,11 @@
+using DevExpress.XtraEditors;
+
+namespace SeldaNex
+{
+    /// <summary>
+    /// Time field of a detail panel (TIME).
+    /// </summary>
+    public class cJTTimeEdit : TimeEdit
+    {
+    }
+}
