@@ -31,6 +31,22 @@ namespace NordeNia
             DefaultValue = s_defaultvalue;
         }
 
+        /// <summary>
+        /// The list button placed beside the field, when the form gives it one.
+        /// </summary>
+        public object LOV_btn { get; set; }
+
+        /// <summary>
+        /// Fits the list, validation and display SQL to the panel's category (#1) and variant (#2).
+        /// </summary>
+        public void UpdateForVariant(string s_category, string s_variant)
+        {
+            ControlLOV = ControlLOV.Replace("#1", s_category ?? "").Replace("#2", s_variant ?? "");
+            ControlValidate = ControlValidate.Replace("#1", s_category ?? "").Replace("#2", s_variant ?? "");
+            if (DspSQL != null)
+                DspSQL = DspSQL.Replace("#1", s_category ?? "").Replace("#2", s_variant ?? "");
+        }
+
         public string FieldTable { get; set; }
         public string FieldName { get; set; }
         public bool DataBinded { get; set; }

@@ -100,6 +100,50 @@ namespace NordeNia
         }
 
         /// <summary>
+        /// The name of the file last chosen with the browse button (without folder and extension),
+        /// offered as the document name after the path.
+        /// </summary>
+        public string TempValue { get; set; } = "";
+
+        private Button btn_browse;
+
+        /// <summary>
+        /// Puts a browse button beside the input: the file chosen gives InputValue (its path) and
+        /// TempValue (its name).
+        /// </summary>
+        public void AddBrowseButton()
+        {
+            if (btn_browse != null)
+                return;
+            btn_browse = new Button();
+            btn_browse.Text = "...";
+            ctl_input.Width = 305;
+            btn_browse.SetBounds(320, ctl_input.Top, 30, ctl_input.Height);
+            btn_browse.Click += (sender, e) =>
+            {
+                using (OpenFileDialog ofd = new OpenFileDialog())
+                {
+                    if (ofd.ShowDialog(this) == DialogResult.OK)
+                    {
+                        InputValue = ofd.FileName;
+                        TempValue = System.IO.Path.GetFileNameWithoutExtension(ofd.FileName);
+                    }
+                }
+            };
+            Controls.Add(btn_browse);
+        }
+
+        public void RemoveBrowseButton()
+        {
+            if (btn_browse == null)
+                return;
+            Controls.Remove(btn_browse);
+            btn_browse.Dispose();
+            btn_browse = null;
+            ctl_input.Width = 340;
+        }
+
+        /// <summary>
         /// Hides the typed characters (for passwords).
         /// </summary>
         public void SetPasswordFormat()

@@ -17,6 +17,12 @@ namespace WELDEBEX
 
         public cIndividual(cDBConn conn, string s_id) : this(conn) { GetData(s_id); }
 
+        /// <summary>Funksjonen (utstyret) individet sitter i (funksjon_objectid), "" når det ikke sitter i noen.</summary>
+        public string FunctionObject
+        {
+            get { return b_objectfound ? ds_object.Tables["t243individ"].Rows[0]["funksjon_objectid"].ToString() : ""; }
+        }
+
         /// <summary>Tom tabell t243individ (uten kolonner; de kommer når den fylles).</summary>
         public static DataTable IndividTable()
         {
@@ -277,6 +283,21 @@ namespace WELDEBEX
         public static string SimpleSearch(cDBConn conn, ref DataSet ds, string s_value, cUserQuery usr_qry) { return Search(conn, ref ds, cObject.BuildSimpleSearchWhere(s_value, usr_qry, "PARKOBJ")); }
         public static string AdvancedSearch(cDBConn conn, ref DataSet ds, ArrayList qry_list) { return Search(conn, ref ds, cObject.BuildAdvancedSearchWhere(qry_list, "PARKOBJ", "PARKOBJ")); }
         private static string Search(cDBConn conn, ref DataSet ds, string s_where) { return s_where.Length == 0 ? "OK" : conn.GetDataSet(ref ds, "utstyr", "select * from utstyr where kategori = 'PARKOBJ' and " + s_where); }
+
+        /// <summary>
+        /// Kartadressen til parkobjektet, bygd som for utstyr (cEquipment.GetMapObjects, gis_link):
+        /// ConnectToMapURL med forbindelse, tabell og filter; "" når objektet ikke er koblet til kartet.
+        /// </summary>
+        public static string GetParkObjectUrl(cDBConn conn, cNodeType node)
+        {
+            string s_db = "", s_table = "", s_field = "", s_value = "";
+            double d_id;
+            if (node == null || !double.TryParse(node.NodeCode, out d_id)
+                || cEquipment.GetMapObjects(conn, d_id, ref s_db, ref s_table, ref s_field, ref s_value) != "OK"
+                || s_db == "" || s_table == "" || s_field == "" || s_value == "")
+                return "";
+            return cStartData.ConnectToMapURL + "&CQCon=" + s_db + "&CQTbl=" + s_table + "&CQFltr=" + s_field + " in(" + s_value + " )";
+        }
     }
 
     /// <summary>Leverandører (t33leverandor).</summary>

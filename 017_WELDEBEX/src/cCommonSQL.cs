@@ -365,5 +365,141 @@ namespace WELDEBEX
         {
             return cDBQuery.Text(conn, "select objectid from t11bruker where brukerid = ?", s_profile);
         }
+
+        #region Oppslag for skjermbildene
+
+        /// <summary>Prisen på reservedelen (t45reserve_del.pris), eller 0.</summary>
+        public static double GetArticlePrice(object conn, string s_code)
+        {
+            double d;
+            return double.TryParse(cDBQuery.Text(conn, "select pris from t45reserve_del where resdel_k = ?", s_code),
+                System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out d) ? d : 0;
+        }
+
+        /// <summary>
+        /// Første ledige ressursnummer (ressnr) på arbeidsordren s_objectid i t135ressurser, i
+        /// i_ressnr; s_objtype "J" er arbeidsordre. Gir "OK" eller feilmeldingen.
+        /// </summary>
+        public static string GetResourceIndex(object conn, string s_objectid, string s_objtype, ref int i_ressnr)
+        {
+            try
+            {
+                string s_max = cDBQuery.Text(conn, "select max(ressnr) from t135ressurser where objectid = ?", ObjId(s_objectid));
+                i_ressnr = s_max.Length > 0 ? Convert.ToInt32(Convert.ToDecimal(s_max, System.Globalization.CultureInfo.InvariantCulture)) + 1 : 1;
+                return "OK";
+            }
+            catch (Exception e)
+            {
+                return e is JTDBConn.cDBException ? ((JTDBConn.cDBException)e).JTMessage : e.Message;
+            }
+        }
+
+        /// <summary>Prioriteten personsikkerhetskoden gir (t268personsikkerhet.prioritet).</summary>
+        public static string GetPriority(object conn, string s_sikkerhet)
+        {
+            return cDBQuery.Text(conn, "select prioritet from t268personsikkerhet where kode = ?", s_sikkerhet);
+        }
+
+        /// <summary>Ansvarlig person for jobbspesifikasjonen endringsbehovet gjelder.</summary>
+        public static string GetPersonResponsibleForAOS(object conn, string s_jsobjectid)
+        {
+            return cDBQuery.Text(conn, "select ansvarlig_person from t29jobb_spesifikasjon where objectid = ?", ObjId(s_jsobjectid));
+        }
+
+        /// <summary>Verktøytipset for bildet: tittel, filnavn og registrering (t110dok_dokument), linje for linje.</summary>
+        public static string LagToolTip(object conn, string s_imageid)
+        {
+            DataTable dt = cDBQuery.Select(conn, "select dok_tittel, dok_filnavn, reg_id, reg_dato from t110dok_dokument where image_id = ?", ObjId(s_imageid));
+            if (dt.Rows.Count == 0)
+                return "";
+            DataRow dr = dt.Rows[0];
+            System.Text.StringBuilder sb = new System.Text.StringBuilder();
+            foreach (DataColumn dc in dt.Columns)
+            {
+                if (dr[dc] == DBNull.Value || dr[dc].ToString().Length == 0)
+                    continue;
+                if (sb.Length > 0)
+                    sb.Append(Environment.NewLine);
+                sb.Append(dr[dc] is DateTime ? ((DateTime)dr[dc]).ToShortDateString() : dr[dc].ToString());
+            }
+            return sb.ToString();
+        }
+
+        /// <summary>
+        /// De aktive avdelingene (jobbkategoriene, som GetAllActiveDepartment) en avdelingsmappe kan
+        /// lages for, som valgliste for cJTInputBox: kodene skilt med semikolon.
+        /// </summary>
+        public static string GetDepFoldersComboBoxValues(object conn)
+        {
+            System.Text.StringBuilder sb = new System.Text.StringBuilder();
+            foreach (DataRow dr in cDBQuery.Select(conn, "select jobbkat_k from t23jobb_kategori where status is null or status <> 'P' order by jobbkat_k").Rows)
+                sb.Append(dr[0].ToString()).Append(';');
+            return sb.ToString();
+        }
+
+        /// <summary>
+        /// Brukerens arbeidsordrer for i dag: planlagte (systemstatus P) med plandato i dag, der
+        /// brukeren er ansvarlig eller utførende eller har timer på ordren. Noder med kategori J.
+        /// </summary>
+        public static ArrayList MyWorkOrdersToDay(object conn)
+        {
+            ArrayList al = new ArrayList();
+            DataTable dt = cDBQuery.Select(conn, "select objectid, navn from t24jobb_historikk where systemstatus = 'P' and plan_dato >= ? and plan_dato < ? " +
+                "and (ansvarlig = ? or ansv_utf = ? or objectid in (select objectid from t219person_timer where person_k = ?)) order by plan_dato",
+                DateTime.Today, DateTime.Today.AddDays(1), cStartData.JTUser, cStartData.JTUser, cStartData.MyPersonCode ?? "");
+            foreach (DataRow dr in dt.Rows)
+            {
+                cNodeType node = new cNodeType();
+                node.NodeCode = dr["objectid"].ToString();
+                node.NodeName = dr["navn"].ToString();
+                node.NodeType = "JOB";
+                node.ObjectCategory = "J";
+                al.Add(node);
+            }
+            return al;
+        }
+
+        /// <summary>
+        /// Hovedoppsettet (felttype MAIN, STDMAIN, STDMAIN_RO eller VARMAIN i objektledetekster)
+        /// for brukeren, kategorien og varianten, i tabellen objektledetekster i ds. Finnes det
+        /// ikke for skjermoppløsningen, brukes DEFAULT (og s_screenresolution settes til den);
+        /// finnes det ikke for varianten, brukes STD, og s_invariant får varianten som ble brukt.
+        /// Med b_visibleonly tas rader med vis = 'N' ikke med.
+        /// </summary>
+        public static string GetMainSetup(JTDBConn.cDBConn conn, bool b_visibleonly, ref DataSet ds, string s_user, ref string s_screenresolution, string s_category, string s_variant, out string s_invariant)
+        {
+            s_invariant = s_variant;
+            try
+            {
+                foreach (string s_var in new string[] { s_variant, "STD" })
+                {
+                    foreach (string s_res in new string[] { s_screenresolution, "DEFAULT" })
+                    {
+                        DataTable dt = cDBQuery.Select(conn, "select ledetekst_no, ledetekst_en, ledetekst_se, ledetekst_de, ledetekst_es, ledetekst_fr, feltnavn, felttype, listtype, sortering, modul, bredde, hoyde " +
+                            "from objektledetekster where brukerid = ? and kategori = ? and variant = ? and skjermopplosning = ? and felttype in ('MAIN', 'STDMAIN', 'STDMAIN_RO', 'VARMAIN')" +
+                            (b_visibleonly ? " and vis <> 'N'" : "") + " order by sortering", s_user, s_category, s_var, s_res);
+                        if (ds.Tables.Contains("objektledetekster"))
+                            ds.Tables.Remove("objektledetekster");
+                        if (dt.DataSet != null)
+                            dt.DataSet.Tables.Remove(dt);
+                        dt.TableName = "objektledetekster";
+                        ds.Tables.Add(dt);
+                        if (dt.Rows.Count > 0)
+                        {
+                            s_screenresolution = s_res;
+                            s_invariant = s_var;
+                            return "OK";
+                        }
+                    }
+                }
+            }
+            catch (JTDBConn.cDBException e)
+            {
+                return e.JTMessage;
+            }
+            return "OK";
+        }
+
+        #endregion
     }
 }

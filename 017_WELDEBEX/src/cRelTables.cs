@@ -662,6 +662,13 @@ namespace WELDEBEX
                 s_objid, long.Parse(s_docid));
         }
 
+        /// <summary>Tar dokumentet s_docid (objectid) bort fra arbeidsordren s_jobid (t132dok_jobb), som DeleteOneRow_t114 for utstyr.</summary>
+        public string DeleteOneRow_t132(string s_docid, string s_jobid)
+        {
+            return cDBQuery.Execute(Conn, "delete from t132dok_jobb where objectid = ? and dok_ref in (select dok_ref from t110dok_dokument where objectid = ?)",
+                long.Parse(s_jobid), long.Parse(s_docid));
+        }
+
         /// <summary>Tar koblingen mellom objektet s_objectid1 og dokumentet s_objectid2 bort (objekt_rel).</summary>
         public string DeleteOneRow_ObjRel(string s_objectid1, string s_objectid2)
         {

@@ -968,7 +968,7 @@ namespace SeldaNex
                     int i_index = s_propfile.ToLower().IndexOf("\\dll\\");
                     string s_inipath = s_propfile.Substring(0, i_index) + @"\DravoRia.ini";
 
-                    NordeNia.Logger writer = new NordeNia.Logger(s_inipath, true, true);
+                    NordeNia.Logger writer = new NordeNia.Logger(s_inipath, true);
                     writer.add("JTAppType=FENRIVIO");
                     writer.add("DBProvider=OraOLEDB.Oracle");
                     writer.add("Logon=No");

@@ -486,7 +486,7 @@ namespace SeldaNex
         {
             string message = "OK";
             bool b_showwait = false;
-            SeldaNex.JTWaitForm wf = new JTWaitForm("Scanning drawing");
+            GaldeVik.JTWaitForm wf = new JTWaitForm("Scanning drawing");
             
             try
             {

@@ -46,7 +46,11 @@ namespace SeldaNex
                 return frm;
             }
             string s_cat = jtnode.ObjectCategory ?? "";
-            if (s_event == "Search")
+            if (jtnode.NodeType == "STATIC")
+            {
+                frm = new cStaticForm(conn, jtnode, s_cat, s_event, b_sub);
+            }
+            else if (s_event == "Search")
             {
                 frm = new cSearchForm(conn, jtnode, s_cat, s_event);
             }

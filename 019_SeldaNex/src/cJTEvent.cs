@@ -4233,7 +4233,7 @@ namespace SeldaNex
                 }
                 else if (s_method == "VisTest")
                 {
-                    cJTTestForm frmtest = new cJTTestForm();
+                    TestOgDebug.KopierListe frmtest = new TestOgDebug.KopierListe();
                     frmtest.Show();
                     s_result = "Finished";
                 }

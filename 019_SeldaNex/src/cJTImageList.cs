@@ -65,5 +65,51 @@ namespace SeldaNex
         {
             return AddImage(s_name);
         }
+
+        /// <summary>
+        /// Puts the icons the tree configuration names (objektklassedefinisjon.ikon) in the list
+        /// at once, so that their indexes are known before the nodes are made.
+        /// </summary>
+        public void LoadTreeIcons()
+        {
+            if (JTDBConn.cActiveConn.ActiveConn == null)
+            {
+                return;
+            }
+            System.Data.DataTable dt = new System.Data.DataTable("ikoner");
+            if (JTDBConn.cActiveConn.ActiveConn.GetDataTable(ref dt, "select distinct ikon from objektklassedefinisjon where ikon is not null") != "OK")
+            {
+                return;
+            }
+            foreach (System.Data.DataRow dr in dt.Rows)
+            {
+                AddImage(dr["ikon"].ToString());
+            }
+        }
+
+        /// <summary>
+        /// The index of the customer's own icon (CustIcon): the customer's logo (jt_kunde.firmalogo)
+        /// at the list's size, read once; a blank icon when the customer has none.
+        /// </summary>
+        public int FetchIconFromdb(JTDBConn.cDBConn conn)
+        {
+            if (!il_images.Images.ContainsKey("CustIcon"))
+            {
+                System.IO.MemoryStream ms_logo = null;
+                if (conn.ReadBlob("select firmalogo from jt_kunde where dbms_lob.getlength(firmalogo) > 0 and pos = '1'", ref ms_logo) == "OK" && ms_logo != null && ms_logo.Length > 0)
+                {
+                    using (Image img = new Bitmap(ms_logo))
+                    {
+                        il_images.Images.Add("CustIcon", new Bitmap(img, il_images.ImageSize));
+                    }
+                    ms_logo.Close();
+                }
+                else
+                {
+                    il_images.Images.Add("CustIcon", new Bitmap(il_images.ImageSize.Width, il_images.ImageSize.Height));
+                }
+            }
+            return il_images.Images.IndexOfKey("CustIcon");
+        }
     }
 }

@@ -224,7 +224,7 @@ namespace SeldaNex
                     string s_meta1 = "";
                     if (i_objid != 0)
                     {
-                        s_meta1 = cCommonSQL.EquipmentName(this.activeconn, i_objid.ToString());
+                        s_meta1 = cCommonSQL.EquipmentName(this.activeconn, i_objid.ToString(), false);
                     }
 
 

@@ -176,7 +176,7 @@ namespace SeldaNex
         /// </summary>
         private void ctl_simplesearch_SplitterMoved(object sender, SplitterEventArgs e)
         {
-            ((cJTSplitContainer)sender).Panel1.Select();
+            ((cJTSplitContainerControl)sender).Panel1.Select();
         }
 
         private void tba_tool_ButtonClick(object sender, ToolBarButtonClickEventArgs e)

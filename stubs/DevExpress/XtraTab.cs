@@ -31,6 +31,9 @@ namespace DevExpress.XtraTab
 
         internal XtraTabControl Owner { get; set; }
 
+        /// <summary>The tab control the page belongs to.</summary>
+        public XtraTabControl TabControl { get { return Owner; } }
+
         /// <summary>Whether the page's tab is shown.</summary>
         public bool PageVisible
         {

@@ -1,0 +1,80 @@
+using System.Collections;
+using System.Data;
+using JTDBConn;
+using NordeNia;
+using SeldaNex;
+using WELDEBEX;
+using Xunit;
+
+namespace SeldaNex.Tests
+{
+    /// <summary>
+    /// The list windows and dialogs the events open, against the test database seldanex_dialogs.
+    /// </summary>
+    public class DialogTests
+    {
+        private static cDBConn conn;
+
+        public DialogTests()
+        {
+            if (conn != null)
+                return;
+            Run(new cDBConn("dravoria", "DRAVORIA", "dravoria", "Oracle.NET", "Oracle"), "create database if not exists seldanex_dialogs");
+            conn = new cDBConn("dravoria", "SELDANEX_DIALOGS", "dravoria", "Oracle.NET", "Oracle");
+            Table("brukersporringer", "kategori varchar2(10), objvariant varchar2(20), sql_tekst varchar2(200)",
+                "'USRREP', 'PRAP_TIMER', 'select person_k, kode, timer from t135ressurser'");
+            Table("t135ressurser", "objectid number(10), person_k varchar2(10), kode varchar2(10), timer number(6,2)",
+                "1, 'OLA', 'EL', 2", "2, 'OLA', 'RØR', 3", "3, 'OLA', 'EL', 1.5", "4, 'KARI', 'EL', 4");
+            Table("t29jobb_spesifikasjon", "objectid number(10), objid number(10), taskproc_code varchar2(20), ovskrift varchar2(50), "
+                + "aktivitetstype varchar2(10), opprettet_av varchar2(30), opprettet_dato date");
+            Table("t270jobb_det", "objid number(10), tek_nr varchar2(10), tekn_verdi varchar2(50)");
+            Run(conn, "create sequence if not exists objid_seq");
+            cActiveConn.ActiveConn = conn;
+        }
+
+        private static void Run(cDBConn c, string sql)
+        {
+            int rows = 0;
+            c.NewNonQueryCommand(sql);
+            Assert.Equal("OK", c.ExecuteNonQuerySQL(ref rows));
+        }
+
+        private static void Table(string name, string columns, params string[] rows)
+        {
+            Run(conn, "drop table if exists " + name);
+            Run(conn, "create table " + name + " (" + columns + ")");
+            foreach (string r in rows)
+                Run(conn, "insert into " + name + " values (" + r + ")");
+        }
+
+        [Fact]
+        public void PivotReportSumsTheThirdColumnByFirstAndSecondWithinThePanelCriteria()
+        {
+            cObject.PanQuery kode = new cObject.PanQuery { fieldname = "kode", fieldvalue = "EL" };
+            using (cJTPivotGridReports rep = new cJTPivotGridReports(conn, new object[] { "PRAP_TIMER", "Timer", "Preview", "", "", new ArrayList { kode }, new ArrayList() }))
+            {
+                DataTable dt = rep.Rows;
+                Assert.Equal(new[] { "OLA", "KARI" }, new[] { dt.Rows[0][0], dt.Rows[1][0] });
+                Assert.Equal(2, dt.Columns.Count);
+                Assert.Equal(3.5m, dt.Rows[0]["EL"]);
+                Assert.Equal(4m, dt.Rows[1]["EL"]);
+            }
+        }
+
+        [Fact]
+        public void JobSpecificationFromStandardGetsTheStandardsDetailRows()
+        {
+            DataTable dets = new DataTable();
+            dets.Columns.Add("isyindex");
+            dets.Columns.Add("defaultvalue");
+            dets.Rows.Add("1", "Ukentlig");
+            dets.Rows.Add("2", null);
+            cStdMaintForm.GenerateJSFromStd(conn, "77", "ZJ4.1", "Gressklipp", "ZK1", dets.Select());
+            string s_js = cDBQuery.Text(conn, "select objectid from t29jobb_spesifikasjon where objid = 77 and taskproc_code = 'ZJ4.1' and ovskrift = 'Gressklipp'");
+            DataTable rows = cDBQuery.Select(conn, "select tek_nr, tekn_verdi from t270jobb_det where objid = ? order by tek_nr", long.Parse(s_js));
+            Assert.Equal(2, rows.Rows.Count);
+            Assert.Equal("Ukentlig", rows.Rows[0]["tekn_verdi"]);
+            Assert.Equal(System.DBNull.Value, rows.Rows[1]["tekn_verdi"]);
+        }
+    }
+}
