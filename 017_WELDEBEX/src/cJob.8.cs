@@ -495,6 +495,28 @@ namespace WELDEBEX
 		public static string DecodeJobEvent(cDBConn conn, ref cNodeType jtnode, string s_inevent, 
             bool b_setdatefromnode, bool b_fromsuperior, string s_exectext)
 		{
+			string s_message;
+			return DecodeJobEvent(conn, ref jtnode, s_inevent, b_setdatefromnode, b_fromsuperior, s_exectext, false, true, out s_message);
+		}
+
+		public static string DecodeJobEvent(cDBConn conn, ref cNodeType jtnode, string s_inevent, 
+            bool b_setdatefromnode, bool b_fromsuperior, string s_exectext,
+            bool b_nodeupdated, bool b_showmessage, out string s_message)
+		{
+			string s_msg = "";
+			// Without b_showmessage the message is only handed back in s_message.
+			void Tell(string s_text)
+			{
+				s_msg = s_text;
+				if (b_showmessage)
+					JTUserMessage.cUserMessage.ShowMessage(s_text);
+			}
+			// The node was changed by the event just before (Finish after ExecuteAndFinish): it is
+			// then a work order, also when it was a job specification.
+			if (b_nodeupdated)
+				jtnode.SystemStatus = "P";
+			if (s_inevent == "ExecuteAndFinish")
+				s_inevent = "Execute";
 			string s_event = s_inevent;
 			bool b_NewOrderOrPlan = false;
 			bool b_AllwaysNew = false;
@@ -792,37 +814,38 @@ namespace WELDEBEX
 				{
 					if (jtnode.ObjectCatType2 == "C")
                     {
-						JTUserMessage.cUserMessage.ShowMessage(cJTApplicationText.GetUserMessage("AlreadyOrdered"));
+						Tell(cJTApplicationText.GetUserMessage("AlreadyOrdered"));
                     }
 					else if (jtnode.ObjectCatType2 == "I")
                     {
-						JTUserMessage.cUserMessage.ShowMessage(cJTApplicationText.GetUserMessage("AlreadyNotExecuted"));
+						Tell(cJTApplicationText.GetUserMessage("AlreadyNotExecuted"));
                     }
 					else if(IsExecutedStatus(jtnode.ObjectCatType2))
                     {
-						JTUserMessage.cUserMessage.ShowMessage(cJTApplicationText.GetUserMessage("AlreadyExecuted"));
+						Tell(cJTApplicationText.GetUserMessage("AlreadyExecuted"));
                     }
 					else if (s_inevent.IndexOf("Finish") > -1)
                     {
-						JTUserMessage.cUserMessage.ShowMessage(cJTApplicationText.GetUserMessage("NOTEXEC"));
+						Tell(cJTApplicationText.GetUserMessage("NOTEXEC"));
                     }
 					else if (s_inevent.IndexOf("Execute") == -1)
                     {
-						JTUserMessage.cUserMessage.ShowMessage(cJTApplicationText.GetUserMessage("AlreadyCreated"));
+						Tell(cJTApplicationText.GetUserMessage("AlreadyCreated"));
                     }
 					s_event = "Cancel";
 				}
 			}
 			catch(cDBException e)
 			{
-				JTUserMessage.cUserMessage.ShowMessage(e.JTMessage);
+				Tell(e.JTMessage);
 				s_event = "Cancel";
 			}
 			catch(Exception e)
 			{
-				JTUserMessage.cUserMessage.ShowMessage(e.Message);
+				Tell(e.Message);
 				s_event = "Cancel";
 			}
+			s_message = s_msg;
 			return s_event;
 		}
        

@@ -25,8 +25,8 @@ namespace SeldaNex
             WELDEBEX.cNodeType node = DefineAndFillNode(savedstatus, objectid, jobSpesificationCode);
             ArrayList arguments = DefineAndFillArrayList(node, thisEvent);
             // UseSameForm is false, so each call opens its own properties form; the conn parameter
-            // goes unused in favour of the active database handler.
-            cJTEvent x = new cJTEvent(CommonLibraries.DatabaseManager.ActiveDatabase.DatabaseHandler) { UseSameForm = false };
+            // goes unused in favour of the active connection.
+            cJTEvent x = new cJTEvent(JTDBConn.cActiveConn.ActiveConn) { UseSameForm = false };
             x.PerformEvent(thisEvent, arguments);
         }
 

@@ -614,7 +614,7 @@ namespace SeldaNex.RelatedJobs.View
                 // A job with no estimated start date is passed as DateTime.MinValue.
                 popUpNode.NodeDate = popUpObject.EstimatedStartDate.HasValue ? popUpObject.EstimatedStartDate.Value : DateTime.MinValue;
 
-                mnu_popup_list.UpdatePUMenu(ActiveDatabase.DatabaseHandler, popUpNode, false, "");
+                mnu_popup_list.UpdatePUMenu(JTDBConn.cActiveConn.ActiveConn, popUpNode, false, "");
 
             }
         }
