@@ -385,6 +385,35 @@ namespace NordeNia
         }
 
         /// <summary>
+        /// The accumulated budget (t85budsjett.bsum) of an account: the year s_year, the periods
+        /// up to and including s_period, revision s_rev; s_costplace (kostnadssted) and s_project
+        /// (prosj_ref) narrow it when given. 0 when there is no budget.
+        /// </summary>
+        public static double GetAccumulatedAccountBudget(cDBConn conn, string s_year, string s_period, string s_rev, string s_account, string s_costplace, string s_project)
+        {
+            string s_sql = "select sum(bsum) from t85budsjett where aar = ? and periode <= ? and rev = ? and konto = ?";
+            if (!string.IsNullOrEmpty(s_costplace))
+                s_sql += " and kostnadssted = ?";
+            if (!string.IsNullOrEmpty(s_project))
+                s_sql += " and prosj_ref = ?";
+            conn.NewSelectCommand(s_sql);
+            conn.NewParameterValue("Select", "aar", "int", 0, Convert.ToInt32(s_year));
+            conn.NewParameterValue("Select", "periode", "int", 0, Convert.ToInt32(s_period));
+            conn.NewParameterValue("Select", "rev", "int", 0, Convert.ToInt32(s_rev));
+            conn.NewParameterValue("Select", "konto", "varchar2", 255, s_account ?? "");
+            if (!string.IsNullOrEmpty(s_costplace))
+                conn.NewParameterValue("Select", "kostnadssted", "varchar2", 255, s_costplace);
+            if (!string.IsNullOrEmpty(s_project))
+                conn.NewParameterValue("Select", "prosj_ref", "varchar2", 255, s_project);
+            DataSet ds = new DataSet();
+            string s_ret = conn.GetDataSetForSelectCommand(ref ds, "budget");
+            if (s_ret != "OK")
+                throw new cDBException(s_ret);
+            object o = ds.Tables["budget"].Rows.Count > 0 ? ds.Tables["budget"].Rows[0][0] : DBNull.Value;
+            return o == DBNull.Value ? 0 : Convert.ToDouble(o);
+        }
+
+        /// <summary>
         /// The name of an account (konto): the account codes are the activity codes of
         /// t154aktivitetskode. Empty when the code is not there.
         /// </summary>
@@ -428,6 +457,98 @@ namespace NordeNia
             if (String.IsNullOrEmpty(s_text))
                 s_text = cJTApplicationText.GetMenuText(s_event);
             return s_text ?? "";
+        }
+
+        /// <summary>
+        /// The incurred cost on the object s_objid in the year s_year: the resources
+        /// (t135ressurser, amount times pris) on its work orders (t24jobb_historikk.objid) whose
+        /// account (the resource's, else the work order's) is s_account (every account when
+        /// empty). The flags: the resource kinds (personnel P, spare parts R, other D; no kind
+        /// chosen counts every kind), work orders not yet closed with their estimated amounts
+        /// (antall_est / timer_est), closed work orders (systemstatus L) with their registered
+        /// amounts (antall / timer).
+        /// </summary>
+        public static double GetAccResourceUseIncurredForObject(cDBConn conn, string s_year, string s_objid, string s_account, bool b_pers, bool b_art, bool b_div,
+            bool b_openjobs, bool b_estimated, bool b_closedjobs, bool b_registered)
+        {
+            return GetAccResourceUse(conn, s_year, s_objid, s_account, b_pers, b_art, b_div, b_openjobs, b_estimated, b_closedjobs, b_registered, false);
+        }
+
+        /// <summary>
+        /// The planned cost on the object: as GetAccResourceUseIncurredForObject, with the flags
+        /// the caller gives (the open work orders' estimates).
+        /// </summary>
+        public static double GetAccResourceUsePlannedForObject(cDBConn conn, string s_year, string s_objid, string s_account, bool b_pers, bool b_art, bool b_div,
+            bool b_openjobs, bool b_estimated, bool b_closedjobs, bool b_registered)
+        {
+            return GetAccResourceUse(conn, s_year, s_objid, s_account, b_pers, b_art, b_div, b_openjobs, b_estimated, b_closedjobs, b_registered, false);
+        }
+
+        /// <summary>
+        /// The ordered cost on the object: as the planned cost, counting only the work orders
+        /// that are ordered (t24jobb_historikk.bestilling set).
+        /// </summary>
+        public static double GetAccResourceUseOrderedForObject(cDBConn conn, string s_year, string s_objid, string s_account, bool b_pers, bool b_art, bool b_div,
+            bool b_openjobs, bool b_estimated, bool b_closedjobs, bool b_registered)
+        {
+            return GetAccResourceUse(conn, s_year, s_objid, s_account, b_pers, b_art, b_div, b_openjobs, b_estimated, b_closedjobs, b_registered, true);
+        }
+
+        static double GetAccResourceUse(cDBConn conn, string s_year, string s_objid, string s_account, bool b_pers, bool b_art, bool b_div,
+            bool b_openjobs, bool b_estimated, bool b_closedjobs, bool b_registered, bool b_ordered)
+        {
+            string s_kinds = (b_pers ? ",'P'" : "") + (b_art ? ",'R'" : "") + (b_div ? ",'D'" : "");
+            string s_est = "(case when r.restype = 'P' then " + gardetoDBC.gardetoNvl("r.timer_est", "0") + " else " + gardetoDBC.gardetoNvl("r.antall_est", "0") + " end)";
+            string s_reg = "(case when r.restype = 'P' then " + gardetoDBC.gardetoNvl("r.timer", "0") + " else " + gardetoDBC.gardetoNvl("r.antall", "0") + " end)";
+            string s_open = gardetoDBC.gardetoNvl("j.systemstatus", "' '") + " <> 'L'";
+            string s_closed = "j.systemstatus = 'L'";
+            string s_amount;
+            if ((b_openjobs || b_estimated) && (b_closedjobs || b_registered))
+                s_amount = "case when " + s_closed + " then " + s_reg + " else " + s_est + " end";
+            else if (b_closedjobs || b_registered)
+                s_amount = "case when " + s_closed + " then " + s_reg + " else 0 end";
+            else if (b_openjobs || b_estimated)
+                s_amount = "case when " + s_open + " then " + s_est + " else 0 end";
+            else
+                return 0;
+            string s_sql = "select sum(" + s_amount + " * " + gardetoDBC.gardetoNvl("r.pris", "0") + ") from t135ressurser r inner join t24jobb_historikk j on j.objectid = r.objectid " +
+                "where j.objid = ? and extract(year from coalesce(r.dato, j.plan_dato, j.pabegynt_dato)) = ?";
+            if (s_kinds.Length > 0)
+                s_sql += " and r.restype in (" + s_kinds.Substring(1) + ")";
+            if (!String.IsNullOrEmpty(s_account))
+                s_sql += " and coalesce(r.konto, j.konto) = ?";
+            if (b_ordered)
+                s_sql += " and j.bestilling is not null";
+            conn.NewSelectCommand(s_sql);
+            conn.NewParameterValue("Select", "objid", "int", 0, Convert.ToInt32(s_objid));
+            conn.NewParameterValue("Select", "aar", "int", 0, Convert.ToInt32(s_year));
+            if (!String.IsNullOrEmpty(s_account))
+                conn.NewParameterValue("Select", "konto", "varchar2", 255, s_account);
+            DataSet ds = new DataSet();
+            string s_ret = conn.GetDataSetForSelectCommand(ref ds, "resources");
+            if (s_ret != "OK")
+                throw new cDBException(s_ret);
+            object o = ds.Tables["resources"].Rows.Count > 0 ? ds.Tables["resources"].Rows[0][0] : DBNull.Value;
+            return o == DBNull.Value ? 0 : Convert.ToDouble(o);
+        }
+
+        /// <summary>
+        /// The event the New button performs in a module of the navigation bar: the first
+        /// "New_" item (by sortering) of the menu of the module's first root node category
+        /// (jtrotnoder); "" when the module has none.
+        /// </summary>
+        public static string GetNewEventForModule(string s_module)
+        {
+            if (String.IsNullOrEmpty(s_module))
+                return "";
+            cDBConn conn = cActiveConn.ActiveConn;
+            conn.NewSelectCommand("select m.hendelse from jtmenyelementer m, jtrotnoder n where n.modul = ? and m.kategori = n.rotnodekategori and substr(m.hendelse, 1, 4) = 'New_' order by n.indeks, m.sortering");
+            conn.NewParameterValue("Select", "modul", "varchar2", 255, s_module);
+            DataSet ds = new DataSet();
+            string s_ret = conn.GetDataSetForSelectCommand(ref ds, "newevent");
+            if (s_ret != "OK")
+                throw new cDBException(s_ret);
+            return ds.Tables["newevent"].Rows.Count > 0 ? ds.Tables["newevent"].Rows[0][0].ToString() : "";
         }
     }
 }

@@ -77,6 +77,22 @@ namespace NordeNia
         }
 
         /// <summary>
+        /// Opens a text kept as an external file (DOCUMENTS, doc_id s_docid) with the program
+        /// the system has for its format s_format (the file's extension).
+        /// </summary>
+        public static void ShowLobObject(cDBConn conn, string s_docid, string s_format)
+        {
+            string s_ext = String.IsNullOrEmpty(s_format) ? "" : (s_format.StartsWith(".") ? s_format : "." + s_format);
+            string s_file = TempFile(Convert.ToInt32(s_docid) + s_ext);
+            if (File.Exists(s_file))
+                File.SetAttributes(s_file, FileAttributes.Normal);
+            string s_ret = cDBDoc.SaveFileToDisk(conn, Convert.ToInt32(s_docid), ref s_file, "DOCUMENTS");
+            if (s_ret != "OK")
+                throw new cDBException(s_ret);
+            Open(s_file, false);
+        }
+
+        /// <summary>
         /// Opens the file of the document's latest revision.
         /// </summary>
         public static void ShowDocRevision(cDBConn conn, string s_objectid)

@@ -203,6 +203,21 @@ namespace WELDEBEX
             }
         }
 
+        /// <summary>
+        /// Melder bestillingen mottatt: statusen settes til s_status (det som står etter
+        /// "SetReceivedStatus_" i hendelsen), og levert_dato til i dag der den er tom.
+        /// </summary>
+        public void SetReceivedStatus(string s_status)
+        {
+            foreach (DataRow dr in ds_object.Tables["t09bestilling"].Rows)
+            {
+                if (!string.IsNullOrEmpty(s_status))
+                    dr["status"] = s_status;
+                if (dr.Table.Columns.Contains("levert_dato") && dr["levert_dato"] == DBNull.Value)
+                    dr["levert_dato"] = DateTime.Today;
+            }
+        }
+
         public static string SimpleSearch(cDBConn conn, ref DataSet ds, string s_value, cUserQuery usr_qry) { return Simple(conn, ref ds, "t09bestilling", s_value, usr_qry, usr_qry.ObjectCategory); }
 
         public static string AdvancedSearch(cDBConn conn, ref DataSet ds, ArrayList qry_list, string s_cat)
@@ -266,6 +281,21 @@ namespace WELDEBEX
         public static string AdvancedSearch(cDBConn conn, ref DataSet ds, ArrayList qry_list) { return Search(conn, ref ds, cObject.BuildAdvancedSearchWhere(qry_list, "PROJECT", "PROJECT")); }
         public static string DeleteProject(cDBConn conn, string s_ref) { return cDBQuery.Execute(conn, "delete from t112dok_prosjekt where prosj_ref = ?", s_ref); }
         private static string Search(cDBConn conn, ref DataSet ds, string s_where) { return s_where.Length == 0 ? "OK" : conn.GetDataSet(ref ds, "t112dok_prosjekt", "select * from t112dok_prosjekt where " + s_where); }
+
+        /// <summary>
+        /// Akkumulert budsjett (t85budsjett.bsum) for prosjektet: året s_year, periodene til og med
+        /// s_period, revisjonen s_rev; s_account og s_costplace avgrenser til konto og
+        /// kostnadssted når de er fylt ut. 0 uten budsjett.
+        /// </summary>
+        public static object GetAccountBudget(cDBConn conn, string s_year, string s_period, string s_rev, string s_project, string s_account, string s_costplace)
+        {
+            string s_sql = "select sum(bsum) from t85budsjett where aar = ? and periode <= ? and rev = ? and prosj_ref = ?";
+            ArrayList al = new ArrayList { Convert.ToInt32(s_year), Convert.ToInt32(s_period), Convert.ToInt32(s_rev), s_project };
+            if (!string.IsNullOrEmpty(s_account)) { s_sql += " and konto = ?"; al.Add(s_account); }
+            if (!string.IsNullOrEmpty(s_costplace)) { s_sql += " and kostnadssted = ?"; al.Add(s_costplace); }
+            string s_sum = cDBQuery.Text(conn, s_sql, al.ToArray());
+            return s_sum.Length > 0 ? Convert.ToDouble(s_sum) : 0.0;
+        }
     }
 
     /// <summary>Spesialverktøy (t51spesial_verktoy).</summary>

@@ -245,6 +245,24 @@ namespace WELDEBEX
             return cDBQuery.Text(conn, "select person_t from t146person where person_k = ? and firma_k = ?", s_person, s_firm);
         }
 
+        /// <summary>Navnet på leverandøren (t33leverandor.levnavn), eller "".</summary>
+        public static string SupplierNameFromCode(object conn, string s_code)
+        {
+            return cDBQuery.Text(conn, "select levnavn from t33leverandor where lev_k = ?", s_code);
+        }
+
+        /// <summary>Merknaden på leverandøren (t33leverandor.merknad), eller "".</summary>
+        public static string SupplierCommentsFromCode(object conn, string s_code)
+        {
+            return cDBQuery.Text(conn, "select merknad from t33leverandor where lev_k = ?", s_code);
+        }
+
+        /// <summary>Navnet (beskrivelsen) på avtalen (lealease) med id s_id, eller "".</summary>
+        public static string GetContractName(object conn, string s_id)
+        {
+            return cDBQuery.Text(conn, "select description from lealease where lealease_id = ?", ObjId(s_id));
+        }
+
         /// <summary>Navnet på ressursen: "P" personellkategori, "R" reservedel, ellers koden selv.</summary>
         public static string GetResourceName(object conn, string s_restype, string s_code, bool b_withcode = false)
         {

@@ -166,6 +166,31 @@ namespace WELDEBEX
         }
 
         /// <summary>Sletter objektet noden peker på, med barnetabellene først.</summary>
+        /// <summary>
+        /// Et utstyr med en eiendomskategori (PRO, PROBLD, ...) står for eiendomsobjektet: noden
+        /// til objektet, med koden fra utstyrets kolonne &lt;kategori&gt;_code. Uten slik kode gis
+        /// utstyrsnoden tilbake.
+        /// </summary>
+        public static cNodeType FindProNode(cNodeType jtnode)
+        {
+            long l_objid;
+            if (jtnode == null || !long.TryParse(jtnode.NodeCode, out l_objid))
+                return jtnode;
+            string s_cat = jtnode.ObjectCatType;
+            DataTable dt = cDBQuery.Select(cActiveConn.ActiveConn, "select * from utstyr where objid = ?", l_objid);
+            string s_column = s_cat.ToLower() + "_code";
+            if (dt.Rows.Count == 0 || !dt.Columns.Contains(s_column) || dt.Rows[0][s_column].ToString().Length == 0)
+                return jtnode;
+            cNodeType pronode = new cNodeType();
+            pronode.NodeCode = dt.Rows[0][s_column].ToString();
+            pronode.NodeName = jtnode.NodeName;
+            pronode.NodeType = s_cat;
+            pronode.ObjectCategory = s_cat;
+            pronode.ObjectCatType = s_cat;
+            pronode.NodeEvent = jtnode.NodeEvent;
+            return pronode;
+        }
+
         public static string DeleteObject(cDBConn conn, cNodeType jtnode)
         {
             cGARDETOObject obj = new cGARDETOObject(conn, jtnode.ObjectCategory, jtnode);

@@ -2773,6 +2773,16 @@ namespace WELDEBEX
     }
     public static string GetEquipCode(JTDBConn.cDBConn conn, cNodeType jtnode, string s_prefix, string s_proprefix)
     { return GetEquipCode(conn, jtnode, s_prefix, s_proprefix, false, "objid"); }
+
+    /// <summary>As the node form, for a node given by its code and whether it is a root node.</summary>
+    public static string GetEquipCode(JTDBConn.cDBConn conn, bool b_root, string s_nodecode, string s_prefix, string s_proprefix,
+      bool b_utstableinsql, string s_eqidfield)
+    {
+      cNodeType jtnode = new cNodeType();
+      jtnode.IsRoot = b_root;
+      jtnode.NodeCode = s_nodecode ?? "";
+      return GetEquipCode(conn, jtnode, s_prefix, s_proprefix, b_utstableinsql, s_eqidfield);
+    }
     
     public static string GetEquipCode(JTDBConn.cDBConn conn, cNodeType jtnode, string s_prefix, string s_proprefix,
       bool b_utstableinsql, string s_eqidfield)
