@@ -442,7 +442,7 @@ public partial class cDetPanel : cJTPanelControl
         {
             // The node is resolved from the subform name and the panel's current object id, so
             // s_panobjid must be set before this call.
-            cNodeType updnode = GridSupport.GetSubFormNode(((cForm)a_subforms[i_subformindex]).SubFormName, s_panobjid);
+            cNodeType updnode = cJTGridSupport.GetSubFormNode(((cForm)a_subforms[i_subformindex]).SubFormName, s_panobjid);
             this.UpdateOneSubForm(i_subformindex, updnode);
         }
 

@@ -150,10 +150,10 @@ public partial class cDetPanel : cJTPanelControl
 				// form, so a_subforms still holds one form per SUBFORM field.
 				if (s_formmode != "Search") {
 					// check that subform PanType is linked to OBJ_REL
-					cNodeType node = GridSupport.GetSubFormNode(fieldpos.FieldName, s_panobjid);
+					cNodeType node = cJTGridSupport.GetSubFormNode(fieldpos.FieldName, s_panobjid);
 					cForm subform = null;
 					if (node.ObjectCatType == "SUBFORM") {
-						subform = cDetails.DetailType(activeconn, GridSupport.GetSubFormNode(fieldpos.FieldName, s_panobjid), "Get", true);
+						subform = cDetails.DetailType(activeconn, cJTGridSupport.GetSubFormNode(fieldpos.FieldName, s_panobjid), "Get", true);
 					} else {
 						subform = new cEmptyForm(activeconn);
 					}

@@ -88,7 +88,7 @@ namespace SeldaNex
                     string s_command = ((cJTMenuEvent)o_mev).s_command;
                     if (jtnode != null)
                     {
-                        s_command = WELDEBEX.cJTGetDataLists.ParseSelectStmt(jtnode, s_command);
+                        s_command = WELDEBEX.cJTGetDataLists.ParseSelectStmt(jtnode, s_command, null);
                     }
 
                     // Rapport med prosedyre bak

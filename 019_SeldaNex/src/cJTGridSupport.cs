@@ -8,6 +8,7 @@ using DevExpress.XtraGrid.Views.Base;
 using JTDBConn;
 using JTUserMessage;
 using NordeNia;
+using WELDEBEX;
 
 namespace SeldaNex
 {
@@ -44,7 +45,7 @@ namespace SeldaNex
         /// </summary>
         public DataTable GetColumnSetup(string s_listtype)
         {
-            return WELDEBEX.cDBQuery.Select(activeconn, "select * from listledetekster where listtype = ? and listnavn = ? order by indeks",
+            return cDBQuery.Select(activeconn, "select * from listledetekster where listtype = ? and listnavn = ? order by indeks",
                 s_listtype, s_listname);
         }
 
@@ -158,6 +159,26 @@ namespace SeldaNex
                 return dr[ctr_def.FieldName].ToString();
             }
             return "";
+        }
+
+        /// <summary>
+        /// The node a SUBFORM field of a panel shows: the panel's object (s_objid) in the
+        /// category the field is named after. Its ObjectCatType is SUBFORM when that category is
+        /// an object class (objektklassedefinisjon), so that a form can be made for it; else
+        /// empty, and the panel shows an empty form.
+        /// </summary>
+        public static cNodeType GetSubFormNode(string s_subformname, string s_objid)
+        {
+            cNodeType node = new cNodeType();
+            node.NodeCode = s_objid ?? "";
+            node.ObjectCategory = s_subformname ?? "";
+            node.ObjectCatType = "";
+            if (!String.IsNullOrEmpty(s_subformname)
+                && cDBQuery.Text(cActiveConn.ActiveConn, "select count(*) from objektklassedefinisjon where upper(kategori) = ?", s_subformname.ToUpper()) != "0")
+            {
+                node.ObjectCatType = "SUBFORM";
+            }
+            return node;
         }
 
         /// <summary>

@@ -204,6 +204,10 @@ namespace SeldaNex
             {
                 this.EndUpdate();
             }
+            if (grid_view.FocusedRowHandle < 0 && grid_view.RowCount > 0)
+            {
+                grid_view.FocusedRowHandle = 0;
+            }
             LastShownListType = s_type;
             LastShownTableName = s_tablename;
             RaiseUpdated();

@@ -91,6 +91,18 @@ namespace SeldaNex
         }
 
         /// <summary>
+        /// Loads the list again with the {COLUMN} tags filled from one row (e.g. a tree node's).
+        /// </summary>
+        public void UpdateData(DataRow dr_object)
+        {
+            DataTable dt = dr_object.Table.Clone();
+            dt.ImportRow(dr_object);
+            DataSet ds = new DataSet();
+            ds.Tables.Add(dt);
+            LoadList(cFunctions.DecodeSQL(ds, s_lovsql, dt.TableName));
+        }
+
+        /// <summary>
         /// Loads the list again with {objectid} in the select replaced by s_objectid.
         /// </summary>
         public void UpdateData(string s_objectid)

@@ -34,6 +34,8 @@ namespace SeldaNex
     /// </summary>
     public cJTPopupMenu(cNodeType putonode, cNodeType pufromnode, string s_event)
     {
+      WELDEBEX.cDragDrop.FromNode = pufromnode;
+      WELDEBEX.cDragDrop.ToNode = putonode;
       if (putonode.ObjectCategory == "U" && pufromnode.ObjectCategory == "M_A" && pufromnode.NodeType == "JOBBSPES")
       {
         InitMenu("NewJob");

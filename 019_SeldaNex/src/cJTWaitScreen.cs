@@ -58,6 +58,15 @@ namespace SeldaNex
             this.Refresh();
         }
 
+        /// <summary>
+        /// Shows s_text as the window's text and paints the window now.
+        /// </summary>
+        public void RefreshText(string s_text)
+        {
+            lab_text.Text = s_text;
+            this.Refresh();
+        }
+
         private void btn_cancel_Click(object sender, EventArgs e)
         {
             if (jtcancel != null)

@@ -1019,7 +1019,7 @@ namespace SeldaNex
             // outside ADVANCED forms. This mirrors the J/N rules in SetTabPages.
             if(b_duringget == false && FormCategory != "ADVANCED" && pan_detpanel != null && pan_detpanel.PanTabControl != null)
             {
-                foreach(cJTXtraTabPage tabpage in pan_detpanel.PanTabControl.TabPages)
+                foreach(cJTXtraTabPage tabpage in ((cJTXtraTabControl)pan_detpanel.PanTabControl).TabPages)
                 {
                     if(tabpage.Name == "TAB_TILS2")
                     {
@@ -1311,7 +1311,7 @@ namespace SeldaNex
 
                 if (pan_detpanel != null && pan_detpanel.PanTabControl != null)
                 {
-                    foreach (cJTXtraTabPage tabpage in pan_detpanel.PanTabControl.TabPages)
+                    foreach (cJTXtraTabPage tabpage in ((cJTXtraTabControl)pan_detpanel.PanTabControl).TabPages)
                     {
                         // The control-type rules apply only outside ADVANCED. For ADVANCED forms
                         // these three tabs keep whatever visibility they already had.

@@ -141,6 +141,24 @@ namespace WELDEBEX.Tests
             Assert.Equal("0", cDBQuery.Text(conn, "select count(*) from t119feil"));
         }
 
+        [Fact]
+        public void RefusedFinishIsHandedBackWithoutBeingShown()
+        {
+            cNodeType node = new cNodeType { NodeCode = "55", SystemStatus = "P", ObjectCatType2 = "A" };
+            string message;
+            Assert.Equal("Cancel", cJob.DecodeJobEvent(conn, ref node, "Finish", false, true, null, false, false, out message));
+            Assert.Equal(NordeNia.cJTApplicationText.GetUserMessage("NOTEXEC"), message);
+        }
+
+        [Fact]
+        public void WorkGroupComesFromTheLatestOrderOnTheObjectThatHasOne()
+        {
+            Table("t24jobb_historikk", "objectid number, objid number, arbeidsgruppe varchar2(20)",
+                "1, 90, 'ELEKTRO'", "2, 90, 'VVS'", "3, 90, null", "4, 91, 'BYGG'");
+            Assert.Equal("VVS", cJob.FindWorkResourceGroup("90"));
+            Assert.Equal("", cJob.FindWorkResourceGroup("92"));
+        }
+
         /// <summary>The user object a user form gets for category B, as the program makes it.</summary>
         private static cObject CreateUser()
         {

@@ -296,7 +296,7 @@ namespace SeldaNex.RelatedJobs.Model
 				}
 				else
 				{
-					string theEquipmentCondition = "where " + cJTGetDataLists.GetEquipCode(DatabaseManager.ActiveDatabase.DatabaseHandler, false, objId, "j.", "j.", true, "");
+					string theEquipmentCondition = "where " + cJTGetDataLists.GetEquipCode(JTDBConn.cActiveConn.ActiveConn, false, objId, "j.", "j.", true, "");
 					theWorkOrders = theDatabaseHandler.GetWorkOrderInstanceList( null, theEquipmentCondition );
 				}
 			}
@@ -812,7 +812,7 @@ namespace SeldaNex.RelatedJobs.Model
 					node.ObjectCatType2 = ji.Status;
 					node.NodeType = "JOBBSPES";
 
-					string theState = cJob.DecodeJobEvent( DatabaseManager.ActiveDatabase.DatabaseHandler, ref node, eventCode, newExecutionDate, true, null, false, false, out returnMessage );
+					string theState = cJob.DecodeJobEvent( JTDBConn.cActiveConn.ActiveConn, ref node, eventCode, newExecutionDate, true, null, false, false, out returnMessage );
 					// For a specification, a cancelled event always fails the whole save.
 					// Otherwise node.NodeCode now holds the id of the created work order, and ji
 					// keeps it so that later resource updates use the new row.
@@ -843,7 +843,7 @@ namespace SeldaNex.RelatedJobs.Model
 						}
 					}
 
-					string theState = cJob.DecodeJobEvent( DatabaseManager.ActiveDatabase.DatabaseHandler, ref node, eventCode, newExecutionDate, true, j.SigningText, false, false, out returnMessage );
+					string theState = cJob.DecodeJobEvent( JTDBConn.cActiveConn.ActiveConn, ref node, eventCode, newExecutionDate, true, j.SigningText, false, false, out returnMessage );
 					if ( theState == "Cancel" )
 					{
 						// A cancelled Plan, or no event, on an existing work order is not an
@@ -988,7 +988,7 @@ namespace SeldaNex.RelatedJobs.Model
 
 							// The job plan members are built again only when some field was
 							// changed.
-							cJobPlan.GenerateJobPlanJob(DatabaseManager.ActiveDatabase.DatabaseHandler, newObjectId);
+							JobPlanGeneration.Controller.JobPlanGenerationController.GenerateJobPlanJob(JTDBConn.cActiveConn.ActiveConn, newObjectId);
 						}
 
 						if (eventCode != null && eventCode.Contains("Execute"))
@@ -1027,7 +1027,7 @@ namespace SeldaNex.RelatedJobs.Model
 					if ( cStartData.CheckModule( "PARAM_JOBAPPROV" ) )
 					{
 						string tmpReturnMessage = "";
-						string theState = cJob.DecodeJobEvent( DatabaseManager.ActiveDatabase.DatabaseHandler, ref node, "Finish", newExecutionDate, true, j.SigningText, true, false, out tmpReturnMessage );
+						string theState = cJob.DecodeJobEvent( JTDBConn.cActiveConn.ActiveConn, ref node, "Finish", newExecutionDate, true, j.SigningText, true, false, out tmpReturnMessage );
 						returnMessage += (tmpReturnMessage.Length == 0 ? "" : (" - " + tmpReturnMessage));
 						if ( theState == "Cancel" )
 						{
@@ -1150,7 +1150,7 @@ namespace SeldaNex.RelatedJobs.Model
 					}								
 
 					// Generer jobbplanmedlemmer
-					cJobPlan.GenerateJobPlanJob(DatabaseManager.ActiveDatabase.DatabaseHandler, newObjectId.ToString());
+					JobPlanGeneration.Controller.JobPlanGenerationController.GenerateJobPlanJob(JTDBConn.cActiveConn.ActiveConn, newObjectId.ToString());
 				}
 			}
 			catch (DatabaseException ex)
