@@ -28,6 +28,14 @@ namespace NordeNia.Tests
         }
 
         [Fact]
+        public void LicenceThatDoesNotMatchTheCustomerIsRefused()
+        {
+            // A new database gets no licence prompt: a licence id that does not fit the customer
+            // number and licence count is refused outright.
+            Assert.False(cStartData.CheckLicense(null, "4711", "1-2", "5", true));
+        }
+
+        [Fact]
         public void CryptateRoundTripsAndPlainTextPassesDeCryptate()
         {
             string s_crypt = cStartData.Cryptate("DatabaseAlias=ÆØÅ db");
