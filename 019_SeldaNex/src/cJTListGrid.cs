@@ -197,8 +197,7 @@ namespace SeldaNex
                     s_tablename = ds_list.Tables.Count > 0 ? ds_list.Tables[0].TableName : null;
                 grid_view.OptionsBehavior.Editable = b_edit;
                 cJTGridSupport.RestoreLayout(grid_view, "LIST_" + s_type);
-                this.DataSource = ds_list;
-                this.DataMember = s_tablename;
+                this.DataSource = s_tablename == null ? null : ds_list.Tables[s_tablename];
             }
             finally
             {

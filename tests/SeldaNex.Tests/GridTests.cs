@@ -120,7 +120,6 @@ namespace SeldaNex.Tests
                 Assert.Equal(new[] { "romnr", "eier" }, list.MainView.Columns.Select(c => c.FieldName).ToArray());
                 Assert.Equal("ROM", cJTListGrid.LastShownListType);
                 Assert.Equal(1, list.RowsCount);
-                Assert.Equal("dbg " + list.MainView.RowCount + " " + list.MainView.FocusedRowHandle + " " + list.Rows.Count + " " + list.SelectedRowNodes.Count, "x");
                 Assert.NotNull(selected);
                 Assert.Same(rom.Rows[0], selected.NodeRow);
 
