@@ -1084,6 +1084,10 @@ namespace DevExpress.XtraEditors
             Panel2 = new SplitGroupPanel { Dock = DockStyle.Fill };
             base.Panel1.Controls.Add(Panel1);
             base.Panel2.Controls.Add(Panel2);
+            // Like the control it stands in for: the first panel keeps its width (100) as the
+            // container grows, unless a position or FixedPanel is set.
+            base.FixedPanel = System.Windows.Forms.FixedPanel.Panel1;
+            SplitterDistance = 100;
         }
 
         public bool Horizontal
