@@ -1,114 +1,35 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Windows.Forms;
 
 using DatabaseManager.Models;
-using DevExpress.XtraBars;
-using DevExpress.XtraEditors;
-using DevExpress.XtraGrid;
-using DevExpress.XtraGrid.Columns;
-using DevExpress.XtraGrid.Views.Base;
-using DevExpress.XtraGrid.Views.Grid;
-using CommonLibraries.DatabaseManager;
 
 namespace SeldaNex.MessageGUI.UserControls {
 	/// <summary>
-	/// Editing grid of the message categories. New adds a row, Delete queues the chosen rows for
-	/// deletion; Save sends the deletions, then the added and modified rows.
+	/// Editing grid of the message categories.
 	/// </summary>
-	public class MessageCategoryGrid : XtraUserControl {
-		private bool hasChanges = false;
-		private readonly GridControl gridControl1;
-		private readonly GridView gridView1;
-
-		public bool HasChanges {
-			get { return hasChanges || DeletedItems.Count > 0; }
+	public class MessageCategoryGrid : CodeItemGrid<MessageCategory> {
+		public MessageCategoryGrid()
+			: base("KODE_MESSAGECATEGORY", "Code", "Description", "ProjectCode", "Activated") {
 		}
 
-		public List<MessageCategory> CodeItems { get; set; }
-		public List<MessageCategory> ChosenItems { get; set; }
-		public List<MessageCategory> DeletedItems { get; set; }
-
-		public MessageCategoryGrid() {
-			DeletedItems = new List<MessageCategory>();
-
-			gridControl1 = new GridControl();
-			gridView1 = new GridView();
-			gridControl1.MainView = gridView1;
-			gridControl1.Dock = DockStyle.Fill;
-			AddColumn("Code");
-			AddColumn("Description");
-			AddColumn("ProjectCode");
-			AddColumn("Activated");
-			gridView1.CellValueChanged += new CellValueChangedEventHandler(gridView1_CellValueChanged);
-			this.Controls.Add(gridControl1);
-
-			cJTDevExToolStrip tsDet = new cJTDevExToolStrip(
-						ActiveDatabase.DatabaseHandler, "DETAIL", "KODE_MESSAGECATEGORY");
-			tsDet.ItemClicked += new EventHandler(Det_toolstrip_ItemClicked);
-			tsDet.Dock = DockStyle.Top;
-			this.Controls.Add(tsDet);
-
-			CodeItems = MessageDataManagement.MessageDatabaseHandler.Instance.MessageCategories.ToList();
-			gridControl1.DataSource = CodeItems;
+		protected override List<MessageCategory> LoadItems() {
+			return MessageDataManagement.MessageDatabaseHandler.Instance.MessageCategories.ToList();
 		}
 
-		public bool Save() {
-			gridView1.CloseEditor();
-			if (gridView1.UpdateCurrentRow()) {
-				foreach (MessageCategory item in DeletedItems)
-					MessageDataManagement.MessageDatabaseHandler.Instance.DeleteMessageCategoryItem(item.Code);
-				DeletedItems.Clear();
-				CodeItems = MessageDataManagement.MessageDatabaseHandler.Instance.UpdateMessageCategoryItems(CodeItems);
-				gridControl1.DataSource = CodeItems;
-				gridControl1.RefreshDataSource();
-				hasChanges = false;
-			}
-			return true;
+		protected override void DeleteItem(MessageCategory item) {
+			MessageDataManagement.MessageDatabaseHandler.Instance.DeleteMessageCategoryItem(item.Code);
 		}
 
-		private void AddColumn(string fieldName) {
-			GridColumn column = new GridColumn();
-			column.FieldName = fieldName;
-			column.Caption = fieldName;
-			column.Visible = true;
-			gridView1.Columns.Add(column);
+		protected override List<MessageCategory> UpdateItems(List<MessageCategory> items) {
+			return MessageDataManagement.MessageDatabaseHandler.Instance.UpdateMessageCategoryItems(items);
 		}
 
-		private void SetChosenObjects() {
-			ChosenItems = new List<MessageCategory>();
-			foreach (int rowHandle in gridView1.GetSelectedRows()) {
-				MessageCategory item = gridView1.GetRow(rowHandle) as MessageCategory;
-				if (item != null)
-					ChosenItems.Add(item);
-			}
+		protected override string GetState(MessageCategory item) {
+			return item.StateText;
 		}
 
-		private void Det_toolstrip_ItemClicked(object sender, EventArgs e) {
-			string key = ((ItemClickEventArgs)e).Item.Tag.ToString();
-			if (key.StartsWith("New")) {
-				CodeItems.Add(new MessageCategory { StateText = "Added" });
-				gridControl1.RefreshDataSource();
-				hasChanges = true;
-			} else if (key == "Delete") {
-				SetChosenObjects();
-				foreach (MessageCategory item in ChosenItems) {
-					CodeItems.Remove(item);
-					// A row that was never saved has nothing to delete in the database.
-					if (item.StateText != "Added")
-						DeletedItems.Add(item);
-				}
-				gridControl1.RefreshDataSource();
-			}
-		}
-
-		private void gridView1_CellValueChanged(object sender, CellValueChangedEventArgs e) {
-			hasChanges = true;
-			MessageCategory item = gridView1.GetRow(e.RowHandle) as MessageCategory;
-			// Rows read from the database become "Modified"; new rows stay "Added".
-			if (item != null && String.IsNullOrEmpty(item.StateText))
-				item.StateText = "Modified";
+		protected override void SetState(MessageCategory item, string state) {
+			item.StateText = state;
 		}
 	}
 }
