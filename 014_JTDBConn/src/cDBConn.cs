@@ -94,6 +94,35 @@ namespace JTDBConn
 		{
 		}
 
+		/// <summary>
+		/// The cached command a parameter goes to; any commandType not listed is the select.
+		/// </summary>
+		private IDbCommand CommandFor(string commandType)
+		{
+			if (commandType == "Insert")
+				return this.insertcommand;
+			if (commandType == "Update")
+				return this.updatecommand;
+			if (commandType == "Delete")
+				return this.deletecommand;
+			if (commandType == "StoredProc")
+				return this.storedprocedurecommand;
+			return this.selectcommand;
+		}
+
+		/// <summary>
+		/// Cancel, Clear and re-setting the text let one cached command object be reused for every
+		/// statement of its kind. The transaction is re-attached each time because it may have
+		/// started or ended since the last use.
+		/// </summary>
+		private void PrepareCommand(IDbCommand command, string sql)
+		{
+			command.Cancel();
+			command.Parameters.Clear();
+			command.CommandText = TranslateSQL(sql); // transformation
+			command.Transaction = isInTransaction ? jttransaction : null;
+		}
+
 		#region NewParameter
 		/// <summary>
 		/// commandType picks the target command; any value not listed falls back to selectcommand.
@@ -102,27 +131,7 @@ namespace JTDBConn
 		/// </summary>
 		public void NewParameterValueStoredProc(string commandType, string name, string type, int size, object value, string direction)
 		{
-			IDbCommand command;
-			if (commandType == "Insert")
-			{
-				command = this.insertcommand;
-			}
-			else if(commandType == "Update")
-			{
-				command = this.updatecommand;
-			}
-			else if(commandType == "Delete")
-			{
-				command = this.deletecommand;
-			}
-			else if(commandType == "StoredProc")
-			{
-				command = this.storedprocedurecommand;
-			}
-			else
-			{
-				command = this.selectcommand;
-			}
+			IDbCommand command = CommandFor(commandType);
 			IDbDataParameter param = this.CreateNewParameter(ref command, name, type, size, name);
 
 			if (direction == "In")
@@ -156,27 +165,7 @@ namespace JTDBConn
 
 		public void NewParameterValue(string commandType, string name, string type, int size, object value)
 		{
-			IDbCommand command;
-			if (commandType == "Insert")
-			{
-				command = this.insertcommand;
-			}
-			else if(commandType == "Update")
-			{
-				command = this.updatecommand;
-			}
-			else if(commandType == "Delete")
-			{
-				command = this.deletecommand;
-			}
-			else if(commandType == "StoredProc")
-			{
-				command = this.storedprocedurecommand;
-			}
-			else
-			{
-				command = this.selectcommand;
-			}
+			IDbCommand command = CommandFor(commandType);
 			IDbDataParameter param = this.CreateNewParameter(ref command, name, type, size, name);
 
 			if (value != null)
@@ -187,27 +176,7 @@ namespace JTDBConn
 
 		public void NewParameterNew(string commandType, string name, string type, int size)
 		{
-			IDbCommand command;
-			if (commandType == "Insert")
-			{
-				command = this.insertcommand;
-			}
-			else if(commandType == "Update")
-			{
-				command = this.updatecommand;
-			}
-			else if(commandType == "Delete")
-			{
-				command = this.deletecommand;
-			}
-			else if(commandType == "StoredProc")
-			{
-				command = this.storedprocedurecommand;
-			}
-			else
-			{
-				command = this.selectcommand;
-			}
+			IDbCommand command = CommandFor(commandType);
 			// The parameter name gets "_new" while the source column keeps the bare name. It is
 			// bound to the row's current version for adapter updates.
 			IDbDataParameter param = this.CreateNewParameter(ref command, name + "_new", type, size, name);
@@ -220,23 +189,7 @@ namespace JTDBConn
 		/// </summary>
 		public void NewParameterOld(string commandType, string name, string type, int size)
 		{
-			IDbCommand command;
-			if (commandType == "Insert")
-			{
-				command = this.insertcommand;
-			}
-			else if(commandType == "Update")
-			{
-				command = this.updatecommand;
-			}
-			else if(commandType == "Delete")
-			{
-				command = this.deletecommand;
-			}
-			else
-			{
-				command = this.selectcommand;
-			}
+			IDbCommand command = CommandFor(commandType == "StoredProc" ? "Select" : commandType);
 			IDbDataParameter param = this.CreateNewParameter(ref command, name + "_old", type, size, name);
 			param.SourceVersion = DataRowVersion.Original;
 		}
@@ -246,27 +199,7 @@ namespace JTDBConn
 		/// </summary>
 		public void NewParameter(string commandType, string name, string type, int size)
 		{
-			IDbCommand command;
-			if (commandType == "Insert")
-			{
-				command = this.insertcommand;
-			}
-			else if(commandType == "Update")
-			{
-				command = this.updatecommand;
-			}
-			else if(commandType == "Delete")
-			{
-				command = this.deletecommand;
-			}
-			else if(commandType == "StoredProc")
-			{
-				command = this.storedprocedurecommand;
-			}
-			else
-			{
-				command = this.selectcommand;
-			}
+			IDbCommand command = CommandFor(commandType);
 			IDbDataParameter param = this.CreateNewParameter(ref command, name + "_new", type, size, name);
 			param.SourceVersion = DataRowVersion.Current;
 		}
@@ -280,20 +213,7 @@ namespace JTDBConn
 				CreateJTUpdateCommand();
 				updatecommand.Connection = conn;
 			}
-			// Cancel, Clear and re-setting the text let one cached command object be reused for
-			// every statement of its kind. The transaction is re-attached each time because it may
-			// have started or ended since the last use.
-			updatecommand.Cancel();
-			updatecommand.Parameters.Clear();
-			updatecommand.CommandText = TranslateSQL(sql);
-			if (isInTransaction)
-			{
-				updatecommand.Transaction = jttransaction;
-			}
-			else
-			{
-				updatecommand.Transaction = null;
-			}
+			PrepareCommand(updatecommand, sql);
 
 			// The adapter must point at this command before DataTable-based updates run.
 			DataAdapter.UpdateCommand = updatecommand;
@@ -306,17 +226,7 @@ namespace JTDBConn
 				CreateJTInsertCommand();
 				insertcommand.Connection = conn;
 			}
-			insertcommand.Cancel();
-			insertcommand.Parameters.Clear();
-			insertcommand.CommandText = TranslateSQL(sql);
-			if (isInTransaction)
-			{
-				insertcommand.Transaction = jttransaction;
-			}
-			else
-			{
-				insertcommand.Transaction = null;
-			}
+			PrepareCommand(insertcommand, sql);
 			DataAdapter.InsertCommand = insertcommand;
 		}
 
@@ -327,17 +237,7 @@ namespace JTDBConn
 				CreateJTNonQueryCommand();
 				nonquerycommand.Connection = conn;
 			}
-			nonquerycommand.Cancel();
-			nonquerycommand.Parameters.Clear();
-			nonquerycommand.CommandText = TranslateSQL(sql);
-			if (isInTransaction)
-			{
-				nonquerycommand.Transaction = jttransaction;
-			}
-			else
-			{
-				nonquerycommand.Transaction = null;
-			}
+			PrepareCommand(nonquerycommand, sql);
 		}
 
 		public void NewStoredProcedureCommand(string sql)
@@ -347,21 +247,10 @@ namespace JTDBConn
 				CreateStoredProcedureCommand();
 				storedprocedurecommand.Connection = conn;
 			}
-			storedprocedurecommand.Cancel();
-			storedprocedurecommand.Parameters.Clear();
-			storedprocedurecommand.CommandText = TranslateSQL(sql);
+			PrepareCommand(storedprocedurecommand, sql);
 			// Only this command gets StoredProcedure type, so its text must be a procedure name
 			// and not a statement.
 			storedprocedurecommand.CommandType = CommandType.StoredProcedure;
-			if (isInTransaction)
-			{
-				storedprocedurecommand.Transaction = jttransaction;
-			}
-			else
-			{
-				storedprocedurecommand.Transaction = null;
-			}
- 
 		}
 
 		public void NewDeleteCommand(string sql)
@@ -371,17 +260,7 @@ namespace JTDBConn
 				CreateJTDeleteCommand();
 				deletecommand.Connection = conn;
 			}
-			deletecommand.Cancel();
-			deletecommand.Parameters.Clear();
-			deletecommand.CommandText = TranslateSQL(sql);
-			if (isInTransaction)
-			{
-				deletecommand.Transaction = jttransaction;
-			}
-			else
-			{
-				deletecommand.Transaction = null;
-			}
+			PrepareCommand(deletecommand, sql);
 			DataAdapter.DeleteCommand = deletecommand;
 		}
 
@@ -392,17 +271,7 @@ namespace JTDBConn
 				CreateJTSelectCommand();
 				selectcommand.Connection = conn;
 			}
-			selectcommand.Cancel();
-			selectcommand.Parameters.Clear();
-			selectcommand.CommandText = TranslateSQL(sql);
-			if (isInTransaction)
-			{
-				selectcommand.Transaction = jttransaction;
-			}
-			else
-			{
-				selectcommand.Transaction = null;
-			}
+			PrepareCommand(selectcommand, sql);
 			DataAdapter.SelectCommand = selectcommand;
 		}
 		#endregion NewCommands
@@ -777,20 +646,7 @@ namespace JTDBConn
 			try
 			{
 				DBMessage = "OK";
-				selectcommand.Cancel();
-
-				// Make sure the transaction is included
-				if (isInTransaction)
-				{
-					selectcommand.Transaction = this.jttransaction;
-				}
-				else
-				{
-					selectcommand.Transaction = null;
-				}
-
-				selectcommand.Parameters.Clear();
-				selectcommand.CommandText = TranslateSQL(sql); // transformation
+				PrepareCommand(selectcommand, sql);
 				
 				if (tableName != null)
 				{
@@ -825,19 +681,7 @@ namespace JTDBConn
 			try
 			{
 				DBMessage = "OK";
-				selectcommand.Cancel();
-				// Make sure the transaction is included
-				if (isInTransaction)
-				{
-					selectcommand.Transaction = this.jttransaction;
-				}
-				else
-				{
-					selectcommand.Transaction = null;
-				}
-
-				selectcommand.Parameters.Clear();
-				selectcommand.CommandText = TranslateSQL(sql); // transformation
+				PrepareCommand(selectcommand, sql);
 
 				FillDataAdapter(dataTable);
 
@@ -861,21 +705,9 @@ namespace JTDBConn
 			try
 			{
 				DBMessage = "OK";
-				selectcommand.Cancel();
 				object val;
 
-				// Make sure the transaction is included
-				if (isInTransaction)
-				{
-					selectcommand.Transaction = this.jttransaction;
-				}
-				else
-				{
-					selectcommand.Transaction = null;
-				}
-
-				selectcommand.Parameters.Clear();
-				selectcommand.CommandText = TranslateSQL(sql); // transformation
+				PrepareCommand(selectcommand, sql);
 				val = selectcommand.ExecuteScalar();
 				// No row gives "NOTVALID". A NULL column returns DBNull, whose ToString is empty,
 				// so the two cases stay distinguishable.
@@ -909,19 +741,7 @@ namespace JTDBConn
 			try
 			{
 				DBMessage = "OK";
-				selectcommand.Cancel();
-				// Make sure the transaction is included
-				if (isInTransaction)
-				{
-					selectcommand.Transaction = this.jttransaction;
-				}
-				else
-				{
-					selectcommand.Transaction = null;
-				}
-
-				selectcommand.Parameters.Clear();
-				selectcommand.CommandText = TranslateSQL(sql); // transformation
+				PrepareCommand(selectcommand, sql);
 				// A NULL or missing value makes this cast throw, so the message reports the
 				// failure and text is left unchanged. The output uses the current culture's short
 				// date format.
@@ -955,19 +775,7 @@ namespace JTDBConn
 			{
 				DBMessage = "OK";
 				number = 0;
-				selectcommand.Cancel();
-				// Make sure the transaction is included
-				if (isInTransaction)
-				{
-					selectcommand.Transaction = this.jttransaction;
-				}
-				else
-				{
-					selectcommand.Transaction = null;
-				}
-
-				selectcommand.Parameters.Clear();
-				selectcommand.CommandText = TranslateSQL(sql); // transformation
+				PrepareCommand(selectcommand, sql);
 				val = selectcommand.ExecuteScalar();
 				// A query that returns no row makes ExecuteScalar return null, not DBNull, so
 				// Convert.ToInt32 yields 0 here too. Only a NULL column value takes the else
