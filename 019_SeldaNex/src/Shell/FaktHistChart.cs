@@ -26,7 +26,7 @@ namespace JTCharts
             DateTime d_from = new DateTime(d_today.Year, d_today.Month, 1).AddMonths(-11);
             try
             {
-                DataTable dt = cJTShellQuery.Select(conn,
+                DataTable dt = WELDEBEX.cDBQuery.Select(conn,
                     "select bilag.bilagsdato, kost.netto_belop from t155konteringsbilag bilag, t156konteringselement kost where kost.objectid = bilag.objectid and bilag.bilagsdato >= ?",
                     d_from);
                 DataTable dt_month = new DataTable("months");

@@ -65,7 +65,7 @@ namespace SeldaNex
         private void FillList()
         {
             b_filling = true;
-            dt_items = cJTShellQuery.Select(activeconn,
+            dt_items = WELDEBEX.cDBQuery.Select(activeconn,
                 "select * from brukersporringer where indeks > 110 and indeks < 120 and upper(brukerid) in ('%', ?) order by indeks",
                 cStartData.JTUser.ToUpper());
             ArrayList al_onpage = new ArrayList();

@@ -72,7 +72,7 @@ namespace SeldaNex
         {
             if (s_home == "Home")
             {
-                DataTable dt_all = cJTShellQuery.Select(conn,
+                DataTable dt_all = WELDEBEX.cDBQuery.Select(conn,
                     "select indeks, objtabell, brukerid from brukersporringer where indeks > 110 and indeks < 120 and upper(brukerid) in ('%', ?) order by indeks",
                     cStartData.JTUser.ToUpper());
                 bool b_own = dt_all.Select("brukerid <> '%'").Length > 0;
@@ -82,7 +82,7 @@ namespace SeldaNex
                 }
                 return dt_all;
             }
-            return cJTShellQuery.Select(conn,
+            return WELDEBEX.cDBQuery.Select(conn,
                 "select indeks, objtabell, brukerid from brukersporringer where kategori = 'HOME' and objvariant = ? and upper(brukerid) in ('%', ?) order by indeks",
                 s_home, cStartData.JTUser.ToUpper());
         }
@@ -96,7 +96,7 @@ namespace SeldaNex
             DataTable dt;
             if (s_setupparams != null)
             {
-                dt = cJTShellQuery.Select(activeconn,
+                dt = WELDEBEX.cDBQuery.Select(activeconn,
                     "select indeks, objtabell, brukerid from brukersporringer where indeks > 110 and indeks < 120 and upper(brukerid) in ('%', ?) order by indeks",
                     cStartData.JTUser.ToUpper());
             }

@@ -41,7 +41,7 @@ namespace JTCharts
             s_kpitype = s_type;
             try
             {
-                DataTable dt = cJTShellQuery.Select(conn, "select * from jtmaltall where mttype = ?", s_type);
+                DataTable dt = WELDEBEX.cDBQuery.Select(conn, "select * from jtmaltall where mttype = ?", s_type);
                 SetData(dt);
             }
             catch (cDBException dbe)

@@ -179,7 +179,7 @@ namespace SeldaNex
         public static DataTable ReadMenuElements(cDBConn conn, string s_cat, string s_var, int i_lev)
         {
             string s_variant = string.IsNullOrEmpty(s_var) ? "STD" : s_var;
-            DataTable dt = cJTShellQuery.Select(conn,
+            DataTable dt = WELDEBEX.cDBQuery.Select(conn,
                 "select kategori, variant, nivaa, ledetekst_" + cStartData.LangSuffix + ", hendelse, ikon, navn, type, modul, kommando " +
                 "from jtmenyelementer where menytype = 'POPUPANDTOOLBAR' and brukerid in ('%', ?) and kategori = ? and variant = ? and nivaa = ? order by sortering",
                 cStartData.JTUser, s_cat, s_variant, i_lev);

@@ -270,7 +270,7 @@ namespace SeldaNex
             {
                 return;
             }
-            DataTable dt = cJTShellQuery.Select(activeconn,
+            DataTable dt = WELDEBEX.cDBQuery.Select(activeconn,
                 "select (select beskrivelse_" + cStartData.LangSuffix + " from t116feilmode where kode = ra.feilmode) as feilmode, "
                 + "(select beskrivelse_" + cStartData.LangSuffix + " from t117feilaarsak where kode = ra.feilaarsak) as feilaarsak "
                 + "from t163rcm_analyse ra inner join t168rcm_jobb rj on rj.analyse_id = ra.analyse_id where rj.objectid = ?",

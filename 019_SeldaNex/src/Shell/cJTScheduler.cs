@@ -133,36 +133,36 @@ namespace SeldaNex
                     + "from t146person p";
                 if (s_param != "ALLPERS" && s_param.Length > 0)
                 {
-                    dt_data = cJTShellQuery.Select(activeconn, s_sql + " where p.pers_kat = ? order by p.person_t", d_start, EndDate, s_param);
+                    dt_data = WELDEBEX.cDBQuery.Select(activeconn, s_sql + " where p.pers_kat = ? order by p.person_t", d_start, EndDate, s_param);
                 }
                 else
                 {
-                    dt_data = cJTShellQuery.Select(activeconn, s_sql + " order by p.person_t", d_start, EndDate);
+                    dt_data = WELDEBEX.cDBQuery.Select(activeconn, s_sql + " order by p.person_t", d_start, EndDate);
                 }
             }
             else if (s_event == "ShowJobs")
             {
-                dt_data = cJTShellQuery.Select(activeconn,
+                dt_data = WELDEBEX.cDBQuery.Select(activeconn,
                     "select objectid, navn, plan_dato, ferdig_dato, status_k from t24jobb_historikk where plan_dato >= ? and plan_dato < ? order by plan_dato",
                     d_start, EndDate);
             }
             else if (s_param == "MyCalendar")
             {
-                dt_data = cJTShellQuery.Select(activeconn,
+                dt_data = WELDEBEX.cDBQuery.Select(activeconn,
                     "select pt.dayofwork, pt.timer_est, pt.objectid, pt.person_k from t219person_timer pt inner join t146person p on pt.person_k = p.person_k "
                     + "where upper(p.brukerid) = ? and pt.dayofwork >= ? and pt.dayofwork < ? order by pt.dayofwork",
                     cStartData.JTUser.ToUpper(), d_start, EndDate);
             }
             else if (s_param == "ExportOneJob")
             {
-                dt_data = cJTShellQuery.Select(activeconn,
+                dt_data = WELDEBEX.cDBQuery.Select(activeconn,
                     "select pt.person_k, p.person_t, pt.dayofwork, pt.timer_est, pt.objectid from t219person_timer pt inner join t146person p on pt.person_k = p.person_k "
                     + "where pt.objectid = ? order by pt.dayofwork",
                     cFunctions.ObjectIdToInt(s_parent));
             }
             else
             {
-                dt_data = cJTShellQuery.Select(activeconn,
+                dt_data = WELDEBEX.cDBQuery.Select(activeconn,
                     "select pt.person_k, p.person_t, pt.dayofwork, pt.timer_est, pt.objectid from t219person_timer pt inner join t146person p on pt.person_k = p.person_k "
                     + "where pt.dayofwork >= ? and pt.dayofwork < ? order by p.person_t, pt.dayofwork",
                     d_start, EndDate);
