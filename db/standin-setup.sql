@@ -97,11 +97,23 @@ END;
 //
 DELIMITER ;
 
--- The dictionary views the program reads table layouts and primary keys from
--- (NordeNia.HelpClasses, WELDEBEX): over MariaDB's information_schema, for the current database.
-create or replace view isyfdvtabcolumns as select upper(table_name) table_name, upper(column_name) column_name,
- case when data_type in ('decimal', 'double', 'int', 'bigint') then 'NUMBER' when data_type = 'datetime' then 'DATE' else 'VARCHAR2' end data_type,
- numeric_scale data_scale, character_maximum_length data_length, ordinal_position column_id
- from information_schema.columns where table_schema = database();
-create or replace view isyfdvtabpkfields as select upper(table_name) table_name, upper(column_name) column_name, ordinal_position position
- from information_schema.key_column_usage where table_schema = database() and constraint_name = 'PRIMARY';
+-- Oracle's dictionary views of the connected schema, as far as the program's own dictionary views
+-- (isyfdvtabcolumns, isyfdvtabpkfields in the install's scripts) read them: the columns of the
+-- current database with Oracle's type words (LOB columns as BLOB/CLOB; the stand-in's hidden
+-- ROWID column left out), its primary keys and their columns.
+create or replace view user_tab_columns as select upper(table_name) table_name, upper(column_name) column_name,
+ case when data_type in ('decimal', 'double', 'float', 'int', 'bigint', 'smallint', 'tinyint', 'mediumint') then 'NUMBER'
+ when data_type in ('datetime', 'date', 'timestamp') then 'DATE'
+ when data_type in ('longblob', 'mediumblob', 'blob', 'tinyblob') then 'BLOB'
+ when data_type in ('longtext', 'mediumtext', 'text', 'tinytext') then 'CLOB'
+ when data_type = 'char' then 'CHAR' when data_type = 'varbinary' then 'RAW' else 'VARCHAR2' end data_type,
+ numeric_scale data_scale,
+ case when data_type in ('varchar', 'char', 'varbinary') then character_maximum_length end data_length,
+ ordinal_position column_id
+ from information_schema.columns where table_schema = database() and extra not like '%INVISIBLE%';
+create or replace view user_constraints as select concat(upper(table_name), '_', constraint_name) constraint_name,
+ upper(table_name) table_name, case when constraint_type = 'PRIMARY KEY' then 'P' when constraint_type = 'UNIQUE' then 'U' else 'R' end constraint_type
+ from information_schema.table_constraints where table_schema = database();
+create or replace view user_cons_columns as select concat(upper(table_name), '_', constraint_name) constraint_name,
+ upper(table_name) table_name, upper(column_name) column_name, ordinal_position position
+ from information_schema.key_column_usage where table_schema = database();

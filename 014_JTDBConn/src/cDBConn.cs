@@ -386,7 +386,7 @@ namespace JTDBConn
 		/// </summary>
 		public string DBStatus()
 		{
-			if (conn.State == ConnectionState.Closed || conn.State == ConnectionState.Broken)
+			if (conn != null && (conn.State == ConnectionState.Closed || conn.State == ConnectionState.Broken))
 			{
 				if (databaseStatus == "OK")
 				{

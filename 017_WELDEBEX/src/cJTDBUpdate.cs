@@ -1549,6 +1549,11 @@ namespace WELDEBEX
                 s_database,
                 s_password,
                 cStartData.DBProviderType, cStartData.DBProvider);
+            // Before any logon (the installer) the helpers the update calls read this connection.
+            if (cActiveConn.ActiveConn == null)
+            {
+                cActiveConn.ActiveConn = updateconn;
+            }
             return updateconn.DBStatus();
         }
 

@@ -2,7 +2,8 @@
 // classes). No Oracle server runs here: each class hands on to MySqlConnector against a local
 // MariaDB running in sql_mode=ORACLE. The server is read from the appSettings
 // "OracleStandIn.Server" and "OracleStandIn.Port" (this machine when they are not set); the
-// Oracle "Data Source" names the MariaDB database, User Id and Password go through as they are.
+// Oracle "Data Source" names the MariaDB database (or, like a net service name, the appSetting
+// "OracleStandIn.Alias.<name>" names it), User Id and Password go through as they are.
 // Calls of Oracle built-ins that MariaDB has only in a narrower form go to the stand-in's stored
 // functions (db/standin-setup.sql).
 // The same file builds the stand-in for System.Data.OracleClient (stubs/OracleClient), whose
@@ -123,6 +124,11 @@ namespace Oracle.ManagedDataAccess.Client
             if (slash >= 0)
             {
                 dataSource = dataSource.Substring(slash + 1);
+            }
+            string alias = ConfigurationManager.AppSettings["OracleStandIn.Alias." + dataSource];
+            if (!string.IsNullOrEmpty(alias))
+            {
+                dataSource = alias;
             }
 
             MySqlConnectionStringBuilder builder = new MySqlConnectionStringBuilder();
@@ -245,7 +251,7 @@ namespace Oracle.ManagedDataAccess.Client
         {
             inner.Connection = connection == null ? null : connection.Inner;
             inner.Transaction = transaction == null ? null : transaction.Inner;
-            inner.CommandText = CommandType == CommandType.Text ? ToMySqlPlaceholders(ToStandInFunctions(CommandText)) : CommandText;
+            inner.CommandText = CommandType == CommandType.Text ? ToMySqlPlaceholders(ToStandInFunctions(WithColumnSets(WithRowId(CommandText)))) : CommandText;
             inner.Parameters.Clear();
             foreach (OracleParameter parameter in parameters)
             {
@@ -321,6 +327,96 @@ namespace Oracle.ManagedDataAccess.Client
                 || before.EndsWith(" select", StringComparison.OrdinalIgnoreCase) || before.Equals("select", StringComparison.OrdinalIgnoreCase);
         }
 
+        /// <summary>
+        /// Oracle's ROWID pseudo-column: a table created with a column list gets a hidden row
+        /// number named rowid (left out of select * and of the dictionary views).
+        /// </summary>
+        internal static string WithRowId(string sql)
+        {
+            string trimmed = sql == null ? "" : sql.TrimEnd();
+            if (trimmed.EndsWith(")") && System.Text.RegularExpressions.Regex.IsMatch(trimmed, @"^\s*create\s+table\s+[\w.""`]+\s*\(", System.Text.RegularExpressions.RegexOptions.IgnoreCase))
+            {
+                return trimmed.Substring(0, trimmed.Length - 1) + ", rowid BIGINT INVISIBLE NOT NULL AUTO_INCREMENT UNIQUE)";
+            }
+            return sql;
+        }
+
+        /// <summary>
+        /// Oracle's update of several columns from one subquery, "set (a, b) = (select x, y from
+        /// ...)", which MariaDB lacks: one subquery a column, "set a = (select x from ...), b =
+        /// (select y from ...)".
+        /// </summary>
+        internal static string WithColumnSets(string sql)
+        {
+            System.Text.RegularExpressions.Match m = sql == null ? null : System.Text.RegularExpressions.Regex.Match(sql,
+                @"^(\s*update\s+\S+(\s+\w+)?\s+set\s*)\(", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+            int columnsEnd, selectOpen, selectEnd, n;
+            if (m == null || !m.Success || (columnsEnd = ArgumentsEnd(sql, m.Length - 1, out n)) < 0)
+            {
+                return sql;
+            }
+            selectOpen = sql.IndexOf('(', columnsEnd + 1);
+            if (selectOpen < 0 || sql.Substring(columnsEnd + 1, selectOpen - columnsEnd - 1).Trim() != "=" || (selectEnd = ArgumentsEnd(sql, selectOpen, out n)) < 0)
+            {
+                return sql;
+            }
+            List<string> columns = TopLevelParts(sql.Substring(m.Length, columnsEnd - m.Length), ",");
+            string select = sql.Substring(selectOpen + 1, selectEnd - selectOpen - 1).Trim();
+            List<string> fromParts = TopLevelParts(select, " from ");
+            if (!select.StartsWith("select ", StringComparison.OrdinalIgnoreCase) || fromParts.Count < 2)
+            {
+                return sql;
+            }
+            List<string> values = TopLevelParts(fromParts[0].Substring(7), ",");
+            string from = select.Substring(fromParts[0].Length);
+            if (values.Count != columns.Count)
+            {
+                return sql;
+            }
+            StringBuilder result = new StringBuilder(m.Groups[1].Value);
+            for (int i = 0; i < columns.Count; i++)
+            {
+                result.Append(i > 0 ? ", " : "").Append(columns[i].Trim()).Append(" = (select ").Append(values[i].Trim()).Append(from).Append(')');
+            }
+            return result.Append(sql.Substring(selectEnd + 1)).ToString();
+        }
+
+        /// <summary>The text split at each separator outside quotes and parentheses.</summary>
+        private static List<string> TopLevelParts(string text, string separator)
+        {
+            List<string> parts = new List<string>();
+            int depth = 0, start = 0;
+            char quote = '\0';
+            for (int i = 0; i < text.Length; i++)
+            {
+                char c = text[i];
+                if (quote != '\0')
+                {
+                    quote = c == quote ? '\0' : quote;
+                }
+                else if (c == '\'' || c == '"')
+                {
+                    quote = c;
+                }
+                else if (c == '(')
+                {
+                    depth++;
+                }
+                else if (c == ')')
+                {
+                    depth--;
+                }
+                else if (depth == 0 && string.Compare(text, i, separator, 0, separator.Length, StringComparison.OrdinalIgnoreCase) == 0)
+                {
+                    parts.Add(text.Substring(start, i - start));
+                    start = i + separator.Length;
+                    i = start - 1;
+                }
+            }
+            parts.Add(text.Substring(start));
+            return parts;
+        }
+
         internal static string ToStandInFunctions(string sql)
         {
             if (sql == null)
@@ -366,6 +462,13 @@ namespace Oracle.ManagedDataAccess.Client
                 {
                     // Oracle's USER pseudo-column: the session user, upper-cased.
                     result.Append("sys_context('USERENV', 'SESSION_USER')");
+                    i = end - 1;
+                }
+                else if (end > i && string.Equals(sql.Substring(i, end - i), "sql", StringComparison.OrdinalIgnoreCase)
+                    && (end >= sql.Length || sql[end] != '%'))
+                {
+                    // A column named SQL: a reserved word in MariaDB, a plain name in Oracle.
+                    result.Append('`').Append(sql, i, end - i).Append('`');
                     i = end - 1;
                 }
                 else if (end > i)

@@ -79,7 +79,9 @@ namespace Oracle.ManagedDataAccess.EntityFramework
         private static string TableName(EntitySetBase set)
         {
             string table = string.IsNullOrEmpty(set.Table) ? set.Name : set.Table;
-            return string.IsNullOrEmpty(set.Schema) || set.Schema == "dbo" ? Quote(table) : Quote(set.Schema) + "." + Quote(table);
+            // The mapping's schema (the owner DRAVORIA) is the database the connection's Data
+            // Source names, so the table is named without it.
+            return Quote(table);
         }
 
         private static string StoreFunctionName(EdmFunction function)

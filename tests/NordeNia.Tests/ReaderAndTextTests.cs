@@ -34,10 +34,11 @@ namespace NordeNia.Tests
         }
 
         [Fact]
-        public void ApplicationTextFallsBackToItsKeyAndFillsPlaceholders()
+        public void ApplicationTextComesFromItsResourceOrFallsBackToItsKey()
         {
             new cJTApplicationText();
-            Assert.Equal("NOTVALIDLICENSE", cJTApplicationText.GetJTText("NOTVALIDLICENSE"));
+            Assert.Equal("Lisensen er ikke gyldig.", cJTApplicationText.GetJTText("NOTVALIDLICENSE"));
+            Assert.Equal("NO_SUCH_TEXT", cJTApplicationText.GetJTText("NO_SUCH_TEXT"));
             Assert.Equal("ORDER 5 of 7", JTRes.cJTApplicationTextRes.GetUserMessage("ORDER #1 of #2", "5", "7"));
             cJTApplicationText.SetCulture("de");
             Assert.Equal("dd.MM.yyyy", JTRes.cJTApplicationTextRes.LangDateFormat);

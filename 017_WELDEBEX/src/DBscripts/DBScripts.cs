@@ -11,7 +11,7 @@ namespace DBscripts
     /// </summary>
     public class DBScripts
     {
-        private static readonly string[] extensions = { "", ".sql", ".txt" };
+        private static readonly string[] extensions = { "", ".sql", ".txt", ".xml" };
 
         /// <summary>Innholdet i tekstfilen; FileNotFoundException når den ikke finnes.</summary>
         public string GetTextFile(string s_name)

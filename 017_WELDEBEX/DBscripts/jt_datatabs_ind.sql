@@ -1,0 +1,1 @@
+-- No index of the core data tables is relied on by the program: lookups go through the primary keys in jt_datatabs_con.
