@@ -59,3 +59,6 @@ insert into message_status (code, message_type_code, description) select 'EX', '
 insert into message_status (code, message_type_code, description) select 'RB', 'BUD', 'Rebudsjettert' from dual where not exists (select 1 from message_status where code = 'RB' and message_type_code = 'BUD');
 insert into message_status (code, message_type_code, description) select 'R', 'MAIN', 'Registrert' from dual where not exists (select 1 from message_status where code = 'R' and message_type_code = 'MAIN');
 insert into message_status (code, message_type_code, description) select 'R', 'OPS', 'Registrert' from dual where not exists (select 1 from message_status where code = 'R' and message_type_code = 'OPS');
+
+-- The program's first user: the database owner (jtparameters DBOwner), the account the installer makes, with every right (rol_sup)
+insert into t11bruker (brukerid, navn, status, sprak, rol_sup, createjob_priv, movejob_priv, planjob_priv, closejob_priv) select 'DRAVORIA', 'Databaseeier', 'A', 'Norsk', 'J', 'J', 'J', 'J', 'J' from dual where not exists (select 1 from t11bruker where brukerid = 'DRAVORIA');

@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using JTDBConn;
 using NordeNia;
 using Xunit;
@@ -15,7 +16,8 @@ namespace JTStartup.Tests
     /// </summary>
     public static class InstalledDatabase
     {
-        public const string Name = "JTSTARTUP_TESTS";
+        /// <summary>The database the installer's alias XE names in App.config.</summary>
+        public static readonly string Name = System.Configuration.ConfigurationManager.AppSettings["OracleStandIn.Alias.XE"];
         private static readonly Lazy<DataTable> errors = new Lazy<DataTable>(Install);
 
         /// <summary>The install's error table (jt_errors.xml): one row a failed statement.</summary>
@@ -65,6 +67,7 @@ namespace JTStartup.Tests
             Session();
             Mariadb("drop database if exists " + Name + "; create database " + Name, null);
             Mariadb(null, Path.Combine(Root, "db", "standin-setup.sql"));
+            Mariadb(null, Path.Combine(Root, "db", "program-setup.sql"));
             // What the installer's start (JTAppType=DortaZaInstall DBProviderType=Oracle.NET DBProvider=Oracle) sets.
             cStartData.JTArgs = new System.Collections.Hashtable();
             cStartData.ParseJTParameter("DBProviderType=Oracle.NET", "commandline");
@@ -80,6 +83,37 @@ namespace JTStartup.Tests
             DataSet ds = new DataSet();
             ds.ReadXml(errorfile);
             return ds.Tables.Count > 0 ? ds.Tables[0] : new DataTable();
+        }
+
+        /// <summary>The texts the program's message boxes showed (cUserMessage, kept while suppressed).</summary>
+        public static readonly System.Collections.Generic.List<string> Messages = new System.Collections.Generic.List<string>();
+
+        private class MessageListener : System.Diagnostics.TraceListener
+        {
+            public override void Write(string message) { Messages.Add(message); }
+            public override void WriteLine(string message) { Messages.Add(message); }
+        }
+
+        /// <summary>
+        /// Starts the program on the installed database as its Main does (the defaults Main sets,
+        /// then JTStart.StartDravoRia with the command line), logged on as the owner; returns the
+        /// window the start type opens (null for a start type that only acts).
+        /// </summary>
+        public static System.Windows.Forms.Form Start(params string[] args)
+        {
+            Assert.NotNull(Errors);
+            Messages.Clear();
+            if (Trace.Listeners.OfType<MessageListener>().Count() == 0)
+                Trace.Listeners.Add(new MessageListener());
+            cStartData.JTArgs = new System.Collections.Hashtable();
+            cStartData.JTArgs.Add("DatabaseAlias", "");
+            cStartData.JTArgs.Add("DBProvider", "");
+            cStartData.JTArgs.Add("DBProviderType", "OLEDB");
+            cStartData.JTArgs.Add("Logon", "Yes");
+            cStartData.JTArgs.Add("Username", "");
+            cStartData.JTArgs.Add("Password", "");
+            string[] start = new[] { "Logon=No", "Username=dravoria", "Password=dravoria", "DatabaseAlias=" + Name, "DBProviderType=Oracle.NET", "DBProvider=Oracle" };
+            return JTStart.StartDravoRia(start.Concat(args).ToArray(), System.Windows.Forms.Application.StartupPath);
         }
 
         /// <summary>A connection to the installed database as the program's owner account.</summary>

@@ -25,5 +25,14 @@ namespace JTStartup.Tests
             Assert.Null(JTDBConn.cActiveConn.ActiveConn);
             frm.Dispose();
         }
+    
+        [Fact]
+        public void MainWindowStartsThroughLogonAndLicenceOnTheInstalledDatabase()
+        {
+            Form frm = InstalledDatabase.Start("JTAppType=FENRIVIO");
+            Assert.True(frm is SeldaNex.GARDETOMain, string.Join(" | ", InstalledDatabase.Messages));
+            Assert.Equal("5000", cStartData.CustomerID);
+            frm.Dispose();
+        }
     }
 }
