@@ -86,7 +86,9 @@ namespace EMailManagement.Tests
         [Fact]
         public void DefectMailIsReadFromDatabaseAndSentToConfiguredSmtpServer()
         {
-            var db = new DatabaseHandler("dravoria", "DRAVORIA", "dravoria", "Oracle.NET", "Oracle");
+            // A database of its own: the program's database DRAVORIA may hold an install.
+            Exec(new DatabaseHandler("dravoria", "DRAVORIA", "dravoria", "Oracle.NET", "Oracle"), "create database if not exists email_tests");
+            var db = new DatabaseHandler("dravoria", "EMAIL_TESTS", "dravoria", "Oracle.NET", "Oracle");
             string id = new Random().Next(1, 1000000).ToString();
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
