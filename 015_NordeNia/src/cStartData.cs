@@ -310,7 +310,7 @@ namespace NordeNia
                         }
                     }
 
-                    if (startdata.Tables[0].Columns.Contains("appnavn"))
+                    if (startdata.Tables[0].Columns.Contains("appnavn") && startdata.Tables[0].Rows[0]["appnavn"].ToString() == kFentaFenAppType)
                     {
                         jtappmainname = "GARDETO Park";
                         jtapptype = kFentaFenAppType;
