@@ -1,0 +1,124 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Data;
+using JTDBConn;
+using JTReports;
+using NordeNia;
+using RaldaFen;
+using WELDEBEX;
+using Xunit;
+
+namespace JTStartup.Tests
+{
+    /// <summary>
+    /// Lease invoicing (RaldaFen.Fakturering, as the lease's invoice panel runs it) and the reports,
+    /// on the installed database with rows of ids 700000-799999.
+    /// </summary>
+    public class InvoiceAndReportTests
+    {
+        private static readonly int Y = DateTime.Now.Year, M = DateTime.Now.Month;
+
+        /// <summary>A statement with its values as parameters, on the program's connection.</summary>
+        private static void Exec(string sql, params object[] values)
+        {
+            cDBConn conn = cActiveConn.ActiveConn;
+            int rows = 0;
+            conn.NewInsertCommand(sql);
+            for (int i = 0; i < values.Length; i++)
+            {
+                object v = values[i];
+                string type = v is string ? "varchar2" : v is DateTime ? "date" : "number";
+                conn.NewParameterValue("Insert", "p" + i, type, v is string ? Math.Max(((string)v).Length, 1) : 22, v ?? DBNull.Value);
+            }
+            Assert.Equal("OK", conn.ExecuteInsertSQL(ref rows));
+        }
+
+        private static DataTable Rows(string sql)
+        {
+            return HelpClasses.GetDataTable(sql);
+        }
+
+        private static void Connect()
+        {
+            InstalledDatabase.Session();
+            cActiveConn.ActiveConn = InstalledDatabase.Connect();
+            cStartData.JTUser = "dravoria";
+        }
+
+        /// <summary>A lease of 12 000 a year paid monthly from 2020 (leafreq_type null leaves the payment term out).</summary>
+        private static void Lease(int id, string leafreq_type)
+        {
+            Exec("insert into lealease (lealease_id, lease_ident, description, lea_type, lea_status, leainv_type, leafreq_type, rent_start_date) values (?, ?, ?, ?, ?, ?, ?, ?)",
+                id, "H19A-" + id, "Kontor H19A", "H19A_T", "H19A_AKT", "H19A_F", leafreq_type, new DateTime(2020, 1, 1));
+            Exec("insert into leaserep (leaserep_id, lealease_id, ecorep_id, lserep_pct, pay_flag, contract_flag) values (?, ?, ?, ?, ?, ?)", id, id, 700001, 100, -1, -1);
+            Exec("insert into leasepro (leasepro_id, lealease_id, probld_code, area, cost_year, pay_flag, article) values (?, ?, ?, ?, ?, ?, ?)", id, id, "H19A", 100, 12000, -1, "A100");
+        }
+
+        [Fact]
+        public void InvoiceBaseIsComputedFromTheLeaseAndInvoicedToTheLogAnInvalidLeaseIsRefused()
+        {
+            Connect();
+            Exec("insert into leastatus (lea_status, description, invoice_flag) values (?, ?, ?)", "H19A_AKT", "Aktiv", -1);
+            Exec("insert into leatype (lea_type, description) values (?, ?)", "H19A_T", "Kontor");
+            Exec("insert into leainvtype (leainv_type, description) values (?, ?)", "H19A_F", "Faktura");
+            Exec("insert into ecorep (ecorep_id, rep_ident, name) values (?, ?, ?)", 700001, "H19A1", "Leietaker H19A");
+            Lease(700001, "M1");
+            Lease(700002, null);
+
+            // GenerateInvoice of the lease's invoice panel: the chosen year and period.
+            bool generated;
+            string res = new Fakturering().Generate(700001, Y, M, true, "P", out generated);
+            Assert.True(generated, res);
+            DataTable det = Rows("select d.det_amount, o.leaout_id from leaoutdet d, leaout o where d.leaout_id = o.leaout_id and o.lealease_id = 700001");
+            Assert.Equal(1, det.Rows.Count);
+            Assert.Equal(1000.0, Convert.ToDouble(det.Rows[0]["det_amount"]), 2);
+
+            res = new Fakturering().Generate(700002, Y, M, true, "P", out generated);
+            Assert.False(generated);
+            Assert.Contains("Betalingstermin er ikke satt", res);
+
+            // Fakturer of the panel: the approved base moves to the log with its lines.
+            int leaout_id = Convert.ToInt32(det.Rows[0]["leaout_id"]);
+            Exec("update leaout set check_flag = ? where leaout_id = ?", -1, leaout_id);
+            Assert.Equal("OK", new Fakturering().Fakturer(700001, "79H19A001", leaout_id));
+            DataTable log = Rows("select l.batch_ident, d.det_amount from lealog l, lealogdet d where d.leaout_id = l.leaout_id and l.lealease_id = 700001");
+            Assert.Equal("79H19A001", log.Rows[0]["batch_ident"].ToString());
+            Assert.Equal(1000.0, Convert.ToDouble(log.Rows[0]["det_amount"]), 2);
+            Assert.Equal(0, Rows("select * from leaout where lealease_id = 700001").Rows.Count);
+        }
+
+        [Fact]
+        public void PackageCallsOfTheCallersRunOnTheInstalledDatabase()
+        {
+            Connect();
+            int standard = 0;
+            Assert.Equal("OK", cActiveConn.ActiveConn.GetInteger("select gardeto_fakt.InvoiceStandardGen from dual", ref standard));
+            Assert.Equal(1, standard);
+            int due = -1;
+            Exec("insert into leaout (leaout_id, lealease_id, date_due) values (?, ?, ?)", 700901, 700901, DateTime.Now.Date.AddDays(30));
+            Exec("insert into leaout (leaout_id, lealease_id, date_due) values (?, ?, ?)", 700902, 700901, DateTime.Now.Date.AddDays(60));
+            Assert.Equal("OK", cActiveConn.ActiveConn.GetInteger("select count(*) from leaout where lealease_id = 700901 and date_due < sysdate + 45", ref due));
+            Assert.Equal(1, due);
+        }
+
+        private static cObject.PanQuery Q(string validate, string name, string value)
+        {
+            return new cObject.PanQuery { validatetype = validate, fieldtype = "TEXT", fieldname = name, fieldtext = name, fieldvalue = value };
+        }
+
+        [Fact]
+        public void BacklogReportShowsTheOpenWorkOrdersOfTheInstalledDatabase()
+        {
+            Connect();
+            Exec("insert into t24jobb_historikk (objectid, objid, navn, status_k, jobbkat_k, forf_dato) values (?, ?, ?, ?, ?, ?)", 700101, 700100, "Skift filter H19A", "U", "H19AKAT", new DateTime(2026, 1, 10));
+            Exec("insert into t24jobb_historikk (objectid, objid, navn, status_k, systemstatus, jobbkat_k, forf_dato) values (?, ?, ?, ?, ?, ?, ?)", 700102, 700100, "Lukket H19A", "F", "L", "H19AKAT", new DateTime(2026, 1, 11));
+
+            // What cJTEvent's report worker runs for a list report chosen in the report wizard.
+            cJTReportTemplet rep = cJTReports.GenerateReport("RAP_BLOG", "Etterslep H19A", new ArrayList { Q("", "jobbkat_k", "H19AKAT") }, new ArrayList());
+            IList<string> lines = rep.CreateDocument();
+            Assert.Contains("Skift filter H19A", lines);
+            Assert.DoesNotContain("Lukket H19A", lines);
+        }
+    }
+}
