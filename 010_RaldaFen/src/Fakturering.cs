@@ -1832,6 +1832,8 @@ namespace RaldaFen
                 if (standardfakt == 1)
                 {   // Standard fakturering kan endres, basert på parameter gitt i databasen
 
+                    // The check is of the lease the base belongs to.
+                    this.v_lealease_id = HelpClasses.GetDBInt("select lealease_id from leaout where leaout_id = " + i_leaout_id);
                     return_value = HelpClasses.GetDBText("select gardeto_fakt.CheckValidInvoice(" + v_lealease_id + ") from dual").ToString();
                     if (return_value != "OK")
                     {

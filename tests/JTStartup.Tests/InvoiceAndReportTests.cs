@@ -86,6 +86,11 @@ namespace JTStartup.Tests
             Assert.Equal("79H19A001", log.Rows[0]["batch_ident"].ToString());
             Assert.Equal(1000.0, Convert.ToDouble(log.Rows[0]["det_amount"]), 2);
             Assert.Equal(0, Rows("select * from leaout where lealease_id = 700001").Rows.Count);
+
+            // An approved base without lines is refused by the lease's check and stays.
+            Exec("insert into leaout (leaout_id, lealease_id, ecorep_id, date_due, check_flag) values (?, ?, ?, ?, ?)", 700003, 700001, 700001, DateTime.Now.Date, -1);
+            Assert.Contains("Fant ikke noe å fakturere", new Fakturering().Fakturer(700002, "79H19A002", 700003));
+            Assert.Equal(1, Rows("select * from leaout where leaout_id = 700003").Rows.Count);
         }
 
         [Fact]
@@ -100,6 +105,26 @@ namespace JTStartup.Tests
             Exec("insert into leaout (leaout_id, lealease_id, date_due) values (?, ?, ?)", 700902, 700901, DateTime.Now.Date.AddDays(60));
             Assert.Equal("OK", cActiveConn.ActiveConn.GetInteger("select count(*) from leaout where lealease_id = 700901 and date_due < sysdate + 45", ref due));
             Assert.Equal(1, due);
+
+            // The control type the job lists show (dsp_styringstype), from the job's specification.
+            Exec("insert into t29jobb_spesifikasjon (objectid, styringstype, tidant_forf, hvatid_forf) values (?, ?, ?, ?)", 700201, "1", 3, "M");
+            Exec("insert into t24jobb_historikk (objectid, js_objectid, navn) values (?, ?, ?)", 700202, 700201, "Kontroll H19A");
+            Assert.Equal("KALENDER 3 M", cFunctions.WorkOrderControlType(cActiveConn.ActiveConn, "700202"));
+
+            // The CAD import's call for one object handle (ImportCad): the scanned polygon becomes one cadimport row.
+            Exec("insert into cadscan (cadscan_id, fsdraw_id, cad_object_handle, cad_entity_type, cad_entity_layer, cad_entity_sequence, cad_entity_xpos, cad_entity_ypos, cad_entity_area, cad_drawing_unit) values (?, ?, ?, ?, ?, ?, ?, ?, ?, ?)", 700301, 700300, "H19A", "POLY", "ROM", 1, 0, 0, 12.5, 1);
+            Exec("insert into cadscan (cadscan_id, fsdraw_id, cad_object_handle, cad_entity_type, cad_entity_layer, cad_entity_sequence, cad_entity_xpos, cad_entity_ypos, cad_entity_area, cad_drawing_unit) values (?, ?, ?, ?, ?, ?, ?, ?, ?, ?)", 700302, 700300, "H19A", "POLY", "ROM", 2, 5, 0, 12.5, 1);
+            int retcode = 0;
+            cActiveConn.ActiveConn.NewStoredProcedureCommand("cad_util_gardeto.into_cadimport");
+            cActiveConn.ActiveConn.NewParameterValueStoredProc("StoredProc", "v_fsdraw_id", "number", 0, 700300, "In");
+            cActiveConn.ActiveConn.NewParameterValueStoredProc("StoredProc", "v_cad_object_handle", "varchar2", 64, "H19A", "In");
+            cActiveConn.ActiveConn.NewParameterValueStoredProc("StoredProc", "date_run", "date", 70, DateTime.Now, "In");
+            cActiveConn.ActiveConn.NewParameterValueStoredProc("StoredProc", "v_fsuser_code", "varchar2", 30, "dravoria", "In");
+            Assert.Equal("OK", cActiveConn.ActiveConn.ExecuteStoredProcedureSQL(ref retcode));
+            DataTable cad = Rows("select cad_entity_type, cad_entity_layer, cad_entity_area from cadimport where fsdraw_id = 700300");
+            Assert.Equal(1, cad.Rows.Count);
+            Assert.Equal("ROM", cad.Rows[0]["cad_entity_layer"].ToString());
+            Assert.Equal(12.5, Convert.ToDouble(cad.Rows[0]["cad_entity_area"]), 4);
         }
 
         private static cObject.PanQuery Q(string validate, string name, string value)
