@@ -2,6 +2,8 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Data;
+using System.Text;
+using CommonLibraries.DatabaseManager;
 using JTDBConn;
 using JTReports;
 using NordeNia;
@@ -144,6 +146,15 @@ namespace JTStartup.Tests
             IList<string> lines = rep.CreateDocument();
             Assert.Contains("Skift filter H19A", lines);
             Assert.DoesNotContain("Lukket H19A", lines);
+
+            // The work order report of a chosen work order, as the PDF the mobile data and e-mail send.
+            ActiveDatabase.DatabaseHandler = new DatabaseHandler("dravoria", InstalledDatabase.Name, "dravoria", "Oracle.NET", "Oracle");
+            cNodeType node = new cNodeType();
+            node.ObjectCategory = "J";
+            node.NodeCode = "700101";
+            cJTDetailReportForm wo = new cJTDetailReportForm(cActiveConn.ActiveConn, new ArrayList { node }, "MemoryStream", false, null, null, null, null, null, false);
+            Assert.Equal("OK", wo.RepStatus);
+            Assert.Contains("Skift filter H19A", Encoding.GetEncoding(1252).GetString(wo.MSPdfFile.ToArray()));
         }
     }
 }
