@@ -134,6 +134,23 @@ namespace JTStartup.Tests
             return new cObject.PanQuery { validatetype = validate, fieldtype = "TEXT", fieldname = name, fieldtext = name, fieldvalue = value };
         }
 
+        /// <summary>The RCM analysis report (RAP_RCM_DET of the report worker) with its report in reach.</summary>
+        private class Rcm : AnalysisReport
+        {
+            public Rcm(ArrayList al_where) : base("RCM H19A", al_where, null) { }
+            public DevExpress.XtraReports.UI.XtraReport View { get { return ReportView; } }
+        }
+
+        [Fact]
+        public void RcmAnalysisReportShowsTheChosenAnalysis()
+        {
+            Connect();
+            ActiveDatabase.DatabaseHandler = new DatabaseHandler("dravoria", InstalledDatabase.Name, "dravoria", "Oracle.NET", "Oracle");
+            Exec("insert into t163rcm_analyse (analyse_id, revisjon, kommentar) values (?, ?, ?)", 700501, "3", "Pumpe H19A analysert");
+            IList<string> lines = new Rcm(new ArrayList { Q("", "analyse_id", "700501") }).View.CreateDocument();
+            Assert.Contains(lines, l => l.Contains("Pumpe H19A analysert"));
+        }
+
         [Fact]
         public void BacklogReportShowsTheOpenWorkOrdersOfTheInstalledDatabase()
         {
