@@ -96,6 +96,30 @@ namespace JTStartup.Tests
         }
 
         [Fact]
+        public void SavingALeaseEstimatesTheYearsRentAndMarksItsRoomLet()
+        {
+            Connect();
+            Exec("insert into lealease (lealease_id, lease_ident, lea_type, lea_status, leainv_type, leafreq_type, rent_start_date) values (?, ?, ?, ?, ?, ?, ?)",
+                700011, "H19A-700011", "H19A_T", "H19A_AKT2", "H19A_F", "M1", new DateTime(2020, 1, 1));
+            Exec("insert into leastatus (lea_status, description, invoice_flag) values (?, ?, ?)", "H19A_AKT2", "Aktiv", -1);
+            Exec("insert into leaserep (leaserep_id, lealease_id, ecorep_id, lserep_pct, pay_flag, contract_flag) values (?, ?, ?, ?, ?, ?)", 700011, 700011, 700011, 100, -1, -1);
+            Exec("insert into leasepro (leasepro_id, lealease_id, probld_code, probldrom_code, cost_year, pay_flag) values (?, ?, ?, ?, ?, ?)", 700011, 700011, "H19AB", "101", 6000, -1);
+            Exec("insert into probldrom (probld_code, probldrom_code) values (?, ?)", "H19AB", "101");
+
+            // The lease's detail form saves its object.
+            cNodeType node = new cNodeType();
+            node.ObjectCategory = "LEALEASE";
+            node.NodeCode = "700011";
+            WELDEBEX.Objektklasser.LeieKontrakt lease = new WELDEBEX.Objektklasser.LeieKontrakt(node, "Get");
+            lease.DSObject.Tables["lealease"].Rows[0]["description"] = "Lager H19A";
+            Assert.Equal("OK", lease.Save());
+            DataRow saved = Rows("select description, current_year_amount from lealease where lealease_id = 700011").Rows[0];
+            Assert.Equal("Lager H19A", saved["description"].ToString());
+            Assert.Equal(6000.0, Convert.ToDouble(saved["current_year_amount"]), 2);
+            Assert.Equal(new DateTime(2020, 1, 1), Convert.ToDateTime(Rows("select occupied_from_date from probldrom where probld_code = 'H19AB'").Rows[0][0]));
+        }
+
+        [Fact]
         public void PackageCallsOfTheCallersRunOnTheInstalledDatabase()
         {
             Connect();
