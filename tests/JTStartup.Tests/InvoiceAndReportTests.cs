@@ -196,6 +196,14 @@ namespace JTStartup.Tests
             cJTDetailReportForm wo = new cJTDetailReportForm(cActiveConn.ActiveConn, new ArrayList { node }, "MemoryStream", false, null, null, null, null, null, false);
             Assert.Equal("OK", wo.RepStatus);
             Assert.Contains("Skift filter H19A", Encoding.GetEncoding(1252).GetString(wo.MSPdfFile.ToArray()));
+
+            // The defect report of a chosen defect.
+            Exec("insert into t119feil (objectid, objid, navn, feiltekst) values (?, ?, ?, ?)", 700111, 700100, "Lekkasje H19A", "Drypper fra pakning");
+            node.ObjectCategory = "F";
+            node.NodeCode = "700111";
+            wo = new cJTDetailReportForm(cActiveConn.ActiveConn, new ArrayList { node }, "MemoryStream", false, null, null, null, null, null, false);
+            Assert.Equal("OK", wo.RepStatus);
+            Assert.Contains("Lekkasje H19A", Encoding.GetEncoding(1252).GetString(wo.MSPdfFile.ToArray()));
         }
     }
 }
