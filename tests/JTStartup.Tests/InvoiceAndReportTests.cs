@@ -96,6 +96,24 @@ namespace JTStartup.Tests
         }
 
         [Fact]
+        public void InvoicingTheRegulationMonthRegulatesTheRentFirst()
+        {
+            Connect();
+            Exec("insert into lealease (lealease_id, lea_type, lea_status, leainv_type, leafreq_type, rent_start_date, sch_auto, sch_method, sch_cost_pct, sch_cpi_month) values (?, ?, ?, ?, ?, ?, ?, ?, ?, ?)",
+                700021, "H19A_T", "H19A_AKT3", "H19A_F", "M1", new DateTime(2020, 1, 1), -1, "P", 3, M);
+            Exec("insert into leastatus (lea_status, description, invoice_flag) values (?, ?, ?)", "H19A_AKT3", "Aktiv", -1);
+            Exec("insert into ecorep (ecorep_id, rep_ident, name) values (?, ?, ?)", 700021, "H19A21", "Leietaker H19A 21");
+            Exec("insert into leaserep (leaserep_id, lealease_id, ecorep_id, lserep_pct, pay_flag, contract_flag) values (?, ?, ?, ?, ?, ?)", 700021, 700021, 700021, 100, -1, -1);
+            Exec("insert into leasepro (leasepro_id, lealease_id, probld_code, cost_year, sch_pct, pay_flag) values (?, ?, ?, ?, ?, ?)", 700021, 700021, "H19A", 12000, 100, -1);
+
+            bool generated;
+            string res = new Fakturering().Generate(700021, Y, M, true, "P", out generated);
+            Assert.True(generated, res);
+            Assert.Equal(12360.0, Convert.ToDouble(Rows("select cost_year from leasepro where leasepro_id = 700021").Rows[0][0]), 2);
+            Assert.Equal(1030.0, Convert.ToDouble(Rows("select d.det_amount from leaoutdet d, leaout o where d.leaout_id = o.leaout_id and o.lealease_id = 700021").Rows[0][0]), 2);
+        }
+
+        [Fact]
         public void SavingALeaseEstimatesTheYearsRentAndMarksItsRoomLet()
         {
             Connect();
