@@ -114,6 +114,32 @@ namespace JTStartup.Tests
         }
 
         [Fact]
+        public void WithAnotherInvoiceStandardTheDatabasePackageGeneratesTheBase()
+        {
+            Connect();
+            Exec("insert into lealease (lealease_id, lea_type, lea_status, leainv_type, leafreq_type, rent_start_date) values (?, ?, ?, ?, ?, ?)",
+                700031, "H19A_T", "H19A_AKT4", "H19A_F", "M1", new DateTime(2020, 1, 1));
+            Exec("insert into leastatus (lea_status, description, invoice_flag) values (?, ?, ?)", "H19A_AKT4", "Aktiv", -1);
+            Exec("insert into ecorep (ecorep_id, rep_ident, name) values (?, ?, ?)", 700031, "H19A31", "Leietaker H19A 31");
+            Exec("insert into leaserep (leaserep_id, lealease_id, ecorep_id, lserep_pct, pay_flag, contract_flag) values (?, ?, ?, ?, ?, ?)", 700031, 700031, 700031, 100, -1, -1);
+            Exec("insert into leasepro (leasepro_id, lealease_id, probld_code, cost_year, pay_flag) values (?, ?, ?, ?, ?)", 700031, 700031, "H19A", 24000, -1);
+            Exec("insert into jtparameters (parametername, parametervalue, nokkel) values (?, ?, ?)", "InvoiceStandardGen", "2", 9700001);
+            System.Reflection.FieldInfo standard = typeof(Fakturering).GetField("standardgen", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+            try
+            {
+                bool generated;
+                string res = new Fakturering().Generate(700031, Y, M, true, "P", out generated);
+                Assert.Equal(2, standard.GetValue(null));
+                Assert.Equal(2000.0, Convert.ToDouble(Rows("select d.det_amount from leaoutdet d, leaout o where d.leaout_id = o.leaout_id and o.lealease_id = 700031").Rows[0][0]), 2);
+            }
+            finally
+            {
+                Exec("delete from jtparameters where nokkel = ?", 9700001);
+                standard.SetValue(null, 1);
+            }
+        }
+
+        [Fact]
         public void SavingALeaseEstimatesTheYearsRentAndMarksItsRoomLet()
         {
             Connect();
