@@ -226,11 +226,25 @@ namespace JTStartup.Tests
             Exec("insert into t24jobb_historikk (objectid, objid, navn, status_k, jobbkat_k, forf_dato) values (?, ?, ?, ?, ?, ?)", 700101, 700100, "Skift filter H19A", "U", "H19AKAT", new DateTime(2026, 1, 10));
             Exec("insert into t24jobb_historikk (objectid, objid, navn, status_k, systemstatus, jobbkat_k, forf_dato) values (?, ?, ?, ?, ?, ?, ?)", 700102, 700100, "Lukket H19A", "F", "L", "H19AKAT", new DateTime(2026, 1, 11));
 
-            // What cJTEvent's report worker runs for a list report chosen in the report wizard.
-            cJTReportTemplet rep = cJTReports.GenerateReport("RAP_BLOG", "Etterslep H19A", new ArrayList { Q("", "jobbkat_k", "H19AKAT") }, new ArrayList());
-            IList<string> lines = rep.CreateDocument();
-            Assert.Contains("Skift filter H19A", lines);
-            Assert.DoesNotContain("Lukket H19A", lines);
+            // The report wizard's choice, run by cJTEvent's report worker and exported.
+            string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "jtstartup-tests", "h19a-backlog.html");
+            System.IO.File.Delete(path);
+            SeldaNex.cJTEvent.StructRepParams choice = new SeldaNex.cJTEvent.StructRepParams
+            {
+                s_repname = "RAP_BLOG", s_repheader = "Etterslep H19A", s_output = "Export", s_exportformat = "html", s_exportpath = path,
+                a_wherepanquery = new ArrayList { Q("", "jobbkat_k", "H19AKAT") }, a_sortincludepanquery = new ArrayList()
+            };
+            SeldaNex.cJTEvent ev = new SeldaNex.cJTEvent(cActiveConn.ActiveConn);
+            ev.EventReportParams = choice;
+            ev.PerformEvent("ShowReportFromWizard", (cNodeType)null);
+            for (int i = 0; i < 300 && !System.IO.File.Exists(path); i++)
+            {
+                System.Windows.Forms.Application.DoEvents();
+                System.Threading.Thread.Sleep(100);
+            }
+            string html = System.IO.File.ReadAllText(path);
+            Assert.Contains("Skift filter H19A", html);
+            Assert.DoesNotContain("Lukket H19A", html);
 
             // The work order report of a chosen work order, as the PDF the mobile data and e-mail send.
             ActiveDatabase.DatabaseHandler = new DatabaseHandler("dravoria", InstalledDatabase.Name, "dravoria", "Oracle.NET", "Oracle");
