@@ -177,8 +177,8 @@ namespace JTStartup.Tests
             Assert.Equal(1, due);
 
             // The control type the job lists show (dsp_styringstype), from the job's specification.
-            Exec("insert into t29jobb_spesifikasjon (objectid, styringstype, tidant_forf, hvatid_forf) values (?, ?, ?, ?)", 700201, "1", 3, "M");
-            Exec("insert into t24jobb_historikk (objectid, js_objectid, navn) values (?, ?, ?)", 700202, 700201, "Kontroll H19A");
+            Exec("insert into t29jobb_spesifikasjon (objectid, objid, styringstype, tidant_forf, hvatid_forf) values (?, ?, ?, ?, ?)", 700201, 700100, "1", 3, "M");
+            Exec("insert into t24jobb_historikk (objectid, objid, js_objectid, navn) values (?, ?, ?, ?)", 700202, 700100, 700201, "Kontroll H19A");
             Assert.Equal("KALENDER 3 M", cFunctions.WorkOrderControlType(cActiveConn.ActiveConn, "700202"));
 
             // The CAD import's call for one object handle (ImportCad): the scanned polygon becomes one cadimport row.
@@ -256,7 +256,7 @@ namespace JTStartup.Tests
             Assert.Contains("Skift filter H19A", Encoding.GetEncoding(1252).GetString(wo.MSPdfFile.ToArray()));
 
             // The defect report of a chosen defect.
-            Exec("insert into t119feil (objectid, objid, navn, feiltekst) values (?, ?, ?, ?)", 700111, 700100, "Lekkasje H19A", "Drypper fra pakning");
+            Exec("insert into t119feil (objectid, objid, navn, feiltekst, dato) values (?, ?, ?, ?, ?)", 700111, 700100, "Lekkasje H19A", "Drypper fra pakning", new DateTime(2026, 1, 12));
             node.ObjectCategory = "F";
             node.NodeCode = "700111";
             wo = new cJTDetailReportForm(cActiveConn.ActiveConn, new ArrayList { node }, "MemoryStream", false, null, null, null, null, null, false);
