@@ -89,6 +89,17 @@ namespace JTStartup.Tests
             Assert.Equal(1000.0, Convert.ToDouble(log.Rows[0]["det_amount"]), 2);
             Assert.Equal(0, Rows("select * from leaout where lealease_id = 700001").Rows.Count);
 
+            // The invoice file of the batch, in the file format of the setup rows.
+            Exec("insert into fakt_data values (?, ?, ?)", "H19A", "H", "select leaout_id, lease_ident from lealog where batch_id = v_batch_id order by leaout_id");
+            Exec("insert into fakt_data values (?, ?, ?)", "H19A", "A", "select leaout_id, article from lealogdet where leaout_id = {leaout_id} order by leaoutdet_id");
+            Exec("insert into fakt_filformat (filtype, linjetype, nr, fra, til, lengde, verdi, header) values (?, ?, ?, ?, ?, ?, ?, ?)", "H19A", "H", 1, 1, 1, 1, "H", "J");
+            Exec("insert into fakt_filformat (filtype, linjetype, nr, fra, til, lengde, isyfelt, header) values (?, ?, ?, ?, ?, ?, ?, ?)", "H19A", "H", 2, 2, 13, 12, "lease_ident", "J");
+            Exec("insert into fakt_filformat (filtype, linjetype, nr, fra, til, lengde, verdi, artdet) values (?, ?, ?, ?, ?, ?, ?, ?)", "H19A", "A", 1, 1, 1, 1, "A", "J");
+            Exec("insert into fakt_filformat (filtype, linjetype, nr, fra, til, lengde, isyfelt, artdet) values (?, ?, ?, ?, ?, ?, ?, ?)", "H19A", "A", 2, 2, 5, 4, "article", "J");
+            string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "jtstartup-tests", "79H19A001.txt");
+            new GenererFiler(null).GenerateFile("H19A", "H", 700001, "79H19A001", file);
+            Assert.Equal(new[] { "HH19A-700001 ", "AA100" }, System.IO.File.ReadAllLines(file));
+
             // An approved base without lines is refused by the lease's check and stays.
             Exec("insert into leaout (leaout_id, lealease_id, ecorep_id, date_due, check_flag) values (?, ?, ?, ?, ?)", 700003, 700001, 700001, DateTime.Now.Date, -1);
             Assert.Contains("Fant ikke noe å fakturere", new Fakturering().Fakturer(700002, "79H19A002", 700003));
