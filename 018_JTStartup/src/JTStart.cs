@@ -1128,7 +1128,7 @@ namespace JTStartup
 					{
 						string s_objectid= GetArg("objectid");
 						string metatype = GetArg("metatype"); //Har denne verdi från HandtereBildeserie-skjemaet settes fra denne verdien i cJTSaveDocObject
-						if (metatype == null)
+						if (metatype == null || metatype.Length == 0)
 						{
 							metatype = cStartData.GetJTParameter("Metatype");
 							if (metatype == null)
@@ -1194,7 +1194,7 @@ namespace JTStartup
 					{
 						string s_objectid= GetArg("objectid");
 						string doctype= GetArg("doctype"); //Har denne verdi från HandtereBildeserie-skjemaet settes fra denne verdien i cJTSaveDocObject
-						if (doctype == null)
+						if (doctype == null || doctype.Length == 0)
 						{
 							doctype = cStartData.GetJTParameter("Doctype");
 							if (doctype == null)

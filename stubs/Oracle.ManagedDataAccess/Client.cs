@@ -271,11 +271,16 @@ namespace Oracle.ManagedDataAccess.Client
 
         /// <summary>
         /// Like the Oracle client, text bound to a date or number parameter is read as a date or
-        /// number of the current culture before it goes to the server.
+        /// number of the current culture before it goes to the server, and an empty text is NULL
+        /// (Oracle keeps no zero-length strings).
         /// </summary>
         private static object ToTypedValue(OracleParameter parameter)
         {
             string text = parameter.Value as string;
+            if (text != null && text.Length == 0)
+            {
+                return DBNull.Value;
+            }
             if (text == null || !parameter.HasDbType)
             {
                 return parameter.Value ?? DBNull.Value;
