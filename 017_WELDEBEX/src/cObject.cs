@@ -160,6 +160,9 @@ namespace WELDEBEX
                     dr[s_parentfieldname] = s_parentid;
                 if (dt.Columns.Contains("kategori"))
                     dr["kategori"] = sobjcategory;
+                // Et nytt objekt med tallnøkkel får neste objekt-id.
+                if (s_objectfieldname.Length > 0 && dt.Columns.Contains(s_objectfieldname) && dt.Columns[s_objectfieldname].DataType != typeof(string) && dr[s_objectfieldname] == DBNull.Value)
+                    dr[s_objectfieldname] = cDBQuery.NextObjectId(activeconn);
                 dt.Rows.Add(dr);
             }
         }
