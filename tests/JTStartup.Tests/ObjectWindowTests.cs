@@ -137,6 +137,14 @@ namespace JTStartup.Tests
         }
 
         [Fact]
+        public void ViewObjectWithAnUnknownIdSaysThereIsNoObject()
+        {
+            Form frm = Start("JTAppType=JTViewObject", "objectid=499999");
+            Assert.Null(frm);
+            Assert.Contains(InstalledDatabase.Messages, m => m.EndsWith(cJTApplicationText.GetUserMessage("NOOBJECT")));
+        }
+
+        [Fact]
         public void ShowObjectPropertiesShowsTheEquipmentOfTheCategory()
         {
             AddEquipment();
