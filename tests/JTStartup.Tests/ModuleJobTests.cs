@@ -1,0 +1,262 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Windows.Forms;
+using JTDBConn;
+using Xunit;
+
+namespace JTStartup.Tests
+{
+    /// <summary>
+    /// The jobs the program's windows hand to the module parts (NS 3459 export, e-mail, message
+    /// screens, equipment synchronisation, budget export), run through the handler the window calls
+    /// on the installed database, logged on as the owner, with rows of ids 800000-899999.
+    /// </summary>
+    public class ModuleJobTests : IClassFixture<ModuleJobTests.LoggedOn>
+    {
+        /// <summary>The program started once for these tests (main window, owner logged on), closed after them.</summary>
+        public sealed class LoggedOn : IDisposable
+        {
+            public readonly Form Main;
+
+            public LoggedOn()
+            {
+                Main = InstalledDatabase.Start("JTAppType=FENRIVIO");
+                Assert.True(Main is SeldaNex.GARDETOMain, string.Join(" | ", InstalledDatabase.Messages));
+            }
+
+            public void Dispose()
+            {
+                Main.Dispose();
+            }
+        }
+
+        /// <summary>One parameterized statement on the installed database (values :p0, :p1, ...).</summary>
+        private static void Exec(cDBConn conn, string sql, params object[] values)
+        {
+            int n = 0;
+            conn.NewInsertCommand(sql);
+            for (int i = 0; i < values.Length; i++)
+            {
+                if (values[i] is string)
+                    conn.NewParameterValue("Insert", "p" + i, "varchar2", 4000, values[i]);
+                else if (values[i] is DateTime)
+                    conn.NewParameterValue("Insert", "p" + i, "date", 0, values[i]);
+                else
+                    conn.NewParameterValue("Insert", "p" + i, "number", 0, values[i]);
+            }
+            Assert.Equal("OK", conn.ExecuteInsertSQL(ref n));
+        }
+
+        private static DataTable Select(cDBConn conn, string sql)
+        {
+            DataTable dt = new DataTable();
+            Assert.Equal("OK", conn.GetDataTable(ref dt, sql));
+            return dt;
+        }
+
+        /// <summary>A job specification on a piece of equipment of a park, with a quantity and a keyword.</summary>
+        private static void AddParkTask(cDBConn conn)
+        {
+            foreach (string table in new[] { "t270jobb_det where objid = 800003", "t29jobb_spesifikasjon where objectid = 800003", "utstyr where objid = 800002", "proland where objectid = 800001", "std_taskproc_det where taskproc_code = 'H19B.1'", "std_taskproc where taskproc_code = 'H19B.1'", "std_tasktype where tasktype_code = 'H19BT'" })
+                Exec(conn, "delete from " + table);
+            Exec(conn, "insert into std_tasktype (tasktype_code, codelevel, description_no) values (:p0, 1, :p1)", "H19BT", "Skjøtsel av grøntanlegg");
+            Exec(conn, "insert into std_taskproc (taskproc_code, parent_code, codelevel, description_no) values (:p0, :p1, 2, :p2)", "H19B.1", "H19BT", "Klipping av plen");
+            Exec(conn, "insert into std_taskproc_det (taskproc_code, isyindex, description_no, fieldtype, isyfieldmapping) values (:p0, 1, :p1, :p2, null)", "H19B.1", "Klippehøyde", "TEXT");
+            Exec(conn, "insert into std_taskproc_det (taskproc_code, isyindex, description_no, fieldtype, isyfieldmapping) values (:p0, 100, :p1, :p2, :p3)", "H19B.1", "Areal", "NUMBER", "areal");
+            Exec(conn, "insert into proland (objectid, proland_code, description, protown_code, prolandgroup_code) values (800001, :p0, :p1, :p2, :p3)", "H19BP", "Parken", "H19BB", "H19BG");
+            Exec(conn, "insert into utstyr (objid, parent_objid, kategori, navn, objgrp_code, objgrp_type) values (800002, 800001, :p0, :p1, :p2, :p3)", "U", "Plenen", "H19BE", "H19BE1");
+            Exec(conn, "insert into t29jobb_spesifikasjon (objectid, objid, jobbspes_k, ovskrift, kommentar, taskproc_code, js_taskproc_code) values (800003, 800002, :p0, :p1, :p2, :p3, :p4)", "H19BJ1", "Plenklipping i parken", "Hver uke", "H19B.1", "H19B.1.1");
+            Exec(conn, "insert into t270jobb_det (objid, tek_nr, tekn_verdi) values (800003, 1, :p0)", "5 cm");
+            Exec(conn, "insert into t270jobb_det (objid, tek_nr, tekn_verdi) values (800003, 100, :p0)", "1250");
+        }
+
+        [Fact]
+        public void NS3459ExportWritesThePriceRequestOfAJobSpecification()
+        {
+            {
+                cDBConn conn = InstalledDatabase.Connect();
+                AddParkTask(conn);
+                string file = Path.Combine(Path.GetTempPath(), "jtstartup-tests", "h19b-ns3459.xml");
+                File.Delete(file);
+                // What the wizard's Export button hands on: its fields and the town filter checked.
+                NS3459Export.Controller.ExportController ec = new NS3459Export.Controller.ExportController
+                {
+                    FirmaName = "Parkvesenet", PersonName = "Ola", ExportInformation = "Plenklipping 2027", ExportFileName = file,
+                    PostnrPlanLevelCodes = new Hashtable(), PostnrPlanLevelNames = new Hashtable(),
+                    ProTownCode = new List<string> { "H19BB" }, ProlandGroupCode = new List<string>(), ProlandCode = new List<string>(),
+                    ObjectGroupCode = new List<string>(), ObjectGroupType = new List<string>()
+                };
+                ec.ExportToNS3459();
+
+                Assert.True(File.Exists(file));
+                var read = (Welralio.ByggOffice.NS3459.v2012Lib.ns3459.NS3459)Welralio.ByggOffice.NS3459.v2012Lib.ClassFactory.FromXmlFile(file);
+                Assert.Equal("Plenklipping 2027", read.Prisforesporsel.Generelt.Informasjon);
+                // One post: the task's full code, its keyword and its area from the detail rows.
+                string xml = File.ReadAllText(file);
+                Assert.Contains("<ID>H19B.1.1</ID>", xml);
+                Assert.Contains("<Tekst>5 cm</Tekst>", xml);
+                Assert.Contains("<Mengde>1250</Mengde>", xml);
+            }
+        }
+
+        /// <summary>
+        /// A small SMTP listener on 127.0.0.1 (a free port): takes one mail and keeps its DATA text.
+        /// </summary>
+        private sealed class LocalSmtp : IDisposable
+        {
+            private readonly System.Net.Sockets.TcpListener listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            private readonly System.Threading.Thread thread;
+            public string Data = "";
+            public int Port { get { return ((System.Net.IPEndPoint)listener.LocalEndpoint).Port; } }
+
+            public LocalSmtp()
+            {
+                listener.Start();
+                thread = new System.Threading.Thread(Serve) { IsBackground = true };
+                thread.Start();
+            }
+
+            private void Serve()
+            {
+                try
+                {
+                    using (var client = listener.AcceptTcpClient())
+                    using (var stream = client.GetStream())
+                    using (var reader = new StreamReader(stream))
+                    using (var writer = new StreamWriter(stream) { AutoFlush = true, NewLine = "\r\n" })
+                    {
+                        writer.WriteLine("220 localhost");
+                        string line;
+                        while ((line = reader.ReadLine()) != null)
+                        {
+                            string cmd = line.ToUpperInvariant();
+                            if (cmd.StartsWith("EHLO") || cmd.StartsWith("HELO"))
+                                writer.WriteLine("250 localhost");
+                            else if (cmd == "DATA")
+                            {
+                                writer.WriteLine("354 go on");
+                                System.Text.StringBuilder sb = new System.Text.StringBuilder();
+                                while ((line = reader.ReadLine()) != null && line != ".")
+                                    sb.AppendLine(line);
+                                Data = sb.ToString();
+                                writer.WriteLine("250 queued");
+                            }
+                            else if (cmd == "QUIT")
+                            {
+                                writer.WriteLine("221 bye");
+                                break;
+                            }
+                            else
+                                writer.WriteLine("250 ok");
+                        }
+                    }
+                }
+                catch (Exception)
+                {
+                    // The listener was stopped with no mail.
+                }
+            }
+
+            public void Dispose()
+            {
+                listener.Stop();
+                thread.Join(5000);
+            }
+        }
+
+        /// <summary>jtparameters SMTPHost/SMTPPort pointed at the listener, read again by 004.</summary>
+        private static void PointMailAt(cDBConn conn, LocalSmtp smtp)
+        {
+            Exec(conn, "delete from jtparameters where nokkel in (800001, 800002)");
+            Exec(conn, "delete from jtparameters where parametername in ('SMTPHost', 'SMTPPort')");
+            Exec(conn, "insert into jtparameters (parametername, parametervalue, nokkel) values ('SMTPHost', :p0, 800001)", "127.0.0.1");
+            Exec(conn, "insert into jtparameters (parametername, parametervalue, nokkel) values ('SMTPPort', :p0, 800002)", smtp.Port.ToString());
+            EMailManagement.HelperFunctions.UserMessages.SMTPHost = null;
+            EMailManagement.HelperFunctions.UserMessages.SMTPPort = null;
+        }
+
+        [Fact]
+        public void WorkOrderMailGoesToTheResponsiblePersonWhenItsStatusChanged()
+        {
+            using (LocalSmtp smtp = new LocalSmtp())
+            {
+                cDBConn conn = InstalledDatabase.Connect();
+                PointMailAt(conn, smtp);
+                Exec(conn, "delete from jtexternalsetup");
+                Exec(conn, "insert into jtexternalsetup (inst_type, mail_sendtype, mail_fromaddresstype, mail_fromaddress, mail_fromname) values ('STANDARD', 'AUTOSEND', 'MUTUAL', :p0, :p1)", "drift@example.org", "Driftsavdelingen");
+                Exec(conn, "delete from emailnotifications where category = 'WO' and status = 'H19B'");
+                Exec(conn, "insert into emailnotifications (category, status, auto, to_person, subject_no, body_no) values ('WO', 'H19B', 'J', 'ANSVARLIG', :p0, :p1)", "Ny arbeidsordre", "Du er ansvarlig for denne ordren.");
+                Exec(conn, "delete from t146person where person_k = 'H19BP1'");
+                Exec(conn, "insert into t146person (person_k, person_t, epost, objectid) values ('H19BP1', 'Kari Nordmann', :p0, 800020)", "kari@example.org");
+                Exec(conn, "delete from t24jobb_historikk where objectid = 800010");
+                Exec(conn, "insert into t24jobb_historikk (objectid, navn, status_k, ansvarlig, plan_dato) values (800010, :p0, 'H19B', 'Kari Nordmann', :p1)", "Skift lyspære i gangen", new DateTime(2027, 1, 4));
+
+                // What a saved work order's AutoMail hands on (cObjectForm): the automatic mail of 004.
+                using (EMailManagement.Controllers.MailController mail = new EMailManagement.Controllers.MailController("J", "800010", true))
+                {
+                    Assert.True(mail.MailShouldBeSent);
+                    string result = mail.SendEMail();
+                    Assert.Contains("kari@example.org", result);
+                }
+                smtp.Dispose();
+                Assert.Contains("To: \"Kari Nordmann\" <kari@example.org>", smtp.Data);
+                Assert.Contains("Ny arbeidsordre", smtp.Data);
+                // The work order is stamped as mailed with its status, so the next save sends no second mail.
+                Assert.Equal("H19B;", Select(conn, "select epost_status from t24jobb_historikk where objectid = 800010").Rows[0][0].ToString());
+            }
+        }
+
+        [Fact]
+        public void EquipmentSynchronisationPutsTheParkUnderItsTownAndGroupInTheEquipmentTree()
+        {
+            cDBConn conn = InstalledDatabase.Connect();
+            AddParkTask(conn);
+            Exec(conn, "delete from protown where objid = 800030");
+            Exec(conn, "delete from prolandgroup where objid = 800031");
+            Exec(conn, "insert into protown (protown_code, name, objid) values (:p0, :p1, 800030)", "H19BB", "Sentrum");
+            Exec(conn, "insert into prolandgroup (prolandgroup_code, group_name_no, objid) values (:p0, :p1, 800031)", "H19BG", "Parker");
+
+            // The full synchronisation the explorer's SyncEquipTable runs (here without its progress window).
+            new ModuleSynchronization.Controller.EquipmentSyncController().UpdateAllObjectsFromDBUpdate();
+
+            DataTable park = Select(conn, "select nivaa, utstyr_k, k1, k2, k3, navn from utstyr where objid = 800001");
+            Assert.Equal(1, park.Rows.Count);
+            Assert.Equal("PROLAND", park.Rows[0]["utstyr_k"].ToString());
+            Assert.Equal("H19BB|H19BG|H19BP|Parken", park.Rows[0]["k1"] + "|" + park.Rows[0]["k2"] + "|" + park.Rows[0]["k3"] + "|" + park.Rows[0]["navn"]);
+            Assert.Equal(1, Select(conn, "select objid from utstyr where objid = 800030 and utstyr_k = 'PROTOWN' and nivaa = 1").Rows.Count);
+            // The park's equipment gets the park's keys and its element group as the next key.
+            DataTable lawn = Select(conn, "select nivaa, k1, k3, k4 from utstyr where objid = 800002");
+            Assert.Equal("4|H19BB|H19BP|H19BE.H19BE1", lawn.Rows[0]["nivaa"] + "|" + lawn.Rows[0]["k1"] + "|" + lawn.Rows[0]["k3"] + "|" + lawn.Rows[0]["k4"]);
+        }
+
+        [Fact]
+        public void BudgetExportWritesOneRowALineFromRow24WithTheMonthsFromColumnK()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "jtstartup-tests", "h19b-budget.xlsx");
+            File.Delete(file);
+            ZendeRo.Models.BudgetMessageExportLine line = new ZendeRo.Models.BudgetMessageExportLine { Account = 6600, ResponsibleDepartment = "120", Object = "800", Project = 4711, WorkOrderCode = "1", Activity = "2" };
+            line.MonthCosts[0] = 1500.5m;
+            line.MonthCosts[11] = 300m;
+
+            // What the budget list's export hands on once its lines are built.
+            ZendeRo.AgressoExcelExporter.ExportToExcel(new[] { line }, file);
+
+            using (var doc = DocumentFormat.OpenXml.Packaging.SpreadsheetDocument.Open(file, false))
+            {
+                var sheet = doc.WorkbookPart.WorksheetParts.GetEnumerator();
+                sheet.MoveNext();
+                var row = System.Linq.Enumerable.Single(System.Linq.Enumerable.OfType<DocumentFormat.OpenXml.Spreadsheet.Row>(sheet.Current.Worksheet.Descendants()));
+                Assert.Equal(24u, row.RowIndex.Value);
+                var cells = System.Linq.Enumerable.ToList(row.Elements<DocumentFormat.OpenXml.Spreadsheet.Cell>());
+                Assert.Equal("C24", cells[0].CellReference.Value);
+                Assert.Equal("6600", cells[0].CellValue.Text);
+                Assert.Equal("K24", cells[6].CellReference.Value);
+                Assert.Equal("1500.5", cells[6].CellValue.Text);
+                Assert.Equal("300", cells[17].CellValue.Text);
+            }
+        }
+    }
+}
