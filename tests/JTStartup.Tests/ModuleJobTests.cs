@@ -258,5 +258,42 @@ namespace JTStartup.Tests
                 Assert.Equal("300", cells[17].CellValue.Text);
             }
         }
+
+        [Fact]
+        public void ResourcePlanningSavesThePlannedDatesAndThePersonsHoursOfAWorkOrder()
+        {
+            cDBConn conn = InstalledDatabase.Connect();
+            Exec(conn, "delete from t219person_timer where objectid = 800011");
+            Exec(conn, "delete from t24jobb_historikk where objectid = 800011");
+            Exec(conn, "insert into t24jobb_historikk (objectid, navn, status_k) values (800011, :p0, 'R')", "Beskjæring av hekk");
+            WELDEBEX.Repository.cJobWorkOrder wo = new WELDEBEX.Repository.cJobWorkOrder
+            {
+                UniqueId = "800011", Name = "Beskjæring av hekk", Status = "P", OldStatus = "R", PlannedStatus = "H19B",
+                StartWorkDateTime = new DateTime(2027, 3, 1), FinishedWorkDateTime = new DateTime(2027, 3, 2),
+                ResponsibleForWorkDone = new WELDEBEX.Repository.cJobResource("H19BP1", "Kari Nordmann", null),
+                Tasks = new List<WELDEBEX.Repository.cJobWorkOrderTask> { new WELDEBEX.Repository.cJobWorkOrderTask { Resource = new WELDEBEX.Repository.cJobResource("H19BP1", "Kari Nordmann", null), PlannedDate = new DateTime(2027, 3, 1), WorkTime = 6m } }
+            };
+
+            // What the planning window's Save hands on (its WPF window is out of the build).
+            ResourceManagement.ResourceManagementController.Instance.InitializeResourceManagementController(CommonLibraries.DatabaseManager.ActiveDatabase.DatabaseHandler);
+            Dictionary<string, string> saved = ResourceManagement.ResourceManagementController.Instance.SaveAllWorkOrdersAndResources(new System.Collections.ObjectModel.Collection<WELDEBEX.Repository.cJobWorkOrder> { wo });
+
+            Assert.Equal("800011", saved["800011"]);
+            DataTable job = Select(conn, "select status_k, plannedstatus, ansv_utforelse, plan_dato from t24jobb_historikk where objectid = 800011");
+            Assert.Equal("P|H19B|Kari Nordmann|2027-03-01", job.Rows[0]["status_k"] + "|" + job.Rows[0]["plannedstatus"] + "|" + job.Rows[0]["ansv_utforelse"] + "|" + Convert.ToDateTime(job.Rows[0]["plan_dato"]).ToString("yyyy-MM-dd"));
+            DataTable hours = Select(conn, "select person_k, timer_est from t219person_timer where objectid = 800011");
+            Assert.Equal("H19BP1", hours.Rows[0]["person_k"].ToString());
+            Assert.Equal(6m, Convert.ToDecimal(hours.Rows[0]["timer_est"]));
+        }
+
+        [Fact]
+        public void MailWithoutSMTPHostGivesTheProgramsMessage()
+        {
+            cDBConn conn = InstalledDatabase.Connect();
+            Exec(conn, "delete from jtparameters where parametername in ('SMTPHost', 'SMTPPort')");
+            EMailManagement.HelperFunctions.UserMessages.SMTPHost = null;
+            Exception e = Assert.ThrowsAny<Exception>(() => new EMailManagement.MailBase.GARDETOSmtpClient());
+            Assert.Equal("E-posttjener (SMTP) er ikke angitt.", e.Message);
+        }
     }
 }
