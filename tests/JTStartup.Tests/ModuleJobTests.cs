@@ -176,6 +176,10 @@ namespace JTStartup.Tests
             Exec(conn, "insert into jtparameters (parametername, parametervalue, nokkel) values ('SMTPPort', :p0, 800002)", smtp.Port.ToString());
             EMailManagement.HelperFunctions.UserMessages.SMTPHost = null;
             EMailManagement.HelperFunctions.UserMessages.SMTPPort = null;
+            Exec(conn, "delete from jtexternalsetup");
+            Exec(conn, "insert into jtexternalsetup (inst_type, mail_sendtype, mail_fromaddresstype, mail_fromaddress, mail_fromname) values ('STANDARD', 'AUTOSEND', 'MUTUAL', :p0, :p1)", "drift@example.org", "Driftsavdelingen");
+            Exec(conn, "delete from t146person where person_k = 'H19BP1'");
+            Exec(conn, "insert into t146person (person_k, person_t, epost, objectid) values ('H19BP1', 'Kari Nordmann', :p0, 800020)", "kari@example.org");
         }
 
         [Fact]
@@ -185,12 +189,8 @@ namespace JTStartup.Tests
             {
                 cDBConn conn = InstalledDatabase.Connect();
                 PointMailAt(conn, smtp);
-                Exec(conn, "delete from jtexternalsetup");
-                Exec(conn, "insert into jtexternalsetup (inst_type, mail_sendtype, mail_fromaddresstype, mail_fromaddress, mail_fromname) values ('STANDARD', 'AUTOSEND', 'MUTUAL', :p0, :p1)", "drift@example.org", "Driftsavdelingen");
                 Exec(conn, "delete from emailnotifications where category = 'WO' and status = 'H19B'");
                 Exec(conn, "insert into emailnotifications (category, status, auto, to_person, subject_no, body_no) values ('WO', 'H19B', 'J', 'ANSVARLIG', :p0, :p1)", "Ny arbeidsordre", "Du er ansvarlig for denne ordren.");
-                Exec(conn, "delete from t146person where person_k = 'H19BP1'");
-                Exec(conn, "insert into t146person (person_k, person_t, epost, objectid) values ('H19BP1', 'Kari Nordmann', :p0, 800020)", "kari@example.org");
                 Exec(conn, "delete from t24jobb_historikk where objectid = 800010");
                 Exec(conn, "insert into t24jobb_historikk (objectid, navn, status_k, ansvarlig, plan_dato) values (800010, :p0, 'H19B', 'Kari Nordmann', :p1)", "Skift lyspære i gangen", new DateTime(2027, 1, 4));
 
@@ -294,6 +294,32 @@ namespace JTStartup.Tests
             EMailManagement.HelperFunctions.UserMessages.SMTPHost = null;
             Exception e = Assert.ThrowsAny<Exception>(() => new EMailManagement.MailBase.GARDETOSmtpClient());
             Assert.Equal("E-posttjener (SMTP) er ikke angitt.", e.Message);
+        }
+
+        [Fact]
+        public void DefectMailGoesToTheResponsiblePersonOnceForAStatus()
+        {
+            using (LocalSmtp smtp = new LocalSmtp())
+            {
+                cDBConn conn = InstalledDatabase.Connect();
+                PointMailAt(conn, smtp);
+                Exec(conn, "delete from emailnotifications where category = 'DE' and status = 'H19B'");
+                Exec(conn, "insert into emailnotifications (category, status, auto, to_person, subject_no, body_no) values ('DE', 'H19B', 'J', 'ANSVARLIG', :p0, :p1)", "Ny feilmelding", "Feil registrert.");
+                Exec(conn, "delete from t119feil where objectid = 800040");
+                Exec(conn, "insert into t119feil (objectid, type, navn, ansvarlig, status, feiltekst) values (800040, 'F', :p0, 'Kari Nordmann', 'H19B', :p1)", "Lekkasje i taket", "Vann drypper i gangen");
+
+                // What a saved defect's AutoMail hands on (cObjectForm).
+                using (EMailManagement.Controllers.MailController mail = new EMailManagement.Controllers.MailController("F", "800040", true))
+                {
+                    Assert.True(mail.MailShouldBeSent);
+                    Assert.Contains("kari@example.org", mail.SendEMail());
+                }
+                smtp.Dispose();
+                Assert.Contains("Ny feilmelding", smtp.Data);
+                // Stamped with the status: the same status sends no second mail.
+                using (EMailManagement.Controllers.MailController again = new EMailManagement.Controllers.MailController("F", "800040", true))
+                    Assert.False(again.MailShouldBeSent);
+            }
         }
     }
 }
