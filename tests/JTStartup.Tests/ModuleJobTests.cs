@@ -321,5 +321,51 @@ namespace JTStartup.Tests
                     Assert.False(again.MailShouldBeSent);
             }
         }
+
+        [Fact]
+        public void NS3459WizardListsTheTownsAndExportsTheCheckedTownsTasks()
+        {
+            cDBConn conn = InstalledDatabase.Connect();
+            AddParkTask(conn);
+            Exec(conn, "delete from protown where objid = 800030");
+            Exec(conn, "insert into protown (protown_code, name, objid) values (:p0, :p1, 800030)", "H19BB", "Sentrum");
+            string file = Path.Combine(Path.GetTempPath(), "jtstartup-tests", "h19b-wizard.xml");
+            File.Delete(file);
+
+            using (NS3459Export.View.ExportWizard wizard = new NS3459Export.View.ExportWizard())
+            {
+                wizard.Show();
+                List<TextBox> texts = new List<TextBox>();
+                List<CheckedListBox> lists = new List<CheckedListBox>();
+                Button export = null;
+                foreach (Control c in wizard.Controls)
+                {
+                    if (c is TextBox) texts.Add((TextBox)c);
+                    if (c is CheckedListBox) lists.Add((CheckedListBox)c);
+                    if (c is Button && c.Text == "Eksporter") export = (Button)c;
+                }
+                CheckedListBox towns = lists[0];
+                int sentrum = -1;
+                for (int i = 0; i < towns.Items.Count; i++)
+                    if (towns.Items[i].ToString() == "Sentrum") sentrum = i;
+                Assert.True(sentrum >= 0);
+                towns.SetItemChecked(sentrum, true);
+                texts[3].Text = file;
+                Application.DoEvents();
+                // Without a sender the NS 3459 runtime refuses the file and the wizard says why.
+                texts[0].Text = "";
+                export.PerformClick();
+                Assert.Contains("Eksporten kunne ikke skrives", InstalledDatabase.Messages[InstalledDatabase.Messages.Count - 1]);
+                texts[0].Text = "Parkvesenet";
+                texts[1].Text = "Ola";
+                export.PerformClick();
+            }
+
+            string messages = string.Join(" | ", InstalledDatabase.Messages);
+            Assert.True(messages.Contains("Prisforespørselen er eksportert til " + file), messages);
+            Assert.Contains("<ID>H19B.1.1</ID>", File.ReadAllText(file));
+            // The wizard keeps its choices for the next export.
+            Assert.Equal(file, Select(conn, "select filnavn from ns3459setup where versjon = '1'").Rows[0][0].ToString());
+        }
     }
 }
