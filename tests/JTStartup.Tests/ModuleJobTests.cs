@@ -367,5 +367,27 @@ namespace JTStartup.Tests
             // The wizard keeps its choices for the next export.
             Assert.Equal(file, Select(conn, "select filnavn from ns3459setup where versjon = '1'").Rows[0][0].ToString());
         }
+
+        [Fact]
+        public void CadViewerOpensTheFloorDrawingOfAFloorOnTheDrawingEngine()
+        {
+            cDBConn conn = InstalledDatabase.Connect();
+            string dwg = Path.Combine(Path.GetTempPath(), "jtstartup-tests", "h19b-floor.dwg");
+            File.WriteAllBytes(dwg, new byte[] { 0x41, 0x43, 0x31, 0x30, 0x32, 0x37 });
+            Exec(conn, "delete from fsdraw where fsdraw_id = '800050'");
+            Exec(conn, "insert into fsdraw (fsdraw_id, drawing_name, description, floordrawing_flag) values ('800050', :p0, :p1, 'J')", dwg, "Plan 1. etasje");
+            WELDEBEX.cNodeType floor = new WELDEBEX.cNodeType { ObjectCategory = "PROBLDFLOOR", NodeCode = "H19BB1->01", NodeName = "1. etasje" };
+
+            // What the floor's drawing panel (GARDETOCadControl) does with the floor's drawing.
+            using (GaldeVik.CadViewer viewer = new GaldeVik.CadViewer(conn))
+            {
+                string opened = null;
+                viewer.caddrawingchanged += (sender, e) => opened = ((WELDEBEX.cJTEventArgs)e).EventType + ":" + ((WELDEBEX.cJTEventArgs)e).EventParameter;
+                viewer.OpenDrawing("800050", floor);
+                Assert.Equal("OpenDrawing:800050", opened);
+                // A floor's drawing is titled as a floor plan (the renderer exists only once a drawing file was opened).
+                Assert.Equal(NordeNia.cJTApplicationText.GetUserMessage("ETASJEPLAN"), viewer.Title);
+            }
+        }
     }
 }
