@@ -389,5 +389,20 @@ namespace JTStartup.Tests
                 Assert.Equal(NordeNia.cJTApplicationText.GetUserMessage("ETASJEPLAN"), viewer.Title);
             }
         }
+
+        [Fact]
+        public void IfcDocumentKeepsItsImportSetsAndAnImportWithoutIfcFileLoadsNoModel()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "jtstartup-tests", "h19b-model.jt2go");
+            NorbeVo.IFCDocument doc = new NorbeVo.IFCDocument();
+            doc.ImportSets.Add(new NorbeVo.IFCImportSet { Uid = "h19b", IfcPath = "", ProjectGuid = "0YvctVUKr0kugbFTf53O9L" });
+            doc.Save(file);
+
+            NorbeVo.IFCDocument read = NorbeVo.IFCDocument.FromFile(file);
+            Assert.Equal(file, read.Path);
+            Assert.Equal("0YvctVUKr0kugbFTf53O9L", read.ImportSets[0].ProjectGuid);
+            // No IFC file: no model is asked of the viewer component, and none is returned.
+            Assert.Null(read.ImportSets[0].GetModel(read));
+        }
     }
 }
