@@ -16,13 +16,25 @@ namespace JTStartup.Tests
     /// </summary>
     public class ModuleJobTests : IClassFixture<ModuleJobTests.LoggedOn>
     {
-        /// <summary>The program started once for these tests (main window, owner logged on), closed after them.</summary>
+        /// <summary>
+        /// The owner logged on to the installed database through the program's start (main window),
+        /// once for these tests, closed after them. JTStart holds the credentials of a start in
+        /// static fields, and a second start in the same process that finds them held asks for a
+        /// logon (GetLogin gives 0), so they are let go before and after, as a new process has them.
+        /// </summary>
         public sealed class LoggedOn : IDisposable
         {
             public readonly Form Main;
 
+            private static void ForgetHeldLogon()
+            {
+                foreach (string field in new[] { "s_username", "s_password", "s_database" })
+                    typeof(JTStart).GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+            }
+
             public LoggedOn()
             {
+                ForgetHeldLogon();
                 Main = InstalledDatabase.Start("JTAppType=FENRIVIO");
                 Assert.True(Main is SeldaNex.GARDETOMain, string.Join(" | ", InstalledDatabase.Messages));
             }
@@ -30,6 +42,7 @@ namespace JTStartup.Tests
             public void Dispose()
             {
                 Main.Dispose();
+                ForgetHeldLogon();
             }
         }
 
@@ -67,7 +80,7 @@ namespace JTStartup.Tests
             Exec(conn, "insert into std_taskproc_det (taskproc_code, isyindex, description_no, fieldtype, isyfieldmapping) values (:p0, 1, :p1, :p2, null)", "H19B.1", "Klippehøyde", "TEXT");
             Exec(conn, "insert into std_taskproc_det (taskproc_code, isyindex, description_no, fieldtype, isyfieldmapping) values (:p0, 100, :p1, :p2, :p3)", "H19B.1", "Areal", "NUMBER", "areal");
             Exec(conn, "insert into proland (objectid, proland_code, description, protown_code, prolandgroup_code) values (800001, :p0, :p1, :p2, :p3)", "H19BP", "Parken", "H19BB", "H19BG");
-            Exec(conn, "insert into utstyr (objid, parent_objid, kategori, navn, objgrp_code, objgrp_type) values (800002, 800001, :p0, :p1, :p2, :p3)", "U", "Plenen", "H19BE", "H19BE1");
+            Exec(conn, "insert into utstyr (objid, parent_objid, nivaa, kategori, navn, objgrp_code, objgrp_type) values (800002, 800001, 3, :p0, :p1, :p2, :p3)", "U", "Plenen", "H19BE", "H19BE1");
             Exec(conn, "insert into t29jobb_spesifikasjon (objectid, objid, jobbspes_k, ovskrift, kommentar, taskproc_code, js_taskproc_code) values (800003, 800002, :p0, :p1, :p2, :p3, :p4)", "H19BJ1", "Plenklipping i parken", "Hver uke", "H19B.1", "H19B.1.1");
             Exec(conn, "insert into t270jobb_det (objid, tek_nr, tekn_verdi) values (800003, 1, :p0)", "5 cm");
             Exec(conn, "insert into t270jobb_det (objid, tek_nr, tekn_verdi) values (800003, 100, :p0)", "1250");
@@ -192,7 +205,7 @@ namespace JTStartup.Tests
                 Exec(conn, "delete from emailnotifications where category = 'WO' and status = 'H19B'");
                 Exec(conn, "insert into emailnotifications (category, status, auto, to_person, subject_no, body_no) values ('WO', 'H19B', 'J', 'ANSVARLIG', :p0, :p1)", "Ny arbeidsordre", "Du er ansvarlig for denne ordren.");
                 Exec(conn, "delete from t24jobb_historikk where objectid = 800010");
-                Exec(conn, "insert into t24jobb_historikk (objectid, navn, status_k, ansvarlig, plan_dato) values (800010, :p0, 'H19B', 'Kari Nordmann', :p1)", "Skift lyspære i gangen", new DateTime(2027, 1, 4));
+                Exec(conn, "insert into t24jobb_historikk (objectid, objid, navn, status_k, ansvarlig, plan_dato) values (800010, 800002, :p0, 'H19B', 'Kari Nordmann', :p1)", "Skift lyspære i gangen", new DateTime(2027, 1, 4));
 
                 // What a saved work order's AutoMail hands on (cObjectForm): the automatic mail of 004.
                 using (EMailManagement.Controllers.MailController mail = new EMailManagement.Controllers.MailController("J", "800010", true))
@@ -265,7 +278,7 @@ namespace JTStartup.Tests
             cDBConn conn = InstalledDatabase.Connect();
             Exec(conn, "delete from t219person_timer where objectid = 800011");
             Exec(conn, "delete from t24jobb_historikk where objectid = 800011");
-            Exec(conn, "insert into t24jobb_historikk (objectid, navn, status_k) values (800011, :p0, 'R')", "Beskjæring av hekk");
+            Exec(conn, "insert into t24jobb_historikk (objectid, objid, navn, status_k) values (800011, 800002, :p0, 'R')", "Beskjæring av hekk");
             WELDEBEX.Repository.cJobWorkOrder wo = new WELDEBEX.Repository.cJobWorkOrder
             {
                 UniqueId = "800011", Name = "Beskjæring av hekk", Status = "P", OldStatus = "R", PlannedStatus = "H19B",
@@ -306,7 +319,7 @@ namespace JTStartup.Tests
                 Exec(conn, "delete from emailnotifications where category = 'DE' and status = 'H19B'");
                 Exec(conn, "insert into emailnotifications (category, status, auto, to_person, subject_no, body_no) values ('DE', 'H19B', 'J', 'ANSVARLIG', :p0, :p1)", "Ny feilmelding", "Feil registrert.");
                 Exec(conn, "delete from t119feil where objectid = 800040");
-                Exec(conn, "insert into t119feil (objectid, type, navn, ansvarlig, status, feiltekst) values (800040, 'F', :p0, 'Kari Nordmann', 'H19B', :p1)", "Lekkasje i taket", "Vann drypper i gangen");
+                Exec(conn, "insert into t119feil (objectid, objid, dato, type, navn, ansvarlig, status, feiltekst) values (800040, 800002, :p0, 'F', :p1, 'Kari Nordmann', 'H19B', :p2)", new DateTime(2027, 1, 4), "Lekkasje i taket", "Vann drypper i gangen");
 
                 // What a saved defect's AutoMail hands on (cObjectForm).
                 using (EMailManagement.Controllers.MailController mail = new EMailManagement.Controllers.MailController("F", "800040", true))
