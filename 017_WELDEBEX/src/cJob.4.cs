@@ -258,7 +258,9 @@ namespace WELDEBEX
 			try
 			{
 				string s_proc_cat=null;
-				if(call_node!=null)
+				// A node of the job's own category (a start with the equipment id as its code) names
+				// no parent table, so the parent is looked up by its id alone.
+				if(call_node!=null && call_node.ObjectCategory!=scat)
 				{
 					s_proc_cat = call_node.ObjectCategory;
 				}

@@ -4006,7 +4006,7 @@ namespace WELDEBEX
         /// <param name="connection">The database connection.</param>
         public static void SetJobSpecificationTaskProcCode(DataTable dataTable, cDBConn connection)
         {
-			if(dataTable.TableName != "t29jobb_spesifikasjon")
+			if(dataTable == null || dataTable.TableName != "t29jobb_spesifikasjon")
 				return;
             IEnumerable<DataRow> newRows = dataTable.AsEnumerable().Where(row => row.RowState == DataRowState.Added && row["js_taskproc_code"] == DBNull.Value);
 

@@ -351,6 +351,8 @@ namespace WELDEBEX
                     return new cEquipment(conn, s_category, i_level);
                 case "J":
                     return new cJob(conn);
+                case "F":
+                    return new cDefect(conn);
                 case "JS":
                     return new cJobSpes(conn, s_category, i_level);
                 case "JP":

@@ -169,6 +169,67 @@ namespace SeldaNex
 		public cJobForm(cDBConn conn, cNodeType jtnode, string s_category, string s_jobevent)
 			: base(conn, jtnode, s_category, s_jobevent)
 		{
+			// A work order form gets its record and panel here; cJobSpecificationForm does its
+			// own after this constructor.
+			if (GetType() != typeof(cJobForm) || IsDisposed)
+			{
+				return;
+			}
+			try
+			{
+				if (s_jobevent.Substring(0, 3) == "New")
+				{
+					NewData(FormCategory, FormObjectID);
+				}
+				else if (s_jobevent.Substring(0, 3) == "Get")
+				{
+					if (!GetData(FormObjectID))
+					{
+						throw new Exception("DataNotFound");
+					}
+				}
+				// The event's status change (New_WorkOrder, Get_WorkOrderAndExecute, ...) is made on
+				// the loaded row, as cJob does for an event, and stored when the form is saved.
+				if (s_jobevent != "Get")
+				{
+					string s_ret = ((cJob)dbval_object).JobEvent(s_jobevent);
+					if (s_ret != "OK")
+					{
+						throw new Exception(s_ret);
+					}
+				}
+				if (!SetDetPanel())
+				{
+					Dispose();
+				}
+			}
+			catch (cDBException dbex)
+			{
+				JTUserMessage.cUserMessage.ShowMessage(dbex.JTMessage);
+			}
+			catch (Exception ex)
+			{
+				// A refused event (NotValidEvent) has shown its own message.
+				if (ex.Message == "DataNotFound" || ex.Message == "NotValidEvent")
+				{
+					Dispose();
+				}
+				else
+				{
+					JTUserMessage.cUserMessage.ExceptionHandling(ex);
+					Dispose();
+				}
+			}
+		}
+
+		protected override bool SetDetPanel()
+		{
+			bool b_ok = base.SetDetPanel();
+			if (b_ok && GetType() == typeof(cJobForm))
+			{
+				Controls.Add(pan_detpanel);
+			}
+			return b_ok;
 		}
 	}
 }
