@@ -1,0 +1,154 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using JTDBConn;
+using NordeNia;
+using SeldaNex;
+using WELDEBEX;
+using Xunit;
+
+namespace JTStartup.Tests
+{
+    /// <summary>
+    /// The work order and defect start types (JTNewWO, JTViewWO, JTExecuteWO, JTNewDefect) on
+    /// equipment and work orders of their own (ids 500000-599999).
+    /// </summary>
+    public class WorkOrderStartTests
+    {
+        private static void Insert(string sql, params object[] values)
+        {
+            cDBConn conn = InstalledDatabase.Connect();
+            Assert.Equal("OK", cDBQuery.Execute(conn, sql, values));
+            conn.Commit();
+            conn.Dispose();
+        }
+
+        private static void AddEquipment(int objid)
+        {
+            Insert("insert into utstyr (objid, parent_objid, kategori, nivaa, navn, k1, k2, k3, alt_k) values (?, ?, ?, ?, ?, ?, ?, ?, ?)",
+                objid, 1, "U", 3, "Pumpe " + objid, "ANDREBYDELER", "ANDREANLEGG", "P" + objid, "ALT" + objid);
+        }
+
+        private static void AddWorkOrder(int objectid, int objid)
+        {
+            Insert("insert into t24jobb_historikk (objectid, objid, navn, status_k, jobbspes_k, kategori, plan_dato, forf_dato) values (?, ?, ?, ?, ?, ?, ?, ?)",
+                objectid, objid, "Skift lager " + objectid, "A", "++", "OH", DateTime.Today, DateTime.Today);
+        }
+
+        private static string Read(string sql, params object[] values)
+        {
+            cDBConn conn = InstalledDatabase.Connect();
+            string s = cDBQuery.Text(conn, sql, values);
+            conn.Dispose();
+            return s;
+        }
+
+        /// <summary>Each start logs on anew, as a program started from a link does.</summary>
+        private static Form Start(params string[] args)
+        {
+            foreach (string s_field in new[] { "s_username", "s_password", "s_database" })
+                typeof(JTStart).GetField(s_field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+            return InstalledDatabase.Start(args);
+        }
+
+        /// <summary>The window shown, as the user sees it (bindings live).</summary>
+        private static cObjectWindow Shown(Form frm)
+        {
+            Assert.True(frm is cObjectWindow, string.Join(" | ", InstalledDatabase.Messages));
+            frm.Show();
+            Application.DoEvents();
+            return (cObjectWindow)frm;
+        }
+
+        private static DevExpress.XtraEditors.BaseEdit Field(cObjectWindow win, string name)
+        {
+            return (DevExpress.XtraEditors.BaseEdit)win.ObjectForm.GetControl(name);
+        }
+
+        /// <summary>Types a value in a field and leaves it (the binding writes it to the row).</summary>
+        private static void Enter(cObjectWindow win, string name, object value)
+        {
+            DevExpress.XtraEditors.BaseEdit edit = Field(win, name);
+            edit.EditValue = value;
+            foreach (Binding b in edit.DataBindings)
+                b.WriteValue();
+        }
+
+        [Fact]
+        public void NewWorkOrderIsSavedOnTheEquipment()
+        {
+            AddEquipment(500101);
+            using (cObjectWindow win = Shown(Start("JTAppType=JTNewWO", "objectid=500101")))
+            {
+                Enter(win, "NAVN", "Skift pakning");
+                Assert.True(win.ObjectForm.Save(), string.Join(" | ", InstalledDatabase.Messages));
+            }
+            Assert.Equal("Skift pakning|A|DRAVORIA", Read("select navn || '|' || status_k || '|' || ordre_id from t24jobb_historikk where objid = ?", 500101));
+        }
+
+        [Fact]
+        public void NewWorkOrderFindsTheEquipmentByItsAlternativeKey()
+        {
+            AddEquipment(500102);
+            using (cObjectWindow win = Shown(Start("JTAppType=JTNewWO", "altK=ALT500102")))
+            {
+                Assert.Equal("500102", win.ObjectForm.FormDataSet.Tables["t24jobb_historikk"].Rows[0]["objid"].ToString());
+            }
+        }
+
+        [Fact]
+        public void ViewWorkOrderShowsIt()
+        {
+            AddEquipment(500103);
+            AddWorkOrder(500203, 500103);
+            using (cObjectWindow win = Shown(Start("JTAppType=JTViewWO", "objectid=500203")))
+            {
+                Assert.Equal("Skift lager 500203", Field(win, "NAVN").EditValue);
+                Assert.Equal("A", Field(win, "STATUS_K").EditValue);
+            }
+        }
+
+        [Fact]
+        public void ExecuteWorkOrderRecordsItsExecution()
+        {
+            AddEquipment(500104);
+            AddWorkOrder(500204, 500104);
+            using (cObjectWindow win = Shown(Start("JTAppType=JTExecuteWO", "objectid=500204")))
+            {
+                Assert.Equal("U", Field(win, "STATUS_K").EditValue);
+                Assert.True(win.ObjectForm.Save(), string.Join(" | ", InstalledDatabase.Messages));
+            }
+            Assert.Equal("U|DRAVORIA", Read("select status_k || '|' || rapp_id from t24jobb_historikk where objectid = ?", 500204));
+            Assert.NotEqual("", Read("select pabegynt_dato from t24jobb_historikk where objectid = ?", 500204));
+        }
+
+        [Fact]
+        public void NewDefectIsSavedOnTheEquipment()
+        {
+            AddEquipment(500105);
+            using (cObjectWindow win = Shown(Start("JTAppType=JTNewDefect", "objectid=500105")))
+            {
+                Enter(win, "NAVN", "Lekkasje");
+                Enter(win, "FEILTEKST", "Drypper fra pakningen");
+                Assert.True(win.ObjectForm.Save(), string.Join(" | ", InstalledDatabase.Messages));
+            }
+            Assert.Equal("Lekkasje|Drypper fra pakningen|F", Read("select navn || '|' || feiltekst || '|' || kategori from t119feil where objid = ?", 500105));
+        }
+
+        [Theory]
+        [InlineData("JTAppType=JTNewWO")]
+        [InlineData("JTAppType=JTNewDefect")]
+        public void NoEquipmentGivesInvalidEquipmentId(string apptype)
+        {
+            Assert.Null(Start(apptype));
+            Assert.Contains(InstalledDatabase.Messages, m => m.Contains(cJTApplicationText.GetUserMessage("INVALIDEQUIPID")));
+        }
+
+        [Fact]
+        public void UnknownWorkOrderOpensNoWindow()
+        {
+            Assert.Null(Start("JTAppType=JTViewWO", "objectid=599999"));
+            Assert.Null(Start("JTAppType=JTExecuteWO", "objectid=599999"));
+        }
+    }
+}
