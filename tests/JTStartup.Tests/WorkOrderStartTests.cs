@@ -13,8 +13,19 @@ namespace JTStartup.Tests
     /// The work order and defect start types (JTNewWO, JTViewWO, JTExecuteWO, JTNewDefect) on
     /// equipment and work orders of their own (ids 500000-599999).
     /// </summary>
-    public class WorkOrderStartTests
+    public class WorkOrderStartTests : IDisposable
     {
+        /// <summary>The next start, of this file or another, logs on anew.</summary>
+        public void Dispose()
+        {
+            ForgetLogon();
+        }
+
+        private static void ForgetLogon()
+        {
+            foreach (string s_field in new[] { "s_username", "s_password", "s_database" })
+                typeof(JTStart).GetField(s_field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+        }
         private static void Insert(string sql, params object[] values)
         {
             cDBConn conn = InstalledDatabase.Connect();
@@ -46,8 +57,7 @@ namespace JTStartup.Tests
         /// <summary>Each start logs on anew, as a program started from a link does.</summary>
         private static Form Start(params string[] args)
         {
-            foreach (string s_field in new[] { "s_username", "s_password", "s_database" })
-                typeof(JTStart).GetField(s_field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+            ForgetLogon();
             return InstalledDatabase.Start(args);
         }
 
@@ -128,11 +138,13 @@ namespace JTStartup.Tests
             AddEquipment(500105);
             using (cObjectWindow win = Shown(Start("JTAppType=JTNewDefect", "objectid=500105")))
             {
+                Enter(win, "DATO", DateTime.Today);
                 Enter(win, "NAVN", "Lekkasje");
                 Enter(win, "FEILTEKST", "Drypper fra pakningen");
                 Assert.True(win.ObjectForm.Save(), string.Join(" | ", InstalledDatabase.Messages));
             }
             Assert.Equal("Lekkasje|Drypper fra pakningen|F", Read("select navn || '|' || feiltekst || '|' || kategori from t119feil where objid = ?", 500105));
+            Assert.Equal(DateTime.Today, Convert.ToDateTime(Read("select dato from t119feil where objid = ?", 500105)).Date);
         }
 
         [Theory]
