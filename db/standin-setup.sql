@@ -67,7 +67,8 @@ DELIMITER ;
 -- always reaches: the client stand-in (Client.cs) sends these calls to the functions below.
 CREATE DATABASE IF NOT EXISTS oracle;
 DELIMITER //
--- Without a format a number or text stays as it is; 'IW' is the ISO week.
+-- Without a format a number or text stays as it is; 'IW' is the ISO week, 'J' the Julian day
+-- (day 1 is 1 January 4712 BC, so 1 January 2000 is 2451545).
 CREATE OR REPLACE FUNCTION oracle.to_char(v VARCHAR2, fmt VARCHAR2) RETURN VARCHAR2
 AS
 BEGIN
@@ -75,6 +76,8 @@ BEGIN
     RETURN v;
   ELSIF UPPER(fmt) = 'IW' THEN
     RETURN LPAD(WEEK(v, 3), 2, '0');
+  ELSIF UPPER(fmt) = 'J' THEN
+    RETURN TO_DAYS(v) + 1721060;
   END IF;
   RETURN TO_CHAR(v, fmt);
 END;

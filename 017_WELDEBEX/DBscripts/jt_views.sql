@@ -84,3 +84,9 @@ sum(c.kostnad) total_kost
 from costs_job c inner join t24jobb_historikk j on c.objectid = j.objectid
 where j.tiltak_id is not null
 group by j.tiltak_id;
+-- noofhoursjob and noofhoursjob_exec: the hours of a work order (objectid) by person (t219person_timer),
+-- estimated (timer_est) and done (timer), as antall that the work order lists sum per objectid.
+create or replace view noofhoursjob as select objectid, timer_est antall
+from t219person_timer;
+create or replace view noofhoursjob_exec as select objectid, timer antall
+from t219person_timer;

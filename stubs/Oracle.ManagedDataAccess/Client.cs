@@ -5,7 +5,8 @@
 // Oracle "Data Source" names the MariaDB database (or, like a net service name, the appSetting
 // "OracleStandIn.Alias.<name>" names it), User Id and Password go through as they are.
 // Calls of Oracle built-ins that MariaDB has only in a narrower form go to the stand-in's stored
-// functions (db/standin-setup.sql).
+// functions (db/standin-setup.sql); a parameterless package function named without parentheses
+// gets them, and "sysdate + days" becomes a date interval.
 // The same file builds the stand-in for System.Data.OracleClient (stubs/OracleClient), whose
 // classes are the same but for their namespace.
 using System;
@@ -251,7 +252,7 @@ namespace Oracle.ManagedDataAccess.Client
         {
             inner.Connection = connection == null ? null : connection.Inner;
             inner.Transaction = transaction == null ? null : transaction.Inner;
-            inner.CommandText = CommandType == CommandType.Text ? ToMySqlPlaceholders(ToStandInFunctions(WithColumnSets(WithRowId(CommandText)))) : CommandText;
+            inner.CommandText = CommandType == CommandType.Text ? ToMySqlPlaceholders(ToStandInFunctions(WithFunctionCalls(WithColumnSets(WithRowId(CommandText)), PackageFunctions()))) : CommandText;
             inner.Parameters.Clear();
             foreach (OracleParameter parameter in parameters)
             {
@@ -318,6 +319,119 @@ namespace Oracle.ManagedDataAccess.Client
             { "instr", new KeyValuePair<string, int>("oracle.instr", 4) },
             { "to_date", new KeyValuePair<string, int>("to_date", 2) },
         };
+
+        /// <summary>The parameterless functions of the packages of each database ("package.function"), read once a database.</summary>
+        private static readonly Dictionary<string, HashSet<string>> packageFunctions = new Dictionary<string, HashSet<string>>(StringComparer.OrdinalIgnoreCase);
+
+        /// <summary>
+        /// The parameterless functions declared in the package specs of the connection's database
+        /// (Oracle calls them without parentheses, MariaDB only with). Read on a connection of its
+        /// own, so that a reader open on the command's connection is left alone; read again after a
+        /// package is created.
+        /// </summary>
+        private HashSet<string> PackageFunctions()
+        {
+            if (connection == null || CommandText == null)
+            {
+                return null;
+            }
+            if (System.Text.RegularExpressions.Regex.IsMatch(CommandText, @"^\s*create\s+(or\s+replace\s+)?package\s", System.Text.RegularExpressions.RegexOptions.IgnoreCase))
+            {
+                lock (packageFunctions)
+                {
+                    packageFunctions.Clear();
+                }
+                return null;
+            }
+            if (CommandText.IndexOf('.') < 0)
+            {
+                return null;
+            }
+            string mySqlConnectionString = OracleConnection.ToMySqlConnectionString(connection.ConnectionString);
+            HashSet<string> functions;
+            lock (packageFunctions)
+            {
+                if (packageFunctions.TryGetValue(mySqlConnectionString, out functions))
+                {
+                    return functions;
+                }
+            }
+            functions = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
+            try
+            {
+                using (MySqlConnection lookup = new MySqlConnection(mySqlConnectionString))
+                using (MySqlCommand specs = new MySqlCommand("select routine_name, routine_definition from information_schema.routines where routine_schema = database() and routine_type = 'PACKAGE'", lookup))
+                {
+                    lookup.Open();
+                    using (MySqlDataReader reader = specs.ExecuteReader())
+                    {
+                        while (reader.Read())
+                        {
+                            string spec = reader.IsDBNull(1) ? "" : reader.GetString(1);
+                            foreach (System.Text.RegularExpressions.Match m in System.Text.RegularExpressions.Regex.Matches(spec, @"\bfunction\s+(\w+)\s+return\b", System.Text.RegularExpressions.RegexOptions.IgnoreCase))
+                            {
+                                functions.Add(reader.GetString(0) + "." + m.Groups[1].Value);
+                            }
+                        }
+                    }
+                }
+            }
+            catch (MySqlException)
+            {
+                return null;
+            }
+            lock (packageFunctions)
+            {
+                packageFunctions[mySqlConnectionString] = functions;
+            }
+            return functions;
+        }
+
+        /// <summary>
+        /// Oracle calls a parameterless function without parentheses ("select pkg.fn from dual"):
+        /// a qualified name that is such a function of a package gets "()".
+        /// </summary>
+        internal static string WithFunctionCalls(string sql, ICollection<string> functions)
+        {
+            if (sql == null || functions == null || functions.Count == 0)
+            {
+                return sql;
+            }
+            StringBuilder result = new StringBuilder(sql.Length);
+            char quote = '\0';
+            for (int i = 0; i < sql.Length; i++)
+            {
+                char c = sql[i];
+                if (quote != '\0' || c == '\'' || c == '"')
+                {
+                    quote = quote == '\0' ? c : (c == quote ? '\0' : quote);
+                    result.Append(c);
+                    continue;
+                }
+                int end = i;
+                while (end < sql.Length && (char.IsLetterOrDigit(sql[end]) || sql[end] == '_' || sql[end] == '.' || sql[end] == '$' || sql[end] == '#'))
+                {
+                    end++;
+                }
+                if (end == i)
+                {
+                    result.Append(c);
+                    continue;
+                }
+                result.Append(sql, i, end - i);
+                int open = end;
+                while (open < sql.Length && char.IsWhiteSpace(sql[open]))
+                {
+                    open++;
+                }
+                if ((open >= sql.Length || sql[open] != '(') && functions.Contains(sql.Substring(i, end - i)))
+                {
+                    result.Append("()");
+                }
+                i = end - 1;
+            }
+            return result.ToString();
+        }
 
         /// <summary>True where a value stands next: after "=", ",", "(" or the word SELECT.</summary>
         private static bool FollowsValuePosition(StringBuilder written)
@@ -446,6 +560,7 @@ namespace Oracle.ManagedDataAccess.Client
                 }
                 KeyValuePair<string, int> target;
                 int arguments, close;
+                System.Text.RegularExpressions.Match days;
                 if (end > i && open < sql.Length && sql[open] == '(' && StandInFunctions.TryGetValue(sql.Substring(i, end - i), out target)
                     && (close = ArgumentsEnd(sql, open, out arguments)) > 0)
                 {
@@ -463,6 +578,13 @@ namespace Oracle.ManagedDataAccess.Client
                     // Oracle's USER pseudo-column: the session user, upper-cased.
                     result.Append("sys_context('USERENV', 'SESSION_USER')");
                     i = end - 1;
+                }
+                else if (end > i && string.Equals(sql.Substring(i, end - i), "sysdate", StringComparison.OrdinalIgnoreCase)
+                    && (days = System.Text.RegularExpressions.Regex.Match(sql.Substring(end), @"^\s*([+-])\s*(\d+)(?![\w.])(?!\s*[*/])")).Success)
+                {
+                    // Oracle's date + days: "sysdate + 45" is 45 days on, where MariaDB would add to a number.
+                    result.Append(sql, i, end - i).Append(' ').Append(days.Groups[1].Value).Append(" interval ").Append(days.Groups[2].Value).Append(" day");
+                    i = end + days.Length - 1;
                 }
                 else if (end > i && string.Equals(sql.Substring(i, end - i), "sql", StringComparison.OrdinalIgnoreCase)
                     && (end >= sql.Length || sql[end] != '%'))
