@@ -186,7 +186,8 @@ namespace SeldaNex
                 if (activeconn != null && !String.IsNullOrEmpty(s_type))
                 {
                     cJTGridSupport support = new cJTGridSupport(this, activeconn, ds_list, s_type);
-                    support.CreateColumns(grid_view, "LIST", !b_edit);
+                    // The list's columns are the listledetekster rows of its list mode (FOLDER, or EDIT for an edited list).
+                    support.CreateColumns(grid_view, b_edit ? "EDIT" : "FOLDER", !b_edit);
                     s_cfgtable = support.TableName;
                 }
                 if (!String.IsNullOrEmpty(s_listtable) && ds_list.Tables.Contains(s_listtable))

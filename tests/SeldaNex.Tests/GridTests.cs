@@ -33,8 +33,8 @@ namespace SeldaNex.Tests
             Columns("'DETAIL', 'ROM', 1, 'Romnr', 'J', 'rom', 'romnr', 'TEKST', null, 'select objectid, romnr, areal, merknad from rom where objectid = {objectid}', 'J', null");
             Columns("'DETAIL', 'ROM', 2, 'Areal', 'J', 'rom', 'areal', 'TEKST', null, null, 'N', '10'");
             Columns("'DETAIL', 'ROM', 3, 'Merknad', 'N', 'rom', 'merknad', 'TEKST', null, null, 'N', null");
-            Columns("'LIST', 'ROM', 1, 'Rom', 'J', 'rom', 'romnr', 'TEKST', null, null, 'N', null");
-            Columns("'LIST', 'ROM', 2, 'Eier', 'J', 'rom', 'eier', 'DSP', 'select person_t from person where person_k = ''{eier}''', null, 'N', null");
+            Columns("'FOLDER', 'ROM', 1, 'Rom', 'J', 'rom', 'romnr', 'TEKST', null, null, 'N', null");
+            Columns("'FOLDER', 'ROM', 2, 'Eier', 'J', 'rom', 'eier', 'DSP', 'select person_t from person where person_k = ''{eier}''', null, 'N', null");
             Table("rom", "objectid number(10), romnr varchar2(10), areal number(10), merknad varchar2(50), eier varchar2(10)",
                 "7, '101', 20, 'a', 'OLA'", "7, '102', 30, 'b', 'KARI'", "8, '201', 40, 'c', 'OLA'");
             Table("person", "person_k varchar2(10), person_t varchar2(50)", "'OLA', 'Ola Nordmann'", "'KARI', 'Kari Holm'");
