@@ -13,10 +13,10 @@ namespace WELDEBEX
     /// </summary>
     public partial class cObject
     {
-        /// <summary>Tabellene et objekt kan stå i, med kolonnen som holder objekt-id-en.</summary>
+        /// <summary>Tabellene et objekt kan stå i, med kolonnen som holder objekt-id-en (uteobjekter er rader i utstyr).</summary>
         private static readonly string[,] objecttables = {
             { "utstyr", "objid" }, { "t24jobb_historikk", "objectid" }, { "t29jobb_spesifikasjon", "objectid" },
-            { "t110dok_dokument", "objectid" }, { "uteobj", "objid" }, { "objekter", "objectid" } };
+            { "t110dok_dokument", "objectid" }, { "objekter", "objectid" } };
 
         #region Søk
 
