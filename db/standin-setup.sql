@@ -117,3 +117,41 @@ create or replace view user_constraints as select concat(upper(table_name), '_',
 create or replace view user_cons_columns as select concat(upper(table_name), '_', constraint_name) constraint_name,
  upper(table_name) table_name, upper(column_name) column_name, ordinal_position position
  from information_schema.key_column_usage where table_schema = database();
+
+-- Oracle's dba_ dictionary views as far as the database update's structure compare (cJTDBUpdate.GetDBDef)
+-- reads them: the objects of the connected database, owned by the connected account (as an Oracle
+-- schema is its user's). Names upper case, constraint and index names led by their table's name
+-- (MariaDB's are per table); the stand-in's own dictionary views and built-ins (above) are Oracle's, not the
+-- owner's, and stay out; the stand-in has no synonyms.
+create or replace view dba_tables as select upper(substring_index(user(), '@', 1)) owner, upper(table_name) table_name
+ from information_schema.tables where table_schema = database() and table_type = 'BASE TABLE';
+create or replace view dba_tab_columns as select upper(substring_index(user(), '@', 1)) owner, c.table_name, c.column_name, c.data_type,
+ c.data_length, case when c.data_type = 'NUMBER' then t.numeric_precision end data_precision, c.data_scale
+ from user_tab_columns c join information_schema.columns t on t.table_schema = database() and upper(t.table_name) = c.table_name
+ and upper(t.column_name) = c.column_name join information_schema.tables b on b.table_schema = database() and b.table_name = t.table_name
+ and b.table_type = 'BASE TABLE';
+create or replace view dba_constraints as select upper(substring_index(user(), '@', 1)) owner, table_name, constraint_name, constraint_type from user_constraints;
+create or replace view dba_cons_columns as select upper(substring_index(user(), '@', 1)) owner, table_name, constraint_name, column_name from user_cons_columns;
+create or replace view dba_indexes as select distinct upper(substring_index(user(), '@', 1)) owner, upper(table_name) table_name,
+ concat(upper(table_name), '_', upper(index_name)) index_name, case when index_type = 'BTREE' then 'NORMAL' else index_type end index_type
+ from information_schema.statistics where table_schema = database();
+create or replace view dba_ind_columns as select upper(substring_index(user(), '@', 1)) index_owner, upper(table_name) table_name,
+ concat(upper(table_name), '_', upper(index_name)) index_name, upper(column_name) column_name
+ from information_schema.statistics where table_schema = database();
+create or replace view dba_roles as select upper(user) role from mysql.user where is_role = 'Y';
+create or replace view dba_role_privs as select upper(user) grantee, upper(role) granted_role, case when admin_option = 'Y' then 'YES' else 'NO' end admin_option,
+ 'YES' default_role from mysql.roles_mapping;
+create or replace view dba_col_privs as select upper(user) grantee, upper(table_name) table_name, upper(column_name) column_name,
+ upper(substring_index(user(), '@', 1)) grantor, upper(column_priv) privilege, 'NO' grantable from mysql.columns_priv where db = database();
+create or replace view dba_tab_privs as select upper(user) grantee, upper(table_name) table_name, upper(substring_index(grantor, '@', 1)) grantor,
+ upper(table_priv) privilege, 'NO' grantable from mysql.tables_priv where db = database();
+create or replace view dba_views as select upper(substring_index(user(), '@', 1)) owner, upper(table_name) view_name
+ from information_schema.views where table_schema = database() and table_name not like 'dba\_%' and table_name not like 'user\_%';
+create or replace view dba_sequences as select upper(substring_index(user(), '@', 1)) sequence_owner, upper(table_name) sequence_name
+ from information_schema.tables where table_schema = database() and table_type = 'SEQUENCE';
+create or replace view dba_synonyms as select owner, synonym_name from (select '' owner, '' synonym_name) s where 1 = 0;
+create or replace view dba_triggers as select upper(substring_index(user(), '@', 1)) owner, upper(event_object_table) table_name,
+ upper(trigger_name) trigger_name, concat(action_timing, ' EACH ROW') trigger_type from information_schema.triggers where trigger_schema = database();
+create or replace view dba_objects as select upper(substring_index(user(), '@', 1)) owner, upper(routine_name) object_name, routine_type object_type
+ from information_schema.routines where routine_schema = database()
+ and routine_name not in ('to_date', 'trunc', 'to_number', 'sys_context');

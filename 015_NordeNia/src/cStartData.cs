@@ -1776,9 +1776,13 @@ namespace NordeNia
             return s_value.Replace("'", "''");
         }
 
+        /// <summary>
+        /// Read from the database when the start read no parameters (the database update start,
+        /// DortaZaDBUpdate, reads none).
+        /// </summary>
         public static string GetJTParameter(string paramname)
         {
-            if (s_debug == "J" || startdata == null)
+            if (s_debug == "J" || startdata == null || startdata.Tables["jtparameters"] == null)
             {
                 return HelpClasses.GetDBText("select parametervalue from jtparameters where parametername = '" + SqlText(paramname) + "'").ToString();
             }
@@ -1796,7 +1800,7 @@ namespace NordeNia
 
         public static bool GetJTParameterBool(string paramname)
         {
-            if (s_debug == "J" || startdata == null)
+            if (s_debug == "J" || startdata == null || startdata.Tables["jtparameters"] == null)
             {
                 string s = HelpClasses.GetDBText("select parametervalue from jtparameters where parametername = '" + SqlText(paramname) + "'").ToString().ToLower();
                 if (s == "j" || s=="yes" || s == "true")

@@ -60,7 +60,8 @@ namespace SeldaNex
             if (!this.Controls.Contains(this.Ribbon))
             {
                 this.Controls.Add(this.Ribbon);
-                this.Ribbon.BringToFront();
+                // Docked first (last in z-order), so the controls docked before it fill the room below it.
+                this.Ribbon.SendToBack();
             }
         }
 
