@@ -1,0 +1,175 @@
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DevExpress.XtraEditors;
+using JTDBConn;
+using NordeNia;
+using WELDEBEX;
+using Xunit;
+
+namespace JTStartup.Tests
+{
+    /// <summary>
+    /// The installer's database step and the database update window (JTAppType=DortaZaDBUpdate):
+    /// its connect, compare and default-data buttons on the installed database.
+    /// </summary>
+    public class DatabaseUpdateTests
+    {
+        private static object Field(Form frm, string name)
+        {
+            return frm.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(frm);
+        }
+
+        private static void Click(Form frm, string handler)
+        {
+            frm.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(frm, new object[] { null, System.EventArgs.Empty });
+        }
+
+        /// <summary>The update window as it opens: its owner filled in, not connected yet.</summary>
+        private static Form Opened()
+        {
+            // Each start logs on anew, as the program started again does.
+            foreach (string s_field in new[] { "s_username", "s_password", "s_database" })
+                typeof(JTStart).GetField(s_field, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            Form frm = InstalledDatabase.Start("JTAppType=DortaZaDBUpdate");
+            Assert.IsType<SeldaNex.cDortaZaDBUpdateForm>(frm);
+            Assert.Equal("DRAVORIA", ((TextEdit)Field(frm, "dbuser")).EditValue);
+            return frm;
+        }
+
+        /// <summary>The update window, connected as the owner would connect (password and database typed, Connect clicked).</summary>
+        private static Form Connected()
+        {
+            Form frm = Opened();
+            ((TextEdit)Field(frm, "dbpass")).EditValue = "dravoria";
+            ((TextEdit)Field(frm, "db")).EditValue = InstalledDatabase.Name;
+            Click(frm, "btnconnect_Click");
+            Assert.NotNull(Field(frm, "upd"));
+            Assert.False((bool)Field(frm, "b_newdb"));
+            return frm;
+        }
+
+        /// <summary>The compare's result file, read by the name it was written under.</summary>
+        private static void ReadResult(DataSet ds, string result)
+        {
+            using (FileStream fs = File.OpenRead(result))
+                ds.ReadXml(fs);
+        }
+
+        private static int Count(cDBConn conn, string sql)
+        {
+            DataSet ds = new DataSet();
+            Assert.Equal("OK", conn.GetDataSet(ref ds, "t", sql));
+            return System.Convert.ToInt32(ds.Tables["t"].Rows[0][0]);
+        }
+
+        [Fact]
+        public void InstallGivesTheSetupRowsAndTheInstallersCustomerRow()
+        {
+            cDBConn conn = InstalledDatabase.Connect();
+            foreach (string table in new[] { "jtmoduler", "jtrotnoder", "objektklassedefinisjon", "programtekster", "jtparameters" })
+            {
+                Assert.True(Count(conn, "select count(*) from " + table) > 0, table);
+            }
+            DataSet ds = new DataSet();
+            Assert.Equal("OK", conn.GetDataSet(ref ds, "jt_kunde", "select pos, kundenr, navn from jt_kunde"));
+            DataRow kunde = Assert.Single(ds.Tables["jt_kunde"].Rows.Cast<DataRow>());
+            Assert.Equal("1", kunde["pos"].ToString());
+            Assert.Equal("5000", kunde["kundenr"].ToString());
+            Assert.Equal("Demo", kunde["navn"].ToString());
+        }
+
+        [Fact]
+        public void CompareAfterTheInstallFindsNoDifference()
+        {
+            string result = cStartData.JTTempPath + "\\isydravoriadbresult.xml";
+            Form frm = Connected();
+            try
+            {
+                File.Delete(result);
+                Click(frm, "btnchk_Click");
+                DataTable diffs = new DataTable();
+                if (File.Exists(result))
+                {
+                    DataSet ds = new DataSet();
+                    ReadResult(ds, result);
+                    diffs = ds.Tables[0];
+                }
+                // Setup rows the tests of this run add (in their own id ranges) show as rows the
+                // reference lacks; the structure and every row the install wrote match the reference.
+                Assert.Empty(diffs.Rows.Cast<DataRow>().Where(r => r["ViewName"].ToString().StartsWith("dba_") || !r["ErrorText"].ToString().EndsWith("in default database"))
+                    .Select(r => r["ViewName"] + " " + r["ObjectName"] + " " + r["ErrorText"]));
+                if (diffs.Rows.Count == 0)
+                {
+                    Assert.Contains(InstalledDatabase.Messages, m => m.EndsWith(cJTApplicationText.GetJTText("DBUPDATED")));
+                }
+            }
+            finally
+            {
+                frm.Dispose();
+            }
+        }
+
+        [Fact]
+        public void CompareListsASetupRowTheReferenceLacks()
+        {
+            cDBConn conn = InstalledDatabase.Connect();
+            conn.NewInsertCommand("insert into programtekster (nokkel, kode, tekst_no) values (?, ?, ?)");
+            conn.NewParameterValue("Insert", "nokkel", "number", 0, 100161);
+            conn.NewParameterValue("Insert", "kode", "varchar2", 100, "H16COMPARE");
+            conn.NewParameterValue("Insert", "tekst_no", "varchar2", 2000, "H16");
+            int n = -1;
+            Assert.Equal("OK", conn.ExecuteInsertSQL(ref n));
+            string result = cStartData.JTTempPath + "\\isydravoriadbresult.xml";
+            Form frm = Connected();
+            try
+            {
+                File.Delete(result);
+                Click(frm, "btnchk_Click");
+                DataSet ds = new DataSet();
+                ReadResult(ds, result);
+                Assert.Contains(ds.Tables[0].Rows.Cast<DataRow>(), r => r["ViewName"].ToString() == "programtekster" && r["ObjectName"].ToString() == "100161"
+                    && r["ErrorText"].ToString() == "Object does not exist in default database");
+            }
+            finally
+            {
+                frm.Dispose();
+                conn.NewDeleteCommand("delete from programtekster where kode = ?");
+                conn.NewParameterValue("Delete", "kode", "varchar2", 100, "H16COMPARE");
+                Assert.Equal("OK", conn.ExecuteDeleteSQL(ref n));
+            }
+        }
+
+        [Fact]
+        public void DefaultDataAddsOnlyTheMissingRows()
+        {
+            cDBConn conn = InstalledDatabase.Connect();
+            int before = Count(conn, "select count(*) from tidsenheter");
+            int jobstatuses = Count(conn, "select count(*) from jtjobbstatusnavn");
+            conn.NewDeleteCommand("delete from tidsenheter where kode = ?");
+            conn.NewParameterValue("Delete", "kode", "varchar2", 1, "U");
+            int n = -1;
+            Assert.Equal("OK", conn.ExecuteDeleteSQL(ref n));
+            Assert.Equal(before - 1, Count(conn, "select count(*) from tidsenheter"));
+
+            Form frm = Connected();
+            Click(frm, "btninsertdefaults_Click");
+            frm.Dispose();
+
+            Assert.Equal(before, Count(conn, "select count(*) from tidsenheter"));
+            Assert.Equal(1, Count(conn, "select count(*) from tidsenheter where kode = 'U'"));
+            Assert.Equal(jobstatuses, Count(conn, "select count(*) from jtjobbstatusnavn"));
+        }
+
+        [Fact]
+        public void DefaultDataBeforeConnectShowsTheSetupMessage()
+        {
+            Form frm = Opened();
+            Click(frm, "btninsertdefaults_Click");
+            frm.Dispose();
+            Assert.Contains(InstalledDatabase.Messages, m => m.EndsWith("Mangler oppsett i databasen for dette"));
+        }
+    }
+}
