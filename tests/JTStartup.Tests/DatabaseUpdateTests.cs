@@ -15,8 +15,20 @@ namespace JTStartup.Tests
     /// The installer's database step and the database update window (JTAppType=DortaZaDBUpdate):
     /// its connect, compare and default-data buttons on the installed database.
     /// </summary>
-    public class DatabaseUpdateTests
+    public class DatabaseUpdateTests : System.IDisposable
     {
+        private static void ForgetLogon()
+        {
+            foreach (string s_field in new[] { "s_username", "s_password", "s_database" })
+                typeof(JTStart).GetField(s_field, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        }
+
+        /// <summary>The next start (of any test) logs on anew.</summary>
+        public void Dispose()
+        {
+            ForgetLogon();
+        }
+
         private static object Field(Form frm, string name)
         {
             return frm.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(frm);
@@ -31,8 +43,7 @@ namespace JTStartup.Tests
         private static Form Opened()
         {
             // Each start logs on anew, as the program started again does.
-            foreach (string s_field in new[] { "s_username", "s_password", "s_database" })
-                typeof(JTStart).GetField(s_field, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            ForgetLogon();
             Form frm = InstalledDatabase.Start("JTAppType=DortaZaDBUpdate");
             Assert.IsType<SeldaNex.cDortaZaDBUpdateForm>(frm);
             Assert.Equal("DRAVORIA", ((TextEdit)Field(frm, "dbuser")).EditValue);
