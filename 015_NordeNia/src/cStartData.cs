@@ -313,7 +313,12 @@ namespace NordeNia
                     if (startdata.Tables[0].Columns.Contains("appnavn"))
                     {
                         jtappmainname = "GARDETO Park";
-                        jtapptype = kFentaFenAppType;
+                        // Only the plain GARDETO type becomes FentaFen; a start type given on the
+                        // command line (FENRIVIO, JTViewWO, ...) stays.
+                        if (jtapptype == "GARDETO")
+                        {
+                            jtapptype = kFentaFenAppType;
+                        }
                     }
                     else
                     {

@@ -318,7 +318,7 @@ tresql VARCHAR2(4000),
 vistreobjekter VARCHAR2(1),
 vislisteobjekteritre VARCHAR2(1),
 ekstralisteobjekter VARCHAR2(1),
-samlemapper VARCHAR2(1),
+samlemapper VARCHAR2(1000),
 listsql VARCHAR2(4000)
 );
 

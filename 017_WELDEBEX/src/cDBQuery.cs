@@ -51,7 +51,11 @@ namespace WELDEBEX
             }
             if (s_ret != "OK")
                 throw new cDBException(s_ret);
-            return ds.Tables["result"] ?? new DataTable("result");
+            // Callers add the table to their own DataSet, so it is handed back without one.
+            DataTable dt = ds.Tables["result"] ?? new DataTable("result");
+            if (dt.DataSet != null)
+                dt.DataSet.Tables.Remove(dt);
+            return dt;
         }
 
         /// <summary>Første kolonne i første rad som tekst, eller "" når spørringen ikke gir rader.</summary>

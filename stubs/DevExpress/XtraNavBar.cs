@@ -1,6 +1,7 @@
 // Stand-in for DevExpress.XtraNavBar (DevExpress WinForms navigation bar): NavBarControl is a
 // Panel with a button per group along its bottom edge; the active group's control container
-// fills the rest. Clicking a group's button makes it the active group (ActiveGroupChanged).
+// fills the rest. Clicking a group's button or expanding the group makes it the active group
+// (ActiveGroupChanged).
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -35,7 +36,14 @@ namespace DevExpress.XtraNavBar
         public object Tag { get; set; }
         public NavBarGroupStyle GroupStyle { get; set; }
         public int GroupClientHeight { get; set; }
-        public bool Expanded { get; set; }
+        private bool expanded;
+
+        /// <summary>The pane shows one group at a time: expanding a group makes it the active group.</summary>
+        public bool Expanded
+        {
+            get { return NavBar != null ? NavBar.ActiveGroup == this : expanded; }
+            set { expanded = value; if (value && NavBar != null) NavBar.ActiveGroup = this; }
+        }
         public Image LargeImage { get; set; }
         public Image SmallImage { get; set; }
         public int SmallImageIndex { get; set; } = -1;

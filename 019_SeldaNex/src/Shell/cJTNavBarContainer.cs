@@ -36,6 +36,7 @@ namespace SeldaNex
         {
             DateTime dt_start = DateTime.Now;
             this.Name = "jtcontain";
+            this.Dock = DockStyle.Fill;
 
             ctl_main_splitcontainer = new cJTSplitContainerControl();
             ctl_main_splitcontainer.Name = "ctl_main_splitcontainer";
