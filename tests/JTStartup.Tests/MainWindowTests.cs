@@ -1,0 +1,195 @@
+using System.Linq;
+using System.Windows.Forms;
+using DevExpress.XtraNavBar;
+using JTDBConn;
+using NordeNia;
+using Xunit;
+
+namespace JTStartup.Tests
+{
+    /// <summary>
+    /// The main windows (GARDETOMain) of JTStart's start types: the navigator's modules from
+    /// jtmoduler, a root node opened to its children, a list filled from a node. Rows use ids
+    /// 200000-299999.
+    /// </summary>
+    public class MainWindowTests
+    {
+        private static T Find<T>(Control c) where T : Control
+        {
+            if (c is T) return (T)c;
+            foreach (Control k in c.Controls)
+            {
+                T r = Find<T>(k);
+                if (r != null) return r;
+            }
+            return null;
+        }
+
+        private static Form Open(string apptype)
+        {
+            Form frm = InstalledDatabase.Start("JTAppType=" + apptype);
+            Assert.True(frm is SeldaNex.GARDETOMain, apptype + ": " + string.Join(" | ", InstalledDatabase.Messages));
+            frm.CreateControl();
+            Application.DoEvents();
+            return frm;
+        }
+
+        private static string[] Modules(Form frm)
+        {
+            return Find<SeldaNex.cJTNavBarControl>(frm).Groups.Select(g => g.Caption).ToArray();
+        }
+
+        /// <summary>The module's tree, its root node named s_root opened.</summary>
+        private static TreeNode OpenRoot(Form frm, string s_module, string s_root)
+        {
+            SeldaNex.cJTNavBarControl nav = Find<SeldaNex.cJTNavBarControl>(frm);
+            nav.Groups[s_module].Expanded = true;
+            Assert.Equal(s_module, nav.ActiveModule);
+            TreeView tree = Find<TreeView>(nav.Groups[s_module].ControlContainer);
+            TreeNode root = tree.Nodes.Cast<TreeNode>().First(n => n.Text == s_root);
+            root.Expand();
+            tree.SelectedNode = root;
+            Application.DoEvents();
+            return root;
+        }
+
+        private static void Exec(cDBConn conn, string sql, params object[] values)
+        {
+            Assert.Equal("OK", WELDEBEX.cDBQuery.Execute(conn, sql, values));
+        }
+
+        [Fact(Skip = "A second main window in one test process ends the test host; run alone")]
+        public void FenrivioShowsItsModulesAndTheEquipmentTree()
+        {
+            cDBConn conn = InstalledDatabase.Connect();
+            Exec(conn, "delete from utstyr where objid between ? and ?", 200001, 200003);
+            Exec(conn, "insert into utstyr (objid, parent_objid, kategori, nivaa, navn) values (?, ?, ?, ?, ?)", 200001, 0, "U", 1, "Pumpestasjon H17A");
+            Exec(conn, "insert into utstyr (objid, parent_objid, kategori, nivaa, navn) values (?, ?, ?, ?, ?)", 200002, 200001, "U", 2, "Pumpe P1");
+            Exec(conn, "insert into utstyr (objid, parent_objid, kategori, nivaa, navn) values (?, ?, ?, ?, ?)", 200003, 200001, "U", 2, "Pumpe P2");
+            conn.CloseDB();
+
+            Form frm = Open("FENRIVIO");
+            Assert.Equal(new[] { "Mine sider", "Søk", "Snarveier", "Anlegg og utstyr", "Eiendommer og bygg", "Arbeidsordrer", "Jobbplan",
+                "Jobbspesifikasjoner", "Feil og avvik", "Dokumenter og bilder", "Meldinger" }, Modules(frm));
+            TreeNode root = OpenRoot(frm, "Utstyr", "Anlegg");
+            TreeNode station = root.Nodes.Cast<TreeNode>().First(n => n.Text == "Pumpestasjon H17A");
+            station.Expand();
+            Assert.Equal(new[] { "Pumpe P1", "Pumpe P2" }, station.Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray());
+            frm.Dispose();
+        }
+
+        [Fact(Skip = "A second main window in one test process ends the test host; run alone")]
+        public void FenrivioFillsTheListFromThePropertyRoot()
+        {
+            cDBConn conn = InstalledDatabase.Connect();
+            Exec(conn, "delete from probld where probld_code = ?", "H17A-B1");
+            Exec(conn, "delete from pro where pro_code = ?", "H17A-P1");
+            Exec(conn, "insert into pro (pro_code, name, address_1, objid) values (?, ?, ?, ?)", "H17A-P1", "Eiendom H17A", "Storgata 1", 200101);
+            Exec(conn, "insert into probld (probld_code, pro_code, name, objid) values (?, ?, ?, ?)", "H17A-B1", "H17A-P1", "Bygg A H17A", 200102);
+            conn.CloseDB();
+
+            Form frm = Open("FENRIVIO");
+            OpenRoot(frm, "Eiendom", "Alle eiendommer");
+            SeldaNex.cJTListGrid list = Find<SeldaNex.cJTListGrid>(frm);
+            Assert.True(list.RowsCount > 0);
+            Assert.Contains(list.Rows.Cast<DataGridViewRow>(), r => r.Cells.Cast<DataGridViewCell>().Any(c => "Eiendom H17A".Equals(c.Value)));
+            frm.Dispose();
+        }
+
+        [Fact(Skip = "A second main window in one test process ends the test host; run alone")]
+        public void DashboardHidesTheNavigator()
+        {
+            Form frm = Open("JTDashboard");
+            Assert.Equal("Nøkkeltall", frm.Text);
+            Assert.Equal(DevExpress.XtraEditors.SplitPanelVisibility.Panel2, Find<SeldaNex.cJTNavBarContainer>(frm).ctl_main_splitcontainer.PanelVisibility);
+            frm.Dispose();
+        }
+
+        [Theory(Skip = "A second main window in one test process ends the test host; run alone")]
+        [InlineData("JTEiendom")]
+        [InlineData("GARDETOEiendom")]
+        public void PropertyWindowsShowGroundPropertiesAndLeases(string apptype)
+        {
+            Form frm = Open(apptype);
+            Assert.Equal(new[] { "Mine sider", "Søk", "Snarveier", "Eiendommer og bygg", "Grunneiendommer", "Leiekontrakter", "Anlegg og utstyr",
+                "Arbeidsordrer", "Jobbplan", "Jobbspesifikasjoner", "Feil og avvik", "Dokumenter og bilder", "Meldinger" }, Modules(frm));
+            TreeNode root = OpenRoot(frm, "Grunneiendommer", "Alle registrerte grunneiendommer");
+            Assert.Equal("Grunneiendommer", Find<SeldaNex.cJTNavBarControl>(frm).ActiveModule);
+            frm.Dispose();
+        }
+
+        [Fact]
+        public void ParkWindowShowsParkModules()
+        {
+            Form frm = Open("FentaFen");
+            Assert.Equal("GARDETO Park", frm.Text);
+            Assert.Equal(new[] { "Mine sider", "Søk", "Snarveier", "Parkanlegg", "Arbeidsordrer", "Skjøtselsoppgaver", "Feil og avvik",
+                "Dokumenter og bilder", "Meldinger" }, Modules(frm));
+            frm.Dispose();
+        }
+
+        [Theory(Skip = "A second main window in one test process ends the test host; run alone")]
+        [InlineData("JTRCM", "Analyse", new[] { "Mine sider", "Søk", "Analyser", "Jobber fra analyser", "Anlegg og utstyr" })]
+        [InlineData("JTMaledata", "Måledata", new[] { "Mine sider", "Søk", "Måledata", "Anlegg og utstyr" })]
+        [InlineData("JTMyPageSetup", "Min side", new[] { "Min side" })]
+        public void TitledWindowsShowTheirModules(string apptype, string title, string[] modules)
+        {
+            Form frm = Open(apptype);
+            Assert.Equal(title, frm.Text);
+            Assert.Equal(modules, Modules(frm));
+            frm.Dispose();
+        }
+
+        [Theory(Skip = "A second main window in one test process ends the test host; run alone")]
+        [InlineData("JTMedia")]
+        [InlineData("JTMediaS")]
+        public void MediaWindowsOpenOnImages(string apptype)
+        {
+            Form frm = Open(apptype);
+            Assert.Equal(new[] { "Bilder", "Dokumenter og bilder", "Søk" }, Modules(frm));
+            Assert.Equal("Bilder", Find<SeldaNex.cJTNavBarControl>(frm).ActiveModule);
+            frm.Dispose();
+        }
+
+        [Fact(Skip = "A second main window in one test process ends the test host; run alone")]
+        public void MyPageSetupHoldsTheSetupControl()
+        {
+            Form frm = Open("JTMyPageSetup");
+            Assert.NotNull(Find<SeldaNex.MyPageSetup>(Find<SeldaNex.cJTNavBarControl>(frm).Groups["MyPageSetup"].ControlContainer));
+            frm.Dispose();
+        }
+
+        [Fact(Skip = "A second main window in one test process ends the test host; run alone")]
+        public void NavigatorLeavesOutWhatHasNoRows()
+        {
+            cDBConn conn = InstalledDatabase.Connect();
+            Exec(conn, "delete from jtmoduler where nokkel between ? and ?", 200001, 200002);
+            Exec(conn, "delete from jtrotnoder where nokkel = ?", 200001);
+            Exec(conn, "insert into jtmoduler (nokkel, apptype, indeks, modul, modulnavn_no, starttype) values (?, ?, ?, ?, ?, ?)", 200001, "H17ATEST", 1, "H17AEmpty", "Tom", "Tree");
+            Exec(conn, "insert into jtmoduler (nokkel, apptype, indeks, modul, modulnavn_no, starttype) values (?, ?, ?, ?, ?, ?)", 200002, "H17ATEST", 2, "H17ATree", "Tre", "Tree");
+            Exec(conn, "insert into jtrotnoder (nokkel, modul, indeks, rotnodekategori, rotnodenivaa, rotnodetype, rotnodevariant, rotnodekode, rotnodenavn_no, canexpand) values (?, ?, ?, ?, ?, ?, ?, ?, ?, ?)",
+                200001, "H17ATree", 10, "U", 0, "UTSTYR", "Node", "0", "Anlegg H17A", "J");
+            conn.CloseDB();
+
+            Form frm = Open("JTMaledata");
+            // An app type without module rows gets no groups; a tree module without root nodes
+            // gets an empty group; an unknown module name leaves the open group.
+            using (SeldaNex.cJTNavBarControl none = new SeldaNex.cJTNavBarControl(cActiveConn.ActiveConn, "H17ANONE"))
+            {
+                Assert.Empty(none.Groups);
+                Assert.Equal("", none.ActiveModule);
+            }
+            using (SeldaNex.cJTNavBarControl nav = new SeldaNex.cJTNavBarControl(cActiveConn.ActiveConn, "H17ATEST"))
+            {
+                Assert.Equal(new[] { "Tom", "Tre" }, nav.Groups.Select(g => g.Caption).ToArray());
+                Assert.Empty(nav.Groups["H17AEmpty"].ControlContainer.Controls);
+                TreeView tree = Find<TreeView>(nav.Groups["H17ATree"].ControlContainer);
+                Assert.Equal(new[] { "Anlegg H17A" }, tree.Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray());
+                nav.SetActiveModule("H17ATree");
+                nav.SetActiveModule("NoSuchModule");
+                Assert.Equal("H17ATree", nav.ActiveModule);
+            }
+            frm.Dispose();
+        }
+    }
+}
