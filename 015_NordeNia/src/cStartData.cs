@@ -313,12 +313,7 @@ namespace NordeNia
                     if (startdata.Tables[0].Columns.Contains("appnavn") && startdata.Tables[0].Rows[0]["appnavn"].ToString() == kFentaFenAppType)
                     {
                         jtappmainname = "GARDETO Park";
-                        // Only the plain GARDETO type becomes FentaFen; a start type given on the
-                        // command line (FENRIVIO, JTViewWO, ...) stays.
-                        if (jtapptype == "GARDETO")
-                        {
-                            jtapptype = kFentaFenAppType;
-                        }
+                        jtapptype = kFentaFenAppType;
                     }
                     else
                     {
