@@ -103,6 +103,10 @@ namespace JTStartup.Tests
         {
             Assert.NotNull(Errors);
             Messages.Clear();
+            // The program starts once a process: JTStart keeps the last logon, and a second start
+            // with it held would open the logon dialog. Each start here logs on anew.
+            foreach (string s_field in new[] { "s_username", "s_password", "s_database" })
+                typeof(JTStart).GetField(s_field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
             if (Trace.Listeners.OfType<MessageListener>().Count() == 0)
                 Trace.Listeners.Add(new MessageListener());
             cStartData.JTArgs = new System.Collections.Hashtable();
