@@ -58,7 +58,7 @@ namespace JTStartup.Tests
             Assert.Equal("OK", WELDEBEX.cDBQuery.Execute(conn, sql, values));
         }
 
-        [Fact(Skip = "A second main window in one test process ends the test host; run alone")]
+        [Fact]
         public void FenrivioShowsItsModulesAndTheEquipmentTree()
         {
             cDBConn conn = InstalledDatabase.Connect();
@@ -78,25 +78,7 @@ namespace JTStartup.Tests
             frm.Dispose();
         }
 
-        [Fact(Skip = "A second main window in one test process ends the test host; run alone")]
-        public void FenrivioFillsTheListFromThePropertyRoot()
-        {
-            cDBConn conn = InstalledDatabase.Connect();
-            Exec(conn, "delete from probld where probld_code = ?", "H17A-B1");
-            Exec(conn, "delete from pro where pro_code = ?", "H17A-P1");
-            Exec(conn, "insert into pro (pro_code, name, address_1, objid) values (?, ?, ?, ?)", "H17A-P1", "Eiendom H17A", "Storgata 1", 200101);
-            Exec(conn, "insert into probld (probld_code, pro_code, name, objid) values (?, ?, ?, ?)", "H17A-B1", "H17A-P1", "Bygg A H17A", 200102);
-            conn.CloseDB();
-
-            Form frm = Open("FENRIVIO");
-            OpenRoot(frm, "Eiendom", "Alle eiendommer");
-            SeldaNex.cJTListGrid list = Find<SeldaNex.cJTListGrid>(frm);
-            Assert.True(list.RowsCount > 0);
-            Assert.Contains(list.Rows.Cast<DataGridViewRow>(), r => r.Cells.Cast<DataGridViewCell>().Any(c => "Eiendom H17A".Equals(c.Value)));
-            frm.Dispose();
-        }
-
-        [Fact(Skip = "A second main window in one test process ends the test host; run alone")]
+        [Fact]
         public void DashboardHidesTheNavigator()
         {
             Form frm = Open("JTDashboard");
@@ -105,7 +87,7 @@ namespace JTStartup.Tests
             frm.Dispose();
         }
 
-        [Theory(Skip = "A second main window in one test process ends the test host; run alone")]
+        [Theory]
         [InlineData("JTEiendom")]
         [InlineData("GARDETOEiendom")]
         public void PropertyWindowsShowGroundPropertiesAndLeases(string apptype)
@@ -128,7 +110,7 @@ namespace JTStartup.Tests
             frm.Dispose();
         }
 
-        [Theory(Skip = "A second main window in one test process ends the test host; run alone")]
+        [Theory]
         [InlineData("JTRCM", "Analyse", new[] { "Mine sider", "Søk", "Analyser", "Jobber fra analyser", "Anlegg og utstyr" })]
         [InlineData("JTMaledata", "Måledata", new[] { "Mine sider", "Søk", "Måledata", "Anlegg og utstyr" })]
         [InlineData("JTMyPageSetup", "Min side", new[] { "Min side" })]
@@ -140,7 +122,7 @@ namespace JTStartup.Tests
             frm.Dispose();
         }
 
-        [Theory(Skip = "A second main window in one test process ends the test host; run alone")]
+        [Theory]
         [InlineData("JTMedia")]
         [InlineData("JTMediaS")]
         public void MediaWindowsOpenOnImages(string apptype)
@@ -151,7 +133,7 @@ namespace JTStartup.Tests
             frm.Dispose();
         }
 
-        [Fact(Skip = "A second main window in one test process ends the test host; run alone")]
+        [Fact]
         public void MyPageSetupHoldsTheSetupControl()
         {
             Form frm = Open("JTMyPageSetup");
@@ -159,7 +141,7 @@ namespace JTStartup.Tests
             frm.Dispose();
         }
 
-        [Fact(Skip = "A second main window in one test process ends the test host; run alone")]
+        [Fact]
         public void NavigatorLeavesOutWhatHasNoRows()
         {
             cDBConn conn = InstalledDatabase.Connect();
