@@ -19,8 +19,7 @@ namespace JTStartup.Tests
     {
         private static void ForgetLogon()
         {
-            foreach (string s_field in new[] { "s_username", "s_password", "s_database" })
-                typeof(JTStart).GetField(s_field, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            InstalledDatabase.ForgetLogon();
         }
 
         /// <summary>The next start (of any test) logs on anew.</summary>

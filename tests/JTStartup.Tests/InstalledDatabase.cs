@@ -95,6 +95,16 @@ namespace JTStartup.Tests
         }
 
         /// <summary>
+        /// The program starts once a process: JTStart keeps the last logon, and a second start
+        /// with it held would open the logon dialog. Each start here logs on anew.
+        /// </summary>
+        public static void ForgetLogon()
+        {
+            foreach (string s_field in new[] { "s_username", "s_password", "s_database" })
+                typeof(JTStart).GetField(s_field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+        }
+
+        /// <summary>
         /// Starts the program on the installed database as its Main does (the defaults Main sets,
         /// then JTStart.StartDravoRia with the command line), logged on as the owner; returns the
         /// window the start type opens (null for a start type that only acts).
@@ -103,10 +113,7 @@ namespace JTStartup.Tests
         {
             Assert.NotNull(Errors);
             Messages.Clear();
-            // The program starts once a process: JTStart keeps the last logon, and a second start
-            // with it held would open the logon dialog. Each start here logs on anew.
-            foreach (string s_field in new[] { "s_username", "s_password", "s_database" })
-                typeof(JTStart).GetField(s_field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+            ForgetLogon();
             if (Trace.Listeners.OfType<MessageListener>().Count() == 0)
                 Trace.Listeners.Add(new MessageListener());
             cStartData.JTArgs = new System.Collections.Hashtable();

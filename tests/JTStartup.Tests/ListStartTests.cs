@@ -75,8 +75,7 @@ namespace JTStartup.Tests
 
         private static void ForgetLogon()
         {
-            foreach (string s_field in new[] { "s_username", "s_password", "s_database" })
-                typeof(JTStart).GetField(s_field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+            InstalledDatabase.ForgetLogon();
         }
 
         private static IEnumerable<Control> All(Control parent)

@@ -28,8 +28,7 @@ namespace JTStartup.Tests
 
             private static void ForgetHeldLogon()
             {
-                foreach (string field in new[] { "s_username", "s_password", "s_database" })
-                    typeof(JTStart).GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+                InstalledDatabase.ForgetLogon();
             }
 
             public LoggedOn()

@@ -45,8 +45,7 @@ namespace JTStartup.Tests
         /// <summary>Each start logs on anew, as a program started from a link does.</summary>
         private static Form Start(params string[] args)
         {
-            foreach (string s_field in new[] { "s_username", "s_password", "s_database" })
-                typeof(JTStart).GetField(s_field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+            InstalledDatabase.ForgetLogon();
             return InstalledDatabase.Start(args);
         }
 
