@@ -52,11 +52,13 @@ namespace JTStartup.Tests
         }
 
         /// <summary>
-        /// What a start needs of this machine: TEMP (the ini file's folder) and no message box
-        /// waiting for a click; the messages are kept in cUserMessage.
+        /// What a start needs of this machine: TEMP (the ini file's folder), a Desktop folder
+        /// (where Mono's file dialog opens; on a machine without one it stops on a message box)
+        /// and no message box waiting for a click; the messages are kept in cUserMessage.
         /// </summary>
         public static void Session()
         {
+            Directory.CreateDirectory(System.Environment.GetFolderPath(System.Environment.SpecialFolder.Desktop));
             System.Environment.SetEnvironmentVariable("TEMP", Path.Combine(Path.GetTempPath(), "jtstartup-tests"));
             Directory.CreateDirectory(System.Environment.GetEnvironmentVariable("TEMP"));
             JTUserMessage.cUserMessage.SuppressMessages = true;
