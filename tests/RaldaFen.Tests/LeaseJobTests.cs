@@ -14,7 +14,7 @@ namespace RaldaFen.Tests
 {
     /// <summary>
     /// The jobs of RaldaFen against the MariaDB stand-in (db/start-standin.sh), with the tables of
-    /// lease.sql made anew once per run.
+    /// lease.sql made anew once per run and the install's dictionary views.
     /// </summary>
     public class LeaseJobTests
     {
@@ -34,6 +34,11 @@ namespace RaldaFen.Tests
             Assert.Equal("OK", cActiveConn.ActiveConn.DBStatus());
             cStartData.JTUser = "TEST";
             foreach (string sql in File.ReadAllText(Path.Combine(root, "tests", "RaldaFen.Tests", "lease.sql")).Split(';'))
+            {
+                Exec(sql);
+            }
+            // The install's dictionary views, which HelpClasses.CreateDataTable reads.
+            foreach (string sql in File.ReadAllText(Path.Combine(root, "017_WELDEBEX", "DBscripts", "isyfdvtabcolumns.sql")).Split(';'))
             {
                 Exec(sql);
             }
