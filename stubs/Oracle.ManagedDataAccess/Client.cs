@@ -252,7 +252,7 @@ namespace Oracle.ManagedDataAccess.Client
         {
             inner.Connection = connection == null ? null : connection.Inner;
             inner.Transaction = transaction == null ? null : transaction.Inner;
-            inner.CommandText = CommandType == CommandType.Text ? ToMySqlPlaceholders(ToStandInFunctions(WithFunctionCalls(WithColumnSets(WithRowId(CommandText)), PackageFunctions()))) : CommandText;
+            inner.CommandText = CommandType == CommandType.Text ? ToMySqlPlaceholders(ToStandInFunctions(WithColumnSets(WithRowId(CommandText)), PackageFunctions())) : CommandText;
             inner.Parameters.Clear();
             foreach (OracleParameter parameter in parameters)
             {
@@ -392,52 +392,6 @@ namespace Oracle.ManagedDataAccess.Client
             return functions;
         }
 
-        /// <summary>
-        /// Oracle calls a parameterless function without parentheses ("select pkg.fn from dual"):
-        /// a qualified name that is such a function of a package gets "()".
-        /// </summary>
-        internal static string WithFunctionCalls(string sql, ICollection<string> functions)
-        {
-            if (sql == null || functions == null || functions.Count == 0)
-            {
-                return sql;
-            }
-            StringBuilder result = new StringBuilder(sql.Length);
-            char quote = '\0';
-            for (int i = 0; i < sql.Length; i++)
-            {
-                char c = sql[i];
-                if (quote != '\0' || c == '\'' || c == '"')
-                {
-                    quote = quote == '\0' ? c : (c == quote ? '\0' : quote);
-                    result.Append(c);
-                    continue;
-                }
-                int end = i;
-                while (end < sql.Length && (char.IsLetterOrDigit(sql[end]) || sql[end] == '_' || sql[end] == '.' || sql[end] == '$' || sql[end] == '#'))
-                {
-                    end++;
-                }
-                if (end == i)
-                {
-                    result.Append(c);
-                    continue;
-                }
-                result.Append(sql, i, end - i);
-                int open = end;
-                while (open < sql.Length && char.IsWhiteSpace(sql[open]))
-                {
-                    open++;
-                }
-                if ((open >= sql.Length || sql[open] != '(') && functions.Contains(sql.Substring(i, end - i)))
-                {
-                    result.Append("()");
-                }
-                i = end - 1;
-            }
-            return result.ToString();
-        }
-
         /// <summary>True where a value stands next: after "=", ",", "(" or the word SELECT.</summary>
         private static bool FollowsValuePosition(StringBuilder written)
         {
@@ -536,7 +490,12 @@ namespace Oracle.ManagedDataAccess.Client
             return parts;
         }
 
-        internal static string ToStandInFunctions(string sql)
+        /// <summary>
+        /// Oracle's functions, pseudo-columns and words in the stand-in's SQL; a parameterless
+        /// function of a package in functions, which Oracle calls without parentheses
+        /// ("select pkg.fn from dual"), gets "()".
+        /// </summary>
+        internal static string ToStandInFunctions(string sql, ICollection<string> functions = null)
         {
             if (sql == null)
             {
@@ -569,7 +528,7 @@ namespace Oracle.ManagedDataAccess.Client
                 if (end > i && open < sql.Length && sql[open] == '(' && StandInFunctions.TryGetValue(sql.Substring(i, end - i), out target)
                     && (close = ArgumentsEnd(sql, open, out arguments)) > 0)
                 {
-                    result.Append(target.Key).Append('(').Append(ToStandInFunctions(sql.Substring(open + 1, close - open - 1)));
+                    result.Append(target.Key).Append('(').Append(ToStandInFunctions(sql.Substring(open + 1, close - open - 1), functions));
                     for (; arguments < target.Value; arguments++)
                     {
                         result.Append(", NULL");
@@ -601,6 +560,10 @@ namespace Oracle.ManagedDataAccess.Client
                 else if (end > i)
                 {
                     result.Append(sql, i, end - i);
+                    if ((open >= sql.Length || sql[open] != '(') && functions != null && functions.Contains(sql.Substring(i, end - i)))
+                    {
+                        result.Append("()");
+                    }
                     i = end - 1;
                 }
                 else
