@@ -514,78 +514,36 @@ namespace JTDBConn
 		/// </summary>
 		public string DeleteFromTable(ref DataTable dataTable)
 		{
-			string DBMessage;
-			try
-			{
-				DBMessage = "OK";
-				
-				UpdateDataAdapter(dataTable.Select("","", DataViewRowState.Deleted));
-				if (isInTransaction)
-				{
-					needsCommit = true;
-				}
-			}
-			catch(Exception exc)
-			{
-				DBMessage = exc.Message + " - Delete failed - table: " + dataTable.TableName;
-			}
-			finally
-			{
-				// dont't do anything
-			}
-
-			return DBMessage;
+			return UpdateRows(dataTable, DataViewRowState.Deleted, "Delete");
 		}
 
 		public string InsertIntoTable(ref DataTable dataTable)
 		{
-			string DBMessage;
-			try
-			{
-				DBMessage = "OK";
-				
-				UpdateDataAdapter(dataTable.Select("","", DataViewRowState.Added));
-				if (isInTransaction)
-				{
-					needsCommit = true;
-				}
-			}
-			catch(Exception exc)
-			{
-				DBMessage = exc.Message + " - Insert failed - table: " + dataTable.TableName;
-			}
-			finally
-			{
-				// dont't do anything
-			}
-
-			return DBMessage;
+			return UpdateRows(dataTable, DataViewRowState.Added, "Insert");
 		}
 
 		
 		public string UpdateTable(ref DataTable dataTable)
 		{
-			string DBMessage;
+			return UpdateRows(dataTable, DataViewRowState.ModifiedCurrent, "Update");
+		}
+
+		/// <summary>Sends the table's rows in the given state through the adapter's commands.</summary>
+		private string UpdateRows(DataTable dataTable, DataViewRowState state, string action)
+		{
 			try
 			{
-				DBMessage = "OK";
-				
-				UpdateDataAdapter(dataTable.Select("","", DataViewRowState.ModifiedCurrent));
+				UpdateDataAdapter(dataTable.Select("", "", state));
 				if (isInTransaction)
 				{
 					needsCommit = true;
 				}
+				return "OK";
 			}
-			catch(Exception exc)
+			catch (Exception exc)
 			{
-				DBMessage = exc.Message + " - Update failed - table: " + dataTable.TableName;
+				return exc.Message + " - " + action + " failed - table: " + dataTable.TableName;
 			}
-			finally
-			{
-				// dont't do anything
-			}
-
-			return DBMessage;
 		}
 
 		/// <summary>
