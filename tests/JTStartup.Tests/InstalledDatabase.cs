@@ -59,6 +59,8 @@ namespace JTStartup.Tests
         public static void Session()
         {
             Directory.CreateDirectory(System.Environment.GetFolderPath(System.Environment.SpecialFolder.Desktop));
+            if (watchdog == null)
+                watchdog = new System.Threading.Timer(CloseUnansweredDialogs, null, 10000, 10000);
             System.Environment.SetEnvironmentVariable("TEMP", Path.Combine(Path.GetTempPath(), "jtstartup-tests"));
             Directory.CreateDirectory(System.Environment.GetEnvironmentVariable("TEMP"));
             JTUserMessage.cUserMessage.SuppressMessages = true;
@@ -85,6 +87,38 @@ namespace JTStartup.Tests
             DataSet ds = new DataSet();
             ds.ReadXml(errorfile);
             return ds.Tables.Count > 0 ? ds.Tables[0] : new DataTable();
+        }
+
+        private static System.Threading.Timer watchdog;
+        private static readonly System.Collections.Generic.Dictionary<System.Windows.Forms.Form, DateTime> dialogs = new System.Collections.Generic.Dictionary<System.Windows.Forms.Form, DateTime>();
+
+        /// <summary>
+        /// A modal dialog that no test answers would stop the whole run: one still open after a
+        /// minute is cancelled, and its title kept in Messages, so that its test fails instead.
+        /// </summary>
+        private static void CloseUnansweredDialogs(object state)
+        {
+            try
+            {
+                foreach (System.Windows.Forms.Form f in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().ToArray())
+                {
+                    if (!f.Modal || !f.IsHandleCreated)
+                        dialogs.Remove(f);
+                    else if (!dialogs.ContainsKey(f))
+                        dialogs[f] = DateTime.Now;
+                    else if (DateTime.Now - dialogs[f] > TimeSpan.FromMinutes(1))
+                    {
+                        lock (Messages)
+                            Messages.Add("Closed a dialog no test answered: " + f.Text);
+                        dialogs.Remove(f);
+                        f.BeginInvoke(new Action(() => { f.DialogResult = System.Windows.Forms.DialogResult.Cancel; f.Close(); }));
+                    }
+                }
+            }
+            catch (InvalidOperationException)
+            {
+                // The forms changed while they were read: the next round reads them again.
+            }
         }
 
         /// <summary>The texts the program's message boxes showed (cUserMessage, kept while suppressed).</summary>
