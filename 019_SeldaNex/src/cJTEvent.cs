@@ -4069,6 +4069,7 @@ namespace SeldaNex
                 }
                 else if (s_method == "SendDefectEMail" || s_method == "SendNonConfEMail")
                 {
+                    cObjectForm.SendAsDefectEMail(activeconn, jtnode);
                 }
                 else if (s_method == "ShowTasksForThisCode")
                 {

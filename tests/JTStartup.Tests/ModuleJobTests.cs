@@ -335,6 +335,28 @@ namespace JTStartup.Tests
         }
 
         [Fact]
+        public void DefectMailFromTheDefectsMenuGoesToTheResponsiblePerson()
+        {
+            using (LocalSmtp smtp = new LocalSmtp())
+            {
+                cDBConn conn = InstalledDatabase.Connect();
+                PointMailAt(conn, smtp);
+                Exec(conn, "delete from emailnotifications where category = 'DE' and status = 'S19B'");
+                Exec(conn, "insert into emailnotifications (category, status, auto, to_person, subject_no, body_no) values ('DE', 'S19B', 'N', 'ANSVARLIG', :p0, :p1)", "Feil meldt", "Se feilen.");
+                Exec(conn, "delete from t119feil where objectid = 850040");
+                Exec(conn, "insert into t119feil (objectid, objid, dato, type, navn, ansvarlig, status, feiltekst) values (850040, 800002, :p0, 'F', :p1, 'Kari Nordmann', 'S19B', :p2)", new DateTime(2027, 1, 4), "Lekkasje ved pumpe", "Vann på gulvet");
+                WELDEBEX.cNodeType defect = new WELDEBEX.cNodeType { ObjectCategory = "F", ObjectCatType2 = "S19B", NodeCode = "850040", NodeName = "Lekkasje ved pumpe" };
+
+                // The defect menu's "send e-mail" item (enabled by the manual mail row of the defect's status).
+                Assert.True(WELDEBEX.cDefect.ManualEmailIsDefined("S19B", "F"));
+                new SeldaNex.cJTEvent(conn).PerformEvent("SendDefectEMail", defect);
+                smtp.Dispose();
+                Assert.Contains("To: \"Kari Nordmann\" <kari@example.org>", smtp.Data);
+                Assert.Contains("Feil meldt", smtp.Data);
+            }
+        }
+
+        [Fact]
         public void NS3459WizardListsTheTownsAndExportsTheCheckedTownsTasks()
         {
             cDBConn conn = InstalledDatabase.Connect();
