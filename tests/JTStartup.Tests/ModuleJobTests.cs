@@ -245,6 +245,23 @@ namespace JTStartup.Tests
         }
 
         [Fact]
+        public void SavingARenamedParkEquipmentGivesItTheParksKeys()
+        {
+            cDBConn conn = InstalledDatabase.Connect();
+            Exec(conn, "delete from utstyr where objid in (850101, 850102)");
+            Exec(conn, "insert into utstyr (objid, parent_objid, nivaa, kategori, utstyr_k, navn, k1, k1_n, k2, k2_n, k3, k3_n) values (850101, 0, 3, 'U', 'PROLAND', :p0, 'S19BB', :p1, 'S19BG', :p2, 'S19BP', :p0)", "Byparken", "Sentrum", "Parker");
+            Exec(conn, "insert into utstyr (objid, parent_objid, nivaa, kategori, navn, objgrp_code, objgrp_type, timestamp) values (850102, 850101, 2, 'U', :p0, 'S19BE', 'S19BE1', '1')", "Benk");
+
+            // What the equipment window's save does with a changed name: the park's keys are synchronised to it.
+            WELDEBEX.cEquipment bench = new WELDEBEX.cEquipment(conn, "850102");
+            bench.DSObject.Tables["utstyr"].Rows[0]["navn"] = "Parkbenk";
+            Assert.Equal("OK", bench.Save());
+
+            DataTable row = Select(conn, "select nivaa, k1, k3, k4, k4_n from utstyr where objid = 850102");
+            Assert.Equal("4|S19BB|S19BP|S19BE.S19BE1|Parkbenk", row.Rows[0]["nivaa"] + "|" + row.Rows[0]["k1"] + "|" + row.Rows[0]["k3"] + "|" + row.Rows[0]["k4"] + "|" + row.Rows[0]["k4_n"]);
+        }
+
+        [Fact]
         public void BudgetExportWritesOneRowALineFromRow24WithTheMonthsFromColumnK()
         {
             string file = Path.Combine(Path.GetTempPath(), "jtstartup-tests", "h19b-budget.xlsx");
