@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using System.Text;
 using CommonLibraries.DatabaseManager;
 using JTDBConn;
@@ -273,6 +274,43 @@ namespace JTStartup.Tests
             wo = new cJTDetailReportForm(cActiveConn.ActiveConn, new ArrayList { node }, "MemoryStream", false, null, null, null, null, null, false);
             Assert.Equal("OK", wo.RepStatus);
             Assert.Contains("Lekkasje H19A", Encoding.GetEncoding(1252).GetString(wo.MSPdfFile.ToArray()));
+        }
+
+        private static System.Collections.Generic.IEnumerable<System.Windows.Forms.Control> All(System.Windows.Forms.Control parent)
+        {
+            foreach (System.Windows.Forms.Control c in parent.Controls)
+            {
+                yield return c;
+                foreach (System.Windows.Forms.Control d in All(c))
+                    yield return d;
+            }
+        }
+
+        [Fact]
+        public void ThePrintButtonOfAWorkOrderWindowPreviewsItsReport()
+        {
+            cDBConn conn = InstalledDatabase.Connect();
+            Assert.Equal("OK", cDBQuery.Execute(conn, "insert into t24jobb_historikk (objectid, objid, navn, status_k, forf_dato) values (?, ?, ?, ?, ?)", 840201, 840200, "Skift filter S19A", "A", DateTime.Today));
+            conn.Commit();
+            conn.Dispose();
+            try
+            {
+                using (SeldaNex.cObjectWindow win = Assert.IsType<SeldaNex.cObjectWindow>(InstalledDatabase.Start("JTAppType=JTViewWO", "objectid=840201")))
+                {
+                    win.Show();
+                    System.Windows.Forms.Application.DoEvents();
+                    System.Windows.Forms.ToolStripItem print = All(win).OfType<System.Windows.Forms.ToolStrip>().SelectMany(t => t.Items.Cast<System.Windows.Forms.ToolStripItem>())
+                        .Single(i => i.Tag is DevExpress.XtraBars.BarItemLink && "Print".Equals(((DevExpress.XtraBars.BarItemLink)i.Tag).Item.Tag));
+                    print.PerformClick();
+                    System.Windows.Forms.Form preview = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>()
+                        .Last(f => All(f).OfType<System.Windows.Forms.TextBox>().Any(b => b.Text.Contains("Skift filter S19A")) && f != win);
+                    preview.Dispose();
+                }
+            }
+            finally
+            {
+                InstalledDatabase.ForgetLogon();
+            }
         }
     }
 }
