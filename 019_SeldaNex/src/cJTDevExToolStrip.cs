@@ -14,7 +14,8 @@ namespace SeldaNex
     /// Tool bar of a form or window. Each button's Tag is the event it stands for; a click raises
     /// ItemClicked with the DevExpress.XtraBars.ItemClickEventArgs of the button. The type gives
     /// the buttons it starts with, as the handlers of each kind of bar expect them:
-    /// FORM: Search in a search form, else Save; FORMCLOSE: Close; JOBPLAN: Search and
+    /// FORM: Search in a search form, else Save and Print (the form's report; a window that prints
+    /// nothing ignores it); FORMCLOSE: Close; JOBPLAN: Search and
     /// SearchEdit; ShowPicture: the picture viewer's buttons; DETAIL (for a code table): New and
     /// Delete; MANUAL (and any other type): none. AddToolbarItem adds more, SetNavigateButtons
     /// adds Previous and Next.
@@ -54,6 +55,10 @@ namespace SeldaNex
             {
                 case "FORM":
                     AddStandardItem(s_event == "Search" ? "Search" : "Save");
+                    if (s_event != "Search")
+                    {
+                        AddStandardItem("Print");
+                    }
                     break;
                 case "FORMCLOSE":
                     AddStandardItem("Close");

@@ -174,9 +174,6 @@ namespace SeldaNex {
                     if (s_li == "LOVSTD" && !b_showasdialog) {
                         // Used to transfer navigation between forms
                         det_tstr = new cJTDevExToolStrip(activeconn, "FORM", s_event, jtnode);
-                        // The object's report (PerformToolBarEvent "Print" -> ctl_form.Print).
-                        if (s_event == null || !s_event.StartsWith("Search"))
-                            det_tstr.AddToolbarItem("Print", NordeNia.cJTApplicationText.GetUserMessage("MPrint"), "PrintSmall");
                         det_tstr.ItemClicked += new EventHandler(det_tstr_ItemClicked);
                         det_tstr.Dock = DockStyle.Top;
                         this.Controls.Add(det_tstr);
