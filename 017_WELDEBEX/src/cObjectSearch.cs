@@ -126,7 +126,8 @@ namespace WELDEBEX
         /// <summary>
         /// Hurtigsøk: verdien søkes i alle feltene i spørringens QryList, bundet med "or". Tekst
         /// søkes med like '%VERDI%', tallfelt bare når verdien er et tall, datofelt bare når den er
-        /// en dato. s_tableprefix settes foran feltnavnene.
+        /// en dato. s_tableprefix settes foran feltnavnene. Felt fra en annen tabell enn spørringens
+        /// egen (objtabell), som individtabellen i utstyrssøket, står ikke i søkets tabell og tas ikke med.
         /// </summary>
         public static string BuildSimpleSearchWhere(string s_value, cUserQuery usr_qry, string s_searchcat, string s_tableprefix)
         {
@@ -138,6 +139,9 @@ namespace WELDEBEX
             {
                 PanQuery pq = (PanQuery)o;
                 if (string.IsNullOrEmpty(pq.fieldname))
+                    continue;
+                if (usr_qry.QueryTable.Length > 0 && !string.IsNullOrEmpty(pq.tablename) &&
+                    !string.Equals(pq.tablename, usr_qry.QueryTable, StringComparison.OrdinalIgnoreCase))
                     continue;
                 string s_field = (string.IsNullOrEmpty(s_tableprefix) ? "" : s_tableprefix + ".") + pq.fieldname;
                 string s_type = (pq.fieldtype ?? "").ToUpper();

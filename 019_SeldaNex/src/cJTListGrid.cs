@@ -142,6 +142,12 @@ namespace SeldaNex
         }
         #endregion
 
+        /// <summary>
+        /// One node a row while the list shows it: the node the list hands on with an event is the
+        /// one CurrentNewNode gives, which the explorer compares it with.
+        /// </summary>
+        private System.Collections.Generic.Dictionary<DataRow, cNodeType> row_nodes = new System.Collections.Generic.Dictionary<DataRow, cNodeType>();
+
         private cNodeType RowNode(int i_handle)
         {
             DataRow dr = i_handle >= 0 ? grid_view.GetDataRow(i_handle) : null;
@@ -149,11 +155,17 @@ namespace SeldaNex
             {
                 return null;
             }
-            cNodeType node = new cNodeType(activeconn, dr, dr.Table.TableName);
+            cNodeType node;
+            if (row_nodes.TryGetValue(dr, out node))
+            {
+                return node;
+            }
+            node = new cNodeType(activeconn, dr, dr.Table.TableName);
             if (String.IsNullOrEmpty(node.ObjectCategory))
             {
                 node.ObjectCategory = s_listtype;
             }
+            row_nodes[dr] = node;
             return node;
         }
 
@@ -178,6 +190,7 @@ namespace SeldaNex
             LastPop = new PopulateArgs { S_type = s_type, Ds = ds, S_listtable = s_listtable, B_edit = b_edit };
             s_listtype = String.IsNullOrEmpty(s_node) ? s_type : s_node;
             ds_list = ds ?? new DataSet();
+            row_nodes.Clear();
             this.BeginUpdate();
             try
             {
@@ -229,6 +242,7 @@ namespace SeldaNex
             }
             Stopwatch watch = Stopwatch.StartNew();
             cJTGetDataLists getlists = new cJTGetDataLists();
+            getlists.FromGrid = true;
             DataSet ds = getlists.ChilddataForList(jtnode);
             watch.Stop();
             TimeMessage = watch.ElapsedMilliseconds;

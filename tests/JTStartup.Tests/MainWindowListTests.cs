@@ -1,0 +1,142 @@
+using System.Linq;
+using System.Windows.Forms;
+using JTDBConn;
+using Xunit;
+
+namespace JTStartup.Tests
+{
+    /// <summary>
+    /// The main window (FENRIVIO) as a user works in it: the list of a navigator node with its
+    /// captions, the focused row's detail panel, the row opened in an object window, and the
+    /// search. Rows use ids 810000-819999.
+    /// </summary>
+    public class MainWindowListTests
+    {
+        private static T Find<T>(Control c) where T : Control
+        {
+            if (c is T) return (T)c;
+            foreach (Control k in c.Controls)
+            {
+                T r = Find<T>(k);
+                if (r != null) return r;
+            }
+            return null;
+        }
+
+        private static string Field(Control c, string name)
+        {
+            Control[] found = c.Controls.Find(name, true);
+            Assert.True(found.Length > 0, name + " | " + string.Join(" | ", InstalledDatabase.Messages));
+            return found[0].Text;
+        }
+
+        /// <summary>Two plants at the top of the equipment tree, then the FENRIVIO window shown.</summary>
+        private static Form Open()
+        {
+            cDBConn conn = InstalledDatabase.Connect();
+            Assert.Equal("OK", WELDEBEX.cDBQuery.Execute(conn, "delete from utstyr where objid between ? and ?", 810001, 810002));
+            string sql = "insert into utstyr (objid, parent_objid, kategori, nivaa, navn, k1, sted, timestamp) values (?, 0, 'U', 1, ?, ?, ?, 1)";
+            Assert.Equal("OK", WELDEBEX.cDBQuery.Execute(conn, sql, 810001, "Pumpestasjon S17A", "PS17A", "Sør"));
+            Assert.Equal("OK", WELDEBEX.cDBQuery.Execute(conn, sql, 810002, "Renseanlegg S17A", "RA17A", "Nord"));
+            conn.CloseDB();
+            Form frm = InstalledDatabase.Start("JTAppType=FENRIVIO");
+            Assert.True(frm is SeldaNex.GARDETOMain, string.Join(" | ", InstalledDatabase.Messages));
+            frm.Show();
+            Application.DoEvents();
+            return frm;
+        }
+
+        private static SeldaNex.cJTListGrid List(Form frm)
+        {
+            return (SeldaNex.cJTListGrid)frm.Controls.Find("ctl_list", true).Single();
+        }
+
+        private static string[] Names(SeldaNex.cJTListGrid list)
+        {
+            return Enumerable.Range(0, list.MainView.RowCount).Select(i => list.MainView.GetDataRow(i)["navn"].ToString()).ToArray();
+        }
+
+        /// <summary>The search module with only the given modules checked and the text typed.</summary>
+        private static SeldaNex.cSearch Search(Form frm, string s_text, params string[] modules)
+        {
+            SeldaNex.cJTNavBarControl nav = Find<SeldaNex.cJTNavBarControl>(frm);
+            nav.Groups["Search"].Expanded = true;
+            Application.DoEvents();
+            SeldaNex.cSearch search = Find<SeldaNex.cSearch>(nav.Groups["Search"].ControlContainer);
+            foreach (SeldaNex.cJTCheckEdit box in AllOf<SeldaNex.cJTCheckEdit>(search))
+                box.Checked = modules.Contains(box.Text);
+            Find<SeldaNex.cJTTextEdit>(search).Text = s_text;
+            AllOf<SeldaNex.cJTButton>(search).First(b => b.Text == "Søk").PerformClick();
+            Application.DoEvents();
+            return search;
+        }
+
+        private static System.Collections.Generic.IEnumerable<T> AllOf<T>(Control c) where T : Control
+        {
+            foreach (Control k in c.Controls)
+            {
+                if (k is T) yield return (T)k;
+                foreach (T t in AllOf<T>(k)) yield return t;
+            }
+        }
+
+        [Fact]
+        public void FenrivioListsANodesRowsShowsTheFocusedOneAndOpensIt()
+        {
+            Form frm = Open();
+            try
+            {
+                SeldaNex.cJTNavBarControl nav = Find<SeldaNex.cJTNavBarControl>(frm);
+                nav.Groups["Utstyr"].Expanded = true;
+                TreeView tree = Find<TreeView>(nav.Groups["Utstyr"].ControlContainer);
+                tree.SelectedNode = tree.Nodes.Cast<TreeNode>().First(n => n.Text == "Anlegg");
+                Application.DoEvents();
+
+                // The list: the node's rows, with the captions of the equipment list (listledetekster).
+                SeldaNex.cJTListGrid list = List(frm);
+                Assert.Contains("Navn", list.Columns.Cast<DataGridViewColumn>().Select(c => c.HeaderText));
+                Assert.Contains("Pumpestasjon S17A", Names(list));
+                Assert.Contains("Renseanlegg S17A", Names(list));
+
+                // The detail panel follows the focused row.
+                list.MainView.FocusedRowHandle = System.Array.IndexOf(Names(list), "Renseanlegg S17A");
+                Application.DoEvents();
+                Control detail = frm.Controls.Find("pan_detformpanel", true).Single();
+                Assert.Equal("Renseanlegg S17A", Field(detail, "NAVN"));
+                Assert.Equal("Nord", Field(detail, "STED"));
+
+                // The list's open command shows the row's object in its own window.
+                Assert.NotEqual("J", NordeNia.cStartData.ShowAllWindowsAsDialog);
+                ((SeldaNex.IJTHasPopUp)list).ViewJTItem("Get");
+                Application.DoEvents();
+                Form window = SeldaNex.cJTEvent.FormWindow;
+                Assert.IsType<SeldaNex.cObjectWindow>(window);
+                Assert.Equal("Renseanlegg S17A", Field(window, "NAVN"));
+                window.Dispose();
+            }
+            finally
+            {
+                frm.Dispose();
+            }
+        }
+
+        [Fact]
+        public void FenrivioSearchListsTheMatchingObjectsAndNoneWithoutAMatch()
+        {
+            Form frm = Open();
+            try
+            {
+                Search(frm, "s17a", "Anlegg og utstyr");
+                SeldaNex.cJTListGrid list = List(frm);
+                Assert.Equal(new[] { "Pumpestasjon S17A", "Renseanlegg S17A" }, Names(list).OrderBy(s => s).ToArray());
+                Assert.Contains("Sted", list.Columns.Cast<DataGridViewColumn>().Select(c => c.HeaderText));
+                Search(frm, "s17a-ingen", "Anlegg og utstyr");
+                Assert.Equal(0, List(frm).RowsCount);
+            }
+            finally
+            {
+                frm.Dispose();
+            }
+        }
+    }
+}
