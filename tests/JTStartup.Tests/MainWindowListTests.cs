@@ -57,7 +57,7 @@ namespace JTStartup.Tests
         }
 
         /// <summary>The search module with only the given modules checked and the text typed.</summary>
-        private static SeldaNex.cSearch Search(Form frm, string s_text, params string[] modules)
+        private static void Search(Form frm, string s_text, params string[] modules)
         {
             SeldaNex.cJTNavBarControl nav = Find<SeldaNex.cJTNavBarControl>(frm);
             nav.Groups["Search"].Expanded = true;
@@ -68,7 +68,6 @@ namespace JTStartup.Tests
             Find<SeldaNex.cJTTextEdit>(search).Text = s_text;
             AllOf<SeldaNex.cJTButton>(search).First(b => b.Text == "Søk").PerformClick();
             Application.DoEvents();
-            return search;
         }
 
         private static System.Collections.Generic.IEnumerable<T> AllOf<T>(Control c) where T : Control
