@@ -2,7 +2,9 @@
 # Starts the MariaDB that stands in for the program's Oracle database (no systemd needed):
 # its own data folder and port from db/standin.env, every session in sql_mode=ORACLE, then
 # creates the database and account from those settings and loads db/standin-setup.sql.
-# Safe to run again: a running server is left as it is and the setup is loaded anew.
+# Safe to run again: a running server is left as it is and the setup is loaded anew. The test
+# runs keep many sessions open at once (every start of the program logs on anew), hence the
+# higher connection limit.
 set -euo pipefail
 here="$(cd "$(dirname "$0")" && pwd)"
 . "$here/standin.env"
@@ -20,7 +22,7 @@ if ! "${client[@]}" -e 'select 1' >/dev/null 2>&1; then
   fi
   nohup mariadbd --no-defaults --user=root --datadir="$STANDIN_DATADIR" --socket="$sock" \
     --port="$STANDIN_PORT" --bind-address=127.0.0.1 --sql-mode=ORACLE \
-    --lower-case-table-names=1 --character-set-server=utf8mb4 \
+    --lower-case-table-names=1 --character-set-server=utf8mb4 --max-connections=1000 \
     --pid-file="$STANDIN_DATADIR/mariadb.pid" >"$STANDIN_DATADIR/mariadb.log" 2>&1 &
   for _ in $(seq 1 60); do
     "${client[@]}" -e 'select 1' >/dev/null 2>&1 && break
