@@ -145,9 +145,9 @@ namespace DevExpress.XtraBars
             item.Enabled = enabled;
             item.Visible = visibility != BarItemVisibility.Never && visibility != BarItemVisibility.OnlyInCustomizing;
             item.Image = glyph ?? largeGlyph;
-            item.DisplayStyle = item.Image == null || PaintStyle == BarItemPaintStyle.CaptionGlyph || PaintStyle == BarItemPaintStyle.Caption
-                ? (item.Image == null ? ToolStripItemDisplayStyle.Text : ToolStripItemDisplayStyle.ImageAndText) : ToolStripItemDisplayStyle.Image;
-            if (item.Image == null || PaintStyle == BarItemPaintStyle.CaptionGlyph) item.DisplayStyle = item.Image == null ? ToolStripItemDisplayStyle.Text : ToolStripItemDisplayStyle.ImageAndText;
+            // The program's images are blank placeholders here, so an item shows its caption beside
+            // its image whatever its paint style (an image alone would leave the button unseen).
+            item.DisplayStyle = item.Image == null ? ToolStripItemDisplayStyle.Text : ToolStripItemDisplayStyle.ImageAndText;
             item.Alignment = Alignment == BarItemLinkAlignment.Right ? ToolStripItemAlignment.Right : ToolStripItemAlignment.Left;
         }
     }

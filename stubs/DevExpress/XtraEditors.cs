@@ -367,7 +367,11 @@ namespace DevExpress.XtraEditors
         protected void HostChanged()
         {
             if (showing) return;
-            SetEditValue(ReadValue(), true);
+            // Mono's EndCurrentEdit does not pull the bound controls' values as .NET's does, so what
+            // the user enters reaches the bound row at once (a tool bar Save takes no focus).
+            if (SetEditValue(ReadValue(), true))
+                foreach (Binding b in DataBindings)
+                    if (b.IsBinding && b.PropertyName == "EditValue" && b.DataSourceUpdateMode != DataSourceUpdateMode.Never) b.WriteValue();
         }
 
         /// <summary>Shows the value again (after a change of the settings).</summary>

@@ -81,6 +81,26 @@ namespace JTStartup.Tests
         }
 
         [Fact]
+        public void ShowEquipSavesWhatTheUserTypedWhenTheToolbarSaveIsClicked()
+        {
+            AddEquipment();
+            SeldaNex.cObjectWindow frm = Window("JTAppType=JTShowEquip", "objectid=400003");
+            Field(frm, "STED").Controls.OfType<TextBox>().Single().Text = "Bod 3";
+            Strips(frm).SelectMany(t => t.Items.Cast<ToolStripItem>()).Single(i => i.Text == cJTApplicationText.GetUserMessage("MSave")).PerformClick();
+            frm.Dispose();
+            Assert.Equal("Bod 3", Read("select sted from utstyr where objid = ?", 400003));
+        }
+
+        private static System.Collections.Generic.IEnumerable<ToolStrip> Strips(Control ctl)
+        {
+            foreach (Control c in ctl.Controls)
+            {
+                if (c is ToolStrip) yield return (ToolStrip)c;
+                foreach (ToolStrip t in Strips(c)) yield return t;
+            }
+        }
+
+        [Fact]
         public void ShowEquipFindsTheEquipmentByItsAlternativeCode()
         {
             AddEquipment();
