@@ -369,7 +369,8 @@ namespace DevExpress.XtraEditors
             if (showing) return;
             // Mono's EndCurrentEdit does not pull the bound controls' values as .NET's does, so what
             // the user enters reaches the bound row at once (a tool bar Save takes no focus).
-            if (SetEditValue(ReadValue(), true))
+            object value = ReadValue();
+            if (!Equals(value, editValue) && SetEditValue(value, true))
                 foreach (Binding b in DataBindings)
                     if (b.IsBinding && b.PropertyName == "EditValue" && b.DataSourceUpdateMode != DataSourceUpdateMode.Never) b.WriteValue();
         }
@@ -521,6 +522,9 @@ namespace DevExpress.XtraEditors
         public DateEdit() : base(new DateTimePicker { Format = DateTimePickerFormat.Short, ShowCheckBox = true, Checked = false }, new RepositoryItemDateEdit())
         {
             ((DateTimePicker)Inner).ValueChanged += (s, e) => HostChanged();
+            // Mono's picker raises no ValueChanged when its check box is ticked or cleared.
+            Inner.MouseUp += (s, e) => HostChanged();
+            Inner.KeyUp += (s, e) => HostChanged();
         }
 
         public new RepositoryItemDateEdit Properties { get { return (RepositoryItemDateEdit)base.Properties; } }
