@@ -146,6 +146,22 @@ namespace JTStartup.Tests
             Assert.Equal(DateTime.Today, Convert.ToDateTime(Read("select dato from t119feil where objid = ?", 500105)).Date);
         }
 
+        [Fact]
+        public void NewDefectTakesTheDateTheUserTicks()
+        {
+            AddEquipment(500106);
+            using (cObjectWindow win = Shown(Start("JTAppType=JTNewDefect", "objectid=500106")))
+            {
+                DateTimePicker picker = Field(win, "DATO").Controls.OfType<DateTimePicker>().Single();
+                picker.Checked = true;
+                typeof(Control).GetMethod("OnMouseUp", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .Invoke(picker, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0) });
+                Enter(win, "NAVN", "Lekkasje");
+                Assert.True(win.ObjectForm.Save(), string.Join(" | ", InstalledDatabase.Messages));
+            }
+            Assert.Equal(DateTime.Today, Convert.ToDateTime(Read("select dato from t119feil where objid = ?", 500106)).Date);
+        }
+
         [Theory]
         [InlineData("JTAppType=JTNewWO")]
         [InlineData("JTAppType=JTNewDefect")]
