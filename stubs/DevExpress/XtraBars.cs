@@ -551,7 +551,7 @@ namespace DevExpress.XtraBars.Ribbon
         internal Control CreateControl()
         {
             var box = new GroupBox { Text = Text, AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink, Visible = Visible, Padding = new Padding(2) };
-            var strip = new ToolStrip { GripStyle = ToolStripGripStyle.Hidden, Dock = DockStyle.Fill, AutoSize = true, ImageScalingSize = new Size(32, 32) };
+            var strip = new ToolStrip { GripStyle = ToolStripGripStyle.Hidden, Dock = DockStyle.None, Location = new Point(2, 15), AutoSize = true, ImageScalingSize = new Size(32, 32) };
             ItemLinks.ShowOn(strip, false);
             box.Controls.Add(strip);
             return box;
