@@ -145,9 +145,9 @@ namespace DevExpress.XtraBars
             item.Enabled = enabled;
             item.Visible = visibility != BarItemVisibility.Never && visibility != BarItemVisibility.OnlyInCustomizing;
             item.Image = glyph ?? largeGlyph;
-            item.DisplayStyle = item.Image == null || PaintStyle == BarItemPaintStyle.CaptionGlyph || PaintStyle == BarItemPaintStyle.Caption
-                ? (item.Image == null ? ToolStripItemDisplayStyle.Text : ToolStripItemDisplayStyle.ImageAndText) : ToolStripItemDisplayStyle.Image;
-            if (item.Image == null || PaintStyle == BarItemPaintStyle.CaptionGlyph) item.DisplayStyle = item.Image == null ? ToolStripItemDisplayStyle.Text : ToolStripItemDisplayStyle.ImageAndText;
+            // The program's images are blank placeholders here, so an item shows its caption beside
+            // its image whatever its paint style (an image alone would leave the button unseen).
+            item.DisplayStyle = item.Image == null ? ToolStripItemDisplayStyle.Text : ToolStripItemDisplayStyle.ImageAndText;
             item.Alignment = Alignment == BarItemLinkAlignment.Right ? ToolStripItemAlignment.Right : ToolStripItemAlignment.Left;
         }
     }
@@ -551,7 +551,7 @@ namespace DevExpress.XtraBars.Ribbon
         internal Control CreateControl()
         {
             var box = new GroupBox { Text = Text, AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink, Visible = Visible, Padding = new Padding(2) };
-            var strip = new ToolStrip { GripStyle = ToolStripGripStyle.Hidden, Dock = DockStyle.Fill, AutoSize = true, ImageScalingSize = new Size(32, 32) };
+            var strip = new ToolStrip { GripStyle = ToolStripGripStyle.Hidden, Dock = DockStyle.None, Location = new Point(2, 15), AutoSize = true, ImageScalingSize = new Size(32, 32) };
             ItemLinks.ShowOn(strip, false);
             box.Controls.Add(strip);
             return box;
