@@ -52,7 +52,7 @@ namespace WELDEBEX
 
         /// <summary>
         /// Bygger en node fra en datarad. Tabellnavnet blir nodetypen (brukersporringer blir USERQUERY),
-        /// koden hentes fra den første nøkkelkolonnen raden har, navnet fra navn_[språk], navn,
+        /// koden hentes fra den første nøkkelkolonnen raden har, navnet fra navn_[språk], navn, name,
         /// beskrivelse_[språk] eller description. parentnode gir nivå, rotnode og overordnede navn.
         /// </summary>
         public cNodeType(cDBConn conn, DataRow row, string s_tablename, string s_event, cNodeType parentnode) : this()
@@ -74,7 +74,7 @@ namespace WELDEBEX
             NodeCode = s_code ?? "";
             LevelCode = FirstValue(row, "kode", s_table + "_code") ?? NodeCode;
 
-            NodeName = FirstValue(row, "navn_" + cStartData.LangSuffix, "navn", "beskrivelse_" + cStartData.LangSuffix,
+            NodeName = FirstValue(row, "navn_" + cStartData.LangSuffix, "navn", "name", "beskrivelse_" + cStartData.LangSuffix,
                 "description", "utstyr_n", "overskrift") ?? "";
             DspName = NodeName;
             ObjectCategory = FirstValue(row, "kategori", "uts_kategori") ?? "";

@@ -101,9 +101,18 @@ namespace SeldaNex
                 DataSet ds = getdlists.ChilddataForTree(treenode);
                 foreach (DataTable table in ds.Tables)
                 {
+                    // A row without a category of its own has its table's (as in the list); it can
+                    // be expanded when that category has tree children.
+                    string s_tabcat = table.TableName.ToUpper();
+                    bool b_tabexpand = cDBQuery.Text(cActiveConn.ActiveConn, "select count(*) from objektklassedefinisjon where kategori = ? and child_kategori <> kategori and node in ('J','T')", s_tabcat) != "0";
                     foreach (DataRow dr in table.Rows)
                     {
                         cNodeType newnode = new cNodeType(cActiveConn.ActiveConn, dr, table.TableName, null, treenode);
+                        if (String.IsNullOrEmpty(newnode.ObjectCategory))
+                        {
+                            newnode.ObjectCategory = s_tabcat;
+                            newnode.CanExpand = b_tabexpand;
+                        }
                         if (ExpandListData || newnode.CanExpand || newnode.NodeType == "UTSTYR" || newnode.NodeType == "OBJEKTER")
                         {
                             newnode.CanExpand = newnode.CanExpand || newnode.NodeType == "UTSTYR" || newnode.NodeType == "OBJEKTER";
