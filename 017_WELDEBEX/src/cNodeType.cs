@@ -52,7 +52,7 @@ namespace WELDEBEX
 
         /// <summary>
         /// Bygger en node fra en datarad. Tabellnavnet blir nodetypen (brukersporringer blir USERQUERY),
-        /// koden hentes fra den første nøkkelkolonnen raden har, navnet fra navn_[språk], navn, name,
+        /// koden fra &lt;tabell&gt;_code eller den første nøkkelkolonnen raden har, navnet fra navn_[språk], navn, name,
         /// beskrivelse_[språk] eller description. parentnode gir nivå, rotnode og overordnede navn.
         /// </summary>
         public cNodeType(cDBConn conn, DataRow row, string s_tablename, string s_event, cNodeType parentnode) : this()
@@ -66,9 +66,8 @@ namespace WELDEBEX
             NodeType = s_table.ToLower() == "brukersporringer" ? "USERQUERY" : s_table.ToUpper();
             NodeEvent = s_event ?? "";
 
-            string s_code = FirstValue(row, codecolumns);
-            if (s_code == null && row.Table.Columns.Contains(s_table + "_code"))
-                s_code = row[s_table + "_code"].ToString();
+            // En rad med egen kodekolonne (pro_code, probld_code ...) har objektets nøkkel der.
+            string s_code = FirstValue(row, s_table + "_code") ?? FirstValue(row, codecolumns);
             if (s_code == null && row.Table.Columns.Count > 0)
                 s_code = row[0].ToString();
             NodeCode = s_code ?? "";

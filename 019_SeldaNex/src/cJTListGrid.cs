@@ -40,6 +40,8 @@ namespace SeldaNex
         private string s_tablename;
         private string s_listtype;
         private cNodeType shown_node;
+        // The node of each row shown, made once: the owner tells a row by its node (the focused row's node is the same object).
+        private System.Collections.Generic.Dictionary<DataRow, cNodeType> row_nodes = new System.Collections.Generic.Dictionary<DataRow, cNodeType>();
 
         public event EventHandler jthyperlinkclicked;
         public event EventHandler jtlistgridperformevent;
@@ -149,11 +151,17 @@ namespace SeldaNex
             {
                 return null;
             }
-            cNodeType node = new cNodeType(activeconn, dr, dr.Table.TableName);
+            cNodeType node;
+            if (row_nodes.TryGetValue(dr, out node))
+            {
+                return node;
+            }
+            node = new cNodeType(activeconn, dr, dr.Table.TableName);
             if (String.IsNullOrEmpty(node.ObjectCategory))
             {
                 node.ObjectCategory = s_listtype;
             }
+            row_nodes[dr] = node;
             return node;
         }
 
@@ -178,6 +186,7 @@ namespace SeldaNex
             LastPop = new PopulateArgs { S_type = s_type, Ds = ds, S_listtable = s_listtable, B_edit = b_edit };
             s_listtype = String.IsNullOrEmpty(s_node) ? s_type : s_node;
             ds_list = ds ?? new DataSet();
+            row_nodes.Clear();
             this.BeginUpdate();
             try
             {
@@ -292,6 +301,7 @@ namespace SeldaNex
                     }
                 }
                 dr.AcceptChanges();
+                row_nodes.Remove(dr);
             }
         }
         #endregion

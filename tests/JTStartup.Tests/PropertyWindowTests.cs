@@ -1,0 +1,153 @@
+using System.Linq;
+using System.Windows.Forms;
+using JTDBConn;
+using Xunit;
+
+namespace JTStartup.Tests
+{
+    /// <summary>
+    /// The property, analysis and measurement main windows (GARDETOMain) as a user works in them:
+    /// the property tree opened down to the rooms, the list of a node, and what is saved. Rows use
+    /// ids 820000-829999.
+    /// </summary>
+    public class PropertyWindowTests
+    {
+        private static T Find<T>(Control c) where T : Control
+        {
+            if (c is T) return (T)c;
+            foreach (Control k in c.Controls)
+            {
+                T r = Find<T>(k);
+                if (r != null) return r;
+            }
+            return null;
+        }
+
+        private static void Exec(cDBConn conn, string sql, params object[] values)
+        {
+            Assert.Equal("OK", WELDEBEX.cDBQuery.Execute(conn, sql, values));
+        }
+
+        /// <summary>A property with two buildings, two floors in the first and two rooms on its first floor, and a lease of the first building.</summary>
+        private static void AddProperty()
+        {
+            cDBConn conn = InstalledDatabase.Connect();
+            Exec(conn, "delete from leasepro where leasepro_id = ?", 820011);
+            Exec(conn, "delete from lealease where lealease_id = ?", 820010);
+            Exec(conn, "delete from probldrom where probld_code = ?", "S17B-B1");
+            Exec(conn, "delete from probldfloor where probld_code = ?", "S17B-B1");
+            Exec(conn, "delete from probld where pro_code = ?", "S17B-P1");
+            Exec(conn, "delete from pro where pro_code = ?", "S17B-P1");
+            Exec(conn, "insert into pro (pro_code, name, address_1, objid) values (?, ?, ?, ?)", "S17B-P1", "Eiendom S17B", "Storgata 17", 820001);
+            Exec(conn, "insert into probld (probld_code, pro_code, name, objid) values (?, ?, ?, ?)", "S17B-B1", "S17B-P1", "Bygg A S17B", 820002);
+            Exec(conn, "insert into probld (probld_code, pro_code, name, objid) values (?, ?, ?, ?)", "S17B-B2", "S17B-P1", "Bygg B S17B", 820003);
+            Exec(conn, "insert into probldfloor (probld_code, probldfloor_code, description, objid) values (?, ?, ?, ?)", "S17B-B1", "01", "1. etasje S17B", 820004);
+            Exec(conn, "insert into probldfloor (probld_code, probldfloor_code, description, objid) values (?, ?, ?, ?)", "S17B-B1", "02", "2. etasje S17B", 820005);
+            Exec(conn, "insert into probldrom (probld_code, probldrom_code, probldfloor_code, description, objid) values (?, ?, ?, ?, ?)", "S17B-B1", "101", "01", "Kontor 101 S17B", 820006);
+            Exec(conn, "insert into probldrom (probld_code, probldrom_code, probldfloor_code, description, objid) values (?, ?, ?, ?, ?)", "S17B-B1", "102", "01", "Møterom 102 S17B", 820007);
+            Exec(conn, "insert into lealease (lealease_id, lease_ident, description) values (?, ?, ?)", 820010, "S17B-L1", "Leie Bygg A S17B");
+            Exec(conn, "insert into leasepro (leasepro_id, lealease_id, pro_code, probld_code) values (?, ?, ?, ?)", 820011, 820010, "S17B-P1", "S17B-B1");
+            conn.CloseDB();
+        }
+
+        private static Form Open(string apptype)
+        {
+            Form frm = InstalledDatabase.Start("JTAppType=" + apptype);
+            Assert.True(frm is SeldaNex.GARDETOMain, apptype + ": " + string.Join(" | ", InstalledDatabase.Messages));
+            // Shown, as a user sees it: a grid binds its rows only in a shown window.
+            frm.Show();
+            Application.DoEvents();
+            return frm;
+        }
+
+        /// <summary>The module's tree, its root node named s_root selected.</summary>
+        private static TreeNode Root(Form frm, string s_module, string s_root)
+        {
+            SeldaNex.cJTNavBarControl nav = Find<SeldaNex.cJTNavBarControl>(frm);
+            nav.Groups[s_module].Expanded = true;
+            TreeView tree = Find<TreeView>(nav.Groups[s_module].ControlContainer);
+            TreeNode root = tree.Nodes.Cast<TreeNode>().First(n => n.Text == s_root);
+            tree.SelectedNode = root;
+            Application.DoEvents();
+            return root;
+        }
+
+        private static TreeNode Child(TreeNode node, string s_text)
+        {
+            node.Expand();
+            return node.Nodes.Cast<TreeNode>().First(n => n.Text == s_text);
+        }
+
+        private static string[] Texts(TreeNode node)
+        {
+            return node.Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray();
+        }
+
+        /// <summary>The list grid beside the navigator (not a list inside a navigator group).</summary>
+        private static SeldaNex.cJTListGrid List(Form frm)
+        {
+            return Find<SeldaNex.cJTListGrid>(Find<SeldaNex.cJTNavBarContainer>(frm).ctl_main_splitcontainer.Panel2);
+        }
+
+        private static void Log(string s) { System.IO.File.AppendAllText("/tmp/s17b/explore.txt", s + "\n"); }
+
+        private static void LogList(Form frm)
+        {
+            SeldaNex.cJTListGrid list = List(frm);
+            if (list == null) { Log("no list"); return; }
+            Log("cols: " + string.Join(";", list.Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).Select(c => c.HeaderText + "=" + c.DataPropertyName)));
+            Log("rows: " + string.Join(";", list.Rows.Cast<DataGridViewRow>().Select(r => string.Join(",", r.Cells.Cast<DataGridViewCell>().Select(c => "" + c.Value)))));
+        }
+
+        [Fact]
+        public void PropertyTreeOpensDownToTheRooms()
+        {
+            AddProperty();
+            Form frm = Open("JTEiendom");
+            TreeNode pro = Child(Root(frm, "Eiendommer", "Alle eiendommer"), "Eiendom S17B");
+            TreeNode bld = Child(pro, "Bygg A S17B");
+            Assert.Equal(new[] { "Leie Bygg A S17B", "Bygg A S17B", "Bygg B S17B" }, Texts(pro));
+            TreeNode flr = Child(bld, "1. etasje S17B");
+            Assert.Equal(new[] { "Leie Bygg A S17B", "1. etasje S17B", "2. etasje S17B" }, Texts(bld));
+            flr.Expand();
+            Assert.Equal(new[] { "Kontor 101 S17B", "Møterom 102 S17B" }, Texts(flr));
+            frm.Dispose();
+        }
+
+        [Fact]
+        public void PropertyRootListsThePropertiesUnderTheirCaptions()
+        {
+            AddProperty();
+            Form frm = Open("GARDETOEiendom");
+            Root(frm, "Eiendommer", "Alle eiendommer");
+            SeldaNex.cJTListGrid list = List(frm);
+            Assert.Equal(new[] { "Eiendomskode", "Navn", "Adresse", "Postnummer", "Kommune", "Areal" },
+                list.Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).Select(c => c.HeaderText).ToArray());
+            Assert.Contains(new[] { "S17B-P1", "Eiendom S17B", "Storgata 17", "", "", "" }, list.Rows.Cast<DataGridViewRow>()
+                .Select(r => r.Cells.Cast<DataGridViewCell>().Where(c => c.OwningColumn.Visible).Select(c => "" + c.Value).ToArray()));
+            frm.Dispose();
+        }
+
+        private static string Field(Control c, string s_name)
+        {
+            return "" + ((DevExpress.XtraEditors.BaseEdit)c.Controls.Find(s_name, true).Single()).EditValue;
+        }
+
+        [Fact]
+        public void FocusedPropertyShowsInTheDetailPanelAndOpensInItsWindow()
+        {
+            AddProperty();
+            Form frm = Open("JTEiendom");
+            Root(frm, "Eiendommer", "Alle eiendommer");
+            SeldaNex.cObjectForm detail = Find<SeldaNex.cObjectForm>(Find<SeldaNex.cJTNavBarContainer>(frm).ctl_main_splitcontainer.Panel2);
+            Assert.Equal("Eiendom S17B", Field(detail, "NAME"));
+            Assert.Equal("Storgata 17", Field(detail, "ADDRESS_1"));
+            List(frm).ViewJTItem("Get");
+            Form window = Application.OpenForms.OfType<SeldaNex.cObjectWindow>().Single();
+            Assert.Equal("S17B-P1", Field(window, "PRO_CODE"));
+            Assert.Equal("Eiendom S17B", Field(window, "NAME"));
+            window.Dispose();
+            frm.Dispose();
+        }
+    }
+}
