@@ -111,9 +111,9 @@ namespace WELDEBEX
             if (s_level != null && int.TryParse(s_level, out i_level))
                 NodeLevel = i_level;
 
-            // Brukerspørringer eid av en annen bruker vises ikke.
+            // Brukerspørringer eid av en annen bruker vises ikke ("%" er felles for alle).
             if (NodeType == "USERQUERY" && !string.IsNullOrEmpty(ObjectOwner))
-                AllowShow = string.Equals(ObjectOwner, cStartData.JTUser, StringComparison.OrdinalIgnoreCase);
+                AllowShow = ObjectOwner == "%" || string.Equals(ObjectOwner, cStartData.JTUser, StringComparison.OrdinalIgnoreCase);
         }
 
         private static Hashtable AddName(Hashtable ht_names, string s_name)

@@ -89,16 +89,6 @@ namespace JTStartup.Tests
             return Find<SeldaNex.cJTListGrid>(Find<SeldaNex.cJTNavBarContainer>(frm).ctl_main_splitcontainer.Panel2);
         }
 
-        private static void Log(string s) { System.IO.File.AppendAllText("/tmp/s17b/explore.txt", s + "\n"); }
-
-        private static void LogList(Form frm)
-        {
-            SeldaNex.cJTListGrid list = List(frm);
-            if (list == null) { Log("no list"); return; }
-            Log("cols: " + string.Join(";", list.Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).Select(c => c.HeaderText + "=" + c.DataPropertyName)));
-            Log("rows: " + string.Join(";", list.Rows.Cast<DataGridViewRow>().Select(r => string.Join(",", r.Cells.Cast<DataGridViewCell>().Select(c => "" + c.Value)))));
-        }
-
         [Fact]
         public void PropertyTreeOpensDownToTheRooms()
         {
@@ -147,6 +137,64 @@ namespace JTStartup.Tests
             Assert.Equal("S17B-P1", Field(window, "PRO_CODE"));
             Assert.Equal("Eiendom S17B", Field(window, "NAME"));
             window.Dispose();
+            frm.Dispose();
+        }
+
+        private static void Click(Form frm, string s_module, string s_link)
+        {
+            SeldaNex.cJTNavBarControl nav = Find<SeldaNex.cJTNavBarControl>(frm);
+            nav.Groups[s_module].Expanded = true;
+            Application.DoEvents();
+            Control link = All(nav.Groups[s_module].ControlContainer).First(c => c is SeldaNex.cJTLinkLabel && c.Text == s_link);
+            typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(link, new object[] { System.EventArgs.Empty });
+            Application.DoEvents();
+        }
+
+        private static System.Collections.Generic.IEnumerable<Control> All(Control c)
+        {
+            yield return c;
+            foreach (Control k in c.Controls) foreach (Control x in All(k)) yield return x;
+        }
+
+        /// <summary>A pumping station with one pump, and a measure on the pump.</summary>
+        private static void AddEquipment()
+        {
+            cDBConn conn = InstalledDatabase.Connect();
+            Exec(conn, "delete from t160tilstander where objectid = ?", 820101);
+            Exec(conn, "delete from utstyr where objid between ? and ?", 820100, 820102);
+            Exec(conn, "insert into utstyr (objid, parent_objid, kategori, nivaa, navn) values (?, ?, ?, ?, ?)", 820100, 0, "U", 1, "Pumpestasjon S17B");
+            Exec(conn, "insert into utstyr (objid, parent_objid, kategori, nivaa, navn) values (?, ?, ?, ?, ?)", 820102, 820100, "U", 2, "Pumpe S17B");
+            Exec(conn, "insert into t160tilstander (objectid, objid, paramnr, parameter, beskrivelse, siste_verdi, siste_dato) values (?, ?, ?, ?, ?, ?, ?)",
+                820101, 820102, -4, "TEMP", "Lagertemperatur S17B", 61.5, System.DateTime.Today);
+            conn.CloseDB();
+        }
+
+        private static string[][] Rows(Form frm)
+        {
+            return List(frm).Rows.Cast<DataGridViewRow>().Select(r => r.Cells.Cast<DataGridViewCell>().Select(c => "" + c.Value).ToArray()).ToArray();
+        }
+
+        [Fact]
+        public void MeasurementWindowListsTheLatestMeasuresAndOpensTheEquipmentTree()
+        {
+            AddEquipment();
+            Form frm = Open("JTMaledata");
+            Click(frm, "Maledata", "Siste måleverdier");
+            Assert.Contains(Rows(frm), r => r.Contains("Lagertemperatur S17B") && r.Contains("820102"));
+            TreeNode station = Child(Root(frm, "Utstyr", "Anlegg"), "Pumpestasjon S17B");
+            station.Expand();
+            Assert.Equal(new[] { "Pumpe S17B" }, Texts(station));
+            frm.Dispose();
+        }
+
+        [Fact]
+        public void AnalysisWindowOpensTheEquipmentTree()
+        {
+            AddEquipment();
+            Form frm = Open("JTRCM");
+            TreeNode station = Child(Root(frm, "Utstyr", "Anlegg"), "Pumpestasjon S17B");
+            station.Expand();
+            Assert.Equal(new[] { "Pumpe S17B" }, Texts(station));
             frm.Dispose();
         }
     }
