@@ -40,8 +40,6 @@ namespace SeldaNex
         private string s_tablename;
         private string s_listtype;
         private cNodeType shown_node;
-        // The node of each row shown, made once: the owner tells a row by its node (the focused row's node is the same object).
-        private System.Collections.Generic.Dictionary<DataRow, cNodeType> row_nodes = new System.Collections.Generic.Dictionary<DataRow, cNodeType>();
 
         public event EventHandler jthyperlinkclicked;
         public event EventHandler jtlistgridperformevent;
