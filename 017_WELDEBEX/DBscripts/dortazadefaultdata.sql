@@ -60,5 +60,24 @@ insert into message_status (code, message_type_code, description) select 'RB', '
 insert into message_status (code, message_type_code, description) select 'R', 'MAIN', 'Registrert' from dual where not exists (select 1 from message_status where code = 'R' and message_type_code = 'MAIN');
 insert into message_status (code, message_type_code, description) select 'R', 'OPS', 'Registrert' from dual where not exists (select 1 from message_status where code = 'R' and message_type_code = 'OPS');
 
+-- Lease statuses: one that is invoiced (invoice_flag, checked by Fakturering and GARDETOFakt) and listed under "Leiekontrakter etter status" (active_request_flag)
+insert into leastatus (lea_status, description, invoice_flag, prospect_flag, active_request_flag, delete_flag) select 'AKTIV', 'Aktiv', -1, 0, -1, 'N' from dual where not exists (select 1 from leastatus where lea_status = 'AKTIV');
+
+-- Lease types: one listed under each status (vacant_flag -1, the status tree's type level)
+insert into leatype (lea_type, description, vacant_flag, delete_flag) select 'LEIE', 'Leiekontrakt', -1, 'N' from dual where not exists (select 1 from leatype where lea_type = 'LEIE');
+
+-- Lease invoice types: F, the invoice the invoicing writes (leaout.inv_type F)
+insert into leainvtype (leainv_type, description) select 'F', 'Faktura' from dual where not exists (select 1 from leainvtype where leainv_type = 'F');
+
+-- Payment terms (leafreq_type): the codes and names of Fakturering.MonthsInPeriod and GARDETOFakt.months_in_period; W1 counts by weeks there
+insert into leafreqtype (leafreq_type, description) select 'M1', 'Månedlig' from dual where not exists (select 1 from leafreqtype where leafreq_type = 'M1');
+insert into leafreqtype (leafreq_type, description) select 'M2', 'Annenhver mnd.' from dual where not exists (select 1 from leafreqtype where leafreq_type = 'M2');
+insert into leafreqtype (leafreq_type, description) select 'M3', 'Kvartalsvis' from dual where not exists (select 1 from leafreqtype where leafreq_type = 'M3');
+insert into leafreqtype (leafreq_type, description) select 'M4', 'Tertial' from dual where not exists (select 1 from leafreqtype where leafreq_type = 'M4');
+insert into leafreqtype (leafreq_type, description) select 'M6', 'Halvårlig' from dual where not exists (select 1 from leafreqtype where leafreq_type = 'M6');
+insert into leafreqtype (leafreq_type, description) select 'M12', 'Årlig' from dual where not exists (select 1 from leafreqtype where leafreq_type = 'M12');
+insert into leafreqtype (leafreq_type, description) select 'S12', 'Samlet Sum' from dual where not exists (select 1 from leafreqtype where leafreq_type = 'S12');
+insert into leafreqtype (leafreq_type, description) select 'W1', 'Ukentlig' from dual where not exists (select 1 from leafreqtype where leafreq_type = 'W1');
+
 -- The program's first user: the database owner (jtparameters DBOwner), the account the installer makes, with every right (rol_sup)
 insert into t11bruker (brukerid, navn, status, sprak, rol_sup, createjob_priv, movejob_priv, planjob_priv, closejob_priv) select 'DRAVORIA', 'Databaseeier', 'A', 'Norsk', 'J', 'J', 'J', 'J', 'J' from dual where not exists (select 1 from t11bruker where brukerid = 'DRAVORIA');

@@ -8,7 +8,7 @@ namespace JTStartup.Tests
     /// <summary>
     /// The property, analysis and measurement main windows (GARDETOMain) as a user works in them:
     /// the property tree opened down to the rooms, the list of a node, and what is saved. Rows use
-    /// ids 820000-829999.
+    /// ids 820000-829999 (the lease tree's 870000-879999).
     /// </summary>
     public class PropertyWindowTests
     {
@@ -195,6 +195,27 @@ namespace JTStartup.Tests
             TreeNode station = Child(Root(frm, "Utstyr", "Anlegg"), "Pumpestasjon S17B");
             station.Expand();
             Assert.Equal(new[] { "Pumpe S17B" }, Texts(station));
+            frm.Dispose();
+        }
+
+        /// <summary>A lease under the install's standard codes (status AKTIV, type LEIE, invoice type F), made today.</summary>
+        private static void AddLease()
+        {
+            cDBConn conn = InstalledDatabase.Connect();
+            Exec(conn, "delete from lealease where lealease_id = ?", 870001);
+            Exec(conn, "insert into lealease (lealease_id, lease_ident, description, lea_type, lea_status, leainv_type, leafreq_type, date_created) values (?, ?, ?, ?, ?, ?, ?, ?)",
+                870001, "S17D-L1", "Leie kontor S17D", "LEIE", "AKTIV", "F", "M1", System.DateTime.Today);
+            conn.CloseDB();
+        }
+
+        [Fact]
+        public void LeaseTreeOpensByStatusTypeAndInvoiceTypeDownToTheLease()
+        {
+            AddLease();
+            Form frm = Open("JTEiendom");
+            TreeNode inv = Child(Child(Child(Root(frm, "Leiekontrakter", "Leiekontrakter etter status"), "Aktiv"), "Leiekontrakt"), "Faktura");
+            inv.Expand();
+            Assert.Contains("Leie kontor S17D", Texts(inv));
             frm.Dispose();
         }
     }
