@@ -90,3 +90,23 @@ create or replace view noofhoursjob as select objectid, timer_est antall
 from t219person_timer;
 create or replace view noofhoursjob_exec as select objectid, timer antall
 from t219person_timer;
+-- highest_rev: the latest revision of each analysis that has revisions (rcm_revisjoner): the original
+-- analysis (org_analyse_id) with its highest revision number (max_revisjon), which the analysis lists
+-- show as siste_revisjon. An analysis without a revision row has none (the lists join it inner).
+create or replace view highest_rev as select analyse_id org_analyse_id,
+max(revisjon) max_revisjon
+from rcm_revisjoner
+group by analyse_id;
+-- highest_risk: the highest risk of each analysis (r_analyse_id), the greatest risk number of its risk
+-- rows (t166rcm_risiko), as the analysis reports take it (max(to_number(risiko))).
+create or replace view highest_risk as select analyse_id r_analyse_id,
+max(to_number(risiko)) risiko
+from t166rcm_risiko
+group by analyse_id;
+-- noofjs_analyse: the number (antall) of job specifications and jobs made (t168rcm_jobb) from each
+-- maintenance action (r_vedltilt_id) of an analysis (r_analyse_id), shown in the list of jobs from analyses.
+create or replace view noofjs_analyse as select analyse_id r_analyse_id,
+vedltilt_id r_vedltilt_id,
+count(objectid) antall
+from t168rcm_jobb
+group by analyse_id, vedltilt_id;

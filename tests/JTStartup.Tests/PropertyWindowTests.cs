@@ -8,7 +8,7 @@ namespace JTStartup.Tests
     /// <summary>
     /// The property, analysis and measurement main windows (GARDETOMain) as a user works in them:
     /// the property tree opened down to the rooms, the list of a node, and what is saved. Rows use
-    /// ids 820000-829999.
+    /// ids 820000-829999, the analyses 860000-869999.
     /// </summary>
     public class PropertyWindowTests
     {
@@ -195,6 +195,26 @@ namespace JTStartup.Tests
             TreeNode station = Child(Root(frm, "Utstyr", "Anlegg"), "Pumpestasjon S17B");
             station.Expand();
             Assert.Equal(new[] { "Pumpe S17B" }, Texts(station));
+            frm.Dispose();
+        }
+
+        [Fact]
+        public void AnalysisQueryLinkListsTheAnalysisWithItsRiskAndLatestRevision()
+        {
+            cDBConn conn = InstalledDatabase.Connect();
+            Exec(conn, "delete from rcm_revisjoner where analyse_id = ?", 860200);
+            Exec(conn, "delete from t166rcm_risiko where analyse_id = ?", 860200);
+            Exec(conn, "delete from t163rcm_analyse where analyse_id between ? and ?", 860200, 860201);
+            Exec(conn, "insert into t163rcm_analyse (analyse_id, kategori, revisjon, analyseobjekt_tekst) values (?, ?, ?, ?)", 860200, "RCM", 0, "Pumpe S17C");
+            Exec(conn, "insert into t163rcm_analyse (analyse_id, kategori, revisjon, analyseobjekt_tekst) values (?, ?, ?, ?)", 860201, "RCM", 2, "Pumpe S17C");
+            Exec(conn, "insert into rcm_revisjoner (analyse_id, revisjon, rev_analyse_id) values (?, ?, ?)", 860200, 2, 860201);
+            Exec(conn, "insert into t166rcm_risiko (analyse_id, risikopar, risiko) values (?, ?, ?)", 860200, "M", "8");
+            Exec(conn, "insert into t166rcm_risiko (analyse_id, risikopar, risiko) values (?, ?, ?)", 860200, "S", "5");
+            conn.CloseDB();
+            Form frm = Open("JTRCM");
+            Click(frm, "RCM", "RCM-analyser med høy risiko");
+            Assert.Equal(new[] { "objectid", "risiko", "siste_revisjon" }, List(frm).Columns.Cast<DataGridViewColumn>().Select(c => c.HeaderText).ToArray());
+            Assert.Contains(Rows(frm), r => r[1] == "8" && r[2] == "2");
             frm.Dispose();
         }
     }
