@@ -30,16 +30,6 @@ namespace JTStartup.Tests
             }
         }
 
-        private static IEnumerable<Control> All(Control ctl)
-        {
-            foreach (Control c in ctl.Controls)
-            {
-                yield return c;
-                foreach (Control d in All(c))
-                    yield return d;
-            }
-        }
-
         /// <summary>Answers the program's file dialog with the file s_path, as a user types it and clicks Open.</summary>
         private static Timer PickFile(string s_path)
         {
@@ -48,8 +38,8 @@ namespace JTStartup.Tests
             {
                 foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
                 {
-                    ComboBox name = All(f).OfType<ComboBox>().FirstOrDefault(c => c.DropDownStyle == ComboBoxStyle.DropDown);
-                    Button open = All(f).OfType<Button>().FirstOrDefault(b => b.Text.Replace("&", "") == "Open");
+                    ComboBox name = InstalledDatabase.All(f).OfType<ComboBox>().FirstOrDefault(c => c.DropDownStyle == ComboBoxStyle.DropDown);
+                    Button open = InstalledDatabase.All(f).OfType<Button>().FirstOrDefault(b => b.Text.Replace("&", "") == "Open");
                     if (name != null && open != null)
                     {
                         t.Stop();
@@ -200,7 +190,7 @@ namespace JTStartup.Tests
             using (cDBConn conn = InstalledDatabase.Connect())
                 AddDocument(conn, 600020, "/arkiv/h18c/tegning600020.txt", new byte[] { 1, 2, 3 });
             Form frm = Shown(Start("JTAppType=JTShowDocumentProperties", "objectid=600020"));
-            Assert.Contains(All(frm), c => c.Text == "/arkiv/h18c/tegning600020.txt");
+            Assert.Contains(InstalledDatabase.All(frm), c => c.Text == "/arkiv/h18c/tegning600020.txt");
             frm.Dispose();
 
             Assert.Null(Start("JTAppType=JTShowDocumentProperties", "objectid=600021"));
@@ -216,11 +206,11 @@ namespace JTStartup.Tests
             }
             Form frm = Start("JTAppType=JTShowImage", "objectid=600030");
             Assert.True(frm is SeldaNex.cShowPicture, string.Join(" | ", InstalledDatabase.Messages));
-            Assert.Contains(All(frm).OfType<PictureBox>(), p => p.Image != null && p.Image.Size == new Size(40, 30));
+            Assert.Contains(InstalledDatabase.All(frm).OfType<PictureBox>(), p => p.Image != null && p.Image.Size == new Size(40, 30));
             frm.Dispose();
 
             frm = Shown(Start("JTAppType=JTShowImageProperties", "objectid=600030"));
-            Assert.Contains(All(frm), c => c.Text == "/bilder/kum600030.png");
+            Assert.Contains(InstalledDatabase.All(frm), c => c.Text == "/bilder/kum600030.png");
             frm.Dispose();
         }
 
@@ -239,7 +229,7 @@ namespace JTStartup.Tests
             }
 
             Form frm = Shown(Start("JTAppType=JTIDAOppslag", "IDAObjid=600040"));
-            Assert.Contains(All(frm), c => c.Text == "Tilstandsrapport bru 600040");
+            Assert.Contains(InstalledDatabase.All(frm), c => c.Text == "Tilstandsrapport bru 600040");
             frm.Dispose();
 
             Assert.Null(Start("JTAppType=JTIDAOppslag", "IDAObjid=600041"));
@@ -256,11 +246,11 @@ namespace JTStartup.Tests
             }
             Form frm = Start("JTAppType=JTOppslag", "jtdokpath=https://intranett/sites/h18c/kontrakt.docx");
             Assert.IsType<cJTLinkToSharePoint>(frm);
-            Assert.Equal(2, All(frm).OfType<SeldaNex.cJTListGrid>().Single().RowsCount);
+            Assert.Equal(2, InstalledDatabase.All(frm).OfType<SeldaNex.cJTListGrid>().Single().RowsCount);
             frm.Dispose();
 
             frm = Start("JTAppType=JTOppslag");
-            Assert.Equal(0, All(frm).OfType<SeldaNex.cJTListGrid>().Single().RowsCount);
+            Assert.Equal(0, InstalledDatabase.All(frm).OfType<SeldaNex.cJTListGrid>().Single().RowsCount);
             frm.Dispose();
         }
     }

@@ -163,6 +163,35 @@ namespace JTStartup.Tests
             return JTStart.StartDravoRia(start.Concat(args).ToArray(), System.Windows.Forms.Application.StartupPath);
         }
 
+        /// <summary>The first control of type T: c itself or one inside it.</summary>
+        public static T Find<T>(System.Windows.Forms.Control c) where T : System.Windows.Forms.Control
+        {
+            if (c is T) return (T)c;
+            foreach (System.Windows.Forms.Control k in c.Controls)
+            {
+                T r = Find<T>(k);
+                if (r != null) return r;
+            }
+            return null;
+        }
+
+        /// <summary>Every control inside ctl, at any depth.</summary>
+        public static System.Collections.Generic.IEnumerable<System.Windows.Forms.Control> All(System.Windows.Forms.Control ctl)
+        {
+            foreach (System.Windows.Forms.Control c in ctl.Controls)
+            {
+                yield return c;
+                foreach (System.Windows.Forms.Control d in All(c))
+                    yield return d;
+            }
+        }
+
+        /// <summary>A statement with its values as parameters, on the installed database.</summary>
+        public static void Exec(cDBConn conn, string sql, params object[] values)
+        {
+            Assert.Equal("OK", WELDEBEX.cDBQuery.Execute(conn, sql, values));
+        }
+
         /// <summary>A connection to the installed database as the program's owner account.</summary>
         public static cDBConn Connect()
         {

@@ -78,16 +78,6 @@ namespace JTStartup.Tests
             InstalledDatabase.ForgetLogon();
         }
 
-        private static IEnumerable<Control> All(Control parent)
-        {
-            foreach (Control c in parent.Controls)
-            {
-                yield return c;
-                foreach (Control child in All(c))
-                    yield return child;
-            }
-        }
-
         /// <summary>The rows the window's list shows, each as its column values joined.</summary>
         private static string[] StartList(params string[] args)
         {
@@ -95,7 +85,7 @@ namespace JTStartup.Tests
             try
             {
                 Assert.True(frm != null, string.Join(" | ", InstalledDatabase.Messages));
-                cJTListGrid grid = All(frm).OfType<cJTListGrid>().First();
+                cJTListGrid grid = InstalledDatabase.All(frm).OfType<cJTListGrid>().First();
                 DataTable dt = grid.DataSource as DataTable;
                 Assert.True(dt != null, string.Join(" | ", InstalledDatabase.Messages));
                 Assert.True(dt.Rows.Count > 0, string.Join(" | ", InstalledDatabase.Messages));

@@ -12,17 +12,6 @@ namespace JTStartup.Tests
     /// </summary>
     public class MainWindowListTests
     {
-        private static T Find<T>(Control c) where T : Control
-        {
-            if (c is T) return (T)c;
-            foreach (Control k in c.Controls)
-            {
-                T r = Find<T>(k);
-                if (r != null) return r;
-            }
-            return null;
-        }
-
         private static string Field(Control c, string name)
         {
             Control[] found = c.Controls.Find(name, true);
@@ -59,13 +48,13 @@ namespace JTStartup.Tests
         /// <summary>The search module with only the given modules checked and the text typed.</summary>
         private static void Search(Form frm, string s_text, params string[] modules)
         {
-            SeldaNex.cJTNavBarControl nav = Find<SeldaNex.cJTNavBarControl>(frm);
+            SeldaNex.cJTNavBarControl nav = InstalledDatabase.Find<SeldaNex.cJTNavBarControl>(frm);
             nav.Groups["Search"].Expanded = true;
             Application.DoEvents();
-            SeldaNex.cSearch search = Find<SeldaNex.cSearch>(nav.Groups["Search"].ControlContainer);
+            SeldaNex.cSearch search = InstalledDatabase.Find<SeldaNex.cSearch>(nav.Groups["Search"].ControlContainer);
             foreach (SeldaNex.cJTCheckEdit box in AllOf<SeldaNex.cJTCheckEdit>(search))
                 box.Checked = modules.Contains(box.Text);
-            Find<SeldaNex.cJTTextEdit>(search).Text = s_text;
+            InstalledDatabase.Find<SeldaNex.cJTTextEdit>(search).Text = s_text;
             AllOf<SeldaNex.cJTButton>(search).First(b => b.Text == "Søk").PerformClick();
             Application.DoEvents();
         }
@@ -85,9 +74,9 @@ namespace JTStartup.Tests
             Form frm = Open();
             try
             {
-                SeldaNex.cJTNavBarControl nav = Find<SeldaNex.cJTNavBarControl>(frm);
+                SeldaNex.cJTNavBarControl nav = InstalledDatabase.Find<SeldaNex.cJTNavBarControl>(frm);
                 nav.Groups["Utstyr"].Expanded = true;
-                TreeView tree = Find<TreeView>(nav.Groups["Utstyr"].ControlContainer);
+                TreeView tree = InstalledDatabase.Find<TreeView>(nav.Groups["Utstyr"].ControlContainer);
                 tree.SelectedNode = tree.Nodes.Cast<TreeNode>().First(n => n.Text == "Anlegg");
                 Application.DoEvents();
 

@@ -14,17 +14,6 @@ namespace JTStartup.Tests
     /// </summary>
     public class MainWindowTests
     {
-        private static T Find<T>(Control c) where T : Control
-        {
-            if (c is T) return (T)c;
-            foreach (Control k in c.Controls)
-            {
-                T r = Find<T>(k);
-                if (r != null) return r;
-            }
-            return null;
-        }
-
         private static Form Open(string apptype)
         {
             Form frm = InstalledDatabase.Start("JTAppType=" + apptype);
@@ -36,16 +25,16 @@ namespace JTStartup.Tests
 
         private static string[] Modules(Form frm)
         {
-            return Find<SeldaNex.cJTNavBarControl>(frm).Groups.Select(g => g.Caption).ToArray();
+            return InstalledDatabase.Find<SeldaNex.cJTNavBarControl>(frm).Groups.Select(g => g.Caption).ToArray();
         }
 
         /// <summary>The module's tree, its root node named s_root opened.</summary>
         private static TreeNode OpenRoot(Form frm, string s_module, string s_root)
         {
-            SeldaNex.cJTNavBarControl nav = Find<SeldaNex.cJTNavBarControl>(frm);
+            SeldaNex.cJTNavBarControl nav = InstalledDatabase.Find<SeldaNex.cJTNavBarControl>(frm);
             nav.Groups[s_module].Expanded = true;
             Assert.Equal(s_module, nav.ActiveModule);
-            TreeView tree = Find<TreeView>(nav.Groups[s_module].ControlContainer);
+            TreeView tree = InstalledDatabase.Find<TreeView>(nav.Groups[s_module].ControlContainer);
             TreeNode root = tree.Nodes.Cast<TreeNode>().First(n => n.Text == s_root);
             root.Expand();
             tree.SelectedNode = root;
@@ -53,19 +42,14 @@ namespace JTStartup.Tests
             return root;
         }
 
-        private static void Exec(cDBConn conn, string sql, params object[] values)
-        {
-            Assert.Equal("OK", WELDEBEX.cDBQuery.Execute(conn, sql, values));
-        }
-
         [Fact]
         public void FenrivioShowsItsModulesAndTheEquipmentTree()
         {
             cDBConn conn = InstalledDatabase.Connect();
-            Exec(conn, "delete from utstyr where objid between ? and ?", 200001, 200003);
-            Exec(conn, "insert into utstyr (objid, parent_objid, kategori, nivaa, navn) values (?, ?, ?, ?, ?)", 200001, 0, "U", 1, "Pumpestasjon H17A");
-            Exec(conn, "insert into utstyr (objid, parent_objid, kategori, nivaa, navn) values (?, ?, ?, ?, ?)", 200002, 200001, "U", 2, "Pumpe P1");
-            Exec(conn, "insert into utstyr (objid, parent_objid, kategori, nivaa, navn) values (?, ?, ?, ?, ?)", 200003, 200001, "U", 2, "Pumpe P2");
+            InstalledDatabase.Exec(conn, "delete from utstyr where objid between ? and ?", 200001, 200003);
+            InstalledDatabase.Exec(conn, "insert into utstyr (objid, parent_objid, kategori, nivaa, navn) values (?, ?, ?, ?, ?)", 200001, 0, "U", 1, "Pumpestasjon H17A");
+            InstalledDatabase.Exec(conn, "insert into utstyr (objid, parent_objid, kategori, nivaa, navn) values (?, ?, ?, ?, ?)", 200002, 200001, "U", 2, "Pumpe P1");
+            InstalledDatabase.Exec(conn, "insert into utstyr (objid, parent_objid, kategori, nivaa, navn) values (?, ?, ?, ?, ?)", 200003, 200001, "U", 2, "Pumpe P2");
             conn.CloseDB();
 
             Form frm = Open("FENRIVIO");
@@ -83,7 +67,7 @@ namespace JTStartup.Tests
         {
             Form frm = Open("JTDashboard");
             Assert.Equal("Nøkkeltall", frm.Text);
-            Assert.Equal(DevExpress.XtraEditors.SplitPanelVisibility.Panel2, Find<SeldaNex.cJTNavBarContainer>(frm).ctl_main_splitcontainer.PanelVisibility);
+            Assert.Equal(DevExpress.XtraEditors.SplitPanelVisibility.Panel2, InstalledDatabase.Find<SeldaNex.cJTNavBarContainer>(frm).ctl_main_splitcontainer.PanelVisibility);
             frm.Dispose();
         }
 
@@ -96,7 +80,7 @@ namespace JTStartup.Tests
             Assert.Equal(new[] { "Mine sider", "Søk", "Snarveier", "Eiendommer og bygg", "Grunneiendommer", "Leiekontrakter", "Anlegg og utstyr",
                 "Arbeidsordrer", "Jobbplan", "Jobbspesifikasjoner", "Feil og avvik", "Dokumenter og bilder", "Meldinger" }, Modules(frm));
             TreeNode root = OpenRoot(frm, "Grunneiendommer", "Alle registrerte grunneiendommer");
-            Assert.Equal("Grunneiendommer", Find<SeldaNex.cJTNavBarControl>(frm).ActiveModule);
+            Assert.Equal("Grunneiendommer", InstalledDatabase.Find<SeldaNex.cJTNavBarControl>(frm).ActiveModule);
             frm.Dispose();
         }
 
@@ -129,7 +113,7 @@ namespace JTStartup.Tests
         {
             Form frm = Open(apptype);
             Assert.Equal(new[] { "Bilder", "Dokumenter og bilder", "Søk" }, Modules(frm));
-            Assert.Equal("Bilder", Find<SeldaNex.cJTNavBarControl>(frm).ActiveModule);
+            Assert.Equal("Bilder", InstalledDatabase.Find<SeldaNex.cJTNavBarControl>(frm).ActiveModule);
             frm.Dispose();
         }
 
@@ -137,7 +121,7 @@ namespace JTStartup.Tests
         public void MyPageSetupHoldsTheSetupControl()
         {
             Form frm = Open("JTMyPageSetup");
-            Assert.NotNull(Find<SeldaNex.MyPageSetup>(Find<SeldaNex.cJTNavBarControl>(frm).Groups["MyPageSetup"].ControlContainer));
+            Assert.NotNull(InstalledDatabase.Find<SeldaNex.MyPageSetup>(InstalledDatabase.Find<SeldaNex.cJTNavBarControl>(frm).Groups["MyPageSetup"].ControlContainer));
             frm.Dispose();
         }
 
@@ -145,11 +129,11 @@ namespace JTStartup.Tests
         public void NavigatorLeavesOutWhatHasNoRows()
         {
             cDBConn conn = InstalledDatabase.Connect();
-            Exec(conn, "delete from jtmoduler where nokkel between ? and ?", 200001, 200002);
-            Exec(conn, "delete from jtrotnoder where nokkel = ?", 200001);
-            Exec(conn, "insert into jtmoduler (nokkel, apptype, indeks, modul, modulnavn_no, starttype) values (?, ?, ?, ?, ?, ?)", 200001, "H17ATEST", 1, "H17AEmpty", "Tom", "Tree");
-            Exec(conn, "insert into jtmoduler (nokkel, apptype, indeks, modul, modulnavn_no, starttype) values (?, ?, ?, ?, ?, ?)", 200002, "H17ATEST", 2, "H17ATree", "Tre", "Tree");
-            Exec(conn, "insert into jtrotnoder (nokkel, modul, indeks, rotnodekategori, rotnodenivaa, rotnodetype, rotnodevariant, rotnodekode, rotnodenavn_no, canexpand) values (?, ?, ?, ?, ?, ?, ?, ?, ?, ?)",
+            InstalledDatabase.Exec(conn, "delete from jtmoduler where nokkel between ? and ?", 200001, 200002);
+            InstalledDatabase.Exec(conn, "delete from jtrotnoder where nokkel = ?", 200001);
+            InstalledDatabase.Exec(conn, "insert into jtmoduler (nokkel, apptype, indeks, modul, modulnavn_no, starttype) values (?, ?, ?, ?, ?, ?)", 200001, "H17ATEST", 1, "H17AEmpty", "Tom", "Tree");
+            InstalledDatabase.Exec(conn, "insert into jtmoduler (nokkel, apptype, indeks, modul, modulnavn_no, starttype) values (?, ?, ?, ?, ?, ?)", 200002, "H17ATEST", 2, "H17ATree", "Tre", "Tree");
+            InstalledDatabase.Exec(conn, "insert into jtrotnoder (nokkel, modul, indeks, rotnodekategori, rotnodenivaa, rotnodetype, rotnodevariant, rotnodekode, rotnodenavn_no, canexpand) values (?, ?, ?, ?, ?, ?, ?, ?, ?, ?)",
                 200001, "H17ATree", 10, "U", 0, "UTSTYR", "Node", "0", "Anlegg H17A", "J");
             conn.CloseDB();
 
@@ -165,7 +149,7 @@ namespace JTStartup.Tests
             {
                 Assert.Equal(new[] { "Tom", "Tre" }, nav.Groups.Select(g => g.Caption).ToArray());
                 Assert.Empty(nav.Groups["H17AEmpty"].ControlContainer.Controls);
-                TreeView tree = Find<TreeView>(nav.Groups["H17ATree"].ControlContainer);
+                TreeView tree = InstalledDatabase.Find<TreeView>(nav.Groups["H17ATree"].ControlContainer);
                 Assert.Equal(new[] { "Anlegg H17A" }, tree.Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray());
                 nav.SetActiveModule("H17ATree");
                 nav.SetActiveModule("NoSuchModule");

@@ -12,41 +12,25 @@ namespace JTStartup.Tests
     /// </summary>
     public class PropertyWindowTests
     {
-        private static T Find<T>(Control c) where T : Control
-        {
-            if (c is T) return (T)c;
-            foreach (Control k in c.Controls)
-            {
-                T r = Find<T>(k);
-                if (r != null) return r;
-            }
-            return null;
-        }
-
-        private static void Exec(cDBConn conn, string sql, params object[] values)
-        {
-            Assert.Equal("OK", WELDEBEX.cDBQuery.Execute(conn, sql, values));
-        }
-
         /// <summary>A property with two buildings, two floors in the first and two rooms on its first floor, and a lease of the first building.</summary>
         private static void AddProperty()
         {
             cDBConn conn = InstalledDatabase.Connect();
-            Exec(conn, "delete from leasepro where leasepro_id = ?", 820011);
-            Exec(conn, "delete from lealease where lealease_id = ?", 820010);
-            Exec(conn, "delete from probldrom where probld_code = ?", "S17B-B1");
-            Exec(conn, "delete from probldfloor where probld_code = ?", "S17B-B1");
-            Exec(conn, "delete from probld where pro_code = ?", "S17B-P1");
-            Exec(conn, "delete from pro where pro_code = ?", "S17B-P1");
-            Exec(conn, "insert into pro (pro_code, name, address_1, objid) values (?, ?, ?, ?)", "S17B-P1", "Eiendom S17B", "Storgata 17", 820001);
-            Exec(conn, "insert into probld (probld_code, pro_code, name, objid) values (?, ?, ?, ?)", "S17B-B1", "S17B-P1", "Bygg A S17B", 820002);
-            Exec(conn, "insert into probld (probld_code, pro_code, name, objid) values (?, ?, ?, ?)", "S17B-B2", "S17B-P1", "Bygg B S17B", 820003);
-            Exec(conn, "insert into probldfloor (probld_code, probldfloor_code, description, objid) values (?, ?, ?, ?)", "S17B-B1", "01", "1. etasje S17B", 820004);
-            Exec(conn, "insert into probldfloor (probld_code, probldfloor_code, description, objid) values (?, ?, ?, ?)", "S17B-B1", "02", "2. etasje S17B", 820005);
-            Exec(conn, "insert into probldrom (probld_code, probldrom_code, probldfloor_code, description, objid) values (?, ?, ?, ?, ?)", "S17B-B1", "101", "01", "Kontor 101 S17B", 820006);
-            Exec(conn, "insert into probldrom (probld_code, probldrom_code, probldfloor_code, description, objid) values (?, ?, ?, ?, ?)", "S17B-B1", "102", "01", "Møterom 102 S17B", 820007);
-            Exec(conn, "insert into lealease (lealease_id, lease_ident, description) values (?, ?, ?)", 820010, "S17B-L1", "Leie Bygg A S17B");
-            Exec(conn, "insert into leasepro (leasepro_id, lealease_id, pro_code, probld_code) values (?, ?, ?, ?)", 820011, 820010, "S17B-P1", "S17B-B1");
+            InstalledDatabase.Exec(conn, "delete from leasepro where leasepro_id = ?", 820011);
+            InstalledDatabase.Exec(conn, "delete from lealease where lealease_id = ?", 820010);
+            InstalledDatabase.Exec(conn, "delete from probldrom where probld_code = ?", "S17B-B1");
+            InstalledDatabase.Exec(conn, "delete from probldfloor where probld_code = ?", "S17B-B1");
+            InstalledDatabase.Exec(conn, "delete from probld where pro_code = ?", "S17B-P1");
+            InstalledDatabase.Exec(conn, "delete from pro where pro_code = ?", "S17B-P1");
+            InstalledDatabase.Exec(conn, "insert into pro (pro_code, name, address_1, objid) values (?, ?, ?, ?)", "S17B-P1", "Eiendom S17B", "Storgata 17", 820001);
+            InstalledDatabase.Exec(conn, "insert into probld (probld_code, pro_code, name, objid) values (?, ?, ?, ?)", "S17B-B1", "S17B-P1", "Bygg A S17B", 820002);
+            InstalledDatabase.Exec(conn, "insert into probld (probld_code, pro_code, name, objid) values (?, ?, ?, ?)", "S17B-B2", "S17B-P1", "Bygg B S17B", 820003);
+            InstalledDatabase.Exec(conn, "insert into probldfloor (probld_code, probldfloor_code, description, objid) values (?, ?, ?, ?)", "S17B-B1", "01", "1. etasje S17B", 820004);
+            InstalledDatabase.Exec(conn, "insert into probldfloor (probld_code, probldfloor_code, description, objid) values (?, ?, ?, ?)", "S17B-B1", "02", "2. etasje S17B", 820005);
+            InstalledDatabase.Exec(conn, "insert into probldrom (probld_code, probldrom_code, probldfloor_code, description, objid) values (?, ?, ?, ?, ?)", "S17B-B1", "101", "01", "Kontor 101 S17B", 820006);
+            InstalledDatabase.Exec(conn, "insert into probldrom (probld_code, probldrom_code, probldfloor_code, description, objid) values (?, ?, ?, ?, ?)", "S17B-B1", "102", "01", "Møterom 102 S17B", 820007);
+            InstalledDatabase.Exec(conn, "insert into lealease (lealease_id, lease_ident, description) values (?, ?, ?)", 820010, "S17B-L1", "Leie Bygg A S17B");
+            InstalledDatabase.Exec(conn, "insert into leasepro (leasepro_id, lealease_id, pro_code, probld_code) values (?, ?, ?, ?)", 820011, 820010, "S17B-P1", "S17B-B1");
             conn.CloseDB();
         }
 
@@ -63,9 +47,9 @@ namespace JTStartup.Tests
         /// <summary>The module's tree, its root node named s_root selected.</summary>
         private static TreeNode Root(Form frm, string s_module, string s_root)
         {
-            SeldaNex.cJTNavBarControl nav = Find<SeldaNex.cJTNavBarControl>(frm);
+            SeldaNex.cJTNavBarControl nav = InstalledDatabase.Find<SeldaNex.cJTNavBarControl>(frm);
             nav.Groups[s_module].Expanded = true;
-            TreeView tree = Find<TreeView>(nav.Groups[s_module].ControlContainer);
+            TreeView tree = InstalledDatabase.Find<TreeView>(nav.Groups[s_module].ControlContainer);
             TreeNode root = tree.Nodes.Cast<TreeNode>().First(n => n.Text == s_root);
             tree.SelectedNode = root;
             Application.DoEvents();
@@ -86,7 +70,7 @@ namespace JTStartup.Tests
         /// <summary>The list grid beside the navigator (not a list inside a navigator group).</summary>
         private static SeldaNex.cJTListGrid List(Form frm)
         {
-            return Find<SeldaNex.cJTListGrid>(Find<SeldaNex.cJTNavBarContainer>(frm).ctl_main_splitcontainer.Panel2);
+            return InstalledDatabase.Find<SeldaNex.cJTListGrid>(InstalledDatabase.Find<SeldaNex.cJTNavBarContainer>(frm).ctl_main_splitcontainer.Panel2);
         }
 
         [Fact]
@@ -129,7 +113,7 @@ namespace JTStartup.Tests
             AddProperty();
             Form frm = Open("JTEiendom");
             Root(frm, "Eiendommer", "Alle eiendommer");
-            SeldaNex.cObjectForm detail = Find<SeldaNex.cObjectForm>(Find<SeldaNex.cJTNavBarContainer>(frm).ctl_main_splitcontainer.Panel2);
+            SeldaNex.cObjectForm detail = InstalledDatabase.Find<SeldaNex.cObjectForm>(InstalledDatabase.Find<SeldaNex.cJTNavBarContainer>(frm).ctl_main_splitcontainer.Panel2);
             Assert.Equal("Eiendom S17B", Field(detail, "NAME"));
             Assert.Equal("Storgata 17", Field(detail, "ADDRESS_1"));
             List(frm).ViewJTItem("Get");
@@ -142,29 +126,23 @@ namespace JTStartup.Tests
 
         private static void Click(Form frm, string s_module, string s_link)
         {
-            SeldaNex.cJTNavBarControl nav = Find<SeldaNex.cJTNavBarControl>(frm);
+            SeldaNex.cJTNavBarControl nav = InstalledDatabase.Find<SeldaNex.cJTNavBarControl>(frm);
             nav.Groups[s_module].Expanded = true;
             Application.DoEvents();
-            Control link = All(nav.Groups[s_module].ControlContainer).First(c => c is SeldaNex.cJTLinkLabel && c.Text == s_link);
+            Control link = InstalledDatabase.All(nav.Groups[s_module].ControlContainer).First(c => c is SeldaNex.cJTLinkLabel && c.Text == s_link);
             typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(link, new object[] { System.EventArgs.Empty });
             Application.DoEvents();
-        }
-
-        private static System.Collections.Generic.IEnumerable<Control> All(Control c)
-        {
-            yield return c;
-            foreach (Control k in c.Controls) foreach (Control x in All(k)) yield return x;
         }
 
         /// <summary>A pumping station with one pump, and a measure on the pump.</summary>
         private static void AddEquipment()
         {
             cDBConn conn = InstalledDatabase.Connect();
-            Exec(conn, "delete from t160tilstander where objectid = ?", 820101);
-            Exec(conn, "delete from utstyr where objid between ? and ?", 820100, 820102);
-            Exec(conn, "insert into utstyr (objid, parent_objid, kategori, nivaa, navn) values (?, ?, ?, ?, ?)", 820100, 0, "U", 1, "Pumpestasjon S17B");
-            Exec(conn, "insert into utstyr (objid, parent_objid, kategori, nivaa, navn) values (?, ?, ?, ?, ?)", 820102, 820100, "U", 2, "Pumpe S17B");
-            Exec(conn, "insert into t160tilstander (objectid, objid, paramnr, parameter, beskrivelse, siste_verdi, siste_dato) values (?, ?, ?, ?, ?, ?, ?)",
+            InstalledDatabase.Exec(conn, "delete from t160tilstander where objectid = ?", 820101);
+            InstalledDatabase.Exec(conn, "delete from utstyr where objid between ? and ?", 820100, 820102);
+            InstalledDatabase.Exec(conn, "insert into utstyr (objid, parent_objid, kategori, nivaa, navn) values (?, ?, ?, ?, ?)", 820100, 0, "U", 1, "Pumpestasjon S17B");
+            InstalledDatabase.Exec(conn, "insert into utstyr (objid, parent_objid, kategori, nivaa, navn) values (?, ?, ?, ?, ?)", 820102, 820100, "U", 2, "Pumpe S17B");
+            InstalledDatabase.Exec(conn, "insert into t160tilstander (objectid, objid, paramnr, parameter, beskrivelse, siste_verdi, siste_dato) values (?, ?, ?, ?, ?, ?, ?)",
                 820101, 820102, -4, "TEMP", "Lagertemperatur S17B", 61.5, System.DateTime.Today);
             conn.CloseDB();
         }
@@ -202,8 +180,8 @@ namespace JTStartup.Tests
         private static void AddLease()
         {
             cDBConn conn = InstalledDatabase.Connect();
-            Exec(conn, "delete from lealease where lealease_id = ?", 870001);
-            Exec(conn, "insert into lealease (lealease_id, lease_ident, description, lea_type, lea_status, leainv_type, leafreq_type, date_created) values (?, ?, ?, ?, ?, ?, ?, ?)",
+            InstalledDatabase.Exec(conn, "delete from lealease where lealease_id = ?", 870001);
+            InstalledDatabase.Exec(conn, "insert into lealease (lealease_id, lease_ident, description, lea_type, lea_status, leainv_type, leafreq_type, date_created) values (?, ?, ?, ?, ?, ?, ?, ?)",
                 870001, "S17D-L1", "Leie kontor S17D", "LEIE", "AKTIV", "F", "M1", System.DateTime.Today);
             conn.CloseDB();
         }
@@ -223,14 +201,14 @@ namespace JTStartup.Tests
         public void AnalysisQueryLinkListsTheAnalysisWithItsRiskAndLatestRevision()
         {
             cDBConn conn = InstalledDatabase.Connect();
-            Exec(conn, "delete from rcm_revisjoner where analyse_id = ?", 860200);
-            Exec(conn, "delete from t166rcm_risiko where analyse_id = ?", 860200);
-            Exec(conn, "delete from t163rcm_analyse where analyse_id between ? and ?", 860200, 860201);
-            Exec(conn, "insert into t163rcm_analyse (analyse_id, kategori, revisjon, analyseobjekt_tekst) values (?, ?, ?, ?)", 860200, "RCM", 0, "Pumpe S17C");
-            Exec(conn, "insert into t163rcm_analyse (analyse_id, kategori, revisjon, analyseobjekt_tekst) values (?, ?, ?, ?)", 860201, "RCM", 2, "Pumpe S17C");
-            Exec(conn, "insert into rcm_revisjoner (analyse_id, revisjon, rev_analyse_id) values (?, ?, ?)", 860200, 2, 860201);
-            Exec(conn, "insert into t166rcm_risiko (analyse_id, risikopar, risiko) values (?, ?, ?)", 860200, "M", "8");
-            Exec(conn, "insert into t166rcm_risiko (analyse_id, risikopar, risiko) values (?, ?, ?)", 860200, "S", "5");
+            InstalledDatabase.Exec(conn, "delete from rcm_revisjoner where analyse_id = ?", 860200);
+            InstalledDatabase.Exec(conn, "delete from t166rcm_risiko where analyse_id = ?", 860200);
+            InstalledDatabase.Exec(conn, "delete from t163rcm_analyse where analyse_id between ? and ?", 860200, 860201);
+            InstalledDatabase.Exec(conn, "insert into t163rcm_analyse (analyse_id, kategori, revisjon, analyseobjekt_tekst) values (?, ?, ?, ?)", 860200, "RCM", 0, "Pumpe S17C");
+            InstalledDatabase.Exec(conn, "insert into t163rcm_analyse (analyse_id, kategori, revisjon, analyseobjekt_tekst) values (?, ?, ?, ?)", 860201, "RCM", 2, "Pumpe S17C");
+            InstalledDatabase.Exec(conn, "insert into rcm_revisjoner (analyse_id, revisjon, rev_analyse_id) values (?, ?, ?)", 860200, 2, 860201);
+            InstalledDatabase.Exec(conn, "insert into t166rcm_risiko (analyse_id, risikopar, risiko) values (?, ?, ?)", 860200, "M", "8");
+            InstalledDatabase.Exec(conn, "insert into t166rcm_risiko (analyse_id, risikopar, risiko) values (?, ?, ?)", 860200, "S", "5");
             conn.CloseDB();
             Form frm = Open("JTRCM");
             Click(frm, "RCM", "RCM-analyser med høy risiko");
