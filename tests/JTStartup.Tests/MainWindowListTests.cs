@@ -126,5 +126,34 @@ namespace JTStartup.Tests
                 frm.Dispose();
             }
         }
+
+        /// <summary>FentaFen's park module: a district of the "Bydeler" list, focused, shown in the detail panel (id 880001).</summary>
+        [Fact]
+        public void FentaFenDistrictListShowsTheFocusedDistrictInTheDetailPanel()
+        {
+            cDBConn conn = InstalledDatabase.Connect();
+            InstalledDatabase.Exec(conn, "delete from protown where objid = ?", 880001);
+            InstalledDatabase.Exec(conn, "insert into protown (protown_code, name, objid) values (?, ?, ?)", "S17E", "Bydel S17E", 880001);
+            conn.CloseDB();
+            Form frm = InstalledDatabase.Start("JTAppType=FentaFen");
+            try
+            {
+                SeldaNex.cJTNavBarControl nav = InstalledDatabase.Find<SeldaNex.cJTNavBarControl>(frm);
+                frm.Show();
+                nav.Groups["Parkanlegg"].Expanded = true;
+                TreeView tree = InstalledDatabase.Find<TreeView>(nav.Groups["Parkanlegg"].ControlContainer);
+                tree.SelectedNode = tree.Nodes.Cast<TreeNode>().First(n => n.Text == "Bydeler");
+                Application.DoEvents();
+                SeldaNex.cJTListGrid list = List(frm);
+                list.MainView.FocusedRowHandle = Enumerable.Range(0, list.MainView.RowCount).First(i => list.MainView.GetDataRow(i)["protown_code"].ToString() == "S17E");
+                Application.DoEvents();
+                Control detail = frm.Controls.Find("pan_detformpanel", true).Single();
+                Assert.Equal("Bydel S17E", Field(detail, "NAME"));
+            }
+            finally
+            {
+                frm.Dispose();
+            }
+        }
     }
 }
