@@ -76,7 +76,8 @@ namespace WELDEBEX
             NodeName = FirstValue(row, "navn_" + cStartData.LangSuffix, "navn", "name", "beskrivelse_" + cStartData.LangSuffix,
                 "description", "utstyr_n", "overskrift") ?? "";
             DspName = NodeName;
-            ObjectCategory = FirstValue(row, "kategori", "uts_kategori") ?? "";
+            // Visningslistene (view_js, view_defects ...) har objektets kategori i isykategori.
+            ObjectCategory = FirstValue(row, "isykategori", "kategori", "uts_kategori") ?? "";
             ObjectCatType = FirstValue(row, "cat_type", "objvariant") ?? "";
             ObjectOwner = FirstValue(row, "brukerid", "eier");
             SQLText = FirstValue(row, "sql_tekst");

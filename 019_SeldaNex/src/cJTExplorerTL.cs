@@ -2866,6 +2866,8 @@ namespace SeldaNex
                         
                         this.UpdateListGridFromSearch(((WELDEBEX.cJTSearchEventArgs)eventargs).SearchDS,
                             ((WELDEBEX.cJTSearchEventArgs)eventargs).SearchCat, ((WELDEBEX.cJTSearchEventArgs)eventargs).QryList, false);
+                        // The menus get the list's first row, as UpdateListGridFromSearch reported it.
+                        eventargs.EventNode = active_list_node;
                         b_performedevent = true;
                         s_performedevent = "ActiveNodeChanged";
 

@@ -554,6 +554,14 @@ namespace DevExpress.XtraBars.Ribbon
             var strip = new ToolStrip { GripStyle = ToolStripGripStyle.Hidden, Dock = DockStyle.None, Location = new Point(2, 15), AutoSize = true, ImageScalingSize = new Size(32, 32) };
             ItemLinks.ShowOn(strip, false);
             box.Controls.Add(strip);
+            // Links set later (a node's menu elements) grow the group and move the groups after it.
+            ItemLinks.Changed += (s, e) =>
+            {
+                strip.Size = strip.GetPreferredSize(Size.Empty);
+                box.Text = Text;
+                box.PerformLayout();
+                if (box.Parent != null) box.Parent.PerformLayout();
+            };
             return box;
         }
     }

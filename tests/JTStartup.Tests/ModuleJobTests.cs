@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using JTDBConn;
 using Xunit;
@@ -43,6 +44,13 @@ namespace JTStartup.Tests
                 Main.Dispose();
                 ForgetHeldLogon();
             }
+        }
+
+        private readonly LoggedOn fixture;
+
+        public ModuleJobTests(LoggedOn fixture)
+        {
+            this.fixture = fixture;
         }
 
         /// <summary>One parameterized statement on the installed database (values :p0, :p1, ...).</summary>
@@ -112,6 +120,33 @@ namespace JTStartup.Tests
                 Assert.Contains("<Tekst>5 cm</Tekst>", xml);
                 Assert.Contains("<Mengde>1250</Mengde>", xml);
             }
+        }
+
+        [Fact]
+        public void AJobSpecificationFoundBySearchOffersTheNS3459ExportInTheRibbon()
+        {
+            cDBConn conn = InstalledDatabase.Connect();
+            Exec(conn, "delete from t29jobb_spesifikasjon where objectid = 890003");
+            Exec(conn, "insert into t29jobb_spesifikasjon (objectid, jobbspes_k, ovskrift) values (890003, :p0, :p1)", "S19CJ1", "Smøring S19C");
+            Form main = fixture.Main;
+            main.Show();
+            Application.DoEvents();
+            // The search module with only job specifications checked (a user's free text search).
+            SeldaNex.cJTNavBarControl nav = InstalledDatabase.Find<SeldaNex.cJTNavBarControl>(main);
+            nav.Groups["Search"].Expanded = true;
+            Application.DoEvents();
+            SeldaNex.cSearch search = InstalledDatabase.Find<SeldaNex.cSearch>(nav.Groups["Search"].ControlContainer);
+            foreach (Control c in InstalledDatabase.All(search))
+                if (c is SeldaNex.cJTCheckEdit) ((SeldaNex.cJTCheckEdit)c).Checked = c.Text == "Jobbspesifikasjoner";
+            search.PerformSimpleSearchFormCode("S19CJ1");
+            Application.DoEvents();
+
+            // The row is a job specification (its isykategori) and gives the ribbon the JS menu elements.
+            SeldaNex.cJTListGrid list = (SeldaNex.cJTListGrid)main.Controls.Find("ctl_list", true).Single();
+            Assert.Equal("JS", list.FirstSelectedRowNode.ObjectCategory);
+            SeldaNex.cJTRibbonControl ribbon = InstalledDatabase.Find<SeldaNex.cJTRibbonControl>(main);
+            var node = ribbon.Pages[0].Groups.Single(g => g.Name == "grp_node");
+            Assert.Contains("ExportToNS3459", node.ItemLinks.Cast<DevExpress.XtraBars.BarItemLink>().Select(l => l.Item.Tag.ToString()));
         }
 
         /// <summary>
