@@ -15,19 +15,8 @@ namespace JTStartup.Tests
     /// The installer's database step and the database update window (JTAppType=DortaZaDBUpdate):
     /// its connect, compare and default-data buttons on the installed database.
     /// </summary>
-    public class DatabaseUpdateTests : System.IDisposable
+    public class DatabaseUpdateTests
     {
-        private static void ForgetLogon()
-        {
-            InstalledDatabase.ForgetLogon();
-        }
-
-        /// <summary>The next start (of any test) logs on anew.</summary>
-        public void Dispose()
-        {
-            ForgetLogon();
-        }
-
         private static object Field(Form frm, string name)
         {
             return frm.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(frm);
@@ -41,8 +30,6 @@ namespace JTStartup.Tests
         /// <summary>The update window as it opens: its owner filled in, not connected yet.</summary>
         private static Form Opened()
         {
-            // Each start logs on anew, as the program started again does.
-            ForgetLogon();
             Form frm = InstalledDatabase.Start("JTAppType=DortaZaDBUpdate");
             Assert.IsType<SeldaNex.cDortaZaDBUpdateForm>(frm);
             Assert.Equal("DRAVORIA", ((TextEdit)Field(frm, "dbuser")).EditValue);

@@ -53,20 +53,10 @@ namespace JTStartup.Tests
             return t;
         }
 
-        /// <summary>
-        /// A start as the program's Main makes it: the program starts once a process, so the
-        /// logon held from an earlier start in this test process is let go first.
-        /// </summary>
-        private static Form Start(params string[] args)
-        {
-            InstalledDatabase.ForgetLogon();
-            return InstalledDatabase.Start(args);
-        }
-
         private static Form StartWithFile(string s_path, params string[] args)
         {
             using (Timer t = PickFile(s_path))
-                return Start(args);
+                return InstalledDatabase.Start(args);
         }
 
         /// <summary>The window as the user sees it: shown, so that its fields show their values.</summary>
@@ -163,11 +153,11 @@ namespace JTStartup.Tests
         [Fact]
         public void SaveStartsReportAMissingOrSavedObjectid()
         {
-            Assert.Null(Start("JTAppType=JTSaveImage"));
+            Assert.Null(InstalledDatabase.Start("JTAppType=JTSaveImage"));
             AssertShown(Message("ERRORFILE"));
-            Assert.Null(Start("JTAppType=JTSaveImage", "objectid=600000"));
+            Assert.Null(InstalledDatabase.Start("JTAppType=JTSaveImage", "objectid=600000"));
             AssertShown(Message("ERRORFILE2"));
-            Assert.Null(Start("JTAppType=JTSaveDocument", "objectid=600000"));
+            Assert.Null(InstalledDatabase.Start("JTAppType=JTSaveDocument", "objectid=600000"));
             AssertShown(Message("ERRORFILE"));
         }
 
@@ -177,10 +167,10 @@ namespace JTStartup.Tests
             byte[] data = System.Text.Encoding.UTF8.GetBytes("Lagret innhold 600010");
             using (cDBConn conn = InstalledDatabase.Connect())
                 AddDocument(conn, 600010, "/arkiv/h18c/vedlegg600010.txt", data);
-            Assert.Null(Start("JTAppType=JTShowDocument", "objectid=600010"));
+            Assert.Null(InstalledDatabase.Start("JTAppType=JTShowDocument", "objectid=600010"));
             Assert.Equal(data, File.ReadAllBytes(Path.Combine(cStartData.JTTempPath, "vedlegg600010.txt")));
 
-            Start("JTAppType=JTShowDocument", "objectid=600011");
+            InstalledDatabase.Start("JTAppType=JTShowDocument", "objectid=600011");
             AssertShown(Message("DOCNOTFOUNDINDB"));
         }
 
@@ -189,11 +179,11 @@ namespace JTStartup.Tests
         {
             using (cDBConn conn = InstalledDatabase.Connect())
                 AddDocument(conn, 600020, "/arkiv/h18c/tegning600020.txt", new byte[] { 1, 2, 3 });
-            Form frm = Shown(Start("JTAppType=JTShowDocumentProperties", "objectid=600020"));
+            Form frm = Shown(InstalledDatabase.Start("JTAppType=JTShowDocumentProperties", "objectid=600020"));
             Assert.Contains(InstalledDatabase.All(frm), c => c.Text == "/arkiv/h18c/tegning600020.txt");
             frm.Dispose();
 
-            Assert.Null(Start("JTAppType=JTShowDocumentProperties", "objectid=600021"));
+            Assert.Null(InstalledDatabase.Start("JTAppType=JTShowDocumentProperties", "objectid=600021"));
         }
 
         [Fact]
@@ -204,12 +194,12 @@ namespace JTStartup.Tests
                 AddFile(conn, "image_org", 600030, Png(40, 30), "PNG", "kum600030.png");
                 Assert.Equal("OK", cDBQuery.Execute(conn, "insert into t110dok_dokument (objectid, dok_ref, rev, dok_filnavn, reg_som, doc_id, image_id, metatype) values (?, ?, ?, ?, ?, ?, ?, ?)", 600030, "600030", "0", "/bilder/kum600030.png", "BILDE", 0, 600030, "FDV"));
             }
-            Form frm = Start("JTAppType=JTShowImage", "objectid=600030");
+            Form frm = InstalledDatabase.Start("JTAppType=JTShowImage", "objectid=600030");
             Assert.True(frm is SeldaNex.cShowPicture, string.Join(" | ", InstalledDatabase.Messages));
             Assert.Contains(InstalledDatabase.All(frm).OfType<PictureBox>(), p => p.Image != null && p.Image.Size == new Size(40, 30));
             frm.Dispose();
 
-            frm = Shown(Start("JTAppType=JTShowImageProperties", "objectid=600030"));
+            frm = Shown(InstalledDatabase.Start("JTAppType=JTShowImageProperties", "objectid=600030"));
             Assert.Contains(InstalledDatabase.All(frm), c => c.Text == "/bilder/kum600030.png");
             frm.Dispose();
         }
@@ -219,7 +209,7 @@ namespace JTStartup.Tests
         {
             bkk.ida.client.ClientImpl archive = (bkk.ida.client.ClientImpl)bkk.ida.client.ClientImpl.Instance;
             archive.LeggTil(new bkk.ida.client.dokumenter { dokumentId = 600040, tittel = "Tilstandsrapport bru 600040", dokumentDato = new DateTime(2026, 3, 1) });
-            Assert.Null(Start("JTAppType=JTIDAOppslag", "IDAObjid=600040"));
+            Assert.Null(InstalledDatabase.Start("JTAppType=JTIDAOppslag", "IDAObjid=600040"));
             using (cDBConn conn = InstalledDatabase.Connect())
             {
                 cIDAData ida = new cIDAData(conn, true);
@@ -228,12 +218,12 @@ namespace JTStartup.Tests
                 Assert.True(ida.CreateOneJTDocObject(found[0]) != "0", string.Join(" | ", InstalledDatabase.Messages));
             }
 
-            Form frm = Shown(Start("JTAppType=JTIDAOppslag", "IDAObjid=600040"));
+            Form frm = Shown(InstalledDatabase.Start("JTAppType=JTIDAOppslag", "IDAObjid=600040"));
             Assert.Contains(InstalledDatabase.All(frm), c => c.Text == "Tilstandsrapport bru 600040");
             frm.Dispose();
 
-            Assert.Null(Start("JTAppType=JTIDAOppslag", "IDAObjid=600041"));
-            Assert.Null(Start("JTAppType=JTIDAOppslag"));
+            Assert.Null(InstalledDatabase.Start("JTAppType=JTIDAOppslag", "IDAObjid=600041"));
+            Assert.Null(InstalledDatabase.Start("JTAppType=JTIDAOppslag"));
         }
 
         [Fact]
@@ -244,12 +234,12 @@ namespace JTStartup.Tests
                 for (int i = 600050; i < 600052; i++)
                     Assert.Equal("OK", cDBQuery.Execute(conn, "insert into t110dok_dokument (objectid, dok_ref, rev, dok_tittel, reg_som, ekstern_ref) values (?, ?, ?, ?, ?, ?)", i, i.ToString(), "0", "Kontrakt " + i, "Dokument", "https://intranett/sites/h18c/kontrakt.docx"));
             }
-            Form frm = Start("JTAppType=JTOppslag", "jtdokpath=https://intranett/sites/h18c/kontrakt.docx");
+            Form frm = InstalledDatabase.Start("JTAppType=JTOppslag", "jtdokpath=https://intranett/sites/h18c/kontrakt.docx");
             Assert.IsType<cJTLinkToSharePoint>(frm);
             Assert.Equal(2, InstalledDatabase.All(frm).OfType<SeldaNex.cJTListGrid>().Single().RowsCount);
             frm.Dispose();
 
-            frm = Start("JTAppType=JTOppslag");
+            frm = InstalledDatabase.Start("JTAppType=JTOppslag");
             Assert.Equal(0, InstalledDatabase.All(frm).OfType<SeldaNex.cJTListGrid>().Single().RowsCount);
             frm.Dispose();
         }

@@ -25,16 +25,7 @@ namespace JTStartup.Tests
         /// <summary>A statement with its values as parameters, on the program's connection.</summary>
         private static void Exec(string sql, params object[] values)
         {
-            cDBConn conn = cActiveConn.ActiveConn;
-            int rows = 0;
-            conn.NewInsertCommand(sql);
-            for (int i = 0; i < values.Length; i++)
-            {
-                object v = values[i];
-                string type = v is string ? "varchar2" : v is DateTime ? "date" : "number";
-                conn.NewParameterValue("Insert", "p" + i, type, v is string ? Math.Max(((string)v).Length, 1) : 22, v ?? DBNull.Value);
-            }
-            Assert.Equal("OK", conn.ExecuteInsertSQL(ref rows));
+            InstalledDatabase.Exec(cActiveConn.ActiveConn, sql, values);
         }
 
         private static DataTable Rows(string sql)
@@ -276,40 +267,23 @@ namespace JTStartup.Tests
             Assert.Contains("Lekkasje H19A", Encoding.GetEncoding(1252).GetString(wo.MSPdfFile.ToArray()));
         }
 
-        private static System.Collections.Generic.IEnumerable<System.Windows.Forms.Control> All(System.Windows.Forms.Control parent)
-        {
-            foreach (System.Windows.Forms.Control c in parent.Controls)
-            {
-                yield return c;
-                foreach (System.Windows.Forms.Control d in All(c))
-                    yield return d;
-            }
-        }
-
         [Fact]
         public void ThePrintButtonOfAWorkOrderWindowPreviewsItsReport()
         {
             cDBConn conn = InstalledDatabase.Connect();
-            Assert.Equal("OK", cDBQuery.Execute(conn, "insert into t24jobb_historikk (objectid, objid, navn, status_k, forf_dato) values (?, ?, ?, ?, ?)", 840201, 840200, "Skift filter S19A", "A", DateTime.Today));
+            InstalledDatabase.Exec(conn, "insert into t24jobb_historikk (objectid, objid, navn, status_k, forf_dato) values (?, ?, ?, ?, ?)", 840201, 840200, "Skift filter S19A", "A", DateTime.Today);
             conn.Commit();
             conn.Dispose();
-            try
+            using (SeldaNex.cObjectWindow win = Assert.IsType<SeldaNex.cObjectWindow>(InstalledDatabase.Start("JTAppType=JTViewWO", "objectid=840201")))
             {
-                using (SeldaNex.cObjectWindow win = Assert.IsType<SeldaNex.cObjectWindow>(InstalledDatabase.Start("JTAppType=JTViewWO", "objectid=840201")))
-                {
-                    win.Show();
-                    System.Windows.Forms.Application.DoEvents();
-                    System.Windows.Forms.ToolStripItem print = All(win).OfType<System.Windows.Forms.ToolStrip>().SelectMany(t => t.Items.Cast<System.Windows.Forms.ToolStripItem>())
-                        .Single(i => i.Tag is DevExpress.XtraBars.BarItemLink && "Print".Equals(((DevExpress.XtraBars.BarItemLink)i.Tag).Item.Tag));
-                    print.PerformClick();
-                    System.Windows.Forms.Form preview = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>()
-                        .Last(f => All(f).OfType<System.Windows.Forms.TextBox>().Any(b => b.Text.Contains("Skift filter S19A")) && f != win);
-                    preview.Dispose();
-                }
-            }
-            finally
-            {
-                InstalledDatabase.ForgetLogon();
+                win.Show();
+                System.Windows.Forms.Application.DoEvents();
+                System.Windows.Forms.ToolStripItem print = InstalledDatabase.All(win).OfType<System.Windows.Forms.ToolStrip>().SelectMany(t => t.Items.Cast<System.Windows.Forms.ToolStripItem>())
+                    .Single(i => i.Tag is DevExpress.XtraBars.BarItemLink && "Print".Equals(((DevExpress.XtraBars.BarItemLink)i.Tag).Item.Tag));
+                print.PerformClick();
+                System.Windows.Forms.Form preview = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>()
+                    .Last(f => InstalledDatabase.All(f).OfType<System.Windows.Forms.TextBox>().Any(b => b.Text.Contains("Skift filter S19A")) && f != win);
+                preview.Dispose();
             }
         }
     }

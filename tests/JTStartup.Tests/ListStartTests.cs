@@ -17,20 +17,6 @@ namespace JTStartup.Tests
     {
         private static bool seeded;
 
-        /// <summary>A statement with its values as parameters.</summary>
-        private static void Exec(cDBConn conn, string sql, params object[] values)
-        {
-            int rows = 0;
-            conn.NewInsertCommand(sql);
-            for (int i = 0; i < values.Length; i++)
-            {
-                object v = values[i];
-                string type = v is string ? "varchar2" : v is DateTime ? "date" : "number";
-                conn.NewParameterValue("Insert", "p" + i, type, v is string ? Math.Max(((string)v).Length, 1) : 22, v ?? DBNull.Value);
-            }
-            Assert.Equal("OK", conn.ExecuteInsertSQL(ref rows));
-        }
-
         /// <summary>
         /// Equipment 300001 (alt_k H17B-ALT1) with a planned work order, two work orders (one done, one
         /// planned for today for the owner), a defect and a job specification; the owner's person H17B
@@ -41,41 +27,24 @@ namespace JTStartup.Tests
             if (seeded)
                 return;
             cDBConn conn = InstalledDatabase.Connect();
-            Exec(conn, "insert into utstyr (objid, kategori, nivaa, navn, k1, k2, alt_k) values (?, ?, ?, ?, ?, ?, ?)", 300001, "U", 1, "H17B Pumpe", "H17B", ".", "H17B-ALT1");
-            Exec(conn, "insert into t100jobbplan (objectid, objid, jobbordre, overskrift, jobbnavn, status_k, systemstatus, forfdato) values (?, ?, ?, ?, ?, ?, ?, ?)", 300011, 300001, 300011, "H17B Smore pumpe", "H17B Smore pumpe", "P", "P", DateTime.Today);
-            Exec(conn, "insert into t24jobb_historikk (objectid, objid, jobbordre, navn, status_k, systemstatus, ansvarlig, pabegynt_dato, plan_dato) values (?, ?, ?, ?, ?, ?, ?, ?, ?)", 300021, 300001, 300021, "H17B Skiftet pakning", "U", "L", "DRAVORIA", DateTime.Today.AddDays(-7), DateTime.Today.AddDays(-7));
-            Exec(conn, "insert into t24jobb_historikk (objectid, objid, jobbordre, navn, status_k, systemstatus, ansvarlig, plan_dato) values (?, ?, ?, ?, ?, ?, ?, ?)", 300022, 300001, 300022, "H17B Kontroller lager", "P", "P", "DRAVORIA", DateTime.Today.AddHours(10));
-            Exec(conn, "insert into t119feil (objectid, objid, type, lopenr, navn, feiltekst, dato) values (?, ?, ?, ?, ?, ?, ?)", 300031, 300001, "F", 300031, "H17B Lekkasje", "Lekker olje", DateTime.Today);
-            Exec(conn, "insert into t29jobb_spesifikasjon (objectid, objid, jobbspes_k, ovskrift, styringstype) values (?, ?, ?, ?, ?)", 300041, 300001, "H17BJS", "H17B Arlig service", "K");
-            Exec(conn, "insert into t146person (firma_k, person_k, person_t, brukerid, objectid) values (?, ?, ?, ?, ?)", "H17B", "H17B", "H17B Eier", "DRAVORIA", 300061);
-            Exec(conn, "insert into t219person_timer (resid, objectid, person_k, timer_est) values (?, ?, ?, ?)", 300071, 300011, "H17B", 3);
-            Exec(conn, "insert into t142mottak (melding_id, objid, status, dato, mottatt_av, merknad) values (?, ?, ?, ?, ?, ?)", 300051, 300001, "N", DateTime.Today, "H17B", "H17B Pakke mottatt");
+            InstalledDatabase.Exec(conn, "insert into utstyr (objid, kategori, nivaa, navn, k1, k2, alt_k) values (?, ?, ?, ?, ?, ?, ?)", 300001, "U", 1, "H17B Pumpe", "H17B", ".", "H17B-ALT1");
+            InstalledDatabase.Exec(conn, "insert into t100jobbplan (objectid, objid, jobbordre, overskrift, jobbnavn, status_k, systemstatus, forfdato) values (?, ?, ?, ?, ?, ?, ?, ?)", 300011, 300001, 300011, "H17B Smore pumpe", "H17B Smore pumpe", "P", "P", DateTime.Today);
+            InstalledDatabase.Exec(conn, "insert into t24jobb_historikk (objectid, objid, jobbordre, navn, status_k, systemstatus, ansvarlig, pabegynt_dato, plan_dato) values (?, ?, ?, ?, ?, ?, ?, ?, ?)", 300021, 300001, 300021, "H17B Skiftet pakning", "U", "L", "DRAVORIA", DateTime.Today.AddDays(-7), DateTime.Today.AddDays(-7));
+            InstalledDatabase.Exec(conn, "insert into t24jobb_historikk (objectid, objid, jobbordre, navn, status_k, systemstatus, ansvarlig, plan_dato) values (?, ?, ?, ?, ?, ?, ?, ?)", 300022, 300001, 300022, "H17B Kontroller lager", "P", "P", "DRAVORIA", DateTime.Today.AddHours(10));
+            InstalledDatabase.Exec(conn, "insert into t119feil (objectid, objid, type, lopenr, navn, feiltekst, dato) values (?, ?, ?, ?, ?, ?, ?)", 300031, 300001, "F", 300031, "H17B Lekkasje", "Lekker olje", DateTime.Today);
+            InstalledDatabase.Exec(conn, "insert into t29jobb_spesifikasjon (objectid, objid, jobbspes_k, ovskrift, styringstype) values (?, ?, ?, ?, ?)", 300041, 300001, "H17BJS", "H17B Arlig service", "K");
+            InstalledDatabase.Exec(conn, "insert into t146person (firma_k, person_k, person_t, brukerid, objectid) values (?, ?, ?, ?, ?)", "H17B", "H17B", "H17B Eier", "DRAVORIA", 300061);
+            InstalledDatabase.Exec(conn, "insert into t219person_timer (resid, objectid, person_k, timer_est) values (?, ?, ?, ?)", 300071, 300011, "H17B", 3);
+            InstalledDatabase.Exec(conn, "insert into t142mottak (melding_id, objid, status, dato, mottatt_av, merknad) values (?, ?, ?, ?, ?, ?)", 300051, 300001, "N", DateTime.Today, "H17B", "H17B Pakke mottatt");
             conn.Dispose();
             seeded = true;
         }
 
-        /// <summary>
-        /// Starts the program as its own process would: JTStart holds the user name and password of
-        /// a logon for the rest of the process, and a start with Logon=No logs on only while it holds
-        /// none, so they are let go before and after.
-        /// </summary>
+        /// <summary>The rows above, then the program started on them.</summary>
         private static Form Start(params string[] args)
         {
             Seed();
-            ForgetLogon();
-            try
-            {
-                return InstalledDatabase.Start(args);
-            }
-            finally
-            {
-                ForgetLogon();
-            }
-        }
-
-        private static void ForgetLogon()
-        {
-            InstalledDatabase.ForgetLogon();
+            return InstalledDatabase.Start(args);
         }
 
         /// <summary>The rows the window's list shows, each as its column values joined.</summary>

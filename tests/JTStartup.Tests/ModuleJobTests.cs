@@ -19,22 +19,14 @@ namespace JTStartup.Tests
     {
         /// <summary>
         /// The owner logged on to the installed database through the program's start (main window),
-        /// once for these tests, closed after them. JTStart holds the credentials of a start in
-        /// static fields, and a second start in the same process that finds them held asks for a
-        /// logon (GetLogin gives 0), so they are let go before and after, as a new process has them.
+        /// once for these tests, closed after them.
         /// </summary>
         public sealed class LoggedOn : IDisposable
         {
             public readonly Form Main;
 
-            private static void ForgetHeldLogon()
-            {
-                InstalledDatabase.ForgetLogon();
-            }
-
             public LoggedOn()
             {
-                ForgetHeldLogon();
                 Main = InstalledDatabase.Start("JTAppType=FENRIVIO");
                 Assert.True(Main is SeldaNex.GARDETOMain, string.Join(" | ", InstalledDatabase.Messages));
             }
@@ -42,7 +34,6 @@ namespace JTStartup.Tests
             public void Dispose()
             {
                 Main.Dispose();
-                ForgetHeldLogon();
             }
         }
 
@@ -51,23 +42,6 @@ namespace JTStartup.Tests
         public ModuleJobTests(LoggedOn fixture)
         {
             this.fixture = fixture;
-        }
-
-        /// <summary>One parameterized statement on the installed database (values :p0, :p1, ...).</summary>
-        private static void Exec(cDBConn conn, string sql, params object[] values)
-        {
-            int n = 0;
-            conn.NewInsertCommand(sql);
-            for (int i = 0; i < values.Length; i++)
-            {
-                if (values[i] is string)
-                    conn.NewParameterValue("Insert", "p" + i, "varchar2", 4000, values[i]);
-                else if (values[i] is DateTime)
-                    conn.NewParameterValue("Insert", "p" + i, "date", 0, values[i]);
-                else
-                    conn.NewParameterValue("Insert", "p" + i, "number", 0, values[i]);
-            }
-            Assert.Equal("OK", conn.ExecuteInsertSQL(ref n));
         }
 
         private static DataTable Select(cDBConn conn, string sql)
@@ -81,16 +55,16 @@ namespace JTStartup.Tests
         private static void AddParkTask(cDBConn conn)
         {
             foreach (string table in new[] { "t270jobb_det where objid = 800003", "t29jobb_spesifikasjon where objectid = 800003", "utstyr where objid = 800002", "proland where objectid = 800001", "std_taskproc_det where taskproc_code = 'H19B.1'", "std_taskproc where taskproc_code = 'H19B.1'", "std_tasktype where tasktype_code = 'H19BT'" })
-                Exec(conn, "delete from " + table);
-            Exec(conn, "insert into std_tasktype (tasktype_code, codelevel, description_no) values (:p0, 1, :p1)", "H19BT", "Skjøtsel av grøntanlegg");
-            Exec(conn, "insert into std_taskproc (taskproc_code, parent_code, codelevel, description_no) values (:p0, :p1, 2, :p2)", "H19B.1", "H19BT", "Klipping av plen");
-            Exec(conn, "insert into std_taskproc_det (taskproc_code, isyindex, description_no, fieldtype, isyfieldmapping) values (:p0, 1, :p1, :p2, null)", "H19B.1", "Klippehøyde", "TEXT");
-            Exec(conn, "insert into std_taskproc_det (taskproc_code, isyindex, description_no, fieldtype, isyfieldmapping) values (:p0, 100, :p1, :p2, :p3)", "H19B.1", "Areal", "NUMBER", "areal");
-            Exec(conn, "insert into proland (objectid, proland_code, description, protown_code, prolandgroup_code) values (800001, :p0, :p1, :p2, :p3)", "H19BP", "Parken", "H19BB", "H19BG");
-            Exec(conn, "insert into utstyr (objid, parent_objid, nivaa, kategori, navn, objgrp_code, objgrp_type) values (800002, 800001, 3, :p0, :p1, :p2, :p3)", "U", "Plenen", "H19BE", "H19BE1");
-            Exec(conn, "insert into t29jobb_spesifikasjon (objectid, objid, jobbspes_k, ovskrift, kommentar, taskproc_code, js_taskproc_code) values (800003, 800002, :p0, :p1, :p2, :p3, :p4)", "H19BJ1", "Plenklipping i parken", "Hver uke", "H19B.1", "H19B.1.1");
-            Exec(conn, "insert into t270jobb_det (objid, tek_nr, tekn_verdi) values (800003, 1, :p0)", "5 cm");
-            Exec(conn, "insert into t270jobb_det (objid, tek_nr, tekn_verdi) values (800003, 100, :p0)", "1250");
+                InstalledDatabase.Exec(conn, "delete from " + table);
+            InstalledDatabase.Exec(conn, "insert into std_tasktype (tasktype_code, codelevel, description_no) values (:p0, 1, :p1)", "H19BT", "Skjøtsel av grøntanlegg");
+            InstalledDatabase.Exec(conn, "insert into std_taskproc (taskproc_code, parent_code, codelevel, description_no) values (:p0, :p1, 2, :p2)", "H19B.1", "H19BT", "Klipping av plen");
+            InstalledDatabase.Exec(conn, "insert into std_taskproc_det (taskproc_code, isyindex, description_no, fieldtype, isyfieldmapping) values (:p0, 1, :p1, :p2, null)", "H19B.1", "Klippehøyde", "TEXT");
+            InstalledDatabase.Exec(conn, "insert into std_taskproc_det (taskproc_code, isyindex, description_no, fieldtype, isyfieldmapping) values (:p0, 100, :p1, :p2, :p3)", "H19B.1", "Areal", "NUMBER", "areal");
+            InstalledDatabase.Exec(conn, "insert into proland (objectid, proland_code, description, protown_code, prolandgroup_code) values (800001, :p0, :p1, :p2, :p3)", "H19BP", "Parken", "H19BB", "H19BG");
+            InstalledDatabase.Exec(conn, "insert into utstyr (objid, parent_objid, nivaa, kategori, navn, objgrp_code, objgrp_type) values (800002, 800001, 3, :p0, :p1, :p2, :p3)", "U", "Plenen", "H19BE", "H19BE1");
+            InstalledDatabase.Exec(conn, "insert into t29jobb_spesifikasjon (objectid, objid, jobbspes_k, ovskrift, kommentar, taskproc_code, js_taskproc_code) values (800003, 800002, :p0, :p1, :p2, :p3, :p4)", "H19BJ1", "Plenklipping i parken", "Hver uke", "H19B.1", "H19B.1.1");
+            InstalledDatabase.Exec(conn, "insert into t270jobb_det (objid, tek_nr, tekn_verdi) values (800003, 1, :p0)", "5 cm");
+            InstalledDatabase.Exec(conn, "insert into t270jobb_det (objid, tek_nr, tekn_verdi) values (800003, 100, :p0)", "1250");
         }
 
         [Fact]
@@ -126,8 +100,8 @@ namespace JTStartup.Tests
         public void AJobSpecificationFoundBySearchOffersTheNS3459ExportInTheRibbon()
         {
             cDBConn conn = InstalledDatabase.Connect();
-            Exec(conn, "delete from t29jobb_spesifikasjon where objectid = 890003");
-            Exec(conn, "insert into t29jobb_spesifikasjon (objectid, jobbspes_k, ovskrift) values (890003, :p0, :p1)", "S19CJ1", "Smøring S19C");
+            InstalledDatabase.Exec(conn, "delete from t29jobb_spesifikasjon where objectid = 890003");
+            InstalledDatabase.Exec(conn, "insert into t29jobb_spesifikasjon (objectid, jobbspes_k, ovskrift) values (890003, :p0, :p1)", "S19CJ1", "Smøring S19C");
             Form main = fixture.Main;
             main.Show();
             Application.DoEvents();
@@ -217,16 +191,16 @@ namespace JTStartup.Tests
         /// <summary>jtparameters SMTPHost/SMTPPort pointed at the listener, read again by 004.</summary>
         private static void PointMailAt(cDBConn conn, LocalSmtp smtp)
         {
-            Exec(conn, "delete from jtparameters where nokkel in (800001, 800002)");
-            Exec(conn, "delete from jtparameters where parametername in ('SMTPHost', 'SMTPPort')");
-            Exec(conn, "insert into jtparameters (parametername, parametervalue, nokkel) values ('SMTPHost', :p0, 800001)", "127.0.0.1");
-            Exec(conn, "insert into jtparameters (parametername, parametervalue, nokkel) values ('SMTPPort', :p0, 800002)", smtp.Port.ToString());
+            InstalledDatabase.Exec(conn, "delete from jtparameters where nokkel in (800001, 800002)");
+            InstalledDatabase.Exec(conn, "delete from jtparameters where parametername in ('SMTPHost', 'SMTPPort')");
+            InstalledDatabase.Exec(conn, "insert into jtparameters (parametername, parametervalue, nokkel) values ('SMTPHost', :p0, 800001)", "127.0.0.1");
+            InstalledDatabase.Exec(conn, "insert into jtparameters (parametername, parametervalue, nokkel) values ('SMTPPort', :p0, 800002)", smtp.Port.ToString());
             EMailManagement.HelperFunctions.UserMessages.SMTPHost = null;
             EMailManagement.HelperFunctions.UserMessages.SMTPPort = null;
-            Exec(conn, "delete from jtexternalsetup");
-            Exec(conn, "insert into jtexternalsetup (inst_type, mail_sendtype, mail_fromaddresstype, mail_fromaddress, mail_fromname) values ('STANDARD', 'AUTOSEND', 'MUTUAL', :p0, :p1)", "drift@example.org", "Driftsavdelingen");
-            Exec(conn, "delete from t146person where person_k = 'H19BP1'");
-            Exec(conn, "insert into t146person (person_k, person_t, epost, objectid) values ('H19BP1', 'Kari Nordmann', :p0, 800020)", "kari@example.org");
+            InstalledDatabase.Exec(conn, "delete from jtexternalsetup");
+            InstalledDatabase.Exec(conn, "insert into jtexternalsetup (inst_type, mail_sendtype, mail_fromaddresstype, mail_fromaddress, mail_fromname) values ('STANDARD', 'AUTOSEND', 'MUTUAL', :p0, :p1)", "drift@example.org", "Driftsavdelingen");
+            InstalledDatabase.Exec(conn, "delete from t146person where person_k = 'H19BP1'");
+            InstalledDatabase.Exec(conn, "insert into t146person (person_k, person_t, epost, objectid) values ('H19BP1', 'Kari Nordmann', :p0, 800020)", "kari@example.org");
         }
 
         [Fact]
@@ -236,10 +210,10 @@ namespace JTStartup.Tests
             {
                 cDBConn conn = InstalledDatabase.Connect();
                 PointMailAt(conn, smtp);
-                Exec(conn, "delete from emailnotifications where category = 'WO' and status = 'H19B'");
-                Exec(conn, "insert into emailnotifications (category, status, auto, to_person, subject_no, body_no) values ('WO', 'H19B', 'J', 'ANSVARLIG', :p0, :p1)", "Ny arbeidsordre", "Du er ansvarlig for denne ordren.");
-                Exec(conn, "delete from t24jobb_historikk where objectid = 800010");
-                Exec(conn, "insert into t24jobb_historikk (objectid, objid, navn, status_k, ansvarlig, plan_dato) values (800010, 800002, :p0, 'H19B', 'Kari Nordmann', :p1)", "Skift lyspære i gangen", new DateTime(2027, 1, 4));
+                InstalledDatabase.Exec(conn, "delete from emailnotifications where category = 'WO' and status = 'H19B'");
+                InstalledDatabase.Exec(conn, "insert into emailnotifications (category, status, auto, to_person, subject_no, body_no) values ('WO', 'H19B', 'J', 'ANSVARLIG', :p0, :p1)", "Ny arbeidsordre", "Du er ansvarlig for denne ordren.");
+                InstalledDatabase.Exec(conn, "delete from t24jobb_historikk where objectid = 800010");
+                InstalledDatabase.Exec(conn, "insert into t24jobb_historikk (objectid, objid, navn, status_k, ansvarlig, plan_dato) values (800010, 800002, :p0, 'H19B', 'Kari Nordmann', :p1)", "Skift lyspære i gangen", new DateTime(2027, 1, 4));
 
                 // What a saved work order's AutoMail hands on (cObjectForm): the automatic mail of 004.
                 using (EMailManagement.Controllers.MailController mail = new EMailManagement.Controllers.MailController("J", "800010", true))
@@ -261,10 +235,10 @@ namespace JTStartup.Tests
         {
             cDBConn conn = InstalledDatabase.Connect();
             AddParkTask(conn);
-            Exec(conn, "delete from protown where objid = 800030");
-            Exec(conn, "delete from prolandgroup where objid = 800031");
-            Exec(conn, "insert into protown (protown_code, name, objid) values (:p0, :p1, 800030)", "H19BB", "Sentrum");
-            Exec(conn, "insert into prolandgroup (prolandgroup_code, group_name_no, objid) values (:p0, :p1, 800031)", "H19BG", "Parker");
+            InstalledDatabase.Exec(conn, "delete from protown where objid = 800030");
+            InstalledDatabase.Exec(conn, "delete from prolandgroup where objid = 800031");
+            InstalledDatabase.Exec(conn, "insert into protown (protown_code, name, objid) values (:p0, :p1, 800030)", "H19BB", "Sentrum");
+            InstalledDatabase.Exec(conn, "insert into prolandgroup (prolandgroup_code, group_name_no, objid) values (:p0, :p1, 800031)", "H19BG", "Parker");
 
             // The full synchronisation the explorer's SyncEquipTable runs (here without its progress window).
             new ModuleSynchronization.Controller.EquipmentSyncController().UpdateAllObjectsFromDBUpdate();
@@ -283,9 +257,9 @@ namespace JTStartup.Tests
         public void SavingARenamedParkEquipmentGivesItTheParksKeys()
         {
             cDBConn conn = InstalledDatabase.Connect();
-            Exec(conn, "delete from utstyr where objid in (850101, 850102)");
-            Exec(conn, "insert into utstyr (objid, parent_objid, nivaa, kategori, utstyr_k, navn, k1, k1_n, k2, k2_n, k3, k3_n) values (850101, 0, 3, 'U', 'PROLAND', :p0, 'S19BB', :p1, 'S19BG', :p2, 'S19BP', :p0)", "Byparken", "Sentrum", "Parker");
-            Exec(conn, "insert into utstyr (objid, parent_objid, nivaa, kategori, navn, objgrp_code, objgrp_type, timestamp) values (850102, 850101, 2, 'U', :p0, 'S19BE', 'S19BE1', '1')", "Benk");
+            InstalledDatabase.Exec(conn, "delete from utstyr where objid in (850101, 850102)");
+            InstalledDatabase.Exec(conn, "insert into utstyr (objid, parent_objid, nivaa, kategori, utstyr_k, navn, k1, k1_n, k2, k2_n, k3, k3_n) values (850101, 0, 3, 'U', 'PROLAND', :p0, 'S19BB', :p1, 'S19BG', :p2, 'S19BP', :p0)", "Byparken", "Sentrum", "Parker");
+            InstalledDatabase.Exec(conn, "insert into utstyr (objid, parent_objid, nivaa, kategori, navn, objgrp_code, objgrp_type, timestamp) values (850102, 850101, 2, 'U', :p0, 'S19BE', 'S19BE1', '1')", "Benk");
 
             // What the equipment window's save does with a changed name: the park's keys are synchronised to it.
             WELDEBEX.cEquipment bench = new WELDEBEX.cEquipment(conn, "850102");
@@ -327,9 +301,9 @@ namespace JTStartup.Tests
         public void ResourcePlanningSavesThePlannedDatesAndThePersonsHoursOfAWorkOrder()
         {
             cDBConn conn = InstalledDatabase.Connect();
-            Exec(conn, "delete from t219person_timer where objectid = 800011");
-            Exec(conn, "delete from t24jobb_historikk where objectid = 800011");
-            Exec(conn, "insert into t24jobb_historikk (objectid, objid, navn, status_k) values (800011, 800002, :p0, 'R')", "Beskjæring av hekk");
+            InstalledDatabase.Exec(conn, "delete from t219person_timer where objectid = 800011");
+            InstalledDatabase.Exec(conn, "delete from t24jobb_historikk where objectid = 800011");
+            InstalledDatabase.Exec(conn, "insert into t24jobb_historikk (objectid, objid, navn, status_k) values (800011, 800002, :p0, 'R')", "Beskjæring av hekk");
             WELDEBEX.Repository.cJobWorkOrder wo = new WELDEBEX.Repository.cJobWorkOrder
             {
                 UniqueId = "800011", Name = "Beskjæring av hekk", Status = "P", OldStatus = "R", PlannedStatus = "H19B",
@@ -354,7 +328,7 @@ namespace JTStartup.Tests
         public void MailWithoutSMTPHostGivesTheProgramsMessage()
         {
             cDBConn conn = InstalledDatabase.Connect();
-            Exec(conn, "delete from jtparameters where parametername in ('SMTPHost', 'SMTPPort')");
+            InstalledDatabase.Exec(conn, "delete from jtparameters where parametername in ('SMTPHost', 'SMTPPort')");
             EMailManagement.HelperFunctions.UserMessages.SMTPHost = null;
             Exception e = Assert.ThrowsAny<Exception>(() => new EMailManagement.MailBase.GARDETOSmtpClient());
             Assert.Equal("E-posttjener (SMTP) er ikke angitt.", e.Message);
@@ -367,10 +341,10 @@ namespace JTStartup.Tests
             {
                 cDBConn conn = InstalledDatabase.Connect();
                 PointMailAt(conn, smtp);
-                Exec(conn, "delete from emailnotifications where category = 'DE' and status = 'H19B'");
-                Exec(conn, "insert into emailnotifications (category, status, auto, to_person, subject_no, body_no) values ('DE', 'H19B', 'J', 'ANSVARLIG', :p0, :p1)", "Ny feilmelding", "Feil registrert.");
-                Exec(conn, "delete from t119feil where objectid = 800040");
-                Exec(conn, "insert into t119feil (objectid, objid, dato, type, navn, ansvarlig, status, feiltekst) values (800040, 800002, :p0, 'F', :p1, 'Kari Nordmann', 'H19B', :p2)", new DateTime(2027, 1, 4), "Lekkasje i taket", "Vann drypper i gangen");
+                InstalledDatabase.Exec(conn, "delete from emailnotifications where category = 'DE' and status = 'H19B'");
+                InstalledDatabase.Exec(conn, "insert into emailnotifications (category, status, auto, to_person, subject_no, body_no) values ('DE', 'H19B', 'J', 'ANSVARLIG', :p0, :p1)", "Ny feilmelding", "Feil registrert.");
+                InstalledDatabase.Exec(conn, "delete from t119feil where objectid = 800040");
+                InstalledDatabase.Exec(conn, "insert into t119feil (objectid, objid, dato, type, navn, ansvarlig, status, feiltekst) values (800040, 800002, :p0, 'F', :p1, 'Kari Nordmann', 'H19B', :p2)", new DateTime(2027, 1, 4), "Lekkasje i taket", "Vann drypper i gangen");
 
                 // What a saved defect's AutoMail hands on (cObjectForm).
                 using (EMailManagement.Controllers.MailController mail = new EMailManagement.Controllers.MailController("F", "800040", true))
@@ -393,10 +367,10 @@ namespace JTStartup.Tests
             {
                 cDBConn conn = InstalledDatabase.Connect();
                 PointMailAt(conn, smtp);
-                Exec(conn, "delete from emailnotifications where category = 'DE' and status = 'S19B'");
-                Exec(conn, "insert into emailnotifications (category, status, auto, to_person, subject_no, body_no) values ('DE', 'S19B', 'N', 'ANSVARLIG', :p0, :p1)", "Feil meldt", "Se feilen.");
-                Exec(conn, "delete from t119feil where objectid = 850040");
-                Exec(conn, "insert into t119feil (objectid, objid, dato, type, navn, ansvarlig, status, feiltekst) values (850040, 800002, :p0, 'F', :p1, 'Kari Nordmann', 'S19B', :p2)", new DateTime(2027, 1, 4), "Lekkasje ved pumpe", "Vann på gulvet");
+                InstalledDatabase.Exec(conn, "delete from emailnotifications where category = 'DE' and status = 'S19B'");
+                InstalledDatabase.Exec(conn, "insert into emailnotifications (category, status, auto, to_person, subject_no, body_no) values ('DE', 'S19B', 'N', 'ANSVARLIG', :p0, :p1)", "Feil meldt", "Se feilen.");
+                InstalledDatabase.Exec(conn, "delete from t119feil where objectid = 850040");
+                InstalledDatabase.Exec(conn, "insert into t119feil (objectid, objid, dato, type, navn, ansvarlig, status, feiltekst) values (850040, 800002, :p0, 'F', :p1, 'Kari Nordmann', 'S19B', :p2)", new DateTime(2027, 1, 4), "Lekkasje ved pumpe", "Vann på gulvet");
                 WELDEBEX.cNodeType defect = new WELDEBEX.cNodeType { ObjectCategory = "F", ObjectCatType2 = "S19B", NodeCode = "850040", NodeName = "Lekkasje ved pumpe" };
 
                 // The defect menu's "send e-mail" item (enabled by the manual mail row of the defect's status).
@@ -413,8 +387,8 @@ namespace JTStartup.Tests
         {
             cDBConn conn = InstalledDatabase.Connect();
             AddParkTask(conn);
-            Exec(conn, "delete from protown where objid = 800030");
-            Exec(conn, "insert into protown (protown_code, name, objid) values (:p0, :p1, 800030)", "H19BB", "Sentrum");
+            InstalledDatabase.Exec(conn, "delete from protown where objid = 800030");
+            InstalledDatabase.Exec(conn, "insert into protown (protown_code, name, objid) values (:p0, :p1, 800030)", "H19BB", "Sentrum");
             string file = Path.Combine(Path.GetTempPath(), "jtstartup-tests", "h19b-wizard.xml");
             File.Delete(file);
 
@@ -460,8 +434,8 @@ namespace JTStartup.Tests
             cDBConn conn = InstalledDatabase.Connect();
             string dwg = Path.Combine(Path.GetTempPath(), "jtstartup-tests", "h19b-floor.dwg");
             File.WriteAllBytes(dwg, new byte[] { 0x41, 0x43, 0x31, 0x30, 0x32, 0x37 });
-            Exec(conn, "delete from fsdraw where fsdraw_id = '800050'");
-            Exec(conn, "insert into fsdraw (fsdraw_id, drawing_name, description, floordrawing_flag) values ('800050', :p0, :p1, 'J')", dwg, "Plan 1. etasje");
+            InstalledDatabase.Exec(conn, "delete from fsdraw where fsdraw_id = '800050'");
+            InstalledDatabase.Exec(conn, "insert into fsdraw (fsdraw_id, drawing_name, description, floordrawing_flag) values ('800050', :p0, :p1, 'J')", dwg, "Plan 1. etasje");
             WELDEBEX.cNodeType floor = new WELDEBEX.cNodeType { ObjectCategory = "PROBLDFLOOR", NodeCode = "H19BB1->01", NodeName = "1. etasje" };
 
             // What the floor's drawing panel (GARDETOCadControl) does with the floor's drawing.

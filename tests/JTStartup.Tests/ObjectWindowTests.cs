@@ -42,17 +42,10 @@ namespace JTStartup.Tests
             field.DataBindings["EditValue"].WriteValue();
         }
 
-        /// <summary>Each start logs on anew, as a program started from a link does.</summary>
-        private static Form Start(params string[] args)
-        {
-            InstalledDatabase.ForgetLogon();
-            return InstalledDatabase.Start(args);
-        }
-
         /// <summary>The window the start opens, shown as the user sees it (bindings live).</summary>
         private static SeldaNex.cObjectWindow Window(params string[] args)
         {
-            Form frm = Start(args);
+            Form frm = InstalledDatabase.Start(args);
             Assert.True(frm is SeldaNex.cObjectWindow, string.Join(" | ", InstalledDatabase.Messages));
             frm.Show();
             Application.DoEvents();
@@ -112,7 +105,7 @@ namespace JTStartup.Tests
         [Fact]
         public void ShowEquipWithAnUnknownAlternativeCodeSaysTheEquipmentDoesNotExist()
         {
-            Form frm = Start("JTAppType=JTShowEquip", "altK=H18A-NONE");
+            Form frm = InstalledDatabase.Start("JTAppType=JTShowEquip", "altK=H18A-NONE");
             Assert.Null(frm);
             Assert.Contains(InstalledDatabase.Messages, m => m.EndsWith(cJTApplicationText.GetUserMessage("EQUIPNOTEXISTS")));
         }
@@ -138,7 +131,7 @@ namespace JTStartup.Tests
         [Fact]
         public void ShowGroupForEquipWithAnUnknownIdSaysTheEquipmentDoesNotExist()
         {
-            Form frm = Start("JTAppType=JTShowGroupForEquip", "objectid=499999");
+            Form frm = InstalledDatabase.Start("JTAppType=JTShowGroupForEquip", "objectid=499999");
             Assert.Null(frm);
             Assert.Contains(InstalledDatabase.Messages, m => m.EndsWith(cJTApplicationText.GetUserMessage("EQUIPNOTEXISTS")));
         }
@@ -158,7 +151,7 @@ namespace JTStartup.Tests
         [Fact]
         public void ViewObjectWithAnUnknownIdSaysThereIsNoObject()
         {
-            Form frm = Start("JTAppType=JTViewObject", "objectid=499999");
+            Form frm = InstalledDatabase.Start("JTAppType=JTViewObject", "objectid=499999");
             Assert.Null(frm);
             Assert.Contains(InstalledDatabase.Messages, m => m.EndsWith(cJTApplicationText.GetUserMessage("NOOBJECT")));
         }

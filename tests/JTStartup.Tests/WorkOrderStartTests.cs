@@ -13,18 +13,8 @@ namespace JTStartup.Tests
     /// The work order and defect start types (JTNewWO, JTViewWO, JTExecuteWO, JTNewDefect) on
     /// equipment and work orders of their own (ids 500000-599999).
     /// </summary>
-    public class WorkOrderStartTests : IDisposable
+    public class WorkOrderStartTests
     {
-        /// <summary>The next start, of this file or another, logs on anew.</summary>
-        public void Dispose()
-        {
-            ForgetLogon();
-        }
-
-        private static void ForgetLogon()
-        {
-            InstalledDatabase.ForgetLogon();
-        }
         private static void Insert(string sql, params object[] values)
         {
             cDBConn conn = InstalledDatabase.Connect();
@@ -51,13 +41,6 @@ namespace JTStartup.Tests
             string s = cDBQuery.Text(conn, sql, values);
             conn.Dispose();
             return s;
-        }
-
-        /// <summary>Each start logs on anew, as a program started from a link does.</summary>
-        private static Form Start(params string[] args)
-        {
-            ForgetLogon();
-            return InstalledDatabase.Start(args);
         }
 
         /// <summary>The window shown, as the user sees it (bindings live).</summary>
@@ -87,7 +70,7 @@ namespace JTStartup.Tests
         public void NewWorkOrderIsSavedOnTheEquipment()
         {
             AddEquipment(500101);
-            using (cObjectWindow win = Shown(Start("JTAppType=JTNewWO", "objectid=500101")))
+            using (cObjectWindow win = Shown(InstalledDatabase.Start("JTAppType=JTNewWO", "objectid=500101")))
             {
                 Enter(win, "NAVN", "Skift pakning");
                 Assert.True(win.ObjectForm.Save(), string.Join(" | ", InstalledDatabase.Messages));
@@ -99,7 +82,7 @@ namespace JTStartup.Tests
         public void NewWorkOrderFindsTheEquipmentByItsAlternativeKey()
         {
             AddEquipment(500102);
-            using (cObjectWindow win = Shown(Start("JTAppType=JTNewWO", "altK=ALT500102")))
+            using (cObjectWindow win = Shown(InstalledDatabase.Start("JTAppType=JTNewWO", "altK=ALT500102")))
             {
                 Assert.Equal("500102", win.ObjectForm.FormDataSet.Tables["t24jobb_historikk"].Rows[0]["objid"].ToString());
             }
@@ -110,7 +93,7 @@ namespace JTStartup.Tests
         {
             AddEquipment(500103);
             AddWorkOrder(500203, 500103);
-            using (cObjectWindow win = Shown(Start("JTAppType=JTViewWO", "objectid=500203")))
+            using (cObjectWindow win = Shown(InstalledDatabase.Start("JTAppType=JTViewWO", "objectid=500203")))
             {
                 Assert.Equal("Skift lager 500203", Field(win, "NAVN").EditValue);
                 Assert.Equal("A", Field(win, "STATUS_K").EditValue);
@@ -122,7 +105,7 @@ namespace JTStartup.Tests
         {
             AddEquipment(500104);
             AddWorkOrder(500204, 500104);
-            using (cObjectWindow win = Shown(Start("JTAppType=JTExecuteWO", "objectid=500204")))
+            using (cObjectWindow win = Shown(InstalledDatabase.Start("JTAppType=JTExecuteWO", "objectid=500204")))
             {
                 Assert.Equal("U", Field(win, "STATUS_K").EditValue);
                 Assert.True(win.ObjectForm.Save(), string.Join(" | ", InstalledDatabase.Messages));
@@ -135,7 +118,7 @@ namespace JTStartup.Tests
         public void NewDefectIsSavedOnTheEquipment()
         {
             AddEquipment(500105);
-            using (cObjectWindow win = Shown(Start("JTAppType=JTNewDefect", "objectid=500105")))
+            using (cObjectWindow win = Shown(InstalledDatabase.Start("JTAppType=JTNewDefect", "objectid=500105")))
             {
                 Enter(win, "DATO", DateTime.Today);
                 Enter(win, "NAVN", "Lekkasje");
@@ -150,7 +133,7 @@ namespace JTStartup.Tests
         public void NewDefectTakesTheDateTheUserTicks()
         {
             AddEquipment(500106);
-            using (cObjectWindow win = Shown(Start("JTAppType=JTNewDefect", "objectid=500106")))
+            using (cObjectWindow win = Shown(InstalledDatabase.Start("JTAppType=JTNewDefect", "objectid=500106")))
             {
                 DateTimePicker picker = Field(win, "DATO").Controls.OfType<DateTimePicker>().Single();
                 picker.Checked = true;
@@ -167,15 +150,15 @@ namespace JTStartup.Tests
         [InlineData("JTAppType=JTNewDefect")]
         public void NoEquipmentGivesInvalidEquipmentId(string apptype)
         {
-            Assert.Null(Start(apptype));
+            Assert.Null(InstalledDatabase.Start(apptype));
             Assert.Contains(InstalledDatabase.Messages, m => m.Contains(cJTApplicationText.GetUserMessage("INVALIDEQUIPID")));
         }
 
         [Fact]
         public void UnknownWorkOrderOpensNoWindow()
         {
-            Assert.Null(Start("JTAppType=JTViewWO", "objectid=599999"));
-            Assert.Null(Start("JTAppType=JTExecuteWO", "objectid=599999"));
+            Assert.Null(InstalledDatabase.Start("JTAppType=JTViewWO", "objectid=599999"));
+            Assert.Null(InstalledDatabase.Start("JTAppType=JTExecuteWO", "objectid=599999"));
         }
     }
 }
