@@ -54,9 +54,13 @@ namespace SeldaNex
             switch (s_type)
             {
                 case "FORM":
-                    AddStandardItem(s_event == "Search" ? "Search" : "Save");
-                    if (s_event != "Search")
+                    if (s_event == "Search")
                     {
+                        AddStandardItem("Search");
+                    }
+                    else
+                    {
+                        AddStandardItem("Save");
                         AddStandardItem("Print");
                     }
                     break;
