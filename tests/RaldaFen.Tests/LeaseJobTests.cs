@@ -33,14 +33,13 @@ namespace RaldaFen.Tests
             cActiveConn.ActiveConn = new cDBConn("dravoria", "DRAVORIA", "dravoria", "Oracle.NET", "Oracle");
             Assert.Equal("OK", cActiveConn.ActiveConn.DBStatus());
             cStartData.JTUser = "TEST";
-            foreach (string sql in File.ReadAllText(Path.Combine(root, "tests", "RaldaFen.Tests", "lease.sql")).Split(';'))
+            // The tests' tables, then the install's dictionary views, which HelpClasses.CreateDataTable reads.
+            foreach (string script in new[] { Path.Combine(root, "tests", "RaldaFen.Tests", "lease.sql"), Path.Combine(root, "017_WELDEBEX", "DBscripts", "isyfdvtabcolumns.sql") })
             {
-                Exec(sql);
-            }
-            // The install's dictionary views, which HelpClasses.CreateDataTable reads.
-            foreach (string sql in File.ReadAllText(Path.Combine(root, "017_WELDEBEX", "DBscripts", "isyfdvtabcolumns.sql")).Split(';'))
-            {
-                Exec(sql);
+                foreach (string sql in File.ReadAllText(script).Split(';'))
+                {
+                    Exec(sql);
+                }
             }
             return true;
         }
