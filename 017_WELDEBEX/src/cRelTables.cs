@@ -64,11 +64,12 @@ namespace WELDEBEX
                 return;
             DataTable dt = Schema(s_dbtable).Clone();
             dt.TableName = s_tab;
-            // objectid-kolonnene får typen objectid har i objektets hovedtabell (databasen gir
-            // NUMBER som decimal eller double), så relasjonene til hovedtabellen kan lages
+            // objectid-kolonnene (og objid, objectid_a, objectid_b) får typen objectid har i
+            // objektets hovedtabell (databasen gir NUMBER som decimal eller double), så
+            // relasjonene til hovedtabellen kan lages
             if (ds.Tables.Count > 0 && ds.Tables[0].Columns.Contains("objectid"))
                 foreach (DataColumn dc in dt.Columns)
-                    if ((dc.ColumnName == "objectid" || dc.ColumnName.EndsWith("_objectid")) && (dc.DataType == typeof(decimal) || dc.DataType == typeof(double)))
+                    if ((dc.ColumnName == "objectid" || dc.ColumnName.EndsWith("_objectid") || dc.ColumnName.StartsWith("objectid_") || dc.ColumnName == "objid") && (dc.DataType == typeof(decimal) || dc.DataType == typeof(double)))
                         dc.DataType = ds.Tables[0].Columns["objectid"].DataType;
             ds.Tables.Add(dt);
         }
