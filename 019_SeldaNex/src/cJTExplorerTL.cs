@@ -1875,7 +1875,8 @@ namespace SeldaNex
 
         /// <summary>
         /// Before the grid performs its action, edits pending in the detail form are saved, and
-        /// every other answer is ignored. "FindTreeNode" then selects the node in the tree.
+        /// every other answer is ignored. "FindTreeNode" then selects the node in the tree;
+        /// "ExportToNS3459" is run here as from the ribbon (cJTEvent has no such event).
         /// </summary>
         private void ctl_listgrid_jtlistgridperformevent(object sender, EventArgs e)
         {
@@ -1892,6 +1893,10 @@ namespace SeldaNex
              if (((WELDEBEX.cJTEventArgs)e).EventType == "FindTreeNode")
              {
                  jtcontain.nav_main.UpdateCurrentTree("FindTreeNode", ((WELDEBEX.cJTEventArgs)e).EventNode);
+             }
+             else if (((WELDEBEX.cJTEventArgs)e).EventType == "ExportToNS3459")
+             {
+                 ExplorerEvent(sender, e);
              }
         }
         /// <summary>

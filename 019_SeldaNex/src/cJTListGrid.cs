@@ -26,9 +26,9 @@ namespace SeldaNex
     {
         /// <summary>
         /// Menu events the list's owner carries out itself (tree search, shortcuts, the user's
-        /// queries); all others are run on the selected objects.
+        /// queries, the explorer's NS 3459 export); all others are run on the selected objects.
         /// </summary>
-        private static readonly string[] OwnerEvents = { "FindTreeNode", "ShowAsShortcut", "RemoveFromShortcut", "EditQuery" };
+        private static readonly string[] OwnerEvents = { "FindTreeNode", "ShowAsShortcut", "RemoveFromShortcut", "EditQuery", "ExportToNS3459" };
 
         /// <summary>The list and table shown last in any list, for the "last query" dialog.</summary>
         public static string LastShownListType;
