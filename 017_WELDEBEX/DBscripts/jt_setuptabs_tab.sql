@@ -450,7 +450,9 @@ objtabell VARCHAR2(100),
 objvariant VARCHAR2(100),
 apptype VARCHAR2(30),
 xml_id NUMBER,
-parent_objectid NUMBER
+parent_objectid NUMBER,
+avdeling VARCHAR2(10),
+vistoolbar VARCHAR2(30)
 );
 
 -- The object tree (folders, reports, searches) with its own objects
