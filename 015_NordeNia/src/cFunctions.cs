@@ -27,14 +27,15 @@ namespace NordeNia
         }
 
         /// <summary>
-        /// An object id (or other whole number) as int; 0 for no value.
+        /// An object id (or other whole number) as int; 0 for no value or a text code (a
+        /// building's pro_code as its parent), as NewData takes a parent code that is no number.
         /// </summary>
         public static int ObjectIdToInt(object o_id)
         {
-            string s_id = ObjectIdToString(o_id);
-            if (s_id.Length == 0)
+            decimal d_id;
+            if (!Decimal.TryParse(ObjectIdToString(o_id), System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out d_id))
                 return 0;
-            return Convert.ToInt32(Convert.ToDecimal(s_id, System.Globalization.CultureInfo.InvariantCulture));
+            return Convert.ToInt32(d_id);
         }
 
         public static bool IsIntegerNumber(string s_value)

@@ -255,17 +255,11 @@ namespace WELDEBEX
         }
 
         /// <summary>
-        /// Noden åpner objektets detaljbilde: en objektnode med kode som ikke er en mappe, en
-        /// brukerspørring eller en liste.
+        /// Noden vises i utforskerens detaljvisningspanel (GARDETODetailViewPanel) i stedet for
+        /// liste og detaljbilde; settes av den som bygger noden. Objektnoder har det ikke: de
+        /// viser objektets detaljbilde.
         /// </summary>
-        public bool ShowDetailForm
-        {
-            get
-            {
-                return IsObject && !string.IsNullOrEmpty(NodeCode) && !ShowList
-                    && NodeType != "FOLDER" && NodeType != "OBJFOLDERS" && NodeType != "USERQUERY";
-            }
-        }
+        public bool ShowDetailForm { get; set; }
 
         public override string ToString()
         {
