@@ -1096,6 +1096,8 @@ namespace DevExpress.XtraEditors
             // container grows, unless a position or FixedPanel is set.
             base.FixedPanel = System.Windows.Forms.FixedPanel.Panel1;
             SplitterDistance = 100;
+            // A splitter the user drags sets the position the container keeps.
+            SplitterMoved += (s, e) => { if (wantedPosition > 0 && Control.MouseButtons != MouseButtons.None) wantedPosition = SplitterDistance; };
         }
 
         public bool Horizontal
@@ -1104,10 +1106,34 @@ namespace DevExpress.XtraEditors
             set { Orientation = value ? Orientation.Vertical : Orientation.Horizontal; }
         }
 
+        /// <summary>The first panel's size the code asked for (or the user, by moving the splitter).</summary>
+        private int wantedPosition;
+
+        /// <summary>
+        /// The first panel's size. The code sets it before the container is on its form and
+        /// sized: the position is kept (and reported) and the first panel gets as much of it as
+        /// there is room for, again each time the container is sized. 0 (no position) leaves the
+        /// splitter where it is.
+        /// </summary>
         public int SplitterPosition
         {
-            get { return SplitterDistance; }
-            set { if (value > 0) try { SplitterDistance = value; } catch (InvalidOperationException) { } }
+            get { return wantedPosition > 0 ? wantedPosition : SplitterDistance; }
+            set { if (value > 0) { wantedPosition = value; ApplyWantedPosition(); } }
+        }
+
+        private void ApplyWantedPosition()
+        {
+            int room = (Horizontal ? Width : Height) - SplitterWidth - Panel2MinSize;
+            if (wantedPosition <= 0 || room < Panel1MinSize) return;
+            try { SplitterDistance = Math.Min(wantedPosition, room); }
+            catch (InvalidOperationException) { }
+            catch (ArgumentOutOfRangeException) { }
+        }
+
+        protected override void OnSizeChanged(EventArgs e)
+        {
+            base.OnSizeChanged(e);
+            ApplyWantedPosition();
         }
 
         public new SplitFixedPanel FixedPanel

@@ -1,0 +1,77 @@
+using System.Linq;
+using System.Windows.Forms;
+using JTDBConn;
+using Xunit;
+
+namespace JTStartup.Tests
+{
+    /// <summary>
+    /// The main window's navigator as a user works in it: an object node of the tree shows that
+    /// object in the detail panel, and the navigator pane takes the width saved for the user.
+    /// Rows use ids 920000-929999.
+    /// </summary>
+    public class ExplorerTreeTests
+    {
+        private static Form Open(string apptype)
+        {
+            Form frm = InstalledDatabase.Start("JTAppType=" + apptype);
+            Assert.True(frm is SeldaNex.GARDETOMain, apptype + ": " + string.Join(" | ", InstalledDatabase.Messages));
+            frm.Show();
+            Application.DoEvents();
+            return frm;
+        }
+
+        private static SeldaNex.cJTNavBarContainer Container(Form frm)
+        {
+            return InstalledDatabase.Find<SeldaNex.cJTNavBarContainer>(frm);
+        }
+
+        private static TreeNode Child(TreeNode node, string s_text)
+        {
+            node.Expand();
+            return node.Nodes.Cast<TreeNode>().First(n => n.Text == s_text);
+        }
+
+        [Fact]
+        public void BuildingNodeOfThePropertyTreeShowsTheBuildingInTheDetailPanel()
+        {
+            cDBConn conn = InstalledDatabase.Connect();
+            InstalledDatabase.Exec(conn, "delete from probld where pro_code = ?", "S17G-P1");
+            InstalledDatabase.Exec(conn, "delete from pro where pro_code = ?", "S17G-P1");
+            InstalledDatabase.Exec(conn, "insert into pro (pro_code, name, objid) values (?, ?, ?)", "S17G-P1", "Eiendom S17G", 920001);
+            InstalledDatabase.Exec(conn, "insert into probld (probld_code, pro_code, name, objid) values (?, ?, ?, ?)", "S17G-B1", "S17G-P1", "Bygg A S17G", 920002);
+            conn.CloseDB();
+
+            Form frm = Open("JTEiendom");
+            SeldaNex.cJTNavBarControl nav = InstalledDatabase.Find<SeldaNex.cJTNavBarControl>(frm);
+            nav.Groups["Eiendommer"].Expanded = true;
+            TreeView tree = InstalledDatabase.Find<TreeView>(nav.Groups["Eiendommer"].ControlContainer);
+            TreeNode root = tree.Nodes.Cast<TreeNode>().First(n => n.Text == "Alle eiendommer");
+            tree.SelectedNode = Child(Child(root, "Eiendom S17G"), "Bygg A S17G");
+            Application.DoEvents();
+            Control detail = InstalledDatabase.Find<SeldaNex.cObjectForm>(Container(frm).ctl_main_splitcontainer.Panel2);
+            Assert.Equal("S17G-B1", "" + ((DevExpress.XtraEditors.BaseEdit)detail.Controls.Find("PROBLD_CODE", true).Single()).EditValue);
+            Assert.Equal("Bygg A S17G", "" + ((DevExpress.XtraEditors.BaseEdit)detail.Controls.Find("NAME", true).Single()).EditValue);
+            frm.Dispose();
+        }
+
+        [Fact]
+        public void NavigatorPaneTakesTheWidthSavedForTheUser()
+        {
+            cDBConn conn = InstalledDatabase.Connect();
+            InstalledDatabase.Exec(conn, "update t11bruker set splittree = ? where upper(brukerid) = ?", 320, "DRAVORIA");
+            try
+            {
+                Form frm = Open("FENRIVIO");
+                Assert.Equal(320, ((SplitContainer)Container(frm).ctl_main_splitcontainer).SplitterDistance);
+                frm.Dispose();
+            }
+            finally
+            {
+                InstalledDatabase.Exec(conn, "update t11bruker set splittree = null where upper(brukerid) = ?", "DRAVORIA");
+                SeldaNex.cJTWinLayout.SplitPosTree = 0;
+                conn.CloseDB();
+            }
+        }
+    }
+}
