@@ -148,7 +148,7 @@ namespace DevExpress.XtraReports.UI
 
         private static object EditorValue(ParameterInfo info)
         {
-            CheckBox check = info.Editor as CheckBox;
+            CheckEdit check = info.Editor as CheckEdit;
             if (check != null)
                 return check.Checked;
             if (info.Parameter.Type == typeof(string))
