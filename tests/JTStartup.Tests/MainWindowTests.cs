@@ -54,7 +54,7 @@ namespace JTStartup.Tests
 
             Form frm = Open("FENRIVIO");
             Assert.Equal(new[] { "Mine sider", "Søk", "Snarveier", "Anlegg og utstyr", "Eiendommer og bygg", "Arbeidsordrer", "Jobbplan",
-                "Jobbspesifikasjoner", "Feil og avvik", "Dokumenter og bilder", "Meldinger" }, Modules(frm));
+                "Jobbspesifikasjoner", "Feil og avvik", "Dokumenter og bilder", "Meldinger", "Rapporter" }, Modules(frm));
             TreeNode root = OpenRoot(frm, "Utstyr", "Anlegg");
             TreeNode station = root.Nodes.Cast<TreeNode>().First(n => n.Text == "Pumpestasjon H17A");
             station.Expand();

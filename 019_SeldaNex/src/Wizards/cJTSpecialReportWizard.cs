@@ -11,10 +11,13 @@ using WELDEBEX;
 namespace SeldaNex
 {
     /// <summary>
-    /// Report wizard: the reports of the module "Rapporter" in a tree; the report chosen gives
-    /// ReportName (its variant) and the default ReportHeader (its name). Output is Preview, Print
-    /// or Export (then to ExportPath in ExportFormat: pdf, html or rtf), RepOrientation Portrait
-    /// or Landscape. The wizard sets no criteria: WhereQuery and SortIncludeQuery are empty lists.
+    /// Report wizard: the reports of the module "Rapporter" in a tree (the module's root nodes of
+    /// rotnodevariant 'Node', as the navigator's tree reads them; its links are no reports); the
+    /// report chosen gives ReportName (its variant) and the default ReportHeader (its name).
+    /// Output is Preview, Print or Export (then to ExportPath in ExportFormat: pdf, html or rtf),
+    /// RepOrientation Portrait or Landscape. The report's parameter fields (objektledetekster of
+    /// kategori RAPPARAM with the report's code as variant) are shown below the options; what is
+    /// filled in there is WhereQuery. SortIncludeQuery is an empty list.
     /// </summary>
     public class cJTSpecialReportWizard : cJTRibbonFormWindow
     {
@@ -24,6 +27,8 @@ namespace SeldaNex
         private ComboBox cbx_format;
         private TextBox txb_path;
         private ComboBox cbx_orientation;
+        private Panel pan_param;
+        private cDetPanel det_param;
         private string s_repname = "";
         private ArrayList a_where = new ArrayList();
         private ArrayList a_sortinclude = new ArrayList();
@@ -64,6 +69,10 @@ namespace SeldaNex
                 pan_options.Controls.Add(ctl);
                 i_top += 30;
             }
+            pan_param = new Panel();
+            pan_param.SetBounds(10, i_top, 340, 250);
+            pan_param.AutoScroll = true;
+            pan_options.Controls.Add(pan_param);
             this.Controls.Add(pan_options);
             this.Controls.Add(tree_reports);
             AddRibbon();
@@ -84,7 +93,7 @@ namespace SeldaNex
         private void AddReportRoots()
         {
             DataSet ds = new DataSet();
-            string s_ret = cActiveConn.ActiveConn.GetDataSet(ref ds, "jtrotnoder", "select * from jtrotnoder where modul = 'Rapporter' order by indeks");
+            string s_ret = cActiveConn.ActiveConn.GetDataSet(ref ds, "jtrotnoder", "select * from jtrotnoder where modul = 'Rapporter' and rotnodevariant = 'Node' order by indeks");
             if (s_ret != "OK")
             {
                 cUserMessage.ShowMessage(s_ret);
@@ -114,6 +123,21 @@ namespace SeldaNex
             {
                 s_repname = node.ObjectCatType;
                 txb_header.Text = node.NodeName;
+                ShowParameters();
+            }
+        }
+
+        private void ShowParameters()
+        {
+            pan_param.Controls.Clear();
+            det_param = null;
+            DataTable dt = cDBQuery.Select(cActiveConn.ActiveConn, "select * from objektledetekster where kategori = 'RAPPARAM' and variant = ? and vis <> 'N' order by sortering", s_repname);
+            if (dt.Rows.Count > 0)
+            {
+                DataSet ds = new DataSet();
+                ds.Tables.Add(dt);
+                det_param = new cDetPanel(cActiveConn.ActiveConn);
+                det_param.AddFieldsForGroup(pan_param, ref ds);
             }
         }
 
@@ -128,6 +152,10 @@ namespace SeldaNex
             {
                 cUserMessage.ShowMessage(cJTApplicationText.GetUserMessage("NOVALUEINFIELD") + " " + cJTApplicationText.GetUserMessage("EXPORTPATH"));
                 return;
+            }
+            if (det_param != null)
+            {
+                a_where = det_param.BuildQuery();
             }
             this.DialogResult = DialogResult.OK;
         }
