@@ -89,6 +89,17 @@ namespace WELDEBEX
             string s_objtable = FirstValue(row, "objtabell");
             if (!string.IsNullOrEmpty(s_objtable))
                 ObjTable = s_objtable;
+            // Et dokument eller bilde (t110dok_dokument): reg_som er typen (BILDE, BILDESERIE ...), image_id bildet.
+            if (s_table.ToLower() == "t110dok_dokument")
+            {
+                NodeType = "DOC";
+                ObjectCatType2 = FirstValue(row, "reg_som") ?? "";
+                int i_image;
+                if (int.TryParse(FirstValue(row, "image_id"), out i_image))
+                    NodeImage = i_image;
+                if (ObjectCategory == "")
+                    ObjectCategory = NodeImage != 0 || ObjectCatType2 == "BILDESERIE" ? "I" : "D";
+            }
 
             string s_date = FirstValue(row, "forfdato", "dato");
             DateTime dt;

@@ -1836,9 +1836,8 @@ namespace SeldaNex
                     }
                     break;
                 case "TreeListView":
-                    // pan_viewhome is dereferenced when the view is already TreeList, so this path
-                    // needs a home panel to exist.
-                    if (s_currentview != "TreeList" ||
+                    // The media and document windows have no home panel.
+                    if (s_currentview != "TreeList" || pan_viewhome == null ||
                         s_currenthometype != pan_viewhome.Name)
                     {
                         s_currentview = "TreeList";

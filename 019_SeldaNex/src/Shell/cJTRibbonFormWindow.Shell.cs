@@ -106,12 +106,14 @@ namespace SeldaNex
                 else
                 {
                     this.DialogResult = DialogResult.OK;
+                    if (!this.Modal) this.Close(); // a window shown without ShowDialog is not closed by its DialogResult
                 }
                 return true;
             }
             if (s_tag == "DialogCancel")
             {
                 this.DialogResult = DialogResult.Cancel;
+                if (!this.Modal) this.Close();
                 return true;
             }
             return false;
