@@ -30,32 +30,9 @@ namespace JTStartup.Tests
             }
         }
 
-        /// <summary>Answers the program's file dialog with the file s_path, as a user types it and clicks Open.</summary>
-        private static Timer PickFile(string s_path)
-        {
-            Timer t = new Timer { Interval = 300 };
-            t.Tick += delegate
-            {
-                foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
-                {
-                    ComboBox name = InstalledDatabase.All(f).OfType<ComboBox>().FirstOrDefault(c => c.DropDownStyle == ComboBoxStyle.DropDown);
-                    Button open = InstalledDatabase.All(f).OfType<Button>().FirstOrDefault(b => b.Text.Replace("&", "") == "Open");
-                    if (name != null && open != null)
-                    {
-                        t.Stop();
-                        name.Text = s_path;
-                        open.PerformClick();
-                        return;
-                    }
-                }
-            };
-            t.Start();
-            return t;
-        }
-
         private static Form StartWithFile(string s_path, params string[] args)
         {
-            using (Timer t = PickFile(s_path))
+            using (Timer t = InstalledDatabase.PickFile(s_path))
                 return InstalledDatabase.Start(args);
         }
 

@@ -200,5 +200,65 @@ namespace JTStartup.Tests
             Assert.Equal("OK", conn.DBStatus());
             return conn;
         }
+
+        /// <summary>A main window (GARDETOMain) of the start type, shown as a user sees it: a grid binds its rows only in a shown window.</summary>
+        public static System.Windows.Forms.Form OpenMain(string apptype)
+        {
+            System.Windows.Forms.Form frm = Start("JTAppType=" + apptype);
+            Assert.True(frm is SeldaNex.GARDETOMain, apptype + ": " + string.Join(" | ", Messages));
+            frm.Show();
+            System.Windows.Forms.Application.DoEvents();
+            return frm;
+        }
+
+        /// <summary>The list grid beside the navigator (not a list inside a navigator group).</summary>
+        public static SeldaNex.cJTListGrid List(System.Windows.Forms.Form frm)
+        {
+            return Find<SeldaNex.cJTListGrid>(Find<SeldaNex.cJTNavBarContainer>(frm).ctl_main_splitcontainer.Panel2);
+        }
+
+        /// <summary>The values of one field of the list's rows, in the list's order.</summary>
+        public static string[] Column(SeldaNex.cJTListGrid list, string s_field)
+        {
+            return Enumerable.Range(0, list.MainView.RowCount).Select(i => list.MainView.GetDataRow(i)[s_field].ToString()).ToArray();
+        }
+
+        /// <summary>The text of the control named name inside c.</summary>
+        public static string Field(System.Windows.Forms.Control c, string name)
+        {
+            System.Windows.Forms.Control[] found = c.Controls.Find(name, true);
+            Assert.True(found.Length > 0, name + " | " + string.Join(" | ", Messages));
+            return found[0].Text;
+        }
+
+        /// <summary>The child node named s_text, its parent expanded as a user does.</summary>
+        public static System.Windows.Forms.TreeNode Child(System.Windows.Forms.TreeNode node, string s_text)
+        {
+            node.Expand();
+            return node.Nodes.Cast<System.Windows.Forms.TreeNode>().First(n => n.Text == s_text);
+        }
+
+        /// <summary>Answers the program's file dialog with the file s_path, as a user types it and clicks Open.</summary>
+        public static System.Windows.Forms.Timer PickFile(string s_path)
+        {
+            System.Windows.Forms.Timer t = new System.Windows.Forms.Timer { Interval = 300 };
+            t.Tick += delegate
+            {
+                foreach (System.Windows.Forms.Form f in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().ToArray())
+                {
+                    System.Windows.Forms.ComboBox name = All(f).OfType<System.Windows.Forms.ComboBox>().FirstOrDefault(c => c.DropDownStyle == System.Windows.Forms.ComboBoxStyle.DropDown);
+                    System.Windows.Forms.Button open = All(f).OfType<System.Windows.Forms.Button>().FirstOrDefault(b => b.Text.Replace("&", "") == "Open");
+                    if (name != null && open != null)
+                    {
+                        t.Stop();
+                        name.Text = s_path;
+                        open.PerformClick();
+                        return;
+                    }
+                }
+            };
+            t.Start();
+            return t;
+        }
     }
 }

@@ -12,13 +12,6 @@ namespace JTStartup.Tests
     /// </summary>
     public class MainWindowListTests
     {
-        private static string Field(Control c, string name)
-        {
-            Control[] found = c.Controls.Find(name, true);
-            Assert.True(found.Length > 0, name + " | " + string.Join(" | ", InstalledDatabase.Messages));
-            return found[0].Text;
-        }
-
         /// <summary>Two plants at the top of the equipment tree, then the FENRIVIO window shown.</summary>
         private static Form Open()
         {
@@ -28,21 +21,7 @@ namespace JTStartup.Tests
             Assert.Equal("OK", WELDEBEX.cDBQuery.Execute(conn, sql, 810001, "Pumpestasjon S17A", "PS17A", "Sør"));
             Assert.Equal("OK", WELDEBEX.cDBQuery.Execute(conn, sql, 810002, "Renseanlegg S17A", "RA17A", "Nord"));
             conn.CloseDB();
-            Form frm = InstalledDatabase.Start("JTAppType=FENRIVIO");
-            Assert.True(frm is SeldaNex.GARDETOMain, string.Join(" | ", InstalledDatabase.Messages));
-            frm.Show();
-            Application.DoEvents();
-            return frm;
-        }
-
-        private static SeldaNex.cJTListGrid List(Form frm)
-        {
-            return (SeldaNex.cJTListGrid)frm.Controls.Find("ctl_list", true).Single();
-        }
-
-        private static string[] Names(SeldaNex.cJTListGrid list)
-        {
-            return Enumerable.Range(0, list.MainView.RowCount).Select(i => list.MainView.GetDataRow(i)["navn"].ToString()).ToArray();
+            return InstalledDatabase.OpenMain("FENRIVIO");
         }
 
         /// <summary>The search module with only the given modules checked and the text typed.</summary>
@@ -81,17 +60,17 @@ namespace JTStartup.Tests
                 Application.DoEvents();
 
                 // The list: the node's rows, with the captions of the equipment list (listledetekster).
-                SeldaNex.cJTListGrid list = List(frm);
+                SeldaNex.cJTListGrid list = InstalledDatabase.List(frm);
                 Assert.Contains("Navn", list.Columns.Cast<DataGridViewColumn>().Select(c => c.HeaderText));
-                Assert.Contains("Pumpestasjon S17A", Names(list));
-                Assert.Contains("Renseanlegg S17A", Names(list));
+                Assert.Contains("Pumpestasjon S17A", InstalledDatabase.Column(list, "navn"));
+                Assert.Contains("Renseanlegg S17A", InstalledDatabase.Column(list, "navn"));
 
                 // The detail panel follows the focused row.
-                list.MainView.FocusedRowHandle = System.Array.IndexOf(Names(list), "Renseanlegg S17A");
+                list.MainView.FocusedRowHandle = System.Array.IndexOf(InstalledDatabase.Column(list, "navn"), "Renseanlegg S17A");
                 Application.DoEvents();
                 Control detail = frm.Controls.Find("pan_detformpanel", true).Single();
-                Assert.Equal("Renseanlegg S17A", Field(detail, "NAVN"));
-                Assert.Equal("Nord", Field(detail, "STED"));
+                Assert.Equal("Renseanlegg S17A", InstalledDatabase.Field(detail, "NAVN"));
+                Assert.Equal("Nord", InstalledDatabase.Field(detail, "STED"));
 
                 // The list's open command shows the row's object in its own window.
                 Assert.NotEqual("J", NordeNia.cStartData.ShowAllWindowsAsDialog);
@@ -99,7 +78,7 @@ namespace JTStartup.Tests
                 Application.DoEvents();
                 Form window = SeldaNex.cJTEvent.FormWindow;
                 Assert.IsType<SeldaNex.cObjectWindow>(window);
-                Assert.Equal("Renseanlegg S17A", Field(window, "NAVN"));
+                Assert.Equal("Renseanlegg S17A", InstalledDatabase.Field(window, "NAVN"));
                 window.Dispose();
             }
             finally
@@ -115,40 +94,11 @@ namespace JTStartup.Tests
             try
             {
                 Search(frm, "s17a", "Anlegg og utstyr");
-                SeldaNex.cJTListGrid list = List(frm);
-                Assert.Equal(new[] { "Pumpestasjon S17A", "Renseanlegg S17A" }, Names(list).OrderBy(s => s).ToArray());
+                SeldaNex.cJTListGrid list = InstalledDatabase.List(frm);
+                Assert.Equal(new[] { "Pumpestasjon S17A", "Renseanlegg S17A" }, InstalledDatabase.Column(list, "navn").OrderBy(s => s).ToArray());
                 Assert.Contains("Sted", list.Columns.Cast<DataGridViewColumn>().Select(c => c.HeaderText));
                 Search(frm, "s17a-ingen", "Anlegg og utstyr");
-                Assert.Equal(0, List(frm).RowsCount);
-            }
-            finally
-            {
-                frm.Dispose();
-            }
-        }
-
-        /// <summary>FentaFen's park module: a district of the "Bydeler" list, focused, shown in the detail panel (id 880001).</summary>
-        [Fact]
-        public void FentaFenDistrictListShowsTheFocusedDistrictInTheDetailPanel()
-        {
-            cDBConn conn = InstalledDatabase.Connect();
-            InstalledDatabase.Exec(conn, "delete from protown where objid = ?", 880001);
-            InstalledDatabase.Exec(conn, "insert into protown (protown_code, name, objid) values (?, ?, ?)", "S17E", "Bydel S17E", 880001);
-            conn.CloseDB();
-            Form frm = InstalledDatabase.Start("JTAppType=FentaFen");
-            try
-            {
-                SeldaNex.cJTNavBarControl nav = InstalledDatabase.Find<SeldaNex.cJTNavBarControl>(frm);
-                frm.Show();
-                nav.Groups["Parkanlegg"].Expanded = true;
-                TreeView tree = InstalledDatabase.Find<TreeView>(nav.Groups["Parkanlegg"].ControlContainer);
-                tree.SelectedNode = tree.Nodes.Cast<TreeNode>().First(n => n.Text == "Bydeler");
-                Application.DoEvents();
-                SeldaNex.cJTListGrid list = List(frm);
-                list.MainView.FocusedRowHandle = Enumerable.Range(0, list.MainView.RowCount).First(i => list.MainView.GetDataRow(i)["protown_code"].ToString() == "S17E");
-                Application.DoEvents();
-                Control detail = frm.Controls.Find("pan_detformpanel", true).Single();
-                Assert.Equal("Bydel S17E", Field(detail, "NAME"));
+                Assert.Equal(0, InstalledDatabase.List(frm).RowsCount);
             }
             finally
             {

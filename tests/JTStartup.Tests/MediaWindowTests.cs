@@ -36,48 +36,13 @@ namespace JTStartup.Tests
         /// <summary>Stores the file through JTSaveImage, answering the file dialog as a user does; returns its image id.</summary>
         private static int SaveImage(string s_path)
         {
-            Timer t = new Timer { Interval = 300 };
-            t.Tick += delegate
-            {
-                foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
-                {
-                    ComboBox name = InstalledDatabase.All(f).OfType<ComboBox>().FirstOrDefault(c => c.DropDownStyle == ComboBoxStyle.DropDown);
-                    Button open = InstalledDatabase.All(f).OfType<Button>().FirstOrDefault(b => b.Text.Replace("&", "") == "Open");
-                    if (name != null && open != null)
-                    {
-                        t.Stop();
-                        name.Text = s_path;
-                        open.PerformClick();
-                        return;
-                    }
-                }
-            };
-            t.Start();
+            Timer t = InstalledDatabase.PickFile(s_path);
             Form frm = InstalledDatabase.Start("JTAppType=JTSaveImage", "objectid=-1");
             t.Dispose();
             Assert.True(frm is SeldaNex.cObjectWindow, string.Join(" | ", InstalledDatabase.Messages));
             frm.Dispose();
             using (cDBConn conn = InstalledDatabase.Connect())
                 return Convert.ToInt32(WELDEBEX.cDBQuery.Select(conn, "select image_id from t110dok_dokument where dok_filnavn = ?", s_path).Rows[0][0]);
-        }
-
-        private static Form Open(string s_apptype)
-        {
-            Form frm = InstalledDatabase.Start("JTAppType=" + s_apptype);
-            Assert.True(frm is SeldaNex.GARDETOMain, string.Join(" | ", InstalledDatabase.Messages));
-            frm.Show();
-            Application.DoEvents();
-            return frm;
-        }
-
-        private static SeldaNex.cJTListGrid List(Form frm)
-        {
-            return (SeldaNex.cJTListGrid)frm.Controls.Find("ctl_list", true).Single();
-        }
-
-        private static string[] Files(SeldaNex.cJTListGrid list)
-        {
-            return Enumerable.Range(0, list.MainView.RowCount).Select(i => list.MainView.GetDataRow(i)["dok_filnavn"].ToString()).ToArray();
         }
 
         private static string[] Captions(SeldaNex.cJTListGrid list)
@@ -92,7 +57,7 @@ namespace JTStartup.Tests
             string s_board = Png("tavle-" + Token + ".png", Color.Green);
             SaveImage(s_pump);
             int i_board = SaveImage(s_board);
-            Form frm = Open("JTMedia");
+            Form frm = InstalledDatabase.OpenMain("JTMedia");
             try
             {
                 // The module's link "Bilder registrert siste 7 dager" lists the images (captions from listledetekster).
@@ -100,13 +65,13 @@ namespace JTStartup.Tests
                 Control link = InstalledDatabase.All(nav.Groups["Bilder"].ControlContainer).First(c => c is SeldaNex.cJTLinkLabel && c.Text == "Bilder registrert siste 7 dager");
                 typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(link, new object[] { EventArgs.Empty });
                 Application.DoEvents();
-                SeldaNex.cJTListGrid list = List(frm);
+                SeldaNex.cJTListGrid list = InstalledDatabase.List(frm);
                 Assert.Contains("Tittel", Captions(list));
-                Assert.Contains(s_pump, Files(list));
-                Assert.Contains(s_board, Files(list));
+                Assert.Contains(s_pump, InstalledDatabase.Column(list, "dok_filnavn"));
+                Assert.Contains(s_board, InstalledDatabase.Column(list, "dok_filnavn"));
 
                 // The focused row is the image, opened in its window with its thumbnail, and shown.
-                list.MainView.FocusedRowHandle = Array.IndexOf(Files(list), s_board);
+                list.MainView.FocusedRowHandle = Array.IndexOf(InstalledDatabase.Column(list, "dok_filnavn"), s_board);
                 Application.DoEvents();
                 Assert.Equal("I", list.CurrentNewNode.ObjectCategory);
                 Assert.Equal(i_board, list.CurrentNewNode.NodeImage);
@@ -138,7 +103,7 @@ namespace JTStartup.Tests
         {
             string s_pump = Png("kum-" + Token + ".png", Color.Red);
             SaveImage(s_pump);
-            Form frm = Open("JTMediaS");
+            Form frm = InstalledDatabase.OpenMain("JTMediaS");
             try
             {
                 SeldaNex.cJTNavBarControl nav = InstalledDatabase.Find<SeldaNex.cJTNavBarControl>(frm);
@@ -148,8 +113,8 @@ namespace JTStartup.Tests
                 InstalledDatabase.Find<SeldaNex.cJTTextEdit>(search).Text = "kum-" + Token;
                 InstalledDatabase.All(search).OfType<SeldaNex.cJTButton>().First(b => b.Text == "Søk").PerformClick();
                 Application.DoEvents();
-                Assert.Equal(new[] { s_pump }, Files(List(frm)));
-                Assert.Contains("Fil", Captions(List(frm)));
+                Assert.Equal(new[] { s_pump }, InstalledDatabase.Column(InstalledDatabase.List(frm), "dok_filnavn"));
+                Assert.Contains("Fil", Captions(InstalledDatabase.List(frm)));
             }
             finally
             {

@@ -34,16 +34,6 @@ namespace JTStartup.Tests
             conn.CloseDB();
         }
 
-        private static Form Open(string apptype)
-        {
-            Form frm = InstalledDatabase.Start("JTAppType=" + apptype);
-            Assert.True(frm is SeldaNex.GARDETOMain, apptype + ": " + string.Join(" | ", InstalledDatabase.Messages));
-            // Shown, as a user sees it: a grid binds its rows only in a shown window.
-            frm.Show();
-            Application.DoEvents();
-            return frm;
-        }
-
         /// <summary>The module's tree, its root node named s_root selected.</summary>
         private static TreeNode Root(Form frm, string s_module, string s_root)
         {
@@ -56,32 +46,20 @@ namespace JTStartup.Tests
             return root;
         }
 
-        private static TreeNode Child(TreeNode node, string s_text)
-        {
-            node.Expand();
-            return node.Nodes.Cast<TreeNode>().First(n => n.Text == s_text);
-        }
-
         private static string[] Texts(TreeNode node)
         {
             return node.Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray();
-        }
-
-        /// <summary>The list grid beside the navigator (not a list inside a navigator group).</summary>
-        private static SeldaNex.cJTListGrid List(Form frm)
-        {
-            return InstalledDatabase.Find<SeldaNex.cJTListGrid>(InstalledDatabase.Find<SeldaNex.cJTNavBarContainer>(frm).ctl_main_splitcontainer.Panel2);
         }
 
         [Fact]
         public void PropertyTreeOpensDownToTheRooms()
         {
             AddProperty();
-            Form frm = Open("JTEiendom");
-            TreeNode pro = Child(Root(frm, "Eiendommer", "Alle eiendommer"), "Eiendom S17B");
-            TreeNode bld = Child(pro, "Bygg A S17B");
+            Form frm = InstalledDatabase.OpenMain("JTEiendom");
+            TreeNode pro = InstalledDatabase.Child(Root(frm, "Eiendommer", "Alle eiendommer"), "Eiendom S17B");
+            TreeNode bld = InstalledDatabase.Child(pro, "Bygg A S17B");
             Assert.Equal(new[] { "Leie Bygg A S17B", "Bygg A S17B", "Bygg B S17B" }, Texts(pro));
-            TreeNode flr = Child(bld, "1. etasje S17B");
+            TreeNode flr = InstalledDatabase.Child(bld, "1. etasje S17B");
             Assert.Equal(new[] { "Leie Bygg A S17B", "1. etasje S17B", "2. etasje S17B" }, Texts(bld));
             flr.Expand();
             Assert.Equal(new[] { "Kontor 101 S17B", "Møterom 102 S17B" }, Texts(flr));
@@ -92,9 +70,9 @@ namespace JTStartup.Tests
         public void PropertyRootListsThePropertiesUnderTheirCaptions()
         {
             AddProperty();
-            Form frm = Open("GARDETOEiendom");
+            Form frm = InstalledDatabase.OpenMain("GARDETOEiendom");
             Root(frm, "Eiendommer", "Alle eiendommer");
-            SeldaNex.cJTListGrid list = List(frm);
+            SeldaNex.cJTListGrid list = InstalledDatabase.List(frm);
             Assert.Equal(new[] { "Eiendomskode", "Navn", "Adresse", "Postnummer", "Kommune", "Areal" },
                 list.Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).Select(c => c.HeaderText).ToArray());
             Assert.Contains(new[] { "S17B-P1", "Eiendom S17B", "Storgata 17", "", "", "" }, list.Rows.Cast<DataGridViewRow>()
@@ -111,12 +89,12 @@ namespace JTStartup.Tests
         public void FocusedPropertyShowsInTheDetailPanelAndOpensInItsWindow()
         {
             AddProperty();
-            Form frm = Open("JTEiendom");
+            Form frm = InstalledDatabase.OpenMain("JTEiendom");
             Root(frm, "Eiendommer", "Alle eiendommer");
             SeldaNex.cObjectForm detail = InstalledDatabase.Find<SeldaNex.cObjectForm>(InstalledDatabase.Find<SeldaNex.cJTNavBarContainer>(frm).ctl_main_splitcontainer.Panel2);
             Assert.Equal("Eiendom S17B", Field(detail, "NAME"));
             Assert.Equal("Storgata 17", Field(detail, "ADDRESS_1"));
-            List(frm).ViewJTItem("Get");
+            InstalledDatabase.List(frm).ViewJTItem("Get");
             Form window = Application.OpenForms.OfType<SeldaNex.cObjectWindow>().Single();
             Assert.Equal("S17B-P1", Field(window, "PRO_CODE"));
             Assert.Equal("Eiendom S17B", Field(window, "NAME"));
@@ -149,17 +127,17 @@ namespace JTStartup.Tests
 
         private static string[][] Rows(Form frm)
         {
-            return List(frm).Rows.Cast<DataGridViewRow>().Select(r => r.Cells.Cast<DataGridViewCell>().Select(c => "" + c.Value).ToArray()).ToArray();
+            return InstalledDatabase.List(frm).Rows.Cast<DataGridViewRow>().Select(r => r.Cells.Cast<DataGridViewCell>().Select(c => "" + c.Value).ToArray()).ToArray();
         }
 
         [Fact]
         public void MeasurementWindowListsTheLatestMeasuresAndOpensTheEquipmentTree()
         {
             AddEquipment();
-            Form frm = Open("JTMaledata");
+            Form frm = InstalledDatabase.OpenMain("JTMaledata");
             Click(frm, "Maledata", "Siste måleverdier");
             Assert.Contains(Rows(frm), r => r.Contains("Lagertemperatur S17B") && r.Contains("820102"));
-            TreeNode station = Child(Root(frm, "Utstyr", "Anlegg"), "Pumpestasjon S17B");
+            TreeNode station = InstalledDatabase.Child(Root(frm, "Utstyr", "Anlegg"), "Pumpestasjon S17B");
             station.Expand();
             Assert.Equal(new[] { "Pumpe S17B" }, Texts(station));
             frm.Dispose();
@@ -169,8 +147,8 @@ namespace JTStartup.Tests
         public void AnalysisWindowOpensTheEquipmentTree()
         {
             AddEquipment();
-            Form frm = Open("JTRCM");
-            TreeNode station = Child(Root(frm, "Utstyr", "Anlegg"), "Pumpestasjon S17B");
+            Form frm = InstalledDatabase.OpenMain("JTRCM");
+            TreeNode station = InstalledDatabase.Child(Root(frm, "Utstyr", "Anlegg"), "Pumpestasjon S17B");
             station.Expand();
             Assert.Equal(new[] { "Pumpe S17B" }, Texts(station));
             frm.Dispose();
@@ -190,8 +168,8 @@ namespace JTStartup.Tests
         public void LeaseTreeOpensByStatusTypeAndInvoiceTypeDownToTheLease()
         {
             AddLease();
-            Form frm = Open("JTEiendom");
-            TreeNode inv = Child(Child(Child(Root(frm, "Leiekontrakter", "Leiekontrakter etter status"), "Aktiv"), "Leiekontrakt"), "Faktura");
+            Form frm = InstalledDatabase.OpenMain("JTEiendom");
+            TreeNode inv = InstalledDatabase.Child(InstalledDatabase.Child(InstalledDatabase.Child(Root(frm, "Leiekontrakter", "Leiekontrakter etter status"), "Aktiv"), "Leiekontrakt"), "Faktura");
             inv.Expand();
             Assert.Contains("Leie kontor S17D", Texts(inv));
             frm.Dispose();
@@ -210,9 +188,9 @@ namespace JTStartup.Tests
             InstalledDatabase.Exec(conn, "insert into t166rcm_risiko (analyse_id, risikopar, risiko) values (?, ?, ?)", 860200, "M", "8");
             InstalledDatabase.Exec(conn, "insert into t166rcm_risiko (analyse_id, risikopar, risiko) values (?, ?, ?)", 860200, "S", "5");
             conn.CloseDB();
-            Form frm = Open("JTRCM");
+            Form frm = InstalledDatabase.OpenMain("JTRCM");
             Click(frm, "RCM", "RCM-analyser med høy risiko");
-            Assert.Equal(new[] { "objectid", "risiko", "siste_revisjon" }, List(frm).Columns.Cast<DataGridViewColumn>().Select(c => c.HeaderText).ToArray());
+            Assert.Equal(new[] { "objectid", "risiko", "siste_revisjon" }, InstalledDatabase.List(frm).Columns.Cast<DataGridViewColumn>().Select(c => c.HeaderText).ToArray());
             Assert.Contains(Rows(frm), r => r[1] == "8" && r[2] == "2");
             frm.Dispose();
         }

@@ -12,33 +12,6 @@ namespace JTStartup.Tests
     /// </summary>
     public class SetupRowTests
     {
-        private static Form Open(string apptype)
-        {
-            Form frm = InstalledDatabase.Start("JTAppType=" + apptype);
-            Assert.True(frm is SeldaNex.GARDETOMain, apptype + ": " + string.Join(" | ", InstalledDatabase.Messages));
-            frm.Show();
-            Application.DoEvents();
-            return frm;
-        }
-
-        /// <summary>The list grid beside the navigator.</summary>
-        private static SeldaNex.cJTListGrid List(Form frm)
-        {
-            return InstalledDatabase.Find<SeldaNex.cJTListGrid>(InstalledDatabase.Find<SeldaNex.cJTNavBarContainer>(frm).ctl_main_splitcontainer.Panel2);
-        }
-
-        private static string[] Column(SeldaNex.cJTListGrid list, string s_field)
-        {
-            return Enumerable.Range(0, list.MainView.RowCount).Select(i => list.MainView.GetDataRow(i)[s_field].ToString()).ToArray();
-        }
-
-        private static string Field(Control c, string name)
-        {
-            Control[] found = c.Controls.Find(name, true);
-            Assert.True(found.Length > 0, name + " | " + string.Join(" | ", InstalledDatabase.Messages));
-            return found[0].Text;
-        }
-
         [Fact]
         public void LatestAnalysesListsTheAnalysesOfRevisionZeroNewestFirst()
         {
@@ -49,7 +22,7 @@ namespace JTStartup.Tests
             InstalledDatabase.Exec(conn, sql, 910002, "GROV", 0, "Vifte S17F", System.DateTime.Today.AddDays(-1));
             InstalledDatabase.Exec(conn, sql, 910003, "RCM", 1, "Pumpe S17F rev", System.DateTime.Today);
             conn.CloseDB();
-            Form frm = Open("JTRCM");
+            Form frm = InstalledDatabase.OpenMain("JTRCM");
             try
             {
                 SeldaNex.cJTNavBarControl nav = InstalledDatabase.Find<SeldaNex.cJTNavBarControl>(frm);
@@ -59,9 +32,9 @@ namespace JTStartup.Tests
                 typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(link, new object[] { System.EventArgs.Empty });
                 Application.DoEvents();
                 Assert.DoesNotContain(InstalledDatabase.Messages, m => m.Contains("Duplicate column"));
-                string[] ids = Column(List(frm), "objectid").Where(s => s.StartsWith("91000")).ToArray();
+                string[] ids = InstalledDatabase.Column(InstalledDatabase.List(frm), "objectid").Where(s => s.StartsWith("91000")).ToArray();
                 Assert.Equal(new[] { "910002", "910001" }, ids);
-                Assert.Contains("Vifte S17F", Column(List(frm), "analyseobjekt_tekst"));
+                Assert.Contains("Vifte S17F", InstalledDatabase.Column(InstalledDatabase.List(frm), "analyseobjekt_tekst"));
             }
             finally
             {
@@ -77,15 +50,15 @@ namespace JTStartup.Tests
             TreeView tree = InstalledDatabase.Find<TreeView>(nav.Groups[s_module].ControlContainer);
             tree.SelectedNode = tree.Nodes.Cast<TreeNode>().First(n => n.Text == "Bydeler");
             Application.DoEvents();
-            SeldaNex.cJTListGrid list = List(frm);
+            SeldaNex.cJTListGrid list = InstalledDatabase.List(frm);
             Assert.Equal(new[] { "Bydel", "Navn" }, list.Columns.Cast<DataGridViewColumn>().Select(c => c.HeaderText).ToArray());
-            list.MainView.FocusedRowHandle = System.Array.IndexOf(Column(list, "protown_code"), "S17F");
+            list.MainView.FocusedRowHandle = System.Array.IndexOf(InstalledDatabase.Column(list, "protown_code"), "S17F");
             Application.DoEvents();
-            Assert.Equal("Bydel S17F", Field(frm.Controls.Find("pan_detformpanel", true).Single(), "NAME"));
+            Assert.Equal("Bydel S17F", InstalledDatabase.Field(frm.Controls.Find("pan_detformpanel", true).Single(), "NAME"));
             ((SeldaNex.IJTHasPopUp)list).ViewJTItem("Get");
             Application.DoEvents();
             Form window = SeldaNex.cJTEvent.FormWindow;
-            Assert.Equal("Bydel S17F", Field(window, "NAME"));
+            Assert.Equal("Bydel S17F", InstalledDatabase.Field(window, "NAME"));
             window.Dispose();
         }
 
@@ -99,7 +72,7 @@ namespace JTStartup.Tests
             Assert.NotEqual("J", NordeNia.cStartData.ShowAllWindowsAsDialog);
             foreach (string[] start in new[] { new[] { "JTEiendom", "Eiendommer", "Grunneiendommer" }, new[] { "FentaFen", "Parkanlegg" } })
             {
-                Form frm = Open(start[0]);
+                Form frm = InstalledDatabase.OpenMain(start[0]);
                 try
                 {
                     foreach (string s_module in start.Skip(1))
@@ -115,7 +88,7 @@ namespace JTStartup.Tests
         [Fact]
         public void MyPageSetupOffersTheStartPageQueryAndShowsItsPanel()
         {
-            Form frm = Open("JTMyPageSetup");
+            Form frm = InstalledDatabase.OpenMain("JTMyPageSetup");
             try
             {
                 SeldaNex.cJTNavBarControl nav = InstalledDatabase.Find<SeldaNex.cJTNavBarControl>(frm);
