@@ -108,8 +108,9 @@ namespace WELDEBEX
 
         /// <summary>
         /// Lagrer endringene i tabellen til databasetabellen s_dbtable: nye rader settes inn,
-        /// endrede rader oppdateres og slettede rader slettes, funnet med nøkkelkolonnen s_key.
-        /// Bare kolonnene databasetabellen har tas med. Gir "OK" eller feilmeldingen.
+        /// endrede rader oppdateres og slettede rader slettes, funnet med nøkkelkolonnen s_key (flere
+        /// skilt med komma, som "probld_code,probldfloor_code"). Bare kolonnene databasetabellen har
+        /// tas med. Gir "OK" eller feilmeldingen.
         /// </summary>
         public static string SaveTable(cDBConn conn, DataTable dt, string s_dbtable, string s_key)
         {
@@ -118,6 +119,7 @@ namespace WELDEBEX
             if (s_ret != "OK")
                 return s_ret;
             DataColumnCollection dbcols = ds_schema.Tables[s_dbtable].Columns;
+            string[] keys = s_key.Split(',');
             System.Collections.ArrayList al_cols = new System.Collections.ArrayList();
             foreach (DataColumn dc in dt.Columns)
             {
@@ -144,18 +146,20 @@ namespace WELDEBEX
                     string s_set = "";
                     foreach (string s_col in al_cols)
                     {
-                        if (s_col == s_key)
+                        if (Array.IndexOf(keys, s_col) > -1)
                             continue;
                         s_set += (s_set.Length > 0 ? ", " : "") + s_col + " = ?";
                         al_values.Add(dr[s_col]);
                     }
-                    al_values.Add(dr[s_key, DataRowVersion.Original]);
-                    s_sql = "update " + s_dbtable + " set " + s_set + " where " + s_key + " = ?";
+                    foreach (string s_k in keys)
+                        al_values.Add(dr[s_k, DataRowVersion.Original]);
+                    s_sql = "update " + s_dbtable + " set " + s_set + " where " + string.Join(" = ? and ", keys) + " = ?";
                 }
                 else if (dr.RowState == DataRowState.Deleted)
                 {
-                    al_values.Add(dr[s_key, DataRowVersion.Original]);
-                    s_sql = "delete from " + s_dbtable + " where " + s_key + " = ?";
+                    foreach (string s_k in keys)
+                        al_values.Add(dr[s_k, DataRowVersion.Original]);
+                    s_sql = "delete from " + s_dbtable + " where " + string.Join(" = ? and ", keys) + " = ?";
                 }
                 else
                     continue;

@@ -66,6 +66,9 @@ namespace WELDEBEX
                 def.s_keyfield = dr.Table.Columns.Contains("nokkelfelt") ? dr["nokkelfelt"].ToString() : "";
                 if (def.s_keyfield.Length == 0)
                     def.s_keyfield = def.b_main && s_objectfieldname.Length > 0 ? s_objectfieldname : "";
+                // Hovedtabellen med nøkkel på flere felt (pk_felt) leses med alle: koden er "B1->F2".
+                if (def.b_main && dr.Table.Columns.Contains("pk_felt") && dr["pk_felt"].ToString().Contains(","))
+                    def.s_keyfield = dr["pk_felt"].ToString();
                 def.s_sql = "select * from " + def.s_dbtable;
                 if (def.b_main && s_objecttablename.Length == 0)
                     s_objecttablename = def.s_dstable;
@@ -115,7 +118,16 @@ namespace WELDEBEX
             if (def.s_sql.StartsWith("override"))
                 dt = cDBQuery.Select(activeconn, def.s_sql.Substring("override".Length));
             else
-                dt = cDBQuery.Select(activeconn, def.s_sql + " where " + KeyOf(def, dt_old) + " = ?", s_id);
+            {
+                string[] keys = KeyOf(def, dt_old).Split(',');
+                string[] parts = s_id.Split(new string[] { "->" }, StringSplitOptions.None);
+                if (parts.Length != keys.Length)
+                {
+                    keys = new string[] { KeyOf(def, dt_old) };
+                    parts = new string[] { s_id };
+                }
+                dt = cDBQuery.Select(activeconn, def.s_sql + " where " + string.Join(" = ? and ", keys) + " = ?", parts);
+            }
             if (dt_old != null)
             {
                 dt_old.Clear();

@@ -70,6 +70,10 @@ namespace WELDEBEX
             string s_code = FirstValue(row, s_table + "_code") ?? FirstValue(row, codecolumns);
             if (s_code == null && row.Table.Columns.Count > 0)
                 s_code = row[0].ToString();
+            // Med nøkkel på flere felt (pk_felt "probld_code,probldfloor_code" i kategoriens
+            // objektklassedefinisjon) er koden delene skilt med "->" ("B1->F2").
+            else if (conn != null && row.Table.Columns.Contains(s_table + "_code"))
+                s_code = KeyCode(conn, row, s_table) ?? s_code;
             NodeCode = s_code ?? "";
             LevelCode = FirstValue(row, "kode", s_table + "_code") ?? NodeCode;
 
@@ -122,6 +126,19 @@ namespace WELDEBEX
             Hashtable ht_ret = ht_names == null ? new Hashtable() : (Hashtable)ht_names.Clone();
             ht_ret.Add(ht_ret.Count + 1, s_name);
             return ht_ret;
+        }
+
+        private static Hashtable ht_pkfields = new Hashtable();
+
+        private static string KeyCode(cDBConn conn, DataRow row, string s_table)
+        {
+            if (!ht_pkfields.ContainsKey(s_table.ToUpper()))
+                ht_pkfields[s_table.ToUpper()] = cDBQuery.Text(conn, "select pk_felt from objektklassedefinisjon where upper(kategori) = ? and hovedtabell = 'J'", s_table.ToUpper());
+            string[] fields = ht_pkfields[s_table.ToUpper()].ToString().Split(',');
+            string[] parts = new string[fields.Length];
+            for (int i = 0; i < fields.Length; i++)
+                parts[i] = FirstValue(row, fields[i].Trim());
+            return fields.Length > 1 && Array.IndexOf(parts, null) < 0 ? string.Join("->", parts) : null;
         }
 
         private static string FirstValue(DataRow row, params string[] columns)

@@ -8,7 +8,7 @@ namespace JTStartup.Tests
     /// <summary>
     /// The main window's navigator as a user works in it: an object node of the tree shows that
     /// object in the detail panel, and the navigator pane takes the width saved for the user.
-    /// Rows use ids 920000-929999.
+    /// Rows use ids 920000-929999 (the room's 960000-969999).
     /// </summary>
     public class ExplorerTreeTests
     {
@@ -52,6 +52,38 @@ namespace JTStartup.Tests
             Control detail = InstalledDatabase.Find<SeldaNex.cObjectForm>(Container(frm).ctl_main_splitcontainer.Panel2);
             Assert.Equal("S17G-B1", "" + ((DevExpress.XtraEditors.BaseEdit)detail.Controls.Find("PROBLD_CODE", true).Single()).EditValue);
             Assert.Equal("Bygg A S17G", "" + ((DevExpress.XtraEditors.BaseEdit)detail.Controls.Find("NAME", true).Single()).EditValue);
+            frm.Dispose();
+        }
+
+        [Fact]
+        public void RoomNodeOfThePropertyTreeShowsTheRoomInTheDetailPanelAndOpensIt()
+        {
+            cDBConn conn = InstalledDatabase.Connect();
+            foreach (string s_table in new[] { "probldrom", "probldfloor", "probld" })
+                InstalledDatabase.Exec(conn, "delete from " + s_table + " where probld_code = ?", "S17I-B1");
+            InstalledDatabase.Exec(conn, "delete from pro where pro_code = ?", "S17I-P1");
+            InstalledDatabase.Exec(conn, "insert into pro (pro_code, name, objid) values (?, ?, ?)", "S17I-P1", "Eiendom S17I", 960001);
+            InstalledDatabase.Exec(conn, "insert into probld (probld_code, pro_code, name, objid) values (?, ?, ?, ?)", "S17I-B1", "S17I-P1", "Bygg S17I", 960002);
+            InstalledDatabase.Exec(conn, "insert into probldfloor (probld_code, probldfloor_code, description, objid) values (?, ?, ?, ?)", "S17I-B1", "01", "1. etasje S17I", 960003);
+            InstalledDatabase.Exec(conn, "insert into probldfloor (probld_code, probldfloor_code, description, objid) values (?, ?, ?, ?)", "S17I-B1", "02", "2. etasje S17I", 960004);
+            InstalledDatabase.Exec(conn, "insert into probldrom (probld_code, probldrom_code, probldfloor_code, description, objid) values (?, ?, ?, ?, ?)", "S17I-B1", "201", "02", "Kontor 201 S17I", 960005);
+            conn.CloseDB();
+
+            Form frm = Open("JTEiendom");
+            SeldaNex.cJTNavBarControl nav = InstalledDatabase.Find<SeldaNex.cJTNavBarControl>(frm);
+            nav.Groups["Eiendommer"].Expanded = true;
+            SeldaNex.cJTTreeView tree = InstalledDatabase.Find<SeldaNex.cJTTreeView>(nav.Groups["Eiendommer"].ControlContainer);
+            TreeNode root = tree.Nodes.Cast<TreeNode>().First(n => n.Text == "Alle eiendommer");
+            // The room under the second floor: the floor's and the room's keys are the building's code and their own.
+            tree.SelectedNode = Child(Child(Child(Child(root, "Eiendom S17I"), "Bygg S17I"), "2. etasje S17I"), "Kontor 201 S17I");
+            Application.DoEvents();
+            Control detail = InstalledDatabase.Find<SeldaNex.cObjectForm>(Container(frm).ctl_main_splitcontainer.Panel2);
+            Assert.Equal("201", "" + ((DevExpress.XtraEditors.BaseEdit)detail.Controls.Find("PROBLDROM_CODE", true).Single()).EditValue);
+            Assert.Equal("Kontor 201 S17I", "" + ((DevExpress.XtraEditors.BaseEdit)detail.Controls.Find("DESCRIPTION", true).Single()).EditValue);
+            tree.ViewJTItem("Get");
+            Form window = Application.OpenForms.OfType<SeldaNex.cObjectWindow>().Single();
+            Assert.Equal("02", "" + ((DevExpress.XtraEditors.BaseEdit)window.Controls.Find("PROBLDFLOOR_CODE", true).Single()).EditValue);
+            window.Dispose();
             frm.Dispose();
         }
 
