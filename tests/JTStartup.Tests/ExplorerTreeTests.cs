@@ -12,24 +12,9 @@ namespace JTStartup.Tests
     /// </summary>
     public class ExplorerTreeTests
     {
-        private static Form Open(string apptype)
-        {
-            Form frm = InstalledDatabase.Start("JTAppType=" + apptype);
-            Assert.True(frm is SeldaNex.GARDETOMain, apptype + ": " + string.Join(" | ", InstalledDatabase.Messages));
-            frm.Show();
-            Application.DoEvents();
-            return frm;
-        }
-
         private static SeldaNex.cJTNavBarContainer Container(Form frm)
         {
             return InstalledDatabase.Find<SeldaNex.cJTNavBarContainer>(frm);
-        }
-
-        private static TreeNode Child(TreeNode node, string s_text)
-        {
-            node.Expand();
-            return node.Nodes.Cast<TreeNode>().First(n => n.Text == s_text);
         }
 
         [Fact]
@@ -42,12 +27,12 @@ namespace JTStartup.Tests
             InstalledDatabase.Exec(conn, "insert into probld (probld_code, pro_code, name, objid) values (?, ?, ?, ?)", "S17G-B1", "S17G-P1", "Bygg A S17G", 920002);
             conn.CloseDB();
 
-            Form frm = Open("JTEiendom");
+            Form frm = InstalledDatabase.OpenMain("JTEiendom");
             SeldaNex.cJTNavBarControl nav = InstalledDatabase.Find<SeldaNex.cJTNavBarControl>(frm);
             nav.Groups["Eiendommer"].Expanded = true;
             TreeView tree = InstalledDatabase.Find<TreeView>(nav.Groups["Eiendommer"].ControlContainer);
             TreeNode root = tree.Nodes.Cast<TreeNode>().First(n => n.Text == "Alle eiendommer");
-            tree.SelectedNode = Child(Child(root, "Eiendom S17G"), "Bygg A S17G");
+            tree.SelectedNode = InstalledDatabase.Child(InstalledDatabase.Child(root, "Eiendom S17G"), "Bygg A S17G");
             Application.DoEvents();
             Control detail = InstalledDatabase.Find<SeldaNex.cObjectForm>(Container(frm).ctl_main_splitcontainer.Panel2);
             Assert.Equal("S17G-B1", "" + ((DevExpress.XtraEditors.BaseEdit)detail.Controls.Find("PROBLD_CODE", true).Single()).EditValue);
@@ -69,13 +54,13 @@ namespace JTStartup.Tests
             InstalledDatabase.Exec(conn, "insert into probldrom (probld_code, probldrom_code, probldfloor_code, description, objid) values (?, ?, ?, ?, ?)", "S17I-B1", "201", "02", "Kontor 201 S17I", 960005);
             conn.CloseDB();
 
-            Form frm = Open("JTEiendom");
+            Form frm = InstalledDatabase.OpenMain("JTEiendom");
             SeldaNex.cJTNavBarControl nav = InstalledDatabase.Find<SeldaNex.cJTNavBarControl>(frm);
             nav.Groups["Eiendommer"].Expanded = true;
             SeldaNex.cJTTreeView tree = InstalledDatabase.Find<SeldaNex.cJTTreeView>(nav.Groups["Eiendommer"].ControlContainer);
             TreeNode root = tree.Nodes.Cast<TreeNode>().First(n => n.Text == "Alle eiendommer");
             // The room under the second floor: the floor's and the room's keys are the building's code and their own.
-            tree.SelectedNode = Child(Child(Child(Child(root, "Eiendom S17I"), "Bygg S17I"), "2. etasje S17I"), "Kontor 201 S17I");
+            tree.SelectedNode = InstalledDatabase.Child(InstalledDatabase.Child(InstalledDatabase.Child(InstalledDatabase.Child(root, "Eiendom S17I"), "Bygg S17I"), "2. etasje S17I"), "Kontor 201 S17I");
             Application.DoEvents();
             Control detail = InstalledDatabase.Find<SeldaNex.cObjectForm>(Container(frm).ctl_main_splitcontainer.Panel2);
             Assert.Equal("201", "" + ((DevExpress.XtraEditors.BaseEdit)detail.Controls.Find("PROBLDROM_CODE", true).Single()).EditValue);
@@ -94,7 +79,7 @@ namespace JTStartup.Tests
             InstalledDatabase.Exec(conn, "update t11bruker set splittree = ? where upper(brukerid) = ?", 320, "DRAVORIA");
             try
             {
-                Form frm = Open("FENRIVIO");
+                Form frm = InstalledDatabase.OpenMain("FENRIVIO");
                 Assert.Equal(320, ((SplitContainer)Container(frm).ctl_main_splitcontainer).SplitterDistance);
                 frm.Dispose();
             }
