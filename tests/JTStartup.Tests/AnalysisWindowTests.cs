@@ -23,19 +23,12 @@ namespace JTStartup.Tests
             InstalledDatabase.Exec(conn, "insert into t163rcm_analyse (analyse_id, kategori, revisjon, analyseobjekt_tekst, utfort_dato) values (?, ?, ?, ?, ?)", 970001, "RCM", 0, "Pumpe S17J", System.DateTime.Now);
             InstalledDatabase.Exec(conn, "insert into t160tilstander (objectid, objid, paramnr, beskrivelse, siste_verdi, siste_dato) values (?, ?, ?, ?, ?, ?)", 970101, 0, -4, "Lagertemperatur S17J", 61.5, System.DateTime.Now);
             conn.CloseDB();
-            Form frm = InstalledDatabase.Start("JTAppType=" + s_app);
-            Assert.True(frm is SeldaNex.GARDETOMain, string.Join(" | ", InstalledDatabase.Messages));
+            Form frm = InstalledDatabase.OpenMain(s_app);
             try
             {
-                frm.Show();
-                SeldaNex.cJTNavBarControl nav = InstalledDatabase.Find<SeldaNex.cJTNavBarControl>(frm);
-                nav.Groups[s_module].Expanded = true;
-                Application.DoEvents();
-                Control link = InstalledDatabase.All(nav.Groups[s_module].ControlContainer).First(c => c is SeldaNex.cJTLinkLabel && c.Text == s_link);
-                typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(link, new object[] { System.EventArgs.Empty });
-                Application.DoEvents();
-                SeldaNex.cJTListGrid list = InstalledDatabase.Find<SeldaNex.cJTListGrid>(InstalledDatabase.Find<SeldaNex.cJTNavBarContainer>(frm).ctl_main_splitcontainer.Panel2);
-                list.MainView.FocusedRowHandle = Enumerable.Range(0, list.MainView.RowCount).First(i => list.MainView.GetDataRow(i)["objectid"].ToString() == s_id);
+                InstalledDatabase.ClickLink(frm, s_module, s_link);
+                SeldaNex.cJTListGrid list = InstalledDatabase.List(frm);
+                list.MainView.FocusedRowHandle = System.Array.IndexOf(InstalledDatabase.Column(list, "objectid"), s_id);
                 Application.DoEvents();
                 // A stored query's list is the explorer's list-only view: no detail panel beside it.
                 Assert.DoesNotContain(InstalledDatabase.All(frm), c => c.Name == "pan_detformpanel" && c.Visible);

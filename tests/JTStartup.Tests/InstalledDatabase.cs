@@ -260,5 +260,16 @@ namespace JTStartup.Tests
             t.Start();
             return t;
         }
+
+        /// <summary>The navigator link s_link of the module s_module clicked, as a user does.</summary>
+        public static void ClickLink(System.Windows.Forms.Form frm, string s_module, string s_link)
+        {
+            SeldaNex.cJTNavBarControl nav = Find<SeldaNex.cJTNavBarControl>(frm);
+            nav.Groups[s_module].Expanded = true;
+            System.Windows.Forms.Application.DoEvents();
+            System.Windows.Forms.Control link = All(nav.Groups[s_module].ControlContainer).First(c => c is SeldaNex.cJTLinkLabel && c.Text == s_link);
+            typeof(System.Windows.Forms.Control).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(link, new object[] { EventArgs.Empty });
+            System.Windows.Forms.Application.DoEvents();
+        }
     }
 }

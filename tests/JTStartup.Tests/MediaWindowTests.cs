@@ -61,10 +61,7 @@ namespace JTStartup.Tests
             try
             {
                 // The module's link "Bilder registrert siste 7 dager" lists the images (captions from listledetekster).
-                SeldaNex.cJTNavBarControl nav = InstalledDatabase.Find<SeldaNex.cJTNavBarControl>(frm);
-                Control link = InstalledDatabase.All(nav.Groups["Bilder"].ControlContainer).First(c => c is SeldaNex.cJTLinkLabel && c.Text == "Bilder registrert siste 7 dager");
-                typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(link, new object[] { EventArgs.Empty });
-                Application.DoEvents();
+                InstalledDatabase.ClickLink(frm, "Bilder", "Bilder registrert siste 7 dager");
                 SeldaNex.cJTListGrid list = InstalledDatabase.List(frm);
                 Assert.Contains("Tittel", Captions(list));
                 Assert.Contains(s_pump, InstalledDatabase.Column(list, "dok_filnavn"));

@@ -102,16 +102,6 @@ namespace JTStartup.Tests
             frm.Dispose();
         }
 
-        private static void Click(Form frm, string s_module, string s_link)
-        {
-            SeldaNex.cJTNavBarControl nav = InstalledDatabase.Find<SeldaNex.cJTNavBarControl>(frm);
-            nav.Groups[s_module].Expanded = true;
-            Application.DoEvents();
-            Control link = InstalledDatabase.All(nav.Groups[s_module].ControlContainer).First(c => c is SeldaNex.cJTLinkLabel && c.Text == s_link);
-            typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(link, new object[] { System.EventArgs.Empty });
-            Application.DoEvents();
-        }
-
         /// <summary>A pumping station with one pump, and a measure on the pump.</summary>
         private static void AddEquipment()
         {
@@ -135,7 +125,7 @@ namespace JTStartup.Tests
         {
             AddEquipment();
             Form frm = InstalledDatabase.OpenMain("JTMaledata");
-            Click(frm, "Maledata", "Siste måleverdier");
+            InstalledDatabase.ClickLink(frm, "Maledata", "Siste måleverdier");
             Assert.Contains(Rows(frm), r => r.Contains("Lagertemperatur S17B") && r.Contains("820102"));
             TreeNode station = InstalledDatabase.Child(Root(frm, "Utstyr", "Anlegg"), "Pumpestasjon S17B");
             station.Expand();
@@ -189,7 +179,7 @@ namespace JTStartup.Tests
             InstalledDatabase.Exec(conn, "insert into t166rcm_risiko (analyse_id, risikopar, risiko) values (?, ?, ?)", 860200, "S", "5");
             conn.CloseDB();
             Form frm = InstalledDatabase.OpenMain("JTRCM");
-            Click(frm, "RCM", "RCM-analyser med høy risiko");
+            InstalledDatabase.ClickLink(frm, "RCM", "RCM-analyser med høy risiko");
             Assert.Equal(new[] { "objectid", "risiko", "siste_revisjon" }, InstalledDatabase.List(frm).Columns.Cast<DataGridViewColumn>().Select(c => c.HeaderText).ToArray());
             Assert.Contains(Rows(frm), r => r[1] == "8" && r[2] == "2");
             frm.Dispose();

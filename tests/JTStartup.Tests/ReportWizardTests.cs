@@ -38,11 +38,7 @@ namespace JTStartup.Tests
                     Item(w, "DialogEnter").PerformClick();
                 };
                 t.Start();
-                SeldaNex.cJTNavBarControl nav = InstalledDatabase.Find<SeldaNex.cJTNavBarControl>(main);
-                nav.Groups["Rapporter"].Expanded = true;
-                Application.DoEvents();
-                Control link = InstalledDatabase.All(nav.Groups["Rapporter"].ControlContainer).Single(c => c is SeldaNex.cJTLinkLabel && c.Text == "Rapportveiviser");
-                typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(link, new object[] { EventArgs.Empty });
+                InstalledDatabase.ClickLink(main, "Rapporter", "Rapportveiviser");
             }
         }
 

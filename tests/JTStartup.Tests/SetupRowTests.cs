@@ -25,12 +25,7 @@ namespace JTStartup.Tests
             Form frm = InstalledDatabase.OpenMain("JTRCM");
             try
             {
-                SeldaNex.cJTNavBarControl nav = InstalledDatabase.Find<SeldaNex.cJTNavBarControl>(frm);
-                nav.Groups["RCM"].Expanded = true;
-                Application.DoEvents();
-                Control link = InstalledDatabase.All(nav.Groups["RCM"].ControlContainer).First(c => c is SeldaNex.cJTLinkLabel && c.Text == "Sist utførte analyser");
-                typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(link, new object[] { System.EventArgs.Empty });
-                Application.DoEvents();
+                InstalledDatabase.ClickLink(frm, "RCM", "Sist utførte analyser");
                 Assert.DoesNotContain(InstalledDatabase.Messages, m => m.Contains("Duplicate column"));
                 string[] ids = InstalledDatabase.Column(InstalledDatabase.List(frm), "objectid").Where(s => s.StartsWith("91000")).ToArray();
                 Assert.Equal(new[] { "910002", "910001" }, ids);
