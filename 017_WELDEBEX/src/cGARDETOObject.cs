@@ -58,6 +58,9 @@ namespace WELDEBEX
             DataTable dt = cDBQuery.Select(activeconn, "select * from objektklassedefinisjon where upper(kategori) = ?", sobjcategory.ToUpper());
             foreach (DataRow dr in dt.Rows)
             {
+                // En rad som kategoriens egen kode fyller ("FromCode...") har ingen tabell å lese her.
+                if (dr["select_kommando"].ToString().Length > 0 && cJTGetDataLists.GetSelectCommand(dr["select_kommando"].ToString()).Length == 0)
+                    continue;
                 GARDETOTableDef def = new GARDETOTableDef();
                 def.s_dbtable = dr["db_tabellnavn"].ToString().ToLower();
                 def.s_dstable = dr.Table.Columns.Contains("ds_tabellnavn") && dr["ds_tabellnavn"].ToString().Length > 0

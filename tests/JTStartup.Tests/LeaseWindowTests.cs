@@ -1,0 +1,63 @@
+using System.Linq;
+using System.Windows.Forms;
+using JTDBConn;
+using Xunit;
+
+namespace JTStartup.Tests
+{
+    /// <summary>
+    /// A lease (LEALEASE) of the lease tree and list in the generic object form (zz_s17k: its objektledetekster
+    /// and the grid of its rental objects). Rows use ids 980000-989999.
+    /// </summary>
+    public class LeaseWindowTests
+    {
+        private static string Field(Control c, string s_name)
+        {
+            return "" + ((DevExpress.XtraEditors.BaseEdit)c.Controls.Find(s_name, true).Single()).EditValue;
+        }
+
+        [Fact]
+        public void LeaseShowsInTheDetailPanelAndOpensFromTheListInItsWindowWithItsRentalObjects()
+        {
+            cDBConn conn = InstalledDatabase.Connect();
+            InstalledDatabase.Exec(conn, "delete from leasepro where leasepro_id = ?", 980011);
+            InstalledDatabase.Exec(conn, "delete from lealease where lealease_id = ?", 980010);
+            InstalledDatabase.Exec(conn, "insert into lealease (lealease_id, lease_ident, description, lea_type, lea_status, leainv_type, rep_name, date_created) values (?, ?, ?, ?, ?, ?, ?, ?)",
+                980010, "S17K-L1", "Leie Bygg A S17K", "LEIE", "AKTIV", "F", "Leietaker S17K", System.DateTime.Today);
+            InstalledDatabase.Exec(conn, "insert into leasepro (leasepro_id, lealease_id, pro_code, probld_code, area) values (?, ?, ?, ?, ?)", 980011, 980010, "S17K-P1", "S17K-B1", 250);
+            conn.CloseDB();
+            Form frm = InstalledDatabase.OpenMain("JTEiendom");
+            try
+            {
+                SeldaNex.cJTNavBarControl nav = InstalledDatabase.Find<SeldaNex.cJTNavBarControl>(frm);
+                nav.Groups["Leiekontrakter"].Expanded = true;
+                SeldaNex.cJTTreeView tree = InstalledDatabase.Find<SeldaNex.cJTTreeView>(nav.Groups["Leiekontrakter"].ControlContainer);
+                TreeNode root = tree.Nodes.Cast<TreeNode>().First(n => n.Text == "Leiekontrakter etter status");
+                tree.SelectedNode = InstalledDatabase.Child(InstalledDatabase.Child(InstalledDatabase.Child(InstalledDatabase.Child(root, "Aktiv"), "Leiekontrakt"), "Faktura"), "Leie Bygg A S17K");
+                Application.DoEvents();
+                SeldaNex.cObjectForm detail = InstalledDatabase.Find<SeldaNex.cObjectForm>(InstalledDatabase.Find<SeldaNex.cJTNavBarContainer>(frm).ctl_main_splitcontainer.Panel2);
+                Assert.True(detail != null && !detail.IsDisposed, string.Join(" | ", InstalledDatabase.Messages));
+                Assert.Equal("Leie Bygg A S17K", Field(detail, "DESCRIPTION"));
+                // The module's link lists the new leases; a double-click on a row runs Get.
+                Control link = InstalledDatabase.All(nav.Groups["Leiekontrakter"].ControlContainer).First(c => c is SeldaNex.cJTLinkLabel && c.Text == "Nye kontrakter siste 30 dager");
+                typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(link, new object[] { System.EventArgs.Empty });
+                Application.DoEvents();
+                SeldaNex.cJTListGrid list = InstalledDatabase.List(frm);
+                list.MainView.FocusedRowHandle = System.Array.IndexOf(InstalledDatabase.Column(list, "lealease_id"), "980010");
+                list.ViewJTItem("Get");
+                Application.DoEvents();
+                Form window = SeldaNex.cJTEvent.FormWindow;
+                Assert.True(window is SeldaNex.cObjectWindow && !window.IsDisposed, string.Join(" | ", InstalledDatabase.Messages));
+                Assert.Equal("S17K-L1", Field(window, "LEASE_IDENT"));
+                Assert.Equal("Leietaker S17K", Field(window, "REP_NAME"));
+                SeldaNex.cJTDetailGridControl grid = (SeldaNex.cJTDetailGridControl)window.Controls.Find("LEALEASE_LEASEPRO", true).Single();
+                Assert.Equal("S17K-B1", grid.MainView.GetDataRow(0)["probld_code"].ToString());
+                window.Dispose();
+            }
+            finally
+            {
+                frm.Dispose();
+            }
+        }
+    }
+}
