@@ -36,7 +36,7 @@ namespace JTStartup.Tests
                 Application.DoEvents();
                 Form window = SeldaNex.cJTEvent.FormWindow;
                 Assert.True(window is SeldaNex.cObjectWindow && !window.IsDisposed, string.Join(" | ", InstalledDatabase.Messages));
-                Assert.Equal(s_value, "" + ((DevExpress.XtraEditors.BaseEdit)window.Controls.Find(s_field, true).Single()).EditValue);
+                Assert.Equal(s_value, InstalledDatabase.Value(window, s_field));
                 window.Dispose();
             }
             finally

@@ -35,8 +35,8 @@ namespace JTStartup.Tests
             tree.SelectedNode = InstalledDatabase.Child(InstalledDatabase.Child(root, "Eiendom S17G"), "Bygg A S17G");
             Application.DoEvents();
             Control detail = InstalledDatabase.Find<SeldaNex.cObjectForm>(Container(frm).ctl_main_splitcontainer.Panel2);
-            Assert.Equal("S17G-B1", "" + ((DevExpress.XtraEditors.BaseEdit)detail.Controls.Find("PROBLD_CODE", true).Single()).EditValue);
-            Assert.Equal("Bygg A S17G", "" + ((DevExpress.XtraEditors.BaseEdit)detail.Controls.Find("NAME", true).Single()).EditValue);
+            Assert.Equal("S17G-B1", InstalledDatabase.Value(detail, "PROBLD_CODE"));
+            Assert.Equal("Bygg A S17G", InstalledDatabase.Value(detail, "NAME"));
             frm.Dispose();
         }
 
@@ -63,11 +63,11 @@ namespace JTStartup.Tests
             tree.SelectedNode = InstalledDatabase.Child(InstalledDatabase.Child(InstalledDatabase.Child(InstalledDatabase.Child(root, "Eiendom S17I"), "Bygg S17I"), "2. etasje S17I"), "Kontor 201 S17I");
             Application.DoEvents();
             Control detail = InstalledDatabase.Find<SeldaNex.cObjectForm>(Container(frm).ctl_main_splitcontainer.Panel2);
-            Assert.Equal("201", "" + ((DevExpress.XtraEditors.BaseEdit)detail.Controls.Find("PROBLDROM_CODE", true).Single()).EditValue);
-            Assert.Equal("Kontor 201 S17I", "" + ((DevExpress.XtraEditors.BaseEdit)detail.Controls.Find("DESCRIPTION", true).Single()).EditValue);
+            Assert.Equal("201", InstalledDatabase.Value(detail, "PROBLDROM_CODE"));
+            Assert.Equal("Kontor 201 S17I", InstalledDatabase.Value(detail, "DESCRIPTION"));
             tree.ViewJTItem("Get");
             Form window = Application.OpenForms.OfType<SeldaNex.cObjectWindow>().Single();
-            Assert.Equal("02", "" + ((DevExpress.XtraEditors.BaseEdit)window.Controls.Find("PROBLDFLOOR_CODE", true).Single()).EditValue);
+            Assert.Equal("02", InstalledDatabase.Value(window, "PROBLDFLOOR_CODE"));
             window.Dispose();
             frm.Dispose();
         }

@@ -271,5 +271,11 @@ namespace JTStartup.Tests
             typeof(System.Windows.Forms.Control).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(link, new object[] { EventArgs.Empty });
             System.Windows.Forms.Application.DoEvents();
         }
+
+        /// <summary>The value of the editor named s_name inside c, as text.</summary>
+        public static string Value(System.Windows.Forms.Control c, string s_name)
+        {
+            return "" + ((DevExpress.XtraEditors.BaseEdit)c.Controls.Find(s_name, true).Single()).EditValue;
+        }
     }
 }

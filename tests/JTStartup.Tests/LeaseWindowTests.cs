@@ -11,11 +11,6 @@ namespace JTStartup.Tests
     /// </summary>
     public class LeaseWindowTests
     {
-        private static string Field(Control c, string s_name)
-        {
-            return "" + ((DevExpress.XtraEditors.BaseEdit)c.Controls.Find(s_name, true).Single()).EditValue;
-        }
-
         [Fact]
         public void LeaseShowsInTheDetailPanelAndOpensFromTheListInItsWindowWithItsRentalObjects()
         {
@@ -37,7 +32,7 @@ namespace JTStartup.Tests
                 Application.DoEvents();
                 SeldaNex.cObjectForm detail = InstalledDatabase.Find<SeldaNex.cObjectForm>(InstalledDatabase.Find<SeldaNex.cJTNavBarContainer>(frm).ctl_main_splitcontainer.Panel2);
                 Assert.True(detail != null && !detail.IsDisposed, string.Join(" | ", InstalledDatabase.Messages));
-                Assert.Equal("Leie Bygg A S17K", Field(detail, "DESCRIPTION"));
+                Assert.Equal("Leie Bygg A S17K", InstalledDatabase.Value(detail, "DESCRIPTION"));
                 // The module's link lists the new leases; a double-click on a row runs Get.
                 Control link = InstalledDatabase.All(nav.Groups["Leiekontrakter"].ControlContainer).First(c => c is SeldaNex.cJTLinkLabel && c.Text == "Nye kontrakter siste 30 dager");
                 typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(link, new object[] { System.EventArgs.Empty });
@@ -48,8 +43,8 @@ namespace JTStartup.Tests
                 Application.DoEvents();
                 Form window = SeldaNex.cJTEvent.FormWindow;
                 Assert.True(window is SeldaNex.cObjectWindow && !window.IsDisposed, string.Join(" | ", InstalledDatabase.Messages));
-                Assert.Equal("S17K-L1", Field(window, "LEASE_IDENT"));
-                Assert.Equal("Leietaker S17K", Field(window, "REP_NAME"));
+                Assert.Equal("S17K-L1", InstalledDatabase.Value(window, "LEASE_IDENT"));
+                Assert.Equal("Leietaker S17K", InstalledDatabase.Value(window, "REP_NAME"));
                 SeldaNex.cJTDetailGridControl grid = (SeldaNex.cJTDetailGridControl)window.Controls.Find("LEALEASE_LEASEPRO", true).Single();
                 Assert.Equal("S17K-B1", grid.MainView.GetDataRow(0)["probld_code"].ToString());
                 window.Dispose();

@@ -80,11 +80,6 @@ namespace JTStartup.Tests
             frm.Dispose();
         }
 
-        private static string Field(Control c, string s_name)
-        {
-            return "" + ((DevExpress.XtraEditors.BaseEdit)c.Controls.Find(s_name, true).Single()).EditValue;
-        }
-
         [Fact]
         public void FocusedPropertyShowsInTheDetailPanelAndOpensInItsWindow()
         {
@@ -92,12 +87,12 @@ namespace JTStartup.Tests
             Form frm = InstalledDatabase.OpenMain("JTEiendom");
             Root(frm, "Eiendommer", "Alle eiendommer");
             SeldaNex.cObjectForm detail = InstalledDatabase.Find<SeldaNex.cObjectForm>(InstalledDatabase.Find<SeldaNex.cJTNavBarContainer>(frm).ctl_main_splitcontainer.Panel2);
-            Assert.Equal("Eiendom S17B", Field(detail, "NAME"));
-            Assert.Equal("Storgata 17", Field(detail, "ADDRESS_1"));
+            Assert.Equal("Eiendom S17B", InstalledDatabase.Value(detail, "NAME"));
+            Assert.Equal("Storgata 17", InstalledDatabase.Value(detail, "ADDRESS_1"));
             InstalledDatabase.List(frm).ViewJTItem("Get");
             Form window = Application.OpenForms.OfType<SeldaNex.cObjectWindow>().Single();
-            Assert.Equal("S17B-P1", Field(window, "PRO_CODE"));
-            Assert.Equal("Eiendom S17B", Field(window, "NAME"));
+            Assert.Equal("S17B-P1", InstalledDatabase.Value(window, "PRO_CODE"));
+            Assert.Equal("Eiendom S17B", InstalledDatabase.Value(window, "NAME"));
             window.Dispose();
             frm.Dispose();
         }
