@@ -34,11 +34,10 @@ namespace JTStartup.Tests
                 Assert.True(detail != null && !detail.IsDisposed, string.Join(" | ", InstalledDatabase.Messages));
                 Assert.Equal("Leie Bygg A S17K", InstalledDatabase.Value(detail, "DESCRIPTION"));
                 // The module's link lists the new leases; a double-click on a row runs Get.
-                Control link = InstalledDatabase.All(nav.Groups["Leiekontrakter"].ControlContainer).First(c => c is SeldaNex.cJTLinkLabel && c.Text == "Nye kontrakter siste 30 dager");
-                typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(link, new object[] { System.EventArgs.Empty });
-                Application.DoEvents();
+                InstalledDatabase.ClickLink(frm, "Leiekontrakter", "Nye kontrakter siste 30 dager");
                 SeldaNex.cJTListGrid list = InstalledDatabase.List(frm);
                 list.MainView.FocusedRowHandle = System.Array.IndexOf(InstalledDatabase.Column(list, "lealease_id"), "980010");
+                Assert.Equal("Aktiv", InstalledDatabase.Column(list, "dsp_status")[list.MainView.FocusedRowHandle]);
                 list.ViewJTItem("Get");
                 Application.DoEvents();
                 Form window = SeldaNex.cJTEvent.FormWindow;
