@@ -326,7 +326,7 @@ namespace WELDEBEX
 
         public static string Fields_t09bestilling { get { return "objid, rel_objectid, bestilling, lev_k, beskrivelse, antall, enhet, pris, bestilt_dato, levert_dato, status"; } }
         public static string Fields_t142mottak { get { return "objid, objectid, mottak_dato, mottatt_av, antall, merknad"; } }
-        public static string Fields_t160tilstander { get { return "objectid, objid, paramnr, beskrivelse, enhet, min_verdi, max_verdi, sortering"; } }
+        public static string Fields_t160tilstander { get { return "objectid, objid, paramnr, beskrivelse, enhet, min_verdi, max_verdi, sortering, nedre_verdi, ovre_verdi, siste_verdi, siste_dato"; } }
         public static string Select_t09bestilling { get { return "select " + Fields_t09bestilling + " from t09bestilling"; } }
         public static string Select_t160tilstander { get { return "select " + Fields_t160tilstander + " from t160tilstander"; } }
 

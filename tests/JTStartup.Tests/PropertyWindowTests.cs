@@ -121,7 +121,8 @@ namespace JTStartup.Tests
             AddEquipment();
             Form frm = InstalledDatabase.OpenMain("JTMaledata");
             InstalledDatabase.ClickLink(frm, "Maledata", "Siste måleverdier");
-            Assert.Contains(Rows(frm), r => r.Contains("Lagertemperatur S17B") && r.Contains("820102"));
+            Assert.Contains(Rows(frm), r => r.Contains("Lagertemperatur S17B") && r.Contains("61.5"));
+            Assert.Equal(new[] { "Beskrivelse", "Enhet", "Siste verdi", "Siste dato" }, InstalledDatabase.List(frm).Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).Select(c => c.HeaderText).ToArray());
             TreeNode station = InstalledDatabase.Child(Root(frm, "Utstyr", "Anlegg"), "Pumpestasjon S17B");
             station.Expand();
             Assert.Equal(new[] { "Pumpe S17B" }, Texts(station));
