@@ -28,11 +28,8 @@ namespace JTStartup.Tests
             conn.CloseDB();
 
             Form frm = InstalledDatabase.OpenMain("JTEiendom");
-            SeldaNex.cJTNavBarControl nav = InstalledDatabase.Find<SeldaNex.cJTNavBarControl>(frm);
-            nav.Groups["Eiendommer"].Expanded = true;
-            TreeView tree = InstalledDatabase.Find<TreeView>(nav.Groups["Eiendommer"].ControlContainer);
-            TreeNode root = tree.Nodes.Cast<TreeNode>().First(n => n.Text == "Alle eiendommer");
-            tree.SelectedNode = InstalledDatabase.Child(InstalledDatabase.Child(root, "Eiendom S17G"), "Bygg A S17G");
+            TreeNode root = InstalledDatabase.TreeRoot(frm, "Eiendommer", "Alle eiendommer");
+            root.TreeView.SelectedNode = InstalledDatabase.Child(InstalledDatabase.Child(root, "Eiendom S17G"), "Bygg A S17G");
             Application.DoEvents();
             Control detail = InstalledDatabase.Find<SeldaNex.cObjectForm>(Container(frm).ctl_main_splitcontainer.Panel2);
             Assert.Equal("S17G-B1", InstalledDatabase.Value(detail, "PROBLD_CODE"));
@@ -55,17 +52,14 @@ namespace JTStartup.Tests
             conn.CloseDB();
 
             Form frm = InstalledDatabase.OpenMain("JTEiendom");
-            SeldaNex.cJTNavBarControl nav = InstalledDatabase.Find<SeldaNex.cJTNavBarControl>(frm);
-            nav.Groups["Eiendommer"].Expanded = true;
-            SeldaNex.cJTTreeView tree = InstalledDatabase.Find<SeldaNex.cJTTreeView>(nav.Groups["Eiendommer"].ControlContainer);
-            TreeNode root = tree.Nodes.Cast<TreeNode>().First(n => n.Text == "Alle eiendommer");
+            TreeNode root = InstalledDatabase.TreeRoot(frm, "Eiendommer", "Alle eiendommer");
             // The room under the second floor: the floor's and the room's keys are the building's code and their own.
-            tree.SelectedNode = InstalledDatabase.Child(InstalledDatabase.Child(InstalledDatabase.Child(InstalledDatabase.Child(root, "Eiendom S17I"), "Bygg S17I"), "2. etasje S17I"), "Kontor 201 S17I");
+            root.TreeView.SelectedNode = InstalledDatabase.Child(InstalledDatabase.Child(InstalledDatabase.Child(InstalledDatabase.Child(root, "Eiendom S17I"), "Bygg S17I"), "2. etasje S17I"), "Kontor 201 S17I");
             Application.DoEvents();
             Control detail = InstalledDatabase.Find<SeldaNex.cObjectForm>(Container(frm).ctl_main_splitcontainer.Panel2);
             Assert.Equal("201", InstalledDatabase.Value(detail, "PROBLDROM_CODE"));
             Assert.Equal("Kontor 201 S17I", InstalledDatabase.Value(detail, "DESCRIPTION"));
-            tree.ViewJTItem("Get");
+            ((SeldaNex.cJTTreeView)root.TreeView).ViewJTItem("Get");
             Form window = Application.OpenForms.OfType<SeldaNex.cObjectWindow>().Single();
             Assert.Equal("02", InstalledDatabase.Value(window, "PROBLDFLOOR_CODE"));
             window.Dispose();

@@ -277,5 +277,14 @@ namespace JTStartup.Tests
         {
             return "" + ((DevExpress.XtraEditors.BaseEdit)c.Controls.Find(s_name, true).Single()).EditValue;
         }
+
+        /// <summary>The root node named s_root of the module's tree, the module's group opened.</summary>
+        public static System.Windows.Forms.TreeNode TreeRoot(System.Windows.Forms.Form frm, string s_module, string s_root)
+        {
+            SeldaNex.cJTNavBarControl nav = Find<SeldaNex.cJTNavBarControl>(frm);
+            nav.Groups[s_module].Expanded = true;
+            System.Windows.Forms.TreeView tree = Find<System.Windows.Forms.TreeView>(nav.Groups[s_module].ControlContainer);
+            return tree.Nodes.Cast<System.Windows.Forms.TreeNode>().First(n => n.Text == s_root);
+        }
     }
 }

@@ -24,11 +24,8 @@ namespace JTStartup.Tests
             Form frm = InstalledDatabase.OpenMain("JTEiendom");
             try
             {
-                SeldaNex.cJTNavBarControl nav = InstalledDatabase.Find<SeldaNex.cJTNavBarControl>(frm);
-                nav.Groups["Leiekontrakter"].Expanded = true;
-                SeldaNex.cJTTreeView tree = InstalledDatabase.Find<SeldaNex.cJTTreeView>(nav.Groups["Leiekontrakter"].ControlContainer);
-                TreeNode root = tree.Nodes.Cast<TreeNode>().First(n => n.Text == "Leiekontrakter etter status");
-                tree.SelectedNode = InstalledDatabase.Child(InstalledDatabase.Child(InstalledDatabase.Child(InstalledDatabase.Child(root, "Aktiv"), "Leiekontrakt"), "Faktura"), "Leie Bygg A S17K");
+                TreeNode root = InstalledDatabase.TreeRoot(frm, "Leiekontrakter", "Leiekontrakter etter status");
+                root.TreeView.SelectedNode = InstalledDatabase.Child(InstalledDatabase.Child(InstalledDatabase.Child(InstalledDatabase.Child(root, "Aktiv"), "Leiekontrakt"), "Faktura"), "Leie Bygg A S17K");
                 Application.DoEvents();
                 SeldaNex.cObjectForm detail = InstalledDatabase.Find<SeldaNex.cObjectForm>(InstalledDatabase.Find<SeldaNex.cJTNavBarContainer>(frm).ctl_main_splitcontainer.Panel2);
                 Assert.True(detail != null && !detail.IsDisposed, string.Join(" | ", InstalledDatabase.Messages));

@@ -31,13 +31,10 @@ namespace JTStartup.Tests
         /// <summary>The module's tree, its root node named s_root opened.</summary>
         private static TreeNode OpenRoot(Form frm, string s_module, string s_root)
         {
-            SeldaNex.cJTNavBarControl nav = InstalledDatabase.Find<SeldaNex.cJTNavBarControl>(frm);
-            nav.Groups[s_module].Expanded = true;
-            Assert.Equal(s_module, nav.ActiveModule);
-            TreeView tree = InstalledDatabase.Find<TreeView>(nav.Groups[s_module].ControlContainer);
-            TreeNode root = tree.Nodes.Cast<TreeNode>().First(n => n.Text == s_root);
+            TreeNode root = InstalledDatabase.TreeRoot(frm, s_module, s_root);
+            Assert.Equal(s_module, InstalledDatabase.Find<SeldaNex.cJTNavBarControl>(frm).ActiveModule);
             root.Expand();
-            tree.SelectedNode = root;
+            root.TreeView.SelectedNode = root;
             Application.DoEvents();
             return root;
         }

@@ -37,11 +37,8 @@ namespace JTStartup.Tests
         /// <summary>The module's tree, its root node named s_root selected.</summary>
         private static TreeNode Root(Form frm, string s_module, string s_root)
         {
-            SeldaNex.cJTNavBarControl nav = InstalledDatabase.Find<SeldaNex.cJTNavBarControl>(frm);
-            nav.Groups[s_module].Expanded = true;
-            TreeView tree = InstalledDatabase.Find<TreeView>(nav.Groups[s_module].ControlContainer);
-            TreeNode root = tree.Nodes.Cast<TreeNode>().First(n => n.Text == s_root);
-            tree.SelectedNode = root;
+            TreeNode root = InstalledDatabase.TreeRoot(frm, s_module, s_root);
+            root.TreeView.SelectedNode = root;
             Application.DoEvents();
             return root;
         }

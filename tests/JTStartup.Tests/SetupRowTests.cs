@@ -40,10 +40,8 @@ namespace JTStartup.Tests
         /// <summary>A module's "Bydeler" root: the districts with captions, the focused one in the detail panel, opened in its own window.</summary>
         private static void District(Form frm, string s_module)
         {
-            SeldaNex.cJTNavBarControl nav = InstalledDatabase.Find<SeldaNex.cJTNavBarControl>(frm);
-            nav.Groups[s_module].Expanded = true;
-            TreeView tree = InstalledDatabase.Find<TreeView>(nav.Groups[s_module].ControlContainer);
-            tree.SelectedNode = tree.Nodes.Cast<TreeNode>().First(n => n.Text == "Bydeler");
+            TreeNode root = InstalledDatabase.TreeRoot(frm, s_module, "Bydeler");
+            root.TreeView.SelectedNode = root;
             Application.DoEvents();
             SeldaNex.cJTListGrid list = InstalledDatabase.List(frm);
             Assert.Equal(new[] { "Bydel", "Navn" }, list.Columns.Cast<DataGridViewColumn>().Select(c => c.HeaderText).ToArray());
