@@ -122,11 +122,12 @@ namespace WELDEBEX
                 dt = cDBQuery.Select(activeconn, def.s_sql.Substring("override".Length));
             else
             {
-                string[] keys = KeyOf(def, dt_old).Split(',');
+                string s_key = KeyOf(def, dt_old);
+                string[] keys = s_key.Split(',');
                 string[] parts = s_id.Split(new string[] { "->" }, StringSplitOptions.None);
                 if (parts.Length != keys.Length)
                 {
-                    keys = new string[] { KeyOf(def, dt_old) };
+                    keys = new string[] { s_key };
                     parts = new string[] { s_id };
                 }
                 dt = cDBQuery.Select(activeconn, def.s_sql + " where " + string.Join(" = ? and ", keys) + " = ?", parts);
