@@ -9,7 +9,8 @@ using Xunit;
 
 namespace DatabaseManager.Tests
 {
-    // App.config names the connection "DravoRia": "User Id=dravoria;Data Source=DRAVORIA;Password=dravoria".
+    // App.config names the connection "DravoRia": "User Id=dravoria;Data Source=DM_TESTS;Password=dravoria"
+    // (a database of its own: the program's database DRAVORIA may hold an install).
     public class ContextTests
     {
         private static void SetPrincipal(params Claim[] claims)
@@ -23,7 +24,7 @@ namespace DatabaseManager.Tests
             SetPrincipal();
             using (DravoRiaContext ctx = new ContextFactory().Create())
             {
-                Assert.Equal("DRAVORIA", ctx.DatabaseName);
+                Assert.Equal("DM_TESTS", ctx.DatabaseName);
             }
             SetPrincipal(new Claim("db", "NEW"));
             using (DravoRiaContext ctx = new ContextFactory().Create())

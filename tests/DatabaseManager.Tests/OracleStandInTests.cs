@@ -13,6 +13,19 @@ namespace DatabaseManager.Tests
     /// </summary>
     public class OracleStandInTests
     {
+        static OracleStandInTests()
+        {
+            // The tests' database (App.config), made from the program's; trunc lives in the program's
+            // database (db/standin-setup.sql).
+            DatabaseHandler setup = new DatabaseHandler("dravoria", "DRAVORIA", "dravoria", "Oracle.NET", "Oracle");
+            int rows = 0;
+            setup.NewNonQueryCommand("create database if not exists dm_tests");
+            Assert.Equal("OK", setup.ExecuteNonQuerySQL(ref rows));
+            DatabaseHandler db = new DatabaseHandler("dravoria", "DM_TESTS", "dravoria", "Oracle.NET", "Oracle");
+            db.NewNonQueryCommand("create or replace function trunc(v varchar2) return varchar2 as begin return DRAVORIA.trunc(v); end;");
+            Assert.Equal("OK", db.ExecuteNonQuerySQL(ref rows));
+        }
+
         [Fact]
         public void ContextQueriesWithFilterAndOrderAndSavesChanges()
         {
@@ -38,14 +51,14 @@ namespace DatabaseManager.Tests
                 Assert.Equal(new[] { "Maling inne" }, ctx.ActivityCodes.Where(a => a.CompanyCode == company).Select(a => a.Description).ToArray());
                 ctx.Database.ExecuteSqlCommand("create sequence if not exists SEQ_JTTEST");
                 int next = ctx.GetNextSequence("SEQ_JTTEST");
-                Assert.Equal(next + 1, ctx.GetNextSequence("DRAVORIA.SEQ_JTTEST"));
+                Assert.Equal(next + 1, ctx.GetNextSequence("DM_TESTS.SEQ_JTTEST"));
             }
         }
 
         [Fact]
         public void OracleNetHandlerInsertsAndReadsBack()
         {
-            DatabaseHandler handler = new DatabaseHandler("dravoria", "DRAVORIA", "dravoria", "Oracle.NET", "Oracle");
+            DatabaseHandler handler = new DatabaseHandler("dravoria", "DM_TESTS", "dravoria", "Oracle.NET", "Oracle");
             Assert.Equal("OK", handler.DBStatus());
             int id = new Random().Next(1, 1000000), rows = 0;
             handler.NewNonQueryCommand("create table if not exists jt_handlertest (id number(10), name varchar2(50))");

@@ -9,11 +9,16 @@ namespace JTDBConn.Tests
     /// </summary>
     public class OracleStandInTests
     {
-        private static cDBConn OpenDravoria()
+        /// <summary>A database of its own, made from the program's (DRAVORIA may hold an install).</summary>
+        private static cDBConn Open()
         {
-            cDBConn conn = new cDBConn("dravoria", "DRAVORIA", "dravoria", "Oracle.NET", "Oracle");
-            Assert.Equal("OK", conn.DBStatus());
+            cDBConn main = new cDBConn("dravoria", "DRAVORIA", "dravoria", "Oracle.NET", "Oracle");
             int rows = 0;
+            main.NewNonQueryCommand("create database if not exists jtdbconn_tests");
+            Assert.Equal("OK", main.ExecuteNonQuerySQL(ref rows));
+            main.Dispose();
+            cDBConn conn = new cDBConn("dravoria", "JTDBCONN_TESTS", "dravoria", "Oracle.NET", "Oracle");
+            Assert.Equal("OK", conn.DBStatus());
             conn.NewNonQueryCommand("create table if not exists jt_conntest (id number(10), name varchar2(50))");
             Assert.Equal("OK", conn.ExecuteNonQuerySQL(ref rows));
             return conn;
@@ -22,7 +27,7 @@ namespace JTDBConn.Tests
         [Fact]
         public void SelectUsesOracleFunctions()
         {
-            cDBConn conn = OpenDravoria();
+            cDBConn conn = Open();
             DataSet ds = new DataSet();
             Assert.Equal("OK", conn.GetDataSet(ref ds, "dual", "select nvl(null, 'a') || decode(1, 1, 'b', 'c') txt, sysdate now from dual"));
             Assert.Equal("ab", ds.Tables["dual"].Rows[0]["txt"]);
@@ -33,7 +38,7 @@ namespace JTDBConn.Tests
         [Fact]
         public void InsertWithBoundParameterIsReadBackAndRollbackLeavesNoRow()
         {
-            cDBConn conn = OpenDravoria();
+            cDBConn conn = Open();
             int id = new Random().Next(1, 1000000), rows = 0;
             Assert.Equal("OK", conn.BeginTransaction());
             conn.NewInsertCommand("insert into jt_conntest (id, name) values (:id, :name)");
@@ -53,7 +58,7 @@ namespace JTDBConn.Tests
         [Fact]
         public void BadStatementGivesTheServerErrorText()
         {
-            cDBConn conn = OpenDravoria();
+            cDBConn conn = Open();
             DataSet ds = new DataSet();
             string status = conn.GetDataSet(ref ds, "nosuch", "select * from jt_no_such_table");
             Assert.Contains("jt_no_such_table", status);

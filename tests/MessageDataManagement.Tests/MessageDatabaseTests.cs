@@ -22,15 +22,22 @@ namespace MessageDataManagement.Tests
             Assert.Equal("OK", conn.ExecuteInsertSQL(ref rows));
         }
 
+        /// <summary>A database of its own: the program's database DRAVORIA may hold an install.</summary>
+        private static cDBConn Open()
+        {
+            Exec(new cDBConn("dravoria", "DRAVORIA", "dravoria", "Oracle.NET", "Oracle"), "create database if not exists message_tests");
+            return new cDBConn("dravoria", "MESSAGE_TESTS", "dravoria", "Oracle.NET", "Oracle");
+        }
+
         [Fact]
         public void ProjectNameOfABudgetMessageIsFoundThroughItsCategory()
         {
-            cDBConn conn = new cDBConn("dravoria", "DRAVORIA", "dravoria", "Oracle.NET", "Oracle");
+            cDBConn conn = Open();
             cActiveConn.ActiveConn = conn;
             string n = new Random().Next(1, 1000000).ToString();
             Exec(conn, "create table if not exists jtparameters (parametername varchar2(100), parametervalue varchar2(2000))");
             Exec(conn, "delete from jtparameters where parametername = 'DB_EF_ADDRESS'");
-            Exec(conn, "insert into jtparameters (parametername, parametervalue) values ('DB_EF_ADDRESS', 'DRAVORIA')");
+            Exec(conn, "insert into jtparameters (parametername, parametervalue) values ('DB_EF_ADDRESS', 'MESSAGE_TESTS')");
             Exec(conn, "create table if not exists MESSAGECATEGORY (CODE varchar2(10) primary key, DESCRIPTION varchar2(100), PROJECTCODE varchar2(30), ACTIVATED number(1), CREATED_BY varchar2(30), CREATED_DATE date, MODIFIED_BY varchar2(30), MODIFIED_DATE date)");
             Exec(conn, "create table if not exists T112DOK_PROSJEKT (PROSJ_REF varchar2(30) primary key, PROSJ_NAVN varchar2(255), STATUS varchar2(1))");
             Exec(conn, "insert into MESSAGECATEGORY (CODE, DESCRIPTION, PROJECTCODE, ACTIVATED) values (:p0, 'Pumper', :p1, 1)", "C" + n, "P" + n);
@@ -50,12 +57,12 @@ namespace MessageDataManagement.Tests
         [Fact]
         public void RemovedAttachmentLinkIsDeletedAndTheOthersStay()
         {
-            cDBConn conn = new cDBConn("dravoria", "DRAVORIA", "dravoria", "Oracle.NET", "Oracle");
+            cDBConn conn = Open();
             cActiveConn.ActiveConn = conn;
             int n = new Random().Next(1, 1000000);
             Exec(conn, "create table if not exists jtparameters (parametername varchar2(100), parametervalue varchar2(2000))");
             Exec(conn, "delete from jtparameters where parametername = 'DB_EF_ADDRESS'");
-            Exec(conn, "insert into jtparameters (parametername, parametervalue) values ('DB_EF_ADDRESS', 'DRAVORIA')");
+            Exec(conn, "insert into jtparameters (parametername, parametervalue) values ('DB_EF_ADDRESS', 'MESSAGE_TESTS')");
             Exec(conn, "create table if not exists MESSAGE_ATTACHMENT (MESSAGE_ID number(10), ATTACHMENT_ID number(10), CREATED_BY varchar2(30), CREATED_DATE date, primary key (ATTACHMENT_ID, MESSAGE_ID))");
             Exec(conn, "insert into MESSAGE_ATTACHMENT (MESSAGE_ID, ATTACHMENT_ID) values (:p0, :p1)", n, 1);
             Exec(conn, "insert into MESSAGE_ATTACHMENT (MESSAGE_ID, ATTACHMENT_ID) values (:p0, :p1)", n, 2);

@@ -14,7 +14,7 @@ namespace RaldaFen.Tests
 {
     /// <summary>
     /// The jobs of RaldaFen against the MariaDB stand-in (db/start-standin.sh), with the tables of
-    /// lease.sql made anew once per run and the install's dictionary views.
+    /// lease.sql made anew once per run in a database of their own and the install's dictionary views.
     /// </summary>
     public class LeaseJobTests
     {
@@ -30,7 +30,11 @@ namespace RaldaFen.Tests
             }
             Process p = Process.Start(new ProcessStartInfo("bash", Path.Combine(root, "db", "start-standin.sh")) { UseShellExecute = false });
             p.WaitForExit();
-            cActiveConn.ActiveConn = new cDBConn("dravoria", "DRAVORIA", "dravoria", "Oracle.NET", "Oracle");
+            // A database of its own (the program's database DRAVORIA may hold an install), with the
+            // stand-in's built-ins and dictionary views.
+            p = Process.Start(new ProcessStartInfo("bash", "-c \". db/standin.env && mariadb --no-defaults --protocol=socket --socket=$STANDIN_DATADIR/mariadb.sock -uroot -e 'create database if not exists raldafen_tests' && mariadb --no-defaults --protocol=socket --socket=$STANDIN_DATADIR/mariadb.sock -uroot raldafen_tests < db/standin-setup.sql\"") { UseShellExecute = false, WorkingDirectory = root });
+            p.WaitForExit();
+            cActiveConn.ActiveConn = new cDBConn("dravoria", "RALDAFEN_TESTS", "dravoria", "Oracle.NET", "Oracle");
             Assert.Equal("OK", cActiveConn.ActiveConn.DBStatus());
             cStartData.JTUser = "TEST";
             // The tests' tables, then the install's dictionary views, which HelpClasses.CreateDataTable reads.
