@@ -7,7 +7,7 @@ namespace JTStartup.Tests
 {
     /// <summary>
     /// A lease (LEALEASE) of the lease tree and list in the generic object form (zz_s17k: its objektledetekster
-    /// and the grid of its rental objects). Rows use ids 980000-989999.
+    /// and the grid of its rental objects), and the tree's status node above it. Rows use ids 980000-989999.
     /// </summary>
     public class LeaseWindowTests
     {
@@ -25,9 +25,15 @@ namespace JTStartup.Tests
             try
             {
                 TreeNode root = InstalledDatabase.TreeRoot(frm, "Leiekontrakter", "Leiekontrakter etter status");
-                root.TreeView.SelectedNode = InstalledDatabase.Child(InstalledDatabase.Child(InstalledDatabase.Child(InstalledDatabase.Child(root, "Aktiv"), "Leiekontrakt"), "Faktura"), "Leie Bygg A S17K");
+                // The status node above the leases shows its status (zz_s20a: its layout).
+                root.TreeView.SelectedNode = InstalledDatabase.Child(root, "Aktiv");
                 Application.DoEvents();
                 SeldaNex.cObjectForm detail = InstalledDatabase.Find<SeldaNex.cObjectForm>(InstalledDatabase.Find<SeldaNex.cJTNavBarContainer>(frm).ctl_main_splitcontainer.Panel2);
+                Assert.True(detail != null && !detail.IsDisposed, string.Join(" | ", InstalledDatabase.Messages));
+                Assert.Equal("AKTIV", InstalledDatabase.Value(detail, "LEA_STATUS"));
+                root.TreeView.SelectedNode = InstalledDatabase.Child(InstalledDatabase.Child(InstalledDatabase.Child(InstalledDatabase.Child(root, "Aktiv"), "Leiekontrakt"), "Faktura"), "Leie Bygg A S17K");
+                Application.DoEvents();
+                detail = InstalledDatabase.Find<SeldaNex.cObjectForm>(InstalledDatabase.Find<SeldaNex.cJTNavBarContainer>(frm).ctl_main_splitcontainer.Panel2);
                 Assert.True(detail != null && !detail.IsDisposed, string.Join(" | ", InstalledDatabase.Messages));
                 Assert.Equal("Leie Bygg A S17K", InstalledDatabase.Value(detail, "DESCRIPTION"));
                 // The module's link lists the new leases; a double-click on a row runs Get.
