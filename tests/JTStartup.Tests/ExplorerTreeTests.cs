@@ -8,7 +8,7 @@ namespace JTStartup.Tests
     /// <summary>
     /// The main window's navigator as a user works in it: an object node of the tree shows that
     /// object in the detail panel, and the navigator pane takes the width saved for the user.
-    /// Rows use ids 920000-929999 (the room's 960000-969999).
+    /// Rows use ids 920000-929999 (the room's 960000-969999), codes S17G-/S20B-.
     /// </summary>
     public class ExplorerTreeTests
     {
@@ -34,6 +34,25 @@ namespace JTStartup.Tests
             Control detail = InstalledDatabase.Find<SeldaNex.cObjectForm>(Container(frm).ctl_main_splitcontainer.Panel2);
             Assert.Equal("S17G-B1", InstalledDatabase.Value(detail, "PROBLD_CODE"));
             Assert.Equal("Bygg A S17G", InstalledDatabase.Value(detail, "NAME"));
+            frm.Dispose();
+        }
+
+        [Fact]
+        public void GroundPropertyNodeShowsTheGroundPropertyInTheDetailPanel()
+        {
+            cDBConn conn = InstalledDatabase.Connect();
+            InstalledDatabase.Exec(conn, "delete from proground where proground_code = ?", "S20B-G1");
+            InstalledDatabase.Exec(conn, "insert into proground (proground_code, name, komm, gnr, bnr) values (?, ?, ?, ?, ?)", "S20B-G1", "Tomt S20B", "0301", 12, 34);
+            conn.CloseDB();
+
+            Form frm = InstalledDatabase.OpenMain("JTEiendom");
+            TreeNode root = InstalledDatabase.TreeRoot(frm, "Grunneiendommer", "Alle registrerte grunneiendommer");
+            root.TreeView.SelectedNode = InstalledDatabase.Child(root, "Tomt S20B");
+            Application.DoEvents();
+            Control detail = InstalledDatabase.Find<SeldaNex.cObjectForm>(Container(frm).ctl_main_splitcontainer.Panel2);
+            Assert.True(detail != null && !detail.IsDisposed, string.Join(" | ", InstalledDatabase.Messages));
+            Assert.Equal("S20B-G1", InstalledDatabase.Value(detail, "PROGROUND_CODE"));
+            Assert.Equal("Tomt S20B", InstalledDatabase.Value(detail, "NAME"));
             frm.Dispose();
         }
 
