@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Data;
+using System.Linq;
 using JTDBConn;
 using NordeNia;
 
@@ -66,8 +67,10 @@ namespace WELDEBEX
             NodeType = s_table.ToLower() == "brukersporringer" ? "USERQUERY" : s_table.ToUpper();
             NodeEvent = s_event ?? "";
 
-            // En rad med egen kodekolonne (pro_code, probld_code ...) har objektets nøkkel der.
-            string s_code = FirstValue(row, s_table + "_code") ?? FirstValue(row, codecolumns);
+            // En rad med egen kodekolonne (pro_code, probld_code ...) har objektets nøkkel der; heter
+            // kolonnen noe annet enn tabellen (PROGRP: progroup_code), står den i kategoriens pk_felt.
+            string s_pk = conn != null && !row.Table.Columns.Contains(s_table + "_code") && row.Table.Columns.Cast<DataColumn>().Any(c => c.ColumnName.EndsWith("_code")) ? PkField(conn, s_table) : "";
+            string s_code = FirstValue(row, s_table + "_code", s_pk.EndsWith("_code") ? s_pk : "") ?? FirstValue(row, codecolumns);
             if (s_code == null && row.Table.Columns.Count > 0)
                 s_code = row[0].ToString();
             // Med nøkkel på flere felt (pk_felt "probld_code,probldfloor_code" i kategoriens
@@ -141,11 +144,16 @@ namespace WELDEBEX
 
         private static Hashtable ht_pkfields = new Hashtable();
 
-        private static string KeyCode(cDBConn conn, DataRow row, string s_table)
+        private static string PkField(cDBConn conn, string s_table)
         {
             if (!ht_pkfields.ContainsKey(s_table.ToUpper()))
                 ht_pkfields[s_table.ToUpper()] = cDBQuery.Text(conn, "select pk_felt from objektklassedefinisjon where upper(kategori) = ? and hovedtabell = 'J'", s_table.ToUpper());
-            string[] fields = ht_pkfields[s_table.ToUpper()].ToString().Split(',');
+            return ht_pkfields[s_table.ToUpper()].ToString();
+        }
+
+        private static string KeyCode(cDBConn conn, DataRow row, string s_table)
+        {
+            string[] fields = PkField(conn, s_table).Split(',');
             string[] parts = new string[fields.Length];
             for (int i = 0; i < fields.Length; i++)
                 parts[i] = FirstValue(row, fields[i].Trim());
