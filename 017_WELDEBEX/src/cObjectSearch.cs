@@ -354,6 +354,7 @@ namespace WELDEBEX
             switch ((s_category ?? "").ToUpper())
             {
                 case "U":
+                case "R":
                 case "ADM":
                     return new cEquipment(conn, s_category, i_level);
                 case "J":
