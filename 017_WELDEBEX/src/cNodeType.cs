@@ -70,9 +70,10 @@ namespace WELDEBEX
             string s_code = FirstValue(row, s_table + "_code") ?? FirstValue(row, codecolumns);
             if (s_code == null && row.Table.Columns.Count > 0)
                 s_code = row[0].ToString();
-            // Med nøkkel på flere felt (pk_felt "probld_code,probldfloor_code" i kategoriens
-            // objektklassedefinisjon) er koden delene skilt med "->" ("B1->F2").
-            else if (conn != null && row.Table.Columns.Contains(s_table + "_code"))
+            // Har raden nøkkelen (pk_felt) i kategoriens objektklassedefinisjon, er den koden
+            // (bydeler lest som BYDELER: protown_code). Med nøkkel på flere felt
+            // ("probld_code,probldfloor_code") er koden delene skilt med "->" ("B1->F2").
+            else if (conn != null)
                 s_code = KeyCode(conn, row, s_table) ?? s_code;
             NodeCode = s_code ?? "";
             LevelCode = FirstValue(row, "kode", s_table + "_code") ?? NodeCode;
@@ -149,7 +150,7 @@ namespace WELDEBEX
             string[] parts = new string[fields.Length];
             for (int i = 0; i < fields.Length; i++)
                 parts[i] = FirstValue(row, fields[i].Trim());
-            return fields.Length > 1 && Array.IndexOf(parts, null) < 0 ? string.Join("->", parts) : null;
+            return Array.IndexOf(parts, null) < 0 ? string.Join("->", parts) : null;
         }
 
         private static string FirstValue(DataRow row, params string[] columns)
