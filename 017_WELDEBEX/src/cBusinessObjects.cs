@@ -307,12 +307,12 @@ namespace WELDEBEX
         private static string Search(cDBConn conn, ref DataSet ds, string s_where) { return s_where.Length == 0 ? "OK" : conn.GetDataSet(ref ds, "t51spesial_verktoy", "select * from t51spesial_verktoy where " + s_where); }
     }
 
-    /// <summary>Parkobjekter (utstyr i kategorien PARKOBJ) med detaljene i parkdetalj.</summary>
+    /// <summary>Parkobjekter (utstyr i kategorien UTEOBJ) med detaljene i parkdetalj.</summary>
     public class cParkObject
     {
         public static string SimpleSearch(cDBConn conn, ref DataSet ds, string s_value, cUserQuery usr_qry) { return Search(conn, ref ds, cObject.BuildSimpleSearchWhere(s_value, usr_qry, "PARKOBJ")); }
         public static string AdvancedSearch(cDBConn conn, ref DataSet ds, ArrayList qry_list) { return Search(conn, ref ds, cObject.BuildAdvancedSearchWhere(qry_list, "PARKOBJ", "PARKOBJ")); }
-        private static string Search(cDBConn conn, ref DataSet ds, string s_where) { return s_where.Length == 0 ? "OK" : conn.GetDataSet(ref ds, "utstyr", "select * from utstyr where kategori = 'PARKOBJ' and " + s_where); }
+        private static string Search(cDBConn conn, ref DataSet ds, string s_where) { return s_where.Length == 0 ? "OK" : conn.GetDataSet(ref ds, "utstyr", "select * from utstyr where kategori = 'UTEOBJ' and " + s_where); }
 
         /// <summary>
         /// Kartadressen til parkobjektet, bygd som for utstyr (cEquipment.GetMapObjects, gis_link):

@@ -148,10 +148,13 @@ namespace SeldaNex
         }
 
         /// <summary>
-        /// Runs the select unless it is the one loaded last, or still holds unfilled tags.
+        /// Runs the select unless it is the one loaded last, or still holds unfilled tags. A column
+        /// named with "_lang" (beskrivelse_lang) is the one of the user's language.
         /// </summary>
         private void LoadList(string s_sql)
         {
+            if (s_sql != null)
+                s_sql = s_sql.Replace("_lang", "_" + cStartData.LangSuffix);
             if (activeconn == null || String.IsNullOrEmpty(s_sql) || s_sql == s_loadedsql || s_sql.IndexOf('{') > -1)
             {
                 return;
