@@ -68,15 +68,15 @@ namespace WELDEBEX
             NodeEvent = s_event ?? "";
 
             // En rad med egen kodekolonne (pro_code, probld_code ...) har objektets nøkkel der; heter
-            // kolonnen noe annet enn tabellen (PROGRP: progroup_code), står den i kategoriens pk_felt.
+            // kolonnen noe annet enn tabellen (PROGRP: progroup_code; bydeler lest som BYDELER: protown_code),
+            // står den i kategoriens pk_felt.
             string s_pk = conn != null && !row.Table.Columns.Contains(s_table + "_code") && row.Table.Columns.Cast<DataColumn>().Any(c => c.ColumnName.EndsWith("_code")) ? PkField(conn, s_table) : "";
             string s_code = FirstValue(row, s_table + "_code", s_pk.EndsWith("_code") ? s_pk : "") ?? FirstValue(row, codecolumns);
             if (s_code == null && row.Table.Columns.Count > 0)
                 s_code = row[0].ToString();
-            // Har raden nøkkelen (pk_felt) i kategoriens objektklassedefinisjon, er den koden
-            // (bydeler lest som BYDELER: protown_code). Med nøkkel på flere felt
-            // ("probld_code,probldfloor_code") er koden delene skilt med "->" ("B1->F2").
-            else if (conn != null)
+            // Med nøkkel på flere felt (pk_felt "probld_code,probldfloor_code" i kategoriens
+            // objektklassedefinisjon) er koden delene skilt med "->" ("B1->F2").
+            else if (conn != null && row.Table.Columns.Contains(s_table + "_code"))
                 s_code = KeyCode(conn, row, s_table) ?? s_code;
             NodeCode = s_code ?? "";
             LevelCode = FirstValue(row, "kode", s_table + "_code") ?? NodeCode;
@@ -158,7 +158,7 @@ namespace WELDEBEX
             string[] parts = new string[fields.Length];
             for (int i = 0; i < fields.Length; i++)
                 parts[i] = FirstValue(row, fields[i].Trim());
-            return Array.IndexOf(parts, null) < 0 ? string.Join("->", parts) : null;
+            return fields.Length > 1 && Array.IndexOf(parts, null) < 0 ? string.Join("->", parts) : null;
         }
 
         private static string FirstValue(DataRow row, params string[] columns)
