@@ -96,7 +96,7 @@ namespace WELDEBEX
     /// <summary>En feilmelding eller et avvik (t119feil), med jobbene som retter den.</summary>
     public partial class cDefect : cTableObject
     {
-        public static string DefectFields { get { return "r.*"; } }
+        public static string DefectFields { get { return "*"; } }
 
         /// <summary>Søket i feilmeldingene; replacetexttype er kategorien, replacetext1 søkefeltene.</summary>
         public static string s_defsearch = "select 'DefectSmall' foldericon, replacetext1, r.* from t119feil r where r.kategori = 'replacetexttype'";
