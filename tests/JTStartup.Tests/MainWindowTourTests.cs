@@ -6,8 +6,9 @@ using Xunit;
 namespace JTStartup.Tests
 {
     /// <summary>
-    /// FENRIVIO's navigator links as a new user clicks them: the defect, executed work order and
-    /// deviation lists, and a deviation opened from its list. Rows use ids 1031000-1031999.
+    /// FENRIVIO's navigator as a new user clicks through it: the defect, executed work order and
+    /// deviation lists, a deviation opened from its list, and the property groups' root. Rows use
+    /// ids 1031000-1031999, codes S20F-.
     /// </summary>
     public class MainWindowTourTests
     {
@@ -80,6 +81,32 @@ namespace JTStartup.Tests
                 Assert.True(window is SeldaNex.cObjectWindow && !window.IsDisposed, string.Join(" | ", InstalledDatabase.Messages));
                 Assert.Equal("Skilting S20F", InstalledDatabase.Field(window, "NAVN"));
                 window.Dispose();
+            }
+            finally
+            {
+                frm.Dispose();
+            }
+        }
+        [Fact]
+        public void PropertyGroupWithAnObjidShowsInTheDetailPanel()
+        {
+            cDBConn conn = InstalledDatabase.Connect();
+            InstalledDatabase.Exec(conn, "delete from progroup where progroup_code = ?", "S20F-G1");
+            InstalledDatabase.Exec(conn, "insert into progroup (progroup_code, group_name, objid) values (?, ?, ?)", "S20F-G1", "Skoler S20F", 1031004);
+            conn.CloseDB();
+            Form frm = InstalledDatabase.OpenMain("FENRIVIO");
+            try
+            {
+                TreeNode root = InstalledDatabase.TreeRoot(frm, "Eiendom", "Eiendomsgrupper");
+                root.TreeView.SelectedNode = root;
+                Application.DoEvents();
+                SeldaNex.cJTListGrid list = InstalledDatabase.List(frm);
+                Assert.Contains("Kode", Captions(frm));
+                list.MainView.FocusedRowHandle = System.Array.IndexOf(InstalledDatabase.Column(list, "progroup_code"), "S20F-G1");
+                Application.DoEvents();
+                Control detail = InstalledDatabase.Find<SeldaNex.cObjectForm>(InstalledDatabase.Find<SeldaNex.cJTNavBarContainer>(frm).ctl_main_splitcontainer.Panel2);
+                Assert.True(detail != null && !detail.IsDisposed, string.Join(" | ", InstalledDatabase.Messages));
+                Assert.Equal("Skoler S20F", InstalledDatabase.Value(detail, "GROUP_NAME"));
             }
             finally
             {
