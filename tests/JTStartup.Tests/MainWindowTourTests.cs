@@ -7,8 +7,8 @@ namespace JTStartup.Tests
 {
     /// <summary>
     /// FENRIVIO's navigator as a new user clicks through it: the defect, executed work order and
-    /// deviation lists, a deviation opened from its list, and the property groups' root. Rows use
-    /// ids 1031000-1031999, codes S20F-.
+    /// deviation lists, a deviation opened from its list, the property groups' root and the job
+    /// specification search. Rows use ids 1031000-1031999, codes S20F-.
     /// </summary>
     public class MainWindowTourTests
     {
@@ -107,6 +107,34 @@ namespace JTStartup.Tests
                 Control detail = InstalledDatabase.Find<SeldaNex.cObjectForm>(InstalledDatabase.Find<SeldaNex.cJTNavBarContainer>(frm).ctl_main_splitcontainer.Panel2);
                 Assert.True(detail != null && !detail.IsDisposed, string.Join(" | ", InstalledDatabase.Messages));
                 Assert.Equal("Skoler S20F", InstalledDatabase.Value(detail, "GROUP_NAME"));
+            }
+            finally
+            {
+                frm.Dispose();
+            }
+        }
+        [Fact]
+        public void JobSpecificationSearchListsWithCaptions()
+        {
+            cDBConn conn = InstalledDatabase.Connect();
+            InstalledDatabase.Exec(conn, "delete from t29jobb_spesifikasjon where objectid = ?", 1031005);
+            InstalledDatabase.Exec(conn, "insert into t29jobb_spesifikasjon (objectid, jobbspes_k, ovskrift) values (?, ?, ?)", 1031005, "S20F-JS", "Smøring S20F-JS");
+            conn.CloseDB();
+            Form frm = InstalledDatabase.OpenMain("FENRIVIO");
+            try
+            {
+                SeldaNex.cJTNavBarControl nav = InstalledDatabase.Find<SeldaNex.cJTNavBarControl>(frm);
+                nav.Groups["Search"].Expanded = true;
+                Application.DoEvents();
+                SeldaNex.cSearch search = InstalledDatabase.Find<SeldaNex.cSearch>(nav.Groups["Search"].ControlContainer);
+                foreach (SeldaNex.cJTCheckEdit box in InstalledDatabase.All(search).OfType<SeldaNex.cJTCheckEdit>())
+                    box.Checked = box.Text == "Jobbspesifikasjoner";
+                InstalledDatabase.Find<SeldaNex.cJTTextEdit>(search).Text = "S20F-JS";
+                InstalledDatabase.All(search).OfType<SeldaNex.cJTButton>().First(b => b.Text == "Søk").PerformClick();
+                Application.DoEvents();
+                // The result shows as the list VIEW_JS, which had no caption rows.
+                Assert.Contains("S20F-JS", InstalledDatabase.Column(InstalledDatabase.List(frm), "jobbspes_k"));
+                Assert.Contains("Overskrift", Captions(frm));
             }
             finally
             {
