@@ -150,6 +150,10 @@ namespace JTStartup.Tests
             Assert.NotNull(Errors);
             Messages.Clear();
             ForgetLogon();
+            // The previous start's connection ends as its process would (with it held, the 133 starts
+            // of a run used up the connection pool: "All pooled connections are in use").
+            if (JTDBConn.cActiveConn.ActiveConn != null)
+                JTDBConn.cActiveConn.ActiveConn.CloseDB();
             if (Trace.Listeners.OfType<MessageListener>().Count() == 0)
                 Trace.Listeners.Add(new MessageListener());
             cStartData.JTArgs = new System.Collections.Hashtable();

@@ -1,0 +1,127 @@
+using System.Linq;
+using System.Windows.Forms;
+using JTDBConn;
+using Xunit;
+
+namespace JTStartup.Tests
+{
+    /// <summary>
+    /// FENRIVIO's navigator as a new user clicks through it: the defect, executed work order and
+    /// deviation lists, a deviation opened from its list, the property groups' root and the job
+    /// specification search. Rows use ids 1031000-1031999, codes S20F-.
+    /// </summary>
+    public class MainWindowTourTests
+    {
+        private static string[] Captions(Form frm)
+        {
+            return InstalledDatabase.List(frm).Columns.Cast<DataGridViewColumn>().Select(c => c.HeaderText).ToArray();
+        }
+
+        private static void Defect(int i_id, string s_type, string s_name)
+        {
+            cDBConn conn = InstalledDatabase.Connect();
+            InstalledDatabase.Exec(conn, "delete from t119feil where objectid = ?", i_id);
+            InstalledDatabase.Exec(conn, "insert into t119feil (objectid, type, navn, dato, status, ansvarlig, opprettet_av) values (?, ?, ?, sysdate, 'R', 'DRAVORIA', 'DRAVORIA')", i_id, s_type, s_name);
+            conn.CloseDB();
+        }
+
+        [Fact]
+        public void ExecutedWorkOrdersLinkListsWithCaptions()
+        {
+            cDBConn conn = InstalledDatabase.Connect();
+            InstalledDatabase.Exec(conn, "delete from t24jobb_historikk where objectid = ?", 1031002);
+            InstalledDatabase.Exec(conn, "insert into t24jobb_historikk (objectid, navn, status_k, systemstatus, pabegynt_dato, rapp_id) values (?, ?, 'U', 'L', sysdate, 'DRAVORIA')", 1031002, "Smøring S20F");
+            conn.CloseDB();
+            Form frm = InstalledDatabase.OpenMain("FENRIVIO");
+            try
+            {
+                InstalledDatabase.ClickLink(frm, "Arbeidsordrer", "Utførte arbeidsordrer siste 30 dager");
+                Assert.Contains("Smøring S20F", InstalledDatabase.Column(InstalledDatabase.List(frm), "navn"));
+                Assert.Contains("Påbegynt", Captions(frm));
+                Assert.DoesNotContain("navn", Captions(frm));
+            }
+            finally
+            {
+                frm.Dispose();
+            }
+        }
+
+        [Fact]
+        public void DeviationOpensFromItsListInItsWindow()
+        {
+            Defect(1031003, "A", "Skilting S20F");
+            Form frm = InstalledDatabase.OpenMain("FENRIVIO");
+            try
+            {
+                InstalledDatabase.ClickLink(frm, "Feil", "Åpne avvik");
+                SeldaNex.cJTListGrid list = InstalledDatabase.List(frm);
+                Assert.Contains("Avviksnummer", Captions(frm));
+                list.MainView.FocusedRowHandle = System.Array.IndexOf(InstalledDatabase.Column(list, "navn"), "Skilting S20F");
+                ((SeldaNex.IJTHasPopUp)list).ViewJTItem("Get");
+                Application.DoEvents();
+                Form window = SeldaNex.cJTEvent.FormWindow;
+                Assert.True(window is SeldaNex.cObjectWindow && !window.IsDisposed, string.Join(" | ", InstalledDatabase.Messages));
+                Assert.Equal("Skilting S20F", InstalledDatabase.Field(window, "NAVN"));
+                window.Dispose();
+            }
+            finally
+            {
+                frm.Dispose();
+            }
+        }
+        [Fact]
+        public void PropertyGroupWithAnObjidShowsInTheDetailPanel()
+        {
+            cDBConn conn = InstalledDatabase.Connect();
+            InstalledDatabase.Exec(conn, "delete from progroup where progroup_code = ?", "S20F-G1");
+            InstalledDatabase.Exec(conn, "insert into progroup (progroup_code, group_name, objid) values (?, ?, ?)", "S20F-G1", "Skoler S20F", 1031004);
+            conn.CloseDB();
+            Form frm = InstalledDatabase.OpenMain("FENRIVIO");
+            try
+            {
+                TreeNode root = InstalledDatabase.TreeRoot(frm, "Eiendom", "Eiendomsgrupper");
+                root.TreeView.SelectedNode = root;
+                Application.DoEvents();
+                SeldaNex.cJTListGrid list = InstalledDatabase.List(frm);
+                Assert.Contains("Kode", Captions(frm));
+                list.MainView.FocusedRowHandle = System.Array.IndexOf(InstalledDatabase.Column(list, "progroup_code"), "S20F-G1");
+                Application.DoEvents();
+                Control detail = InstalledDatabase.Find<SeldaNex.cObjectForm>(InstalledDatabase.Find<SeldaNex.cJTNavBarContainer>(frm).ctl_main_splitcontainer.Panel2);
+                Assert.True(detail != null && !detail.IsDisposed, string.Join(" | ", InstalledDatabase.Messages));
+                Assert.Equal("Skoler S20F", InstalledDatabase.Value(detail, "GROUP_NAME"));
+            }
+            finally
+            {
+                frm.Dispose();
+            }
+        }
+        [Fact]
+        public void JobSpecificationSearchListsWithCaptions()
+        {
+            cDBConn conn = InstalledDatabase.Connect();
+            InstalledDatabase.Exec(conn, "delete from t29jobb_spesifikasjon where objectid = ?", 1031005);
+            InstalledDatabase.Exec(conn, "insert into t29jobb_spesifikasjon (objectid, jobbspes_k, ovskrift) values (?, ?, ?)", 1031005, "S20F-JS", "Smøring S20F-JS");
+            conn.CloseDB();
+            Form frm = InstalledDatabase.OpenMain("FENRIVIO");
+            try
+            {
+                SeldaNex.cJTNavBarControl nav = InstalledDatabase.Find<SeldaNex.cJTNavBarControl>(frm);
+                nav.Groups["Search"].Expanded = true;
+                Application.DoEvents();
+                SeldaNex.cSearch search = InstalledDatabase.Find<SeldaNex.cSearch>(nav.Groups["Search"].ControlContainer);
+                foreach (SeldaNex.cJTCheckEdit box in InstalledDatabase.All(search).OfType<SeldaNex.cJTCheckEdit>())
+                    box.Checked = box.Text == "Jobbspesifikasjoner";
+                InstalledDatabase.Find<SeldaNex.cJTTextEdit>(search).Text = "S20F-JS";
+                InstalledDatabase.All(search).OfType<SeldaNex.cJTButton>().First(b => b.Text == "Søk").PerformClick();
+                Application.DoEvents();
+                // The result shows as the list VIEW_JS, which had no caption rows.
+                Assert.Contains("S20F-JS", InstalledDatabase.Column(InstalledDatabase.List(frm), "jobbspes_k"));
+                Assert.Contains("Overskrift", Captions(frm));
+            }
+            finally
+            {
+                frm.Dispose();
+            }
+        }
+    }
+}
