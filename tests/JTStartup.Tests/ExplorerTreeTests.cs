@@ -12,11 +12,6 @@ namespace JTStartup.Tests
     /// </summary>
     public class ExplorerTreeTests
     {
-        private static SeldaNex.cJTNavBarContainer Container(Form frm)
-        {
-            return InstalledDatabase.Find<SeldaNex.cJTNavBarContainer>(frm);
-        }
-
         [Fact]
         public void BuildingNodeOfThePropertyTreeShowsTheBuildingInTheDetailPanel()
         {
@@ -31,7 +26,7 @@ namespace JTStartup.Tests
             TreeNode root = InstalledDatabase.TreeRoot(frm, "Eiendommer", "Alle eiendommer");
             root.TreeView.SelectedNode = InstalledDatabase.Child(InstalledDatabase.Child(root, "Eiendom S17G"), "Bygg A S17G");
             Application.DoEvents();
-            Control detail = InstalledDatabase.Find<SeldaNex.cObjectForm>(Container(frm).ctl_main_splitcontainer.Panel2);
+            Control detail = InstalledDatabase.Detail(frm);
             Assert.Equal("S17G-B1", InstalledDatabase.Value(detail, "PROBLD_CODE"));
             Assert.Equal("Bygg A S17G", InstalledDatabase.Value(detail, "NAME"));
             frm.Dispose();
@@ -49,8 +44,7 @@ namespace JTStartup.Tests
             TreeNode root = InstalledDatabase.TreeRoot(frm, "Grunneiendommer", "Alle registrerte grunneiendommer");
             root.TreeView.SelectedNode = InstalledDatabase.Child(root, "Tomt S20B");
             Application.DoEvents();
-            Control detail = InstalledDatabase.Find<SeldaNex.cObjectForm>(Container(frm).ctl_main_splitcontainer.Panel2);
-            Assert.True(detail != null && !detail.IsDisposed, string.Join(" | ", InstalledDatabase.Messages));
+            Control detail = InstalledDatabase.Detail(frm);
             Assert.Equal("S20B-G1", InstalledDatabase.Value(detail, "PROGROUND_CODE"));
             Assert.Equal("Tomt S20B", InstalledDatabase.Value(detail, "NAME"));
             frm.Dispose();
@@ -75,7 +69,7 @@ namespace JTStartup.Tests
             // The room under the second floor: the floor's and the room's keys are the building's code and their own.
             root.TreeView.SelectedNode = InstalledDatabase.Child(InstalledDatabase.Child(InstalledDatabase.Child(InstalledDatabase.Child(root, "Eiendom S17I"), "Bygg S17I"), "2. etasje S17I"), "Kontor 201 S17I");
             Application.DoEvents();
-            Control detail = InstalledDatabase.Find<SeldaNex.cObjectForm>(Container(frm).ctl_main_splitcontainer.Panel2);
+            Control detail = InstalledDatabase.Detail(frm);
             Assert.Equal("201", InstalledDatabase.Value(detail, "PROBLDROM_CODE"));
             Assert.Equal("Kontor 201 S17I", InstalledDatabase.Value(detail, "DESCRIPTION"));
             ((SeldaNex.cJTTreeView)root.TreeView).ViewJTItem("Get");
@@ -93,7 +87,7 @@ namespace JTStartup.Tests
             try
             {
                 Form frm = InstalledDatabase.OpenMain("FENRIVIO");
-                Assert.Equal(320, ((SplitContainer)Container(frm).ctl_main_splitcontainer).SplitterDistance);
+                Assert.Equal(320, ((SplitContainer)InstalledDatabase.Find<SeldaNex.cJTNavBarContainer>(frm).ctl_main_splitcontainer).SplitterDistance);
                 frm.Dispose();
             }
             finally

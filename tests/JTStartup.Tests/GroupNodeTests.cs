@@ -27,8 +27,7 @@ namespace JTStartup.Tests
             // The node's key is the group's code (its category's pk_felt), not its objid: the detail panel shows the group.
             root.TreeView.SelectedNode = InstalledDatabase.Child(root, "Eiendomsgruppe S20D");
             Application.DoEvents();
-            SeldaNex.cObjectForm detail = InstalledDatabase.Find<SeldaNex.cObjectForm>(InstalledDatabase.Find<SeldaNex.cJTNavBarContainer>(frm).ctl_main_splitcontainer.Panel2);
-            Assert.True(detail != null && !detail.IsDisposed, string.Join(" | ", InstalledDatabase.Messages));
+            SeldaNex.cObjectForm detail = InstalledDatabase.Detail(frm);
             Assert.Equal("S20D-G1", InstalledDatabase.Value(detail, "PROGROUP_CODE"));
             frm.Dispose();
         }

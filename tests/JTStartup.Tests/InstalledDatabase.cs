@@ -215,6 +215,28 @@ namespace JTStartup.Tests
             return frm;
         }
 
+        /// <summary>The object form in the main window's detail panel, alive (a form with no layout disposes itself).</summary>
+        public static SeldaNex.cObjectForm Detail(System.Windows.Forms.Form frm)
+        {
+            SeldaNex.cObjectForm detail = Find<SeldaNex.cObjectForm>(Find<SeldaNex.cJTNavBarContainer>(frm).ctl_main_splitcontainer.Panel2);
+            Assert.True(detail != null && !detail.IsDisposed, string.Join(" | ", Messages));
+            return detail;
+        }
+
+        /// <summary>The search module with only the given modules checked and the text typed.</summary>
+        public static void Search(System.Windows.Forms.Form frm, string s_text, params string[] modules)
+        {
+            SeldaNex.cJTNavBarControl nav = Find<SeldaNex.cJTNavBarControl>(frm);
+            nav.Groups["Search"].Expanded = true;
+            System.Windows.Forms.Application.DoEvents();
+            SeldaNex.cSearch search = Find<SeldaNex.cSearch>(nav.Groups["Search"].ControlContainer);
+            foreach (SeldaNex.cJTCheckEdit box in All(search).OfType<SeldaNex.cJTCheckEdit>())
+                box.Checked = modules.Contains(box.Text);
+            Find<SeldaNex.cJTTextEdit>(search).Text = s_text;
+            All(search).OfType<SeldaNex.cJTButton>().First(b => b.Text == "Søk").PerformClick();
+            System.Windows.Forms.Application.DoEvents();
+        }
+
         /// <summary>The list grid beside the navigator (not a list inside a navigator group).</summary>
         public static SeldaNex.cJTListGrid List(System.Windows.Forms.Form frm)
         {

@@ -28,13 +28,11 @@ namespace JTStartup.Tests
                 // The status node above the leases shows its status (zz_s20a: its layout).
                 root.TreeView.SelectedNode = InstalledDatabase.Child(root, "Aktiv");
                 Application.DoEvents();
-                SeldaNex.cObjectForm detail = InstalledDatabase.Find<SeldaNex.cObjectForm>(InstalledDatabase.Find<SeldaNex.cJTNavBarContainer>(frm).ctl_main_splitcontainer.Panel2);
-                Assert.True(detail != null && !detail.IsDisposed, string.Join(" | ", InstalledDatabase.Messages));
+                SeldaNex.cObjectForm detail = InstalledDatabase.Detail(frm);
                 Assert.Equal("AKTIV", InstalledDatabase.Value(detail, "LEA_STATUS"));
                 root.TreeView.SelectedNode = InstalledDatabase.Child(InstalledDatabase.Child(InstalledDatabase.Child(InstalledDatabase.Child(root, "Aktiv"), "Leiekontrakt"), "Faktura"), "Leie Bygg A S17K");
                 Application.DoEvents();
-                detail = InstalledDatabase.Find<SeldaNex.cObjectForm>(InstalledDatabase.Find<SeldaNex.cJTNavBarContainer>(frm).ctl_main_splitcontainer.Panel2);
-                Assert.True(detail != null && !detail.IsDisposed, string.Join(" | ", InstalledDatabase.Messages));
+                detail = InstalledDatabase.Detail(frm);
                 Assert.Equal("Leie Bygg A S17K", InstalledDatabase.Value(detail, "DESCRIPTION"));
                 // The module's link lists the new leases; a double-click on a row runs Get.
                 InstalledDatabase.ClickLink(frm, "Leiekontrakter", "Nye kontrakter siste 30 dager");

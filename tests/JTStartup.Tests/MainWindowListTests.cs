@@ -24,20 +24,6 @@ namespace JTStartup.Tests
             return InstalledDatabase.OpenMain("FENRIVIO");
         }
 
-        /// <summary>The search module with only the given modules checked and the text typed.</summary>
-        private static void Search(Form frm, string s_text, params string[] modules)
-        {
-            SeldaNex.cJTNavBarControl nav = InstalledDatabase.Find<SeldaNex.cJTNavBarControl>(frm);
-            nav.Groups["Search"].Expanded = true;
-            Application.DoEvents();
-            SeldaNex.cSearch search = InstalledDatabase.Find<SeldaNex.cSearch>(nav.Groups["Search"].ControlContainer);
-            foreach (SeldaNex.cJTCheckEdit box in AllOf<SeldaNex.cJTCheckEdit>(search))
-                box.Checked = modules.Contains(box.Text);
-            InstalledDatabase.Find<SeldaNex.cJTTextEdit>(search).Text = s_text;
-            AllOf<SeldaNex.cJTButton>(search).First(b => b.Text == "Søk").PerformClick();
-            Application.DoEvents();
-        }
-
         private static System.Collections.Generic.IEnumerable<T> AllOf<T>(Control c) where T : Control
         {
             foreach (Control k in c.Controls)
@@ -93,11 +79,11 @@ namespace JTStartup.Tests
             Form frm = Open();
             try
             {
-                Search(frm, "s17a", "Anlegg og utstyr");
+                InstalledDatabase.Search(frm, "s17a", "Anlegg og utstyr");
                 SeldaNex.cJTListGrid list = InstalledDatabase.List(frm);
                 Assert.Equal(new[] { "Pumpestasjon S17A", "Renseanlegg S17A" }, InstalledDatabase.Column(list, "navn").OrderBy(s => s).ToArray());
                 Assert.Contains("Sted", list.Columns.Cast<DataGridViewColumn>().Select(c => c.HeaderText));
-                Search(frm, "s17a-ingen", "Anlegg og utstyr");
+                InstalledDatabase.Search(frm, "s17a-ingen", "Anlegg og utstyr");
                 Assert.Equal(0, InstalledDatabase.List(frm).RowsCount);
             }
             finally

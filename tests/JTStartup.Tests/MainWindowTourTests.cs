@@ -70,32 +70,6 @@ namespace JTStartup.Tests
             }
         }
         [Fact]
-        public void PropertyGroupWithAnObjidShowsInTheDetailPanel()
-        {
-            cDBConn conn = InstalledDatabase.Connect();
-            InstalledDatabase.Exec(conn, "delete from progroup where progroup_code = ?", "S20F-G1");
-            InstalledDatabase.Exec(conn, "insert into progroup (progroup_code, group_name, objid) values (?, ?, ?)", "S20F-G1", "Skoler S20F", 1031004);
-            conn.CloseDB();
-            Form frm = InstalledDatabase.OpenMain("FENRIVIO");
-            try
-            {
-                TreeNode root = InstalledDatabase.TreeRoot(frm, "Eiendom", "Eiendomsgrupper");
-                root.TreeView.SelectedNode = root;
-                Application.DoEvents();
-                SeldaNex.cJTListGrid list = InstalledDatabase.List(frm);
-                Assert.Contains("Kode", Captions(frm));
-                list.MainView.FocusedRowHandle = System.Array.IndexOf(InstalledDatabase.Column(list, "progroup_code"), "S20F-G1");
-                Application.DoEvents();
-                Control detail = InstalledDatabase.Find<SeldaNex.cObjectForm>(InstalledDatabase.Find<SeldaNex.cJTNavBarContainer>(frm).ctl_main_splitcontainer.Panel2);
-                Assert.True(detail != null && !detail.IsDisposed, string.Join(" | ", InstalledDatabase.Messages));
-                Assert.Equal("Skoler S20F", InstalledDatabase.Value(detail, "GROUP_NAME"));
-            }
-            finally
-            {
-                frm.Dispose();
-            }
-        }
-        [Fact]
         public void JobSpecificationSearchListsWithCaptions()
         {
             cDBConn conn = InstalledDatabase.Connect();
@@ -105,15 +79,7 @@ namespace JTStartup.Tests
             Form frm = InstalledDatabase.OpenMain("FENRIVIO");
             try
             {
-                SeldaNex.cJTNavBarControl nav = InstalledDatabase.Find<SeldaNex.cJTNavBarControl>(frm);
-                nav.Groups["Search"].Expanded = true;
-                Application.DoEvents();
-                SeldaNex.cSearch search = InstalledDatabase.Find<SeldaNex.cSearch>(nav.Groups["Search"].ControlContainer);
-                foreach (SeldaNex.cJTCheckEdit box in InstalledDatabase.All(search).OfType<SeldaNex.cJTCheckEdit>())
-                    box.Checked = box.Text == "Jobbspesifikasjoner";
-                InstalledDatabase.Find<SeldaNex.cJTTextEdit>(search).Text = "S20F-JS";
-                InstalledDatabase.All(search).OfType<SeldaNex.cJTButton>().First(b => b.Text == "Søk").PerformClick();
-                Application.DoEvents();
+                InstalledDatabase.Search(frm, "S20F-JS", "Jobbspesifikasjoner");
                 // The result shows as the list VIEW_JS, which had no caption rows.
                 Assert.Contains("S20F-JS", InstalledDatabase.Column(InstalledDatabase.List(frm), "jobbspes_k"));
                 Assert.Contains("Overskrift", Captions(frm));

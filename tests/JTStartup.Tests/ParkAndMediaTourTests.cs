@@ -38,21 +38,6 @@ namespace JTStartup.Tests
             return list.Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).Select(c => c.HeaderText).ToArray();
         }
 
-        /// <summary>The search with only Parkobjekter ticked.</summary>
-        private static SeldaNex.cJTListGrid SearchParkObjects(Form frm, string s_text)
-        {
-            SeldaNex.cJTNavBarControl nav = InstalledDatabase.Find<SeldaNex.cJTNavBarControl>(frm);
-            nav.Groups["Search"].Expanded = true;
-            Application.DoEvents();
-            SeldaNex.cSearch search = InstalledDatabase.Find<SeldaNex.cSearch>(nav.Groups["Search"].ControlContainer);
-            foreach (SeldaNex.cJTCheckEdit box in InstalledDatabase.All(search).OfType<SeldaNex.cJTCheckEdit>())
-                box.Checked = box.Text == "Parkobjekter";
-            InstalledDatabase.Find<SeldaNex.cJTTextEdit>(search).Text = s_text;
-            InstalledDatabase.All(search).OfType<SeldaNex.cJTButton>().First(b => b.Text == "Søk").PerformClick();
-            Application.DoEvents();
-            return InstalledDatabase.List(frm);
-        }
-
         /// <summary>The list's row whose field s_field holds s_value opened in its own window.</summary>
         private static Form OpenRow(SeldaNex.cJTListGrid list, string s_field, string s_value)
         {
@@ -92,8 +77,7 @@ namespace JTStartup.Tests
                 TreeNode node = InstalledDatabase.Child(InstalledDatabase.TreeRoot(frm, "Parkanlegg", "Bydeler"), "Sentrum S20G");
                 node.TreeView.SelectedNode = node;
                 Application.DoEvents();
-                Control detail = InstalledDatabase.Find<SeldaNex.cObjectForm>(InstalledDatabase.Find<SeldaNex.cJTNavBarContainer>(frm).ctl_main_splitcontainer.Panel2);
-                Assert.True(detail != null && !detail.IsDisposed, string.Join(" | ", InstalledDatabase.Messages));
+                Control detail = InstalledDatabase.Detail(frm);
                 Assert.Equal("S20G-T1", InstalledDatabase.Value(detail, "PROTOWN_CODE"));
             }
             finally
@@ -127,7 +111,8 @@ namespace JTStartup.Tests
             Form frm = OpenPark();
             try
             {
-                SeldaNex.cJTListGrid list = SearchParkObjects(frm, "s20g");
+                InstalledDatabase.Search(frm, "s20g", "Parkobjekter");
+                SeldaNex.cJTListGrid list = InstalledDatabase.List(frm);
                 Assert.Equal(new[] { "Benk S20G", "Eik S20G" }, InstalledDatabase.Column(list, "navn").OrderBy(s => s).ToArray());
                 Assert.Contains("Parkanlegg", Captions(list));
             }
@@ -144,7 +129,8 @@ namespace JTStartup.Tests
             try
             {
                 // The process field's select names description_lang: the column of the user's language.
-                Form window = OpenRow(SearchParkObjects(frm, "benk s20g"), "navn", "Benk S20G");
+                InstalledDatabase.Search(frm, "benk s20g", "Parkobjekter");
+                Form window = OpenRow(InstalledDatabase.List(frm), "navn", "Benk S20G");
                 DataTable processes = (DataTable)((DevExpress.XtraEditors.LookUpEdit)window.Controls.Find("TASKPROC_CODE", true).Single()).Properties.DataSource;
                 Assert.Contains(processes.Rows.Cast<DataRow>(), r => r[1].ToString() == "Maling S20G");
                 window.Dispose();

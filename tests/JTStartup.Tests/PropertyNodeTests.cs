@@ -25,8 +25,7 @@ namespace JTStartup.Tests
                 TreeNode root = InstalledDatabase.TreeRoot(frm, "Utstyr", "Anlegg");
                 root.TreeView.SelectedNode = InstalledDatabase.Child(root, "Bruksrett S20E");
                 Application.DoEvents();
-                Control detail = InstalledDatabase.Find<SeldaNex.cObjectForm>(InstalledDatabase.Find<SeldaNex.cJTNavBarContainer>(frm).ctl_main_splitcontainer.Panel2);
-                Assert.True(detail != null && !detail.IsDisposed, string.Join(" | ", InstalledDatabase.Messages));
+                Control detail = InstalledDatabase.Detail(frm);
                 Assert.Equal("S20E-R1", InstalledDatabase.Value(detail, "K1"));
                 Assert.Equal("Bruksrett S20E", InstalledDatabase.Value(detail, "NAVN"));
             }

@@ -83,7 +83,7 @@ namespace JTStartup.Tests
             AddProperty();
             Form frm = InstalledDatabase.OpenMain("JTEiendom");
             Root(frm, "Eiendommer", "Alle eiendommer");
-            SeldaNex.cObjectForm detail = InstalledDatabase.Find<SeldaNex.cObjectForm>(InstalledDatabase.Find<SeldaNex.cJTNavBarContainer>(frm).ctl_main_splitcontainer.Panel2);
+            SeldaNex.cObjectForm detail = InstalledDatabase.Detail(frm);
             Assert.Equal("Eiendom S17B", InstalledDatabase.Value(detail, "NAME"));
             Assert.Equal("Storgata 17", InstalledDatabase.Value(detail, "ADDRESS_1"));
             InstalledDatabase.List(frm).ViewJTItem("Get");
