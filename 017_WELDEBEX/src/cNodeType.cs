@@ -84,8 +84,9 @@ namespace WELDEBEX
             NodeName = FirstValue(row, "navn_" + cStartData.LangSuffix, "navn", "name", "beskrivelse_" + cStartData.LangSuffix,
                 "description", "utstyr_n", "overskrift", "group_name_" + cStartData.LangSuffix, "group_name") ?? "";
             DspName = NodeName;
-            // Visningslistene (view_js, view_defects ...) har objektets kategori i isykategori.
-            ObjectCategory = FirstValue(row, "isykategori", "kategori", "uts_kategori") ?? "";
+            // Visningslistene (view_js, view_defects ...) har objektets kategori i isykategori. En
+            // arbeidsordre (t24jobb_historikk) har jobbens art i kategori (OH, FJ ...) og er kategori J.
+            ObjectCategory = FirstValue(row, "isykategori") ?? (s_table.ToLower() == "t24jobb_historikk" ? "J" : FirstValue(row, "kategori", "uts_kategori")) ?? "";
             ObjectCatType = FirstValue(row, "cat_type", "objvariant") ?? "";
             ObjectOwner = FirstValue(row, "brukerid", "eier");
             SQLText = FirstValue(row, "sql_tekst");

@@ -47,6 +47,35 @@ namespace JTStartup.Tests
         }
 
         [Fact]
+        public void WorkOrderOfAKindOpensFromTheOverdueWorkOrders()
+        {
+            cDBConn conn = InstalledDatabase.Connect();
+            InstalledDatabase.Exec(conn, "delete from t24jobb_historikk where objectid = ?", 1031006);
+            // The program gives every work order its kind (OH, FJ ...) in kategori.
+            InstalledDatabase.Exec(conn, "insert into t24jobb_historikk (objectid, jobbordre, navn, status_k, systemstatus, kategori, plan_dato, frist_ferdig_dato) values (?, ?, ?, 'P', 'P', 'OH', sysdate, sysdate)", 1031006, 1031006, "Service S20F");
+            conn.CloseDB();
+            Form frm = InstalledDatabase.OpenMain("FENRIVIO");
+            try
+            {
+                InstalledDatabase.ClickLink(frm, "Arbeidsordrer", "Ikke avsluttede arbeidsordrer med frist i dag eller tidligere");
+                SeldaNex.cJTListGrid list = InstalledDatabase.List(frm);
+                list.MainView.FocusedRowHandle = System.Array.IndexOf(InstalledDatabase.Column(list, "navn"), "Service S20F");
+                Assert.True(list.MainView.FocusedRowHandle >= 0, string.Join(",", InstalledDatabase.Column(list, "navn")) + " | " + string.Join(" | ", InstalledDatabase.Messages));
+                Assert.Equal("J", list.FirstSelectedRowNode.ObjectCategory);
+                list.ViewJTItem("Get");
+                Application.DoEvents();
+                SeldaNex.cObjectWindow window = SeldaNex.cJTEvent.FormWindow as SeldaNex.cObjectWindow;
+                Assert.True(window != null && !window.IsDisposed, string.Join(" | ", InstalledDatabase.Messages));
+                Assert.Equal("1031006", window.ObjectForm.FormDataSet.Tables["t24jobb_historikk"].Rows[0]["objectid"].ToString());
+                window.Dispose();
+            }
+            finally
+            {
+                frm.Dispose();
+            }
+        }
+
+        [Fact]
         public void DeviationOpensFromItsListInItsWindow()
         {
             Defect(1031003, "A", "Skilting S20F");
