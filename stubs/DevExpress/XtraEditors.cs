@@ -375,6 +375,20 @@ namespace DevExpress.XtraEditors
                     if (b.IsBinding && b.PropertyName == "EditValue" && b.DataSourceUpdateMode != DataSourceUpdateMode.Never) b.WriteValue();
         }
 
+        /// <summary>
+        /// Mono's binding writes the value back whenever the editor is validated (closing a form
+        /// validates every editor), which marks an unchanged row modified; as with .NET's binding,
+        /// a value the row already holds is not written back.
+        /// </summary>
+        protected override void OnValidating(CancelEventArgs e)
+        {
+            var same = DataBindings.Cast<Binding>().Where(b => b.IsBinding && b.PropertyName == "EditValue" && b.DataSourceUpdateMode == DataSourceUpdateMode.OnValidation
+                && Equals(EditValue ?? DBNull.Value, TypeDescriptor.GetProperties(b.BindingManagerBase.Current).Find(b.BindingMemberInfo.BindingField, true)?.GetValue(b.BindingManagerBase.Current) ?? DBNull.Value)).ToList();
+            same.ForEach(b => b.DataSourceUpdateMode = DataSourceUpdateMode.Never);
+            try { base.OnValidating(e); }
+            finally { same.ForEach(b => b.DataSourceUpdateMode = DataSourceUpdateMode.OnValidation); }
+        }
+
         /// <summary>Shows the value again (after a change of the settings).</summary>
         internal void RefreshShownValue()
         {
