@@ -21,12 +21,7 @@ namespace JTStartup.Tests
             try
             {
                 InstalledDatabase.ClickLink(frm, "Feil", "Åpne feilmeldinger");
-                SeldaNex.cJTListGrid list = InstalledDatabase.List(frm);
-                list.MainView.FocusedRowHandle = System.Array.IndexOf(InstalledDatabase.Column(list, "navn"), "Lekkasje S20H");
-                list.ViewJTItem("Get");
-                Application.DoEvents();
-                Form window = SeldaNex.cJTEvent.FormWindow;
-                Assert.True(window is SeldaNex.cObjectWindow && !window.IsDisposed, string.Join(" | ", InstalledDatabase.Messages));
+                Form window = InstalledDatabase.OpenRow(InstalledDatabase.List(frm), "navn", "Lekkasje S20H");
                 InstalledDatabase.Messages.Clear();
                 // Closing validates every editor; an unchanged value is not written back to the row.
                 window.Close();

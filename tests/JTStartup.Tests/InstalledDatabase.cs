@@ -237,6 +237,24 @@ namespace JTStartup.Tests
             System.Windows.Forms.Application.DoEvents();
         }
 
+        /// <summary>The captions of the list's visible columns.</summary>
+        public static string[] Captions(SeldaNex.cJTListGrid list)
+        {
+            return list.Columns.Cast<System.Windows.Forms.DataGridViewColumn>().Where(c => c.Visible).Select(c => c.HeaderText).ToArray();
+        }
+
+        /// <summary>The list's row whose field s_field holds s_value opened in its own window (the list's Get).</summary>
+        public static System.Windows.Forms.Form OpenRow(SeldaNex.cJTListGrid list, string s_field, string s_value)
+        {
+            list.MainView.FocusedRowHandle = System.Array.IndexOf(Column(list, s_field), s_value);
+            System.Windows.Forms.Application.DoEvents();
+            list.ViewJTItem("Get");
+            System.Windows.Forms.Application.DoEvents();
+            System.Windows.Forms.Form window = SeldaNex.cJTEvent.FormWindow;
+            Assert.True(window is SeldaNex.cObjectWindow && !window.IsDisposed, string.Join(" | ", Messages));
+            return window;
+        }
+
         /// <summary>The list grid beside the navigator (not a list inside a navigator group).</summary>
         public static SeldaNex.cJTListGrid List(System.Windows.Forms.Form frm)
         {

@@ -37,12 +37,8 @@ namespace JTStartup.Tests
                 // The module's link lists the new leases; a double-click on a row runs Get.
                 InstalledDatabase.ClickLink(frm, "Leiekontrakter", "Nye kontrakter siste 30 dager");
                 SeldaNex.cJTListGrid list = InstalledDatabase.List(frm);
-                list.MainView.FocusedRowHandle = System.Array.IndexOf(InstalledDatabase.Column(list, "lealease_id"), "980010");
+                Form window = InstalledDatabase.OpenRow(list, "lealease_id", "980010");
                 Assert.Equal("Aktiv", InstalledDatabase.Column(list, "dsp_status")[list.MainView.FocusedRowHandle]);
-                list.ViewJTItem("Get");
-                Application.DoEvents();
-                Form window = SeldaNex.cJTEvent.FormWindow;
-                Assert.True(window is SeldaNex.cObjectWindow && !window.IsDisposed, string.Join(" | ", InstalledDatabase.Messages));
                 Assert.Equal("S17K-L1", InstalledDatabase.Value(window, "LEASE_IDENT"));
                 Assert.Equal("Leietaker S17K", InstalledDatabase.Value(window, "REP_NAME"));
                 SeldaNex.cJTDetailGridControl grid = (SeldaNex.cJTDetailGridControl)window.Controls.Find("LEALEASE_LEASEPRO", true).Single();

@@ -59,13 +59,9 @@ namespace JTStartup.Tests
             {
                 InstalledDatabase.ClickLink(frm, "Arbeidsordrer", "Ikke avsluttede arbeidsordrer med frist i dag eller tidligere");
                 SeldaNex.cJTListGrid list = InstalledDatabase.List(frm);
-                list.MainView.FocusedRowHandle = System.Array.IndexOf(InstalledDatabase.Column(list, "navn"), "Service S20F");
+                SeldaNex.cObjectWindow window = (SeldaNex.cObjectWindow)InstalledDatabase.OpenRow(list, "navn", "Service S20F");
                 Assert.True(list.MainView.FocusedRowHandle >= 0, string.Join(",", InstalledDatabase.Column(list, "navn")) + " | " + string.Join(" | ", InstalledDatabase.Messages));
                 Assert.Equal("J", list.FirstSelectedRowNode.ObjectCategory);
-                list.ViewJTItem("Get");
-                Application.DoEvents();
-                SeldaNex.cObjectWindow window = SeldaNex.cJTEvent.FormWindow as SeldaNex.cObjectWindow;
-                Assert.True(window != null && !window.IsDisposed, string.Join(" | ", InstalledDatabase.Messages));
                 Assert.Equal("1031006", window.ObjectForm.FormDataSet.Tables["t24jobb_historikk"].Rows[0]["objectid"].ToString());
                 window.Dispose();
             }
@@ -83,13 +79,8 @@ namespace JTStartup.Tests
             try
             {
                 InstalledDatabase.ClickLink(frm, "Feil", "Åpne avvik");
-                SeldaNex.cJTListGrid list = InstalledDatabase.List(frm);
                 Assert.Contains("Avviksnummer", Captions(frm));
-                list.MainView.FocusedRowHandle = System.Array.IndexOf(InstalledDatabase.Column(list, "navn"), "Skilting S20F");
-                ((SeldaNex.IJTHasPopUp)list).ViewJTItem("Get");
-                Application.DoEvents();
-                Form window = SeldaNex.cJTEvent.FormWindow;
-                Assert.True(window is SeldaNex.cObjectWindow && !window.IsDisposed, string.Join(" | ", InstalledDatabase.Messages));
+                Form window = InstalledDatabase.OpenRow(InstalledDatabase.List(frm), "navn", "Skilting S20F");
                 Assert.Equal("Skilting S20F", InstalledDatabase.Field(window, "NAVN"));
                 window.Dispose();
             }

@@ -45,11 +45,6 @@ namespace JTStartup.Tests
                 return Convert.ToInt32(WELDEBEX.cDBQuery.Select(conn, "select image_id from t110dok_dokument where dok_filnavn = ?", s_path).Rows[0][0]);
         }
 
-        private static string[] Captions(SeldaNex.cJTListGrid list)
-        {
-            return list.Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).Select(c => c.HeaderText).ToArray();
-        }
-
         [Fact]
         public void MediaListsTheStoredImagesAndOpensTheFocusedOne()
         {
@@ -63,7 +58,7 @@ namespace JTStartup.Tests
                 // The module's link "Bilder registrert siste 7 dager" lists the images (captions from listledetekster).
                 InstalledDatabase.ClickLink(frm, "Bilder", "Bilder registrert siste 7 dager");
                 SeldaNex.cJTListGrid list = InstalledDatabase.List(frm);
-                Assert.Contains("Tittel", Captions(list));
+                Assert.Contains("Tittel", InstalledDatabase.Captions(list));
                 Assert.Contains(s_pump, InstalledDatabase.Column(list, "dok_filnavn"));
                 Assert.Contains(s_board, InstalledDatabase.Column(list, "dok_filnavn"));
 
@@ -111,7 +106,7 @@ namespace JTStartup.Tests
                 InstalledDatabase.All(search).OfType<SeldaNex.cJTButton>().First(b => b.Text == "Søk").PerformClick();
                 Application.DoEvents();
                 Assert.Equal(new[] { s_pump }, InstalledDatabase.Column(InstalledDatabase.List(frm), "dok_filnavn"));
-                Assert.Contains("Fil", Captions(InstalledDatabase.List(frm)));
+                Assert.Contains("Fil", InstalledDatabase.Captions(InstalledDatabase.List(frm)));
             }
             finally
             {

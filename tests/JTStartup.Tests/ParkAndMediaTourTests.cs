@@ -33,23 +33,6 @@ namespace JTStartup.Tests
             return InstalledDatabase.OpenMain("FentaFen");
         }
 
-        private static string[] Captions(SeldaNex.cJTListGrid list)
-        {
-            return list.Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).Select(c => c.HeaderText).ToArray();
-        }
-
-        /// <summary>The list's row whose field s_field holds s_value opened in its own window.</summary>
-        private static Form OpenRow(SeldaNex.cJTListGrid list, string s_field, string s_value)
-        {
-            list.MainView.FocusedRowHandle = System.Array.IndexOf(InstalledDatabase.Column(list, s_field), s_value);
-            Application.DoEvents();
-            list.ViewJTItem("Get");
-            Application.DoEvents();
-            Form window = SeldaNex.cJTEvent.FormWindow;
-            Assert.True(window is SeldaNex.cObjectWindow && !window.IsDisposed, string.Join(" | ", InstalledDatabase.Messages));
-            return window;
-        }
-
         [Fact]
         public void DefectLinkListsTheOpenDefects()
         {
@@ -59,7 +42,7 @@ namespace JTStartup.Tests
                 // The stored query selects from t119feil unaliased: its field list is t119feil.*, not r.*.
                 InstalledDatabase.ClickLink(frm, "Feil", "Åpne feilmeldinger");
                 Assert.Contains("Knekt benk S20G", InstalledDatabase.Column(InstalledDatabase.List(frm), "navn"));
-                Assert.Contains("Tittel", Captions(InstalledDatabase.List(frm)));
+                Assert.Contains("Tittel", InstalledDatabase.Captions(InstalledDatabase.List(frm)));
             }
             finally
             {
@@ -94,8 +77,8 @@ namespace JTStartup.Tests
             {
                 InstalledDatabase.ClickLink(frm, "Parkanlegg", "Nye og endrede parkobjekter");
                 SeldaNex.cJTListGrid list = InstalledDatabase.List(frm);
-                Assert.Equal(new[] { "Navn", "Type", "Parkanlegg", "Opprettet", "Endret" }, Captions(list));
-                Form window = OpenRow(list, "navn", "Eik S20G");
+                Assert.Equal(new[] { "Navn", "Type", "Parkanlegg", "Opprettet", "Endret" }, InstalledDatabase.Captions(list));
+                Form window = InstalledDatabase.OpenRow(list, "navn", "Eik S20G");
                 Assert.Equal("TRE", InstalledDatabase.Value(window, "UTSTYR_K"));
                 window.Dispose();
             }
@@ -114,7 +97,7 @@ namespace JTStartup.Tests
                 InstalledDatabase.Search(frm, "s20g", "Parkobjekter");
                 SeldaNex.cJTListGrid list = InstalledDatabase.List(frm);
                 Assert.Equal(new[] { "Benk S20G", "Eik S20G" }, InstalledDatabase.Column(list, "navn").OrderBy(s => s).ToArray());
-                Assert.Contains("Parkanlegg", Captions(list));
+                Assert.Contains("Parkanlegg", InstalledDatabase.Captions(list));
             }
             finally
             {
@@ -130,7 +113,7 @@ namespace JTStartup.Tests
             {
                 // The process field's select names description_lang: the column of the user's language.
                 InstalledDatabase.Search(frm, "benk s20g", "Parkobjekter");
-                Form window = OpenRow(InstalledDatabase.List(frm), "navn", "Benk S20G");
+                Form window = InstalledDatabase.OpenRow(InstalledDatabase.List(frm), "navn", "Benk S20G");
                 DataTable processes = (DataTable)((DevExpress.XtraEditors.LookUpEdit)window.Controls.Find("TASKPROC_CODE", true).Single()).Properties.DataSource;
                 Assert.Contains(processes.Rows.Cast<DataRow>(), r => r[1].ToString() == "Maling S20G");
                 window.Dispose();

@@ -71,7 +71,7 @@ namespace JTStartup.Tests
             Root(frm, "Eiendommer", "Alle eiendommer");
             SeldaNex.cJTListGrid list = InstalledDatabase.List(frm);
             Assert.Equal(new[] { "Eiendomskode", "Navn", "Adresse", "Postnummer", "Kommune", "Areal" },
-                list.Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).Select(c => c.HeaderText).ToArray());
+                InstalledDatabase.Captions(list));
             Assert.Contains(new[] { "S17B-P1", "Eiendom S17B", "Storgata 17", "", "", "" }, list.Rows.Cast<DataGridViewRow>()
                 .Select(r => r.Cells.Cast<DataGridViewCell>().Where(c => c.OwningColumn.Visible).Select(c => "" + c.Value).ToArray()));
             frm.Dispose();
@@ -119,7 +119,7 @@ namespace JTStartup.Tests
             Form frm = InstalledDatabase.OpenMain("JTMaledata");
             InstalledDatabase.ClickLink(frm, "Maledata", "Siste måleverdier");
             Assert.Contains(Rows(frm), r => r.Contains("Lagertemperatur S17B") && r.Contains("61.5"));
-            Assert.Equal(new[] { "Beskrivelse", "Enhet", "Siste verdi", "Siste dato" }, InstalledDatabase.List(frm).Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).Select(c => c.HeaderText).ToArray());
+            Assert.Equal(new[] { "Beskrivelse", "Enhet", "Siste verdi", "Siste dato" }, InstalledDatabase.Captions(InstalledDatabase.List(frm)));
             TreeNode station = InstalledDatabase.Child(Root(frm, "Utstyr", "Anlegg"), "Pumpestasjon S17B");
             station.Expand();
             Assert.Equal(new[] { "Pumpe S17B" }, Texts(station));
