@@ -36,12 +36,11 @@ namespace JTStartup.Tests
             Assert.NotNull(InstalledDatabase.Errors);
             using (DravoRiaContext ctx = new DravoRiaContext())
             {
+                // Each set's query names every column it maps. It runs on no rows: what other tests
+                // store in the shared database does not count.
                 foreach (var prop in typeof(DravoRiaContext).GetProperties().Where(p => p.PropertyType.IsGenericType && p.PropertyType.Name.StartsWith("DbSet")))
                 {
-                    foreach (object row in (System.Collections.IEnumerable)prop.GetValue(ctx))
-                    {
-                        break;
-                    }
+                    ctx.Database.SqlQuery<long>("select count(*) from (" + prop.GetValue(ctx) + ") t where 1 = 0").Single();
                 }
             }
         }
