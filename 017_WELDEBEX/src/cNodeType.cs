@@ -98,6 +98,15 @@ namespace WELDEBEX
             string s_objtable = FirstValue(row, "objtabell");
             if (!string.IsNullOrEmpty(s_objtable))
                 ObjTable = s_objtable;
+            // En arbeidsordre har status_k i ObjectCatType2 og nodetypen etter den, som cJob gir
+            // noden (JobNodeType: ORDER, HISTORY, WORKORDER); en feil er DEFECT, et avvik (type A) NONCONF.
+            if (s_table.ToLower() == "t24jobb_historikk")
+            {
+                ObjectCatType2 = FirstValue(row, "status_k") ?? "";
+                NodeType = ObjectCatType2 == "C" ? "ORDER" : cJob.IsExecutedStatus(ObjectCatType2) ? "HISTORY" : "WORKORDER";
+            }
+            else if (s_table.ToLower() == "t119feil")
+                NodeType = FirstValue(row, "type") == "A" ? "NONCONF" : "DEFECT";
             // Et dokument eller bilde (t110dok_dokument): reg_som er typen (BILDE, BILDESERIE ...), image_id bildet.
             if (s_table.ToLower() == "t110dok_dokument")
             {

@@ -296,7 +296,7 @@ namespace WELDEBEX
 
         public bool ValidObject
         {
-            get { return b_objectfound; }
+            get { return ObjectFound; }
         }
 
         public DataSet DSObject
@@ -311,9 +311,13 @@ namespace WELDEBEX
             set { sobjectid = value; }
         }
 
+        /// <summary>
+        /// Objektet er lest: av GetData her, eller av en underklasse (cJob, cJobSpes ...) som leser
+        /// objekttabellen med sin egen GetData uten flagget.
+        /// </summary>
         public bool ObjectFound
         {
-            get { return b_objectfound; }
+            get { return b_objectfound || ActiveObjectRow != null; }
         }
 
         public int ObjectLevel

@@ -126,7 +126,7 @@ namespace JTStartup.Tests
         /// <summary>
         /// A small SMTP listener on 127.0.0.1 (a free port): takes one mail and keeps its DATA text.
         /// </summary>
-        private sealed class LocalSmtp : IDisposable
+        internal sealed class LocalSmtp : IDisposable
         {
             private readonly System.Net.Sockets.TcpListener listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
             private readonly System.Threading.Thread thread;
@@ -189,7 +189,7 @@ namespace JTStartup.Tests
         }
 
         /// <summary>jtparameters SMTPHost/SMTPPort pointed at the listener, read again by 004.</summary>
-        private static void PointMailAt(cDBConn conn, LocalSmtp smtp)
+        internal static void PointMailAt(cDBConn conn, LocalSmtp smtp)
         {
             InstalledDatabase.Exec(conn, "delete from jtparameters where nokkel in (800001, 800002)");
             InstalledDatabase.Exec(conn, "delete from jtparameters where parametername in ('SMTPHost', 'SMTPPort')");
