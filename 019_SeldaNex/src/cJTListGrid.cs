@@ -348,7 +348,14 @@ namespace SeldaNex
             if (nodes.Count > 0)
             {
                 cJTEvent jte = new cJTEvent();
-                jte.PerformEvent(s_event, nodes);
+                // A status event (JobEvent_Execute ...) changed the rows: they are read again.
+                if ((jte.PerformEvent(s_event, nodes) ?? "").IndexOf("NodeUpdated") > -1)
+                {
+                    foreach (cNodeType node in nodes)
+                    {
+                        UpdateOneRow(node);
+                    }
+                }
             }
         }
 

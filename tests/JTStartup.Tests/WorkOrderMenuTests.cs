@@ -71,6 +71,7 @@ namespace JTStartup.Tests
                     Assert.True(row["status_k"].ToString() == "U", row["status_k"] + " | " + string.Join(" | ", InstalledDatabase.Messages));
                     Assert.NotEqual(DBNull.Value, row["pabegynt_dato"]);
                     Assert.Equal("DRAVORIA", row["rapp_id"].ToString());
+                    Assert.Equal("U", InstalledDatabase.Column(InstalledDatabase.List(frm), "status_k")[Array.IndexOf(InstalledDatabase.Column(InstalledDatabase.List(frm), "navn"), "Service I23")]);
                     smtp.Dispose();
                     Assert.Contains("To: \"Kari Nordmann\" <kari@example.org>", smtp.Data);
                     Assert.Contains("Subject: Ferdig: Service I23", smtp.Data);
