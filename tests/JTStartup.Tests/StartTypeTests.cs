@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Windows.Forms;
 using JTStartup;
 using NordeNia;
@@ -32,6 +33,40 @@ namespace JTStartup.Tests
             Form frm = InstalledDatabase.Start("JTAppType=FENRIVIO");
             Assert.True(frm is SeldaNex.GARDETOMain, string.Join(" | ", InstalledDatabase.Messages));
             Assert.Equal("5000", cStartData.CustomerID);
+            frm.Dispose();
+        }
+
+        [Fact]
+        public void LogonDialogAtTheStartShowsItsTextsBeforeAnyConnection()
+        {
+            // As at a process start: no connection, no window title yet.
+            if (JTDBConn.cActiveConn.ActiveConn != null)
+                JTDBConn.cActiveConn.ActiveConn.CloseDB();
+            JTDBConn.cActiveConn.ActiveConn = null;
+            cStartData.JTFormTitle = null;
+            string[] texts = null;
+            string message = null;
+            Timer answer = new Timer { Interval = 200 };
+            answer.Tick += delegate
+            {
+                SeldaNex.cLogOn dlg = Application.OpenForms.OfType<SeldaNex.cLogOn>().FirstOrDefault(f => f.Visible);
+                if (dlg == null)
+                    return;
+                answer.Stop();
+                texts = new[] { dlg.Text }.Concat(InstalledDatabase.All(dlg).Select(c => c.Text)).ToArray();
+                dlg.Username = "";
+                dlg.AcceptButton.PerformClick();
+                message = InstalledDatabase.All(dlg).OfType<SeldaNex.cJTLabel>().Single(l => l.ForeColor == System.Drawing.Color.Red).Text;
+                dlg.Username = "dravoria";
+                dlg.Password = "dravoria";
+                dlg.AcceptButton.PerformClick();
+            };
+            answer.Start();
+            Form frm = InstalledDatabase.Start("JTAppType=FENRIVIO", "Logon=Yes");
+            answer.Dispose();
+            Assert.Equal(new[] { "Pålogging", "Brukernavn", "Passord", "Database", "OK", "Avbryt" }, texts.Intersect(new[] { "Pålogging", "Brukernavn", "Passord", "Database", "OK", "Avbryt" }));
+            Assert.Equal("Brukernavn", message);
+            Assert.IsType<SeldaNex.GARDETOMain>(frm);
             frm.Dispose();
         }
     }

@@ -20,17 +20,17 @@ namespace SeldaNex
 
         public cLogOn()
         {
-            this.Text = cStartData.JTFormTitle;
+            this.Text = String.IsNullOrEmpty(cStartData.JTFormTitle) ? cJTApplicationText.GetJTText("Logon") : cStartData.JTFormTitle;
             this.StartPosition = FormStartPosition.CenterScreen;
             this.FormBorderStyle = FormBorderStyle.FixedDialog;
             this.MinimizeBox = false;
             this.MaximizeBox = false;
             this.ClientSize = new Size(330, 170);
 
-            txb_user = AddField("USERNAME", 15, cStartData.JTUser);
-            txb_password = AddField("PASSWORD", 45, "");
+            txb_user = AddField("USERNAME", "LabelUserName", 15, cStartData.JTUser);
+            txb_password = AddField("PASSWORD", "LabelPassword", 45, "");
             txb_password.Properties.PasswordChar = '*';
-            txb_database = AddField("DATABASE", 75, cStartData.JTDBName);
+            txb_database = AddField("DATABASE", "LabelDatabase", 75, cStartData.JTDBName);
 
             lab_message = new cJTLabel();
             lab_message.SetBounds(10, 105, 310, 20);
@@ -38,11 +38,11 @@ namespace SeldaNex
             this.Controls.Add(lab_message);
 
             cJTButton btn_ok = new cJTButton();
-            btn_ok.Text = cJTApplicationText.GetUserMessage("OK");
+            btn_ok.Text = GetText("OK", "OK");
             btn_ok.SetBounds(110, 135, 100, 25);
             btn_ok.Click += new EventHandler(btn_ok_Click);
             cJTButton btn_cancel = new cJTButton();
-            btn_cancel.Text = cJTApplicationText.GetUserMessage("CANCEL");
+            btn_cancel.Text = GetText("CANCEL", "Cancel");
             btn_cancel.SetBounds(220, 135, 100, 25);
             btn_cancel.DialogResult = DialogResult.Cancel;
             this.Controls.Add(btn_ok);
@@ -51,10 +51,20 @@ namespace SeldaNex
             this.CancelButton = btn_cancel;
         }
 
-        private cJTTextEdit AddField(string s_text, int i_top, string s_value)
+        /// <summary>
+        /// The text s_code of programtekster; before the logon no connection is open to read it,
+        /// and the bundled text s_reskey stands in, as in the program's other windows of that time.
+        /// </summary>
+        private static string GetText(string s_code, string s_reskey)
+        {
+            string s_text = cJTApplicationText.GetUserMessage(s_code);
+            return String.IsNullOrEmpty(s_text) ? cJTApplicationText.GetJTText(s_reskey) : s_text;
+        }
+
+        private cJTTextEdit AddField(string s_text, string s_reskey, int i_top, string s_value)
         {
             cJTLabel lab = new cJTLabel();
-            lab.Text = cJTApplicationText.GetUserMessage(s_text);
+            lab.Text = GetText(s_text, s_reskey);
             lab.SetBounds(10, i_top + 3, 100, 20);
             cJTTextEdit txb = new cJTTextEdit();
             txb.SetBounds(120, i_top, 200, 21);
@@ -87,11 +97,11 @@ namespace SeldaNex
         {
             if (Username.Length == 0)
             {
-                return cJTApplicationText.GetUserMessage("USERNAME");
+                return GetText("USERNAME", "LabelUserName");
             }
             if (Database.Length == 0)
             {
-                return cJTApplicationText.GetUserMessage("DATABASE");
+                return GetText("DATABASE", "LabelDatabase");
             }
             return "OK";
         }
