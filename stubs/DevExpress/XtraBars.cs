@@ -709,6 +709,20 @@ namespace DevExpress.XtraBars.Ribbon
         public void BeginInit() { SuspendLayout(); }
         public void EndInit() { ResumeLayout(); }
         public void ForceInitialize() { PagesChanged(); }
+
+        /// <summary>
+        /// A ribbon whose groups link no item when its window opens (the database update window's)
+        /// shows only its page headers, so that the window's own controls get the room below.
+        /// </summary>
+        protected override void OnCreateControl()
+        {
+            base.OnCreateControl();
+            if (Pages.Count > 0 && !Pages.Any(p => p.Groups.Any(g => g.ItemLinks.Count > 0)) && Toolbar.ItemLinks.Count == 0)
+            {
+                toolbarStrip.Visible = false;
+                Height = tabs.Height - tabs.DisplayRectangle.Height;
+            }
+        }
     }
 
     /// <summary>The status bar of a ribbon form: a StatusStrip of the items it links.</summary>

@@ -161,6 +161,63 @@ namespace JTStartup.Tests
         }
 
         [Fact]
+        public void WrongLicenceOnANewDatabaseIsRefusedInABoxOnTheWindowsThread()
+        {
+            string newdb = InstalledDatabase.Name + "_NEW";
+            cDBConn conn = InstalledDatabase.Connect();
+            InstalledDatabase.Exec(conn, "drop database if exists " + newdb);
+            InstalledDatabase.Exec(conn, "create database " + newdb);
+            Form frm = Opened();
+            Form waitform = null;
+            bool b_answered = false;
+            Timer answer = new Timer { Interval = 200 };
+            answer.Tick += delegate
+            {
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Visible);
+                if (box == null)
+                    return;
+                answer.Stop();
+                waitform = (Form)Field(frm, "waitform");
+                // A box made on the worker thread takes no input here; it is closed on its own thread.
+                b_answered = !box.InvokeRequired;
+                if (b_answered)
+                    box.AcceptButton.PerformClick();
+                else
+                    box.BeginInvoke(new MethodInvoker(box.Close));
+            };
+            System.Func<Control, bool> inview = c => frm.ClientRectangle.Contains(frm.RectangleToClient(c.RectangleToScreen(c.ClientRectangle)));
+            try
+            {
+                frm.Show();
+                Assert.True(inview((Control)Field(frm, "btnconnect")), "connect button out of view");
+                ((TextEdit)Field(frm, "dbpass")).EditValue = "dravoria";
+                ((TextEdit)Field(frm, "db")).EditValue = newdb;
+                Click(frm, "btnconnect_Click");
+                Assert.True((bool)Field(frm, "b_newdb"), string.Join(" | ", InstalledDatabase.Messages));
+                SimpleButton create = InstalledDatabase.All(frm).OfType<SimpleButton>().Single(b => b.Text == cJTApplicationText.GetJTText("BtnCreateDB"));
+                Assert.True(inview(create), "create button out of view");
+                foreach (string field in new[] { "kundenr", "lisensid", "antlis", "kundenavn" })
+                    ((TextEdit)Field(frm, field)).EditValue = "1";
+                JTUserMessage.cUserMessage.SuppressMessages = false;
+                answer.Start();
+                create.PerformClick();
+                Assert.True(b_answered, waitform == null ? "no message box" : "the message box was made on the worker thread");
+                Assert.False(waitform.Visible);
+                Assert.False(frm.IsDisposed);
+                cDBConn created = new cDBConn("dravoria", newdb, "dravoria", "Oracle.NET", "Oracle");
+                Assert.Equal(0, Count(created, "select count(*) from information_schema.tables where table_schema = database() and table_name = 'jt_kunde'"));
+                created.CloseDB();
+            }
+            finally
+            {
+                JTUserMessage.cUserMessage.SuppressMessages = true;
+                answer.Dispose();
+                frm.Dispose();
+                InstalledDatabase.Exec(conn, "drop database if exists " + newdb);
+            }
+        }
+
+        [Fact]
         public void DefaultDataBeforeConnectShowsTheSetupMessage()
         {
             Form frm = Opened();

@@ -46,7 +46,29 @@ namespace JTUserMessage
                 Trace.WriteLine(Caption(s_caption) + ": " + s_message);
                 return (buttons == MessageBoxButtons.YesNoCancel || buttons == MessageBoxButtons.YesNo) ? DialogResult.Yes.ToString() : DialogResult.OK.ToString();
             }
+            // A box shown from a worker thread (the database update's BackgroundWorker, while the
+            // window waits in its wait dialog) takes no input under Mono: it is shown on the
+            // thread of the window opened last, owned by that window.
+            Form owner = LastOpenForm();
+            if (owner != null && owner.InvokeRequired)
+            {
+                return (string)owner.Invoke(new Func<string>(delegate
+                {
+                    return MessageBox.Show(owner, s_message, Caption(s_caption), buttons, buttons == MessageBoxButtons.OK ? MessageBoxIcon.Information : MessageBoxIcon.Question).ToString();
+                }));
+            }
             return MessageBox.Show(s_message, Caption(s_caption), buttons, buttons == MessageBoxButtons.OK ? MessageBoxIcon.Information : MessageBoxIcon.Question).ToString();
+        }
+
+        static Form LastOpenForm()
+        {
+            for (int i = Application.OpenForms.Count - 1; i >= 0; i--)
+            {
+                Form frm = Application.OpenForms[i];
+                if (frm.IsHandleCreated && !frm.IsDisposed && frm.Visible)
+                    return frm;
+            }
+            return null;
         }
 
         public static void ShowMessage(string s_message)
