@@ -902,6 +902,7 @@ namespace WELDEBEX
                       "listnavn, listtabell, node from objektklassedefinisjon ";
           string s_wherepart = "";
           bool b_showlist = ShowListEvent(SelectedNode, out s_listtype, out s_listmode);
+          this.s_listmode = s_listmode;
 
           if (b_showlist)
           {
@@ -970,7 +971,6 @@ namespace WELDEBEX
           {
             if (b_showlist)
             {
-              this.s_listmode = s_listmode;
               this.s_listsql = "";
               string s_accn = "";
               s_tablename = "";

@@ -735,23 +735,7 @@ namespace SeldaNex
             {
                 return "OK";
             }
-            DataTable dt = ds_data.Tables[s_tablename];
-            foreach (GridColumn col in grid_view.Columns)
-            {
-                cControl ctl = col.Tag as cControl;
-                if (ctl == null || ctl.MandatoryField != "J" || !dt.Columns.Contains(col.FieldName))
-                {
-                    continue;
-                }
-                foreach (DataRow dr in dt.Rows)
-                {
-                    if (dr.RowState != DataRowState.Deleted && dr[col.FieldName].ToString().Length == 0)
-                    {
-                        return cJTApplicationText.GetUserMessage(activeconn, "MandatoryField") + ": " + col.Caption;
-                    }
-                }
-            }
-            return "OK";
+            return cJTGridSupport.CheckMandatory(activeconn, grid_view, ds_data.Tables[s_tablename]);
         }
         #endregion
     }

@@ -131,6 +131,30 @@ namespace SeldaNex
         }
 
         /// <summary>
+        /// Checks that every row of dt has the view's columns set up as mandatory (obligatorisk =
+        /// 'J'); returns "OK" or the message naming the first missing column.
+        /// </summary>
+        public static string CheckMandatory(cDBConn conn, ColumnView view, DataTable dt)
+        {
+            foreach (GridColumn col in view.Columns)
+            {
+                cControl ctl = col.Tag as cControl;
+                if (ctl == null || ctl.MandatoryField != "J" || !dt.Columns.Contains(col.FieldName))
+                {
+                    continue;
+                }
+                foreach (DataRow dr in dt.Rows)
+                {
+                    if (dr.RowState != DataRowState.Deleted && dr[col.FieldName].ToString().Length == 0)
+                    {
+                        return cJTApplicationText.GetUserMessage(conn, "MandatoryField") + ": " + col.Caption;
+                    }
+                }
+            }
+            return "OK";
+        }
+
+        /// <summary>
         /// The text a display-only (DSP...) or formatted column shows for a row: the result of
         /// its dspsql with the {column} tags filled from the row, or else the row's own value.
         /// </summary>

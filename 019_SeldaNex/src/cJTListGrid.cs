@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
+using DevExpress.XtraGrid.Views.Grid;
 using JTDBConn;
 using JTUserMessage;
 using NordeNia;
@@ -20,7 +21,9 @@ namespace SeldaNex
     /// rows of listtype 'LIST' and the list's name (all the table's columns when none are set
     /// up). A changed selection raises jtlistgridupdated (ListSelectionChanged, with the first
     /// selected row as node); a double click raises jtlistgridperformevent (Get) and opens the
-    /// row's object.
+    /// row's object. A list in mode EDIT (an edited list, as cJTGetDataLists gives a
+    /// ShowEditList_ event) lets the user change cells, add rows and delete them (Delete); Save
+    /// writes them to the table.
     /// </summary>
     public class cJTListGrid : GridControl, IJTHasPopUp
     {
@@ -210,6 +213,7 @@ namespace SeldaNex
                 else
                     s_tablename = ds_list.Tables.Count > 0 ? ds_list.Tables[0].TableName : null;
                 grid_view.OptionsBehavior.Editable = b_edit;
+                grid_view.OptionsView.NewItemRowPosition = b_edit ? NewItemRowPosition.Bottom : NewItemRowPosition.None;
                 cJTGridSupport.RestoreLayout(grid_view, "LIST_" + s_type);
                 this.DataSource = s_tablename == null ? null : ds_list.Tables[s_tablename];
             }
@@ -228,7 +232,7 @@ namespace SeldaNex
 
         /// <summary>
         /// Shows the objects of a node as cJTGetDataLists finds them. b_clear drops the rows
-        /// shown before; b_edit lets the user edit the rows.
+        /// shown before; b_edit, or the list's mode EDIT, lets the user edit the rows.
         /// </summary>
         public void UpdateFromNode(cNodeType jtnode, bool b_clear, bool b_edit)
         {
@@ -251,7 +255,7 @@ namespace SeldaNex
                 throw new cDBException(getlists.ErrorMessage);
             }
             shown_node = jtnode;
-            PopulateList(getlists.ListListType, ds, getlists.ListTableName, b_edit, null, false);
+            PopulateList(getlists.ListListType, ds, getlists.ListTableName, b_edit || getlists.ListMode == "EDIT", null, false);
         }
 
         public void UpdateFromNode(cNodeType jtnode)
@@ -341,9 +345,17 @@ namespace SeldaNex
             }
         }
 
-        /// <summary>Runs an event (Get, Print_...) for the selected objects.</summary>
+        /// <summary>
+        /// Runs an event (Get, Print_...) for the selected objects. In an edited list Delete
+        /// deletes the selected rows from the list; Save deletes them from the table.
+        /// </summary>
         public void ViewJTItem(string s_event)
         {
+            if (s_event == "Delete" && grid_view.OptionsBehavior.Editable)
+            {
+                grid_view.DeleteSelectedRows();
+                return;
+            }
             ArrayList nodes = SelectedRowNodes;
             if (nodes.Count > 0)
             {
@@ -385,7 +397,13 @@ namespace SeldaNex
             return "Cancel";
         }
 
-        /// <summary>Writes the changed rows to their table; false when nothing was written.</summary>
+        /// <summary>
+        /// Writes the changed, added and deleted rows, in one transaction, to the table of the
+        /// object class whose data set table the list shows (objektklassedefinisjon: db_tabellnavn,
+        /// key pk_felt). A row missing a mandatory column stops the save with the message naming
+        /// it; a new row without its numeric key gets the next object id, as a new object does.
+        /// False when nothing was changed.
+        /// </summary>
         public bool Save()
         {
             if (!HasChanges())
@@ -393,12 +411,33 @@ namespace SeldaNex
                 return false;
             }
             DataTable dt = ds_list.Tables[s_tablename];
-            string s_ret = activeconn.UpdateTable(ref dt);
+            string s_ret = cJTGridSupport.CheckMandatory(activeconn, grid_view, dt);
             if (s_ret != "OK")
             {
                 throw new cDBException(s_ret);
             }
-            dt.AcceptChanges();
+            DataTable dt_def = cDBQuery.Select(activeconn, "select db_tabellnavn, pk_felt from objektklassedefinisjon where ds_tabellnavn = ? and db_tabellnavn is not null", s_tablename);
+            string s_dbtable = dt_def.Rows.Count > 0 ? dt_def.Rows[0]["db_tabellnavn"].ToString() : s_tablename;
+            string s_key = dt_def.Rows.Count > 0 ? dt_def.Rows[0]["pk_felt"].ToString() : "";
+            if (s_key.Length == 0)
+            {
+                s_key = dt.Columns[0].ColumnName;
+            }
+            foreach (DataRow dr in dt.Rows)
+            {
+                if (dr.RowState == DataRowState.Added && dt.Columns.Contains(s_key) && dt.Columns[s_key].DataType != typeof(string) && dr[s_key] == DBNull.Value)
+                {
+                    dr[s_key] = cDBQuery.NextObjectId(activeconn);
+                }
+            }
+            activeconn.BeginTransaction();
+            s_ret = cDBQuery.SaveTable(activeconn, dt, s_dbtable, s_key);
+            if (s_ret != "OK")
+            {
+                activeconn.Rollback();
+                throw new cDBException(s_ret);
+            }
+            activeconn.Commit();
             return true;
         }
 

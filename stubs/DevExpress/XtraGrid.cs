@@ -137,6 +137,7 @@ namespace DevExpress.XtraGrid
             if (view != null) view.ForgetFocus();
             base.DataSource = dataSource;
             if (view != null) view.OnDataBound();
+            if (view != null) view.EnsureNewItemRow();
         }
 
         /// <summary>Makes the DataGridView's columns those of the view.</summary>
@@ -782,11 +783,20 @@ namespace DevExpress.XtraGrid.Views.Base
             base.Attach(grid);
             if (hookedTo == grid) return;
             hookedTo = grid;
-            grid.CurrentCellChanged += (s, e) => { if (grid.CurrentCell != null) ChangeFocus(grid.CurrentCell.RowIndex); };
+            grid.CurrentCellChanged += (s, e) =>
+            {
+                if (grid.CurrentCell != null) ChangeFocus(grid.CurrentCell.RowIndex);
+                if (newItem != null && !newItem.IsNew)
+                {
+                    if (grid.IsHandleCreated) grid.BeginInvoke(new MethodInvoker(CheckNewItemRow));
+                    else CheckNewItemRow();
+                }
+            };
             grid.SelectionChanged += (s, e) => { if (SelectionChanged != null) SelectionChanged(this, new SelectionChangedEventArgs()); };
             grid.CellValueChanged += (s, e) =>
             {
                 if (e.RowIndex < 0 || populating) return;
+                if (newItem != null && grid.Rows[e.RowIndex].DataBoundItem == newItem) newItemEdited = true;
                 var col = grid.Columns[e.ColumnIndex].Tag as GridColumn;
                 if (col != null && col.UnboundType != UnboundColumnType.Bound) RaiseUnboundSet(e.RowIndex, col, grid.Rows[e.RowIndex].Cells[e.ColumnIndex].Value);
                 if (CellValueChanged != null) CellValueChanged(this, new CellValueChangedEventArgs(e.RowIndex, col, grid.Rows[e.RowIndex].Cells[e.ColumnIndex].Value));
@@ -861,6 +871,53 @@ namespace DevExpress.XtraGrid.Views.Base
 
         protected virtual void OnGridMouseDown(MouseEventArgs e) { }
 
+        /// <summary>
+        /// The new item row: a row the data source's DataView adds with AddNew, shown last and not
+        /// in the table until a value is entered in it and it is left (Mono's DataGridView loses
+        /// or doubles the rows its own new row adds). Left without a value, it stays out of the table.
+        /// </summary>
+        private DataRowView newItem;
+        private bool newItemEdited;
+
+        internal void EnsureNewItemRow()
+        {
+            var g = GridControl;
+            var dv = g == null ? null : ListOf(g.DataSource) as DataView;
+            bool wanted = dv != null && dv.AllowNew && OptionsView.NewItemRowPosition != NewItemRowPosition.None && OptionsBehavior.Editable && !OptionsBehavior.ReadOnly;
+            if (newItem != null && newItem.IsNew && (!wanted || newItem.DataView != dv)) newItem.CancelEdit();
+            if (newItem != null && newItem.IsNew && wanted && newItem.DataView == dv) return;
+            newItem = wanted ? dv.AddNew() : null;
+            newItemEdited = false;
+        }
+
+        /// <summary>Whether the row is the new item row, not yet in the table.</summary>
+        public bool IsNewItemRow(int rowHandle)
+        {
+            return newItem != null && newItem.IsNew && GetRow(rowHandle) == newItem;
+        }
+
+        /// <summary>
+        /// After the new item row was left (the grid's binding ended its edit, adding it to the
+        /// table): an untouched one is taken out again; the grid shows the rows anew with a new one.
+        /// </summary>
+        private void CheckNewItemRow()
+        {
+            if (newItem == null || newItem.IsNew || GridControl == null) return;
+            DataRow dr = newItem.Row;
+            newItem = null;
+            if (!newItemEdited && dr.RowState == DataRowState.Added) dr.Delete();
+            var g = GridControl;
+            int row = FocusedRowHandle;
+            int col = g.CurrentCell != null ? g.CurrentCell.ColumnIndex : 0;
+            g.RefreshDataSource();
+            EnsureNewItemRow();
+            row = Math.Min(row, RowCount - 1);
+            if (row < 0) return;
+            try { g.CurrentCell = g.Rows[row].Cells[Math.Min(col, g.Columns.Count - 1)]; }
+            catch (InvalidOperationException) { }
+            ChangeFocus(row);
+        }
+
         private void ChangeFocus(int row)
         {
             if (row == lastFocusedRow) return;
@@ -903,7 +960,8 @@ namespace DevExpress.XtraGrid.Views.Base
             g.AllowUserToOrderColumns = OptionsCustomization.AllowColumnMoving;
             g.AllowUserToResizeColumns = OptionsCustomization.AllowColumnResizing;
             g.AutoSizeRowsMode = OptionsView.RowAutoHeight ? DataGridViewAutoSizeRowsMode.AllCells : DataGridViewAutoSizeRowsMode.None;
-            g.AllowUserToAddRows = OptionsView.NewItemRowPosition != NewItemRowPosition.None && OptionsBehavior.Editable && g.DataSource != null;
+            // The new item row is the view's own (EnsureNewItemRow), not the DataGridView's.
+            g.AllowUserToAddRows = false;
             if (RowHeight > 0) g.RowTemplate.Height = RowHeight;
             if (!Appearance.HeaderPanel.BackColor.IsEmpty) g.ColumnHeadersDefaultCellStyle.BackColor = Appearance.HeaderPanel.BackColor;
             if (Appearance.HeaderPanel.Font != null) g.ColumnHeadersDefaultCellStyle.Font = Appearance.HeaderPanel.Font;
@@ -1217,7 +1275,7 @@ namespace DevExpress.XtraGrid.Views.Base
         public void DeleteRow(int rowHandle)
         {
             var g = GridControl;
-            if (g == null || rowHandle < 0 || rowHandle >= g.Rows.Count || g.Rows[rowHandle].IsNewRow) return;
+            if (g == null || rowHandle < 0 || rowHandle >= g.Rows.Count || g.Rows[rowHandle].IsNewRow || IsNewItemRow(rowHandle)) return;
             var drv = GetRow(rowHandle) as DataRowView;
             if (drv != null) { drv.Delete(); return; }
             var list = ListOf(g.DataSource);
@@ -1239,7 +1297,9 @@ namespace DevExpress.XtraGrid.Views.Base
             int row = FocusedRowHandle;
             if (row >= 0 && GridControl.IsCurrentRowDirty && !RaiseValidateRow(row)) return false;
             var cm = GridControl.BindingContext == null || GridControl.DataSource == null ? null : GridControl.BindingContext[GridControl.DataSource, GridControl.DataMember];
-            if (cm != null) cm.EndCurrentEdit();
+            // An untouched new item row stays out of the table.
+            if (cm != null && !(IsNewItemRow(row) && !newItemEdited)) cm.EndCurrentEdit();
+            CheckNewItemRow();
             return true;
         }
 
