@@ -81,3 +81,6 @@ insert into leafreqtype (leafreq_type, description) select 'W1', 'Ukentlig' from
 
 -- The program's first user: the database owner (jtparameters DBOwner), the account the installer makes, with every right (rol_sup)
 insert into t11bruker (brukerid, navn, status, sprak, rol_sup, createjob_priv, movejob_priv, planjob_priv, closejob_priv) select 'DRAVORIA', 'Databaseeier', 'A', 'Norsk', 'J', 'J', 'J', 'J', 'J' from dual where not exists (select 1 from t11bruker where brukerid = 'DRAVORIA');
+
+-- Whose work orders the lists of my work orders show (cStartData.MyName, their p_username_p): OracleUser, the logged-on user, as a new work order records its orderer and creator
+insert into jtparameters (parametername, parametervalue, nokkel) select 'MyNameType', 'OracleUser', 2500101 from dual where not exists (select 1 from jtparameters where parametername = 'MyNameType');

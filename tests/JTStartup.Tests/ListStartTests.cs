@@ -35,6 +35,9 @@ namespace JTStartup.Tests
             InstalledDatabase.Exec(conn, "insert into t29jobb_spesifikasjon (objectid, objid, jobbspes_k, ovskrift, styringstype) values (?, ?, ?, ?, ?)", 300041, 300001, "H17BJS", "H17B Arlig service", "K");
             InstalledDatabase.Exec(conn, "insert into t146person (firma_k, person_k, person_t, brukerid, objectid) values (?, ?, ?, ?, ?)", "H17B", "H17B", "H17B Eier", "DRAVORIA", 300061);
             InstalledDatabase.Exec(conn, "insert into t219person_timer (resid, objectid, person_k, timer_est) values (?, ?, ?, ?)", 300071, 300011, "H17B", 3);
+            // Planned work orders with the owner responsible and with another user responsible (no hours).
+            InstalledDatabase.Exec(conn, "insert into t100jobbplan (objectid, objid, jobbordre, jobbnavn, status_k, systemstatus, forfdato, ansvarlig) values (?, ?, ?, ?, ?, ?, ?, ?)", 300012, 300001, 300012, "H25 Egen ordre", "A", "P", DateTime.Today, "DRAVORIA");
+            InstalledDatabase.Exec(conn, "insert into t100jobbplan (objectid, objid, jobbordre, jobbnavn, status_k, systemstatus, forfdato, ansvarlig) values (?, ?, ?, ?, ?, ?, ?, ?)", 300013, 300001, 300013, "H25 Annens ordre", "A", "P", DateTime.Today, "ANNEN");
             InstalledDatabase.Exec(conn, "insert into t142mottak (melding_id, objid, status, dato, mottatt_av, merknad) values (?, ?, ?, ?, ?, ?)", 300051, 300001, "N", DateTime.Today, "H17B", "H17B Pakke mottatt");
             conn.Dispose();
             seeded = true;
@@ -47,6 +50,9 @@ namespace JTStartup.Tests
             return InstalledDatabase.Start(args);
         }
 
+        /// <summary>The captions of the visible columns of the list StartList showed last.</summary>
+        private static string[] captions;
+
         /// <summary>The rows the window's list shows, each as its column values joined.</summary>
         private static string[] StartList(params string[] args)
         {
@@ -58,6 +64,9 @@ namespace JTStartup.Tests
                 DataTable dt = grid.DataSource as DataTable;
                 Assert.True(dt != null, string.Join(" | ", InstalledDatabase.Messages));
                 Assert.True(dt.Rows.Count > 0, string.Join(" | ", InstalledDatabase.Messages));
+                frm.Show();
+                Application.DoEvents();
+                captions = InstalledDatabase.Captions(grid);
                 return dt.Rows.Cast<DataRow>().Select(r => string.Join(";", r.ItemArray.Select(o => o.ToString()))).ToArray();
             }
             finally
@@ -99,6 +108,8 @@ namespace JTStartup.Tests
         {
             string[] rows = StartList("JTAppType=ShowWO", "objectid=300001");
             Assert.Contains(rows, r => r.Contains("H17B Smore pumpe"));
+            // The job plan list (JOBPLAN) shows its caption rows, not every column of t100jobbplan.
+            Assert.Equal(new[] { "Ordrenummer", "Tittel", "Utstyr", "Jobbkode", "Status", "Forfall", "Ansvarlig", "Utførende" }, captions);
         }
 
         [Fact]
@@ -129,6 +140,9 @@ namespace JTStartup.Tests
         {
             string[] rows = StartList("JTAppType=ShowMyWorkOrders");
             Assert.Contains(rows, r => r.Contains("H17B Smore pumpe"));
+            // The user is the one MyNameType (OracleUser, from the install's default data) names.
+            Assert.Contains(rows, r => r.Contains("H25 Egen ordre"));
+            Assert.DoesNotContain(rows, r => r.Contains("H25 Annens ordre"));
         }
 
         [Fact]

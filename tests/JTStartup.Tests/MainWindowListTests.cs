@@ -1,3 +1,4 @@
+using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 using JTDBConn;
@@ -49,6 +50,10 @@ namespace JTStartup.Tests
                 SeldaNex.cJTListGrid list = InstalledDatabase.List(frm);
                 Assert.Contains("Navn", list.Columns.Cast<DataGridViewColumn>().Select(c => c.HeaderText));
                 Assert.Contains("Pumpestasjon S17A", InstalledDatabase.Column(list, "navn"));
+                // Each captioned column is one the node's query selects, so it shows the row's value.
+                DataTable rows = (DataTable)list.DataSource;
+                Assert.All(list.Columns.Cast<DataGridViewColumn>().Where(c => c.Visible), c => Assert.True(rows.Columns.Contains(c.DataPropertyName), c.HeaderText));
+                Assert.Contains("PS17A", InstalledDatabase.Column(list, "k1"));
                 Assert.Contains("Renseanlegg S17A", InstalledDatabase.Column(list, "navn"));
 
                 // The detail panel follows the focused row.

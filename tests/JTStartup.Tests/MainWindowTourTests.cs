@@ -6,9 +6,9 @@ using Xunit;
 namespace JTStartup.Tests
 {
     /// <summary>
-    /// FENRIVIO's navigator as a new user clicks through it: the defect, executed work order and
-    /// deviation lists, a deviation opened from its list, the property groups' root and the job
-    /// specification search. Rows use ids 1031000-1031999, codes S20F-.
+    /// FENRIVIO's navigator as a new user clicks through it: the defect, executed work order, own
+    /// planned work order and deviation lists, a deviation opened from its list, the property
+    /// groups' root and the job specification search. Rows use ids 1031000-1031999, codes S20F-.
     /// </summary>
     public class MainWindowTourTests
     {
@@ -89,6 +89,30 @@ namespace JTStartup.Tests
                 frm.Dispose();
             }
         }
+
+        [Fact]
+        public void MyPlannedWorkOrdersListTheUsersOwnAndNotAnotherUsers()
+        {
+            cDBConn conn = InstalledDatabase.Connect();
+            InstalledDatabase.Exec(conn, "delete from t24jobb_historikk where objectid in (?, ?)", 1031007, 1031008);
+            string sql = "insert into t24jobb_historikk (objectid, jobbordre, navn, status_k, systemstatus, kategori, plan_dato, ansv_utf) values (?, ?, ?, 'A', 'P', 'OH', sysdate, ?)";
+            InstalledDatabase.Exec(conn, sql, 1031007, 1031007, "Egen H25", "DRAVORIA");
+            InstalledDatabase.Exec(conn, sql, 1031008, 1031008, "Annens H25", "ANNEN");
+            conn.CloseDB();
+            Form frm = InstalledDatabase.OpenMain("FENRIVIO");
+            try
+            {
+                InstalledDatabase.ClickLink(frm, "Arbeidsordrer", "Mine planlagte arbeidsordrer");
+                string[] names = InstalledDatabase.Column(InstalledDatabase.List(frm), "navn");
+                Assert.Contains("Egen H25", names);
+                Assert.DoesNotContain("Annens H25", names);
+            }
+            finally
+            {
+                frm.Dispose();
+            }
+        }
+
         [Fact]
         public void JobSpecificationSearchListsWithCaptions()
         {

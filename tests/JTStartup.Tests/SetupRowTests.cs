@@ -30,6 +30,7 @@ namespace JTStartup.Tests
                 string[] ids = InstalledDatabase.Column(InstalledDatabase.List(frm), "objectid").Where(s => s.StartsWith("91000")).ToArray();
                 Assert.Equal(new[] { "910002", "910001" }, ids);
                 Assert.Contains("Vifte S17F", InstalledDatabase.Column(InstalledDatabase.List(frm), "analyseobjekt_tekst"));
+                Assert.Equal(new[] { "Analyse", "Analyseobjekt", "Kategori", "Utført av", "Utført", "Risiko" }, InstalledDatabase.Captions(InstalledDatabase.List(frm)));
             }
             finally
             {
