@@ -19,7 +19,7 @@ namespace WELDEBEX
         /// </summary>
         private static readonly string[,] objecttables = {
             { "utstyr", "objid" }, { "t24jobb_historikk", "objectid" }, { "t29jobb_spesifikasjon", "objectid" },
-            { "t110dok_dokument", "objectid" }, { "objekter", "objectid" } };
+            { "t110dok_dokument", "objectid" }, { "t119feil", "objectid" }, { "objekter", "objectid" } };
 
         #region Søk
 

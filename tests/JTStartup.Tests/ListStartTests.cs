@@ -31,7 +31,7 @@ namespace JTStartup.Tests
             InstalledDatabase.Exec(conn, "insert into t100jobbplan (objectid, objid, jobbordre, overskrift, jobbnavn, status_k, systemstatus, forfdato) values (?, ?, ?, ?, ?, ?, ?, ?)", 300011, 300001, 300011, "H17B Smore pumpe", "H17B Smore pumpe", "P", "P", DateTime.Today);
             InstalledDatabase.Exec(conn, "insert into t24jobb_historikk (objectid, objid, jobbordre, navn, status_k, systemstatus, ansvarlig, pabegynt_dato, plan_dato) values (?, ?, ?, ?, ?, ?, ?, ?, ?)", 300021, 300001, 300021, "H17B Skiftet pakning", "U", "L", "DRAVORIA", DateTime.Today.AddDays(-7), DateTime.Today.AddDays(-7));
             InstalledDatabase.Exec(conn, "insert into t24jobb_historikk (objectid, objid, jobbordre, navn, status_k, systemstatus, ansvarlig, plan_dato) values (?, ?, ?, ?, ?, ?, ?, ?)", 300022, 300001, 300022, "H17B Kontroller lager", "P", "P", "DRAVORIA", DateTime.Today.AddHours(10));
-            InstalledDatabase.Exec(conn, "insert into t119feil (objectid, objid, type, lopenr, navn, feiltekst, dato) values (?, ?, ?, ?, ?, ?, ?)", 300031, 300001, "F", 300031, "H17B Lekkasje", "Lekker olje", DateTime.Today);
+            InstalledDatabase.Exec(conn, "insert into t119feil (objectid, objid, type, kategori, lopenr, navn, feiltekst, dato) values (?, ?, ?, ?, ?, ?, ?, ?)", 300031, 300001, "F", "F", 300031, "H17B Lekkasje", "Lekker olje", DateTime.Today);
             InstalledDatabase.Exec(conn, "insert into t29jobb_spesifikasjon (objectid, objid, jobbspes_k, ovskrift, styringstype) values (?, ?, ?, ?, ?)", 300041, 300001, "H17BJS", "H17B Arlig service", "K");
             InstalledDatabase.Exec(conn, "insert into t146person (firma_k, person_k, person_t, brukerid, objectid) values (?, ?, ?, ?, ?)", "H17B", "H17B", "H17B Eier", "DRAVORIA", 300061);
             InstalledDatabase.Exec(conn, "insert into t219person_timer (resid, objectid, person_k, timer_est) values (?, ?, ?, ?)", 300071, 300011, "H17B", 3);
@@ -150,6 +150,14 @@ namespace JTStartup.Tests
         {
             string text = StartPreview("JTAppType=JTPrintObject", "objectid=300001");
             Assert.Contains("H17B Pumpe", text);
+        }
+
+        [Fact]
+        public void JTPrintObjectOfADefectPreviewsTheDefectReport()
+        {
+            string text = StartPreview("JTAppType=JTPrintObject", "objectid=300031");
+            Assert.Contains("Feilrapport", text);
+            Assert.Contains("H17B Lekkasje", text);
         }
 
         [Fact]
