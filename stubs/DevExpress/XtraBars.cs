@@ -555,12 +555,17 @@ namespace DevExpress.XtraBars.Ribbon
             ItemLinks.ShowOn(strip, false);
             box.Controls.Add(strip);
             // Links set later (a node's menu elements) grow the group and move the groups after it.
+            // The strip is laid out wide first: the items that did not fit its old width were put
+            // in its overflow, and its preferred size would leave them there.
             ItemLinks.Changed += (s, e) =>
             {
+                strip.Width = short.MaxValue;
+                strip.PerformLayout();
                 strip.Size = strip.GetPreferredSize(Size.Empty);
                 box.Text = Text;
                 box.PerformLayout();
                 if (box.Parent != null) box.Parent.PerformLayout();
+                if (Page != null && Page.Ribbon != null) Page.Ribbon.FitHeight();
             };
             return box;
         }
@@ -593,6 +598,20 @@ namespace DevExpress.XtraBars.Ribbon
             {
                 g.Page = this;
                 panel.Controls.Add(g.CreateControl());
+            }
+            if (Ribbon != null) Ribbon.FitHeight();
+        }
+
+        /// <summary>The height the page needs: its tallest group that shows items, and a scroll bar for groups wider than the page.</summary>
+        internal int GroupsHeight
+        {
+            get
+            {
+                int height = 0;
+                foreach (Control c in panel.Controls)
+                    if (c.Controls.OfType<ToolStrip>().Any(strip => strip.Items.Count > 0))
+                        height = Math.Max(height, c.GetPreferredSize(Size.Empty).Height + c.Margin.Vertical);
+                return height == 0 ? 0 : height + panel.Padding.Vertical + SystemInformation.HorizontalScrollBarHeight;
             }
         }
     }
@@ -704,6 +723,32 @@ namespace DevExpress.XtraBars.Ribbon
                 p.Ribbon = this;
                 tabs.TabPages.Add(p);
             }
+            FitHeight();
+        }
+
+        /// <summary>
+        /// The ribbon is as high as its quick access toolbar, page headers and tallest group, as
+        /// DevExpress's ribbon sizes itself; a height the code sets gives way to it, so the groups
+        /// are not cut off below. A ribbon whose groups show no item keeps the height it is given.
+        /// </summary>
+        protected override void SetBoundsCore(int x, int y, int width, int height, BoundsSpecified specified)
+        {
+            int fit = FittingHeight();
+            base.SetBoundsCore(x, y, width, fit > 0 ? fit : height, specified);
+        }
+
+        internal void FitHeight()
+        {
+            int fit = FittingHeight();
+            if (fit > 0 && fit != Height) Height = fit;
+        }
+
+        private int FittingHeight()
+        {
+            int groups = Pages == null || Pages.Count == 0 ? 0 : Pages.Max(p => p.GroupsHeight);
+            if (groups == 0 || tabs.Height <= 0) return 0;
+            int toolbar = toolbarLocation != RibbonQuickAccessToolbarLocation.Hidden ? toolbarStrip.Height : 0;
+            return toolbar + tabs.Height - tabs.DisplayRectangle.Height + groups;
         }
 
         public void BeginInit() { SuspendLayout(); }
