@@ -54,7 +54,7 @@ namespace WELDEBEX
         /// <summary>
         /// Bygger en node fra en datarad. Tabellnavnet blir nodetypen (brukersporringer blir USERQUERY),
         /// koden fra &lt;tabell&gt;_code eller den første nøkkelkolonnen raden har, navnet fra navn_[språk], navn, name,
-        /// beskrivelse_[språk], description eller (gruppene: progroup, progroundgroup, prolandgroup) group_name_[språk], group_name. parentnode gir nivå, rotnode og overordnede navn.
+        /// beskrivelse_[språk], description, overskrift, ovskrift (jobbspesifikasjonene) eller (gruppene: progroup, progroundgroup, prolandgroup) group_name_[språk], group_name. parentnode gir nivå, rotnode og overordnede navn.
         /// </summary>
         public cNodeType(cDBConn conn, DataRow row, string s_tablename, string s_event, cNodeType parentnode) : this()
         {
@@ -82,7 +82,7 @@ namespace WELDEBEX
             LevelCode = FirstValue(row, "kode", s_table + "_code") ?? NodeCode;
 
             NodeName = FirstValue(row, "navn_" + cStartData.LangSuffix, "navn", "name", "beskrivelse_" + cStartData.LangSuffix,
-                "description", "utstyr_n", "overskrift", "group_name_" + cStartData.LangSuffix, "group_name") ?? "";
+                "description", "utstyr_n", "overskrift", "ovskrift", "group_name_" + cStartData.LangSuffix, "group_name") ?? "";
             DspName = NodeName;
             // Visningslistene (view_js, view_defects ...) har objektets kategori i isykategori. En
             // arbeidsordre (t24jobb_historikk) har jobbens art i kategori (OH, FJ ...) og er kategori J.

@@ -536,8 +536,12 @@ namespace DevExpress.XtraBars.Ribbon
         public RibbonPageGroup() { ItemLinks = new BarItemLinkCollection(); }
         public RibbonPageGroup(string text) : this() { Text = text; }
 
+        private string text;
+        private GroupBox shownBox;
+
         public string Name { get; set; }
-        public string Text { get; set; }
+        /// <summary>The caption, shown at once (also when set after the links change).</summary>
+        public string Text { get { return text; } set { text = value; if (shownBox != null) shownBox.Text = value; } }
         public object Tag { get; set; }
         public bool Visible { get; set; } = true;
         public bool ShowCaptionButton { get; set; } = true;
@@ -551,6 +555,7 @@ namespace DevExpress.XtraBars.Ribbon
         internal Control CreateControl()
         {
             var box = new GroupBox { Text = Text, AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink, Visible = Visible, Padding = new Padding(2) };
+            shownBox = box;
             var strip = new ToolStrip { GripStyle = ToolStripGripStyle.Hidden, Dock = DockStyle.None, Location = new Point(2, 15), AutoSize = true, ImageScalingSize = new Size(32, 32) };
             ItemLinks.ShowOn(strip, false);
             box.Controls.Add(strip);

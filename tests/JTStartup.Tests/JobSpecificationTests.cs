@@ -64,6 +64,7 @@ namespace JTStartup.Tests
                 SeldaNex.cJTRibbonControl ribbon = InstalledDatabase.Find<SeldaNex.cJTRibbonControl>(main);
                 var node = ribbon.Pages[0].Groups.Single(g => g.Name == "grp_node");
                 Assert.Contains("ExportToNS3459", node.ItemLinks.Cast<DevExpress.XtraBars.BarItemLink>().Select(l => l.Item.Tag.ToString()));
+                Assert.Equal("Plenklipping S19E", node.Text);
                 // The user sees the item: on the group's strip (not in its overflow) and not below the page's visible area.
                 ToolStripItem export = InstalledDatabase.All(ribbon).OfType<ToolStrip>().SelectMany(s => s.Items.Cast<ToolStripItem>()).Single(i => i.Text == "Eksport av prisforespørsel (NS 3459)");
                 Assert.Equal(ToolStripItemPlacement.Main, export.Placement);
