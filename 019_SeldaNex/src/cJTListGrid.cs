@@ -348,8 +348,10 @@ namespace SeldaNex
             if (nodes.Count > 0)
             {
                 cJTEvent jte = new cJTEvent();
-                // A status event (JobEvent_Execute ...) changed the rows: they are read again.
-                if ((jte.PerformEvent(s_event, nodes) ?? "").IndexOf("NodeUpdated") > -1)
+                // A status event (JobEvent_Execute ...) changed the rows, or its window ("Utfør og
+                // rediger" ..., shown as a dialog) saved them: they are read again.
+                string s_ret = jte.PerformEvent(s_event, nodes) ?? "";
+                if (s_ret.IndexOf("NodeUpdated") > -1 || (s_event.StartsWith("JobEvent_") && s_ret.StartsWith("CallForm")))
                 {
                     foreach (cNodeType node in nodes)
                     {

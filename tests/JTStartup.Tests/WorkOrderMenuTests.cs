@@ -86,6 +86,54 @@ namespace JTStartup.Tests
             }
         }
 
+        /// <summary>
+        /// The other status items on rows of their status (name, status_k, systemstatus, item, then
+        /// status_k and systemstatus as cJob.DecodeJobEvent leaves them); partly executed opens the
+        /// work order with the status the event gives it (the parameter PartlyStatus, D in the install).
+        /// </summary>
+        [Fact]
+        public void TheStatusItemsChangeTheRowAsTheJobEventsSay()
+        {
+            string[][] cases =
+            {
+                new[] { "Ikke utført I23", "A", "P", "JobEvent_NotExecuted", "I", "L" },
+                new[] { "Under arbeid I23", "A", "P", "JobEvent_SetInProgress", "J", "P" },
+                new[] { "Avslutt I23", "U", "P", "JobEvent_Finish", "U", "L" },
+                new[] { "Klar I23", "A", "O", "JobEvent_ReadyForExec", "A", "P" },
+                new[] { "Bestilt I23", "C", "B", "JobEvent_Plan", "A", "P" },
+                new[] { "Bestilt utført I23", "C", "B", "JobEvent_Execute", "U", "L" },
+                new[] { "Avslutt planlagt I23", "A", "P", "JobEvent_Finish", "A", "P" },
+            };
+            cDBConn conn = InstalledDatabase.Connect();
+            for (int i = 0; i < cases.Length; i++)
+            {
+                InstalledDatabase.Exec(conn, "delete from t24jobb_historikk where objectid = ?", 2300010 + i);
+                InstalledDatabase.Exec(conn, "insert into t24jobb_historikk (objectid, jobbordre, navn, status_k, systemstatus, kategori, plan_dato, frist_ferdig_dato) values (?, ?, ?, ?, ?, 'OH', sysdate, sysdate)", 2300010 + i, 2300010 + i, cases[i][0], cases[i][1], cases[i][2]);
+            }
+            Form frm = InstalledDatabase.OpenMain("FENRIVIO");
+            try
+            {
+                InstalledDatabase.ClickLink(frm, "Arbeidsordrer", "Ikke avsluttede arbeidsordrer med frist i dag eller tidligere");
+                SeldaNex.cJTListGrid list = InstalledDatabase.List(frm);
+                string[] actual = new string[cases.Length];
+                for (int i = 0; i < cases.Length; i++)
+                {
+                    list.MainView.FocusedRowHandle = Array.IndexOf(InstalledDatabase.Column(list, "navn"), cases[i][0]);
+                    new SeldaNex.cJTEvent().PerformEvent(cases[i][3], list.SelectedRowNodes);
+                    DataRow row = Job(conn, 2300010 + i);
+                    actual[i] = cases[i][0] + " " + row["status_k"] + row["systemstatus"];
+                }
+                Assert.Equal(cases.Select(c => c[0] + " " + c[4] + c[5]), actual);
+                list.MainView.FocusedRowHandle = Array.IndexOf(InstalledDatabase.Column(list, "navn"), "Avslutt planlagt I23");
+                WELDEBEX.cJob job = new WELDEBEX.cJob(conn, (WELDEBEX.cNodeType)list.SelectedRowNodes[0], "Get_WorkOrderAndExecutePartly");
+                Assert.Equal("D", job.DSObject.Tables["t24jobb_historikk"].Rows[0]["status_k"].ToString());
+            }
+            finally
+            {
+                frm.Dispose();
+            }
+        }
+
         [Fact]
         public void AnExecutedWorkOrderHasTheHistoryMenuAndPlanningItLeavesItAsItWas()
         {
