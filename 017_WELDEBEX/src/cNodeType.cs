@@ -119,6 +119,17 @@ namespace WELDEBEX
                     ObjectCategory = NodeImage != 0 || ObjectCatType2 == "BILDESERIE" ? "I" : "D";
             }
 
+            // En samlemappe (ObjFolders, samlemapper-spørringene) har type, kode (forelderens), navn, kategori og ikon i Mappe-kolonnene; den viser sine rader i listen.
+            if (s_table.ToLower() == "objfolders")
+            {
+                NodeType = FirstValue(row, "mappetype") ?? NodeType;
+                NodeCode = FirstValue(row, "mappekode") ?? NodeCode;
+                NodeName = DspName = FirstValue(row, "mappenavn_" + cStartData.LangSuffix, "mappenavn") ?? NodeName;
+                ObjectCategory = FirstValue(row, "mappekategori") ?? "";
+                NodeIconName = FirstValue(row, "mappeikon");
+                ShowList = true;
+            }
+
             string s_date = FirstValue(row, "forfdato", "dato");
             DateTime dt;
             if (s_date != null && DateTime.TryParse(s_date, out dt))

@@ -113,7 +113,7 @@ namespace SeldaNex
                             newnode.ObjectCategory = s_tabcat;
                             newnode.CanExpand = b_tabexpand;
                         }
-                        if (ExpandListData || newnode.CanExpand || newnode.NodeType == "UTSTYR" || newnode.NodeType == "OBJEKTER")
+                        if (ExpandListData || newnode.CanExpand || newnode.NodeType == "UTSTYR" || newnode.NodeType == "OBJEKTER" || newnode.NodeType == "OBJFOLDERS")
                         {
                             newnode.CanExpand = newnode.CanExpand || newnode.NodeType == "UTSTYR" || newnode.NodeType == "OBJEKTER";
                             tn.Nodes.Add(MakeTreeNode(newnode));

@@ -159,6 +159,31 @@ namespace JTStartup.Tests
             }
         }
 
+        /// <summary>A property's defect folder (Feil) in the property tree, shown with the user's setting samlemapper = Y.</summary>
+        [Fact]
+        public void ADefectRowOfAPropertyTreeFolderHasTheDefectMenu()
+        {
+            cDBConn conn = InstalledDatabase.Connect();
+            InstalledDatabase.Exec(conn, "delete from pro where pro_code = ?", "I23-P1");
+            InstalledDatabase.Exec(conn, "insert into pro (pro_code, name, objid) values (?, ?, ?)", "I23-P1", "Eiendom I23", 2300020);
+            InstalledDatabase.Exec(conn, "delete from t119feil where objectid = ?", 2300021);
+            InstalledDatabase.Exec(conn, "insert into t119feil (objectid, type, navn, dato, status, pro_code) values (?, 'F', ?, sysdate, 'R', ?)", 2300021, "Takfeil I23", "I23-P1");
+            InstalledDatabase.Exec(conn, "update t11bruker set samlemapper = 'Y' where upper(brukerid) = ?", "DRAVORIA");
+            Form frm = InstalledDatabase.OpenMain("FENRIVIO");
+            try
+            {
+                TreeNode root = InstalledDatabase.TreeRoot(frm, "Eiendom", "Alle eiendommer");
+                root.TreeView.SelectedNode = InstalledDatabase.Child(InstalledDatabase.Child(root, "Eiendom I23"), "Feil");
+                Application.DoEvents();
+                Item(Menu(frm, "Takfeil I23"), "ShowEquip");
+            }
+            finally
+            {
+                frm.Dispose();
+                InstalledDatabase.Exec(conn, "update t11bruker set samlemapper = null where upper(brukerid) = ?", "DRAVORIA");
+            }
+        }
+
         [Fact]
         public void ADefectRowHasTheDefectMenu()
         {
