@@ -181,6 +181,9 @@ namespace JTStartup.Tests
             {
                 frm.Dispose();
                 InstalledDatabase.Exec(conn, "update t11bruker set samlemapper = null where upper(brukerid) = ?", "DRAVORIA");
+                // The property would come first in the other tests' property lists.
+                InstalledDatabase.Exec(conn, "delete from t119feil where objectid = ?", 2300021);
+                InstalledDatabase.Exec(conn, "delete from pro where pro_code = ?", "I23-P1");
             }
         }
 
