@@ -17,7 +17,7 @@ namespace JTStartup.Tests
             return InstalledDatabase.List(frm).Columns.Cast<DataGridViewColumn>().Select(c => c.HeaderText).ToArray();
         }
 
-        private static void Defect(int i_id, string s_type, string s_name)
+        internal static void Defect(int i_id, string s_type, string s_name)
         {
             cDBConn conn = InstalledDatabase.Connect();
             InstalledDatabase.Exec(conn, "delete from t119feil where objectid = ?", i_id);

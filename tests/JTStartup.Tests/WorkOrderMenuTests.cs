@@ -190,9 +190,7 @@ namespace JTStartup.Tests
         [Fact]
         public void ADefectRowHasTheDefectMenu()
         {
-            cDBConn conn = InstalledDatabase.Connect();
-            InstalledDatabase.Exec(conn, "delete from t119feil where objectid = ?", 2300003);
-            InstalledDatabase.Exec(conn, "insert into t119feil (objectid, type, navn, dato, status, ansvarlig, opprettet_av) values (?, 'F', ?, sysdate, 'R', 'DRAVORIA', 'DRAVORIA')", 2300003, "Lekkasje I23");
+            MainWindowTourTests.Defect(2300003, "F", "Lekkasje I23");
             Form frm = InstalledDatabase.OpenMain("FENRIVIO");
             try
             {
