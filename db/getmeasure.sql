@@ -12,7 +12,9 @@ ALTER TABLE jt_kunde
   ADD COLUMN IF NOT EXISTS csv_datecolno NUMBER(5),
   ADD COLUMN IF NOT EXISTS csv_valuecolno NUMBER(5),
   ADD COLUMN IF NOT EXISTS csv_jttagfieldname VARCHAR2(30);
--- The program reads the first row: log folder and CSV file on this machine.
+-- The program reads the first row: log folder and CSV file on this machine. After db/install.sh
+-- the row is the customer's (pos 1), whose other columns stay as they are; an empty table gets one.
+UPDATE jt_kunde SET path_log = '/var/tmp/getmeasure/', path_csv = '/var/tmp/getmeasure/measure.csv';
 INSERT INTO jt_kunde (path_log, path_csv)
   SELECT '/var/tmp/getmeasure/', '/var/tmp/getmeasure/measure.csv' FROM dual
   WHERE NOT EXISTS (SELECT 1 FROM jt_kunde);
