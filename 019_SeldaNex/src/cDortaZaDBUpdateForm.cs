@@ -703,12 +703,10 @@ namespace SeldaNex
                                 JTDBConn.cDBException dbex = new JTDBConn.cDBException(s);
                                 throw dbex;
                             }
+                            b_retval = true;
                         }
                         else
                         {
-                            // All four licence fields must be non-empty; if any is missing nothing
-                            // is created, yet b_retval still becomes true and the form reports
-                            // success.
                             if (kundenr != null && kundenr.EditValue != null && kundenr.EditValue.ToString().Length > 0 &&
                                 lisensid != null && lisensid.EditValue != null && lisensid.EditValue.ToString().Length > 0 &&
                                 antlis != null && antlis.EditValue != null && antlis.EditValue.ToString().Length > 0 &&
@@ -730,9 +728,9 @@ namespace SeldaNex
                                     JTDBConn.cDBException dbex = new JTDBConn.cDBException(s);
                                     throw dbex;
                                 }
+                                b_retval = true;
                             }
                         }
-                        b_retval = true;
                     }
                     else
                     {

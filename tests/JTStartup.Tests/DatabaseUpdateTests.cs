@@ -160,31 +160,18 @@ namespace JTStartup.Tests
             Assert.Equal(jobstatuses, Count(conn, "select count(*) from jtjobbstatusnavn"));
         }
 
-        [Fact]
-        public void WrongLicenceOnANewDatabaseIsRefusedInABoxOnTheWindowsThread()
+        /// <summary>
+        /// The update window shown and connected to an empty database of its own, its licence fields
+        /// filled in but the one named empty; create is given the window and its Opprett databasen.
+        /// The window stays open and the database empty.
+        /// </summary>
+        private static void CreateRefused(string empty, System.Action<Form, SimpleButton> create)
         {
             string newdb = InstalledDatabase.Name + "_NEW";
             cDBConn conn = InstalledDatabase.Connect();
             InstalledDatabase.Exec(conn, "drop database if exists " + newdb);
             InstalledDatabase.Exec(conn, "create database " + newdb);
             Form frm = Opened();
-            Form waitform = null;
-            bool b_answered = false;
-            Timer answer = new Timer { Interval = 200 };
-            answer.Tick += delegate
-            {
-                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Visible);
-                if (box == null)
-                    return;
-                answer.Stop();
-                waitform = (Form)Field(frm, "waitform");
-                // A box made on the worker thread takes no input here; it is closed on its own thread.
-                b_answered = !box.InvokeRequired;
-                if (b_answered)
-                    box.AcceptButton.PerformClick();
-                else
-                    box.BeginInvoke(new MethodInvoker(box.Close));
-            };
             System.Func<Control, bool> inview = c => frm.ClientRectangle.Contains(frm.RectangleToClient(c.RectangleToScreen(c.ClientRectangle)));
             try
             {
@@ -194,15 +181,11 @@ namespace JTStartup.Tests
                 ((TextEdit)Field(frm, "db")).EditValue = newdb;
                 Click(frm, "btnconnect_Click");
                 Assert.True((bool)Field(frm, "b_newdb"), string.Join(" | ", InstalledDatabase.Messages));
-                SimpleButton create = InstalledDatabase.All(frm).OfType<SimpleButton>().Single(b => b.Text == cJTApplicationText.GetJTText("BtnCreateDB"));
-                Assert.True(inview(create), "create button out of view");
+                SimpleButton btn = InstalledDatabase.All(frm).OfType<SimpleButton>().Single(b => b.Text == cJTApplicationText.GetJTText("BtnCreateDB"));
+                Assert.True(inview(btn), "create button out of view");
                 foreach (string field in new[] { "kundenr", "lisensid", "antlis", "kundenavn" })
-                    ((TextEdit)Field(frm, field)).EditValue = "1";
-                JTUserMessage.cUserMessage.SuppressMessages = false;
-                answer.Start();
-                create.PerformClick();
-                Assert.True(b_answered, waitform == null ? "no message box" : "the message box was made on the worker thread");
-                Assert.False(waitform.Visible);
+                    ((TextEdit)Field(frm, field)).EditValue = field == empty ? "" : "1";
+                create(frm, btn);
                 Assert.False(frm.IsDisposed);
                 cDBConn created = new cDBConn("dravoria", newdb, "dravoria", "Oracle.NET", "Oracle");
                 Assert.Equal(0, Count(created, "select count(*) from information_schema.tables where table_schema = database() and table_name = 'jt_kunde'"));
@@ -210,11 +193,54 @@ namespace JTStartup.Tests
             }
             finally
             {
-                JTUserMessage.cUserMessage.SuppressMessages = true;
-                answer.Dispose();
                 frm.Dispose();
                 InstalledDatabase.Exec(conn, "drop database if exists " + newdb);
             }
+        }
+
+        [Fact]
+        public void WrongLicenceOnANewDatabaseIsRefusedInABoxOnTheWindowsThread()
+        {
+            CreateRefused(null, (frm, create) =>
+            {
+                Form waitform = null;
+                bool b_answered = false;
+                Timer answer = new Timer { Interval = 200 };
+                answer.Tick += delegate
+                {
+                    Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Visible);
+                    if (box == null)
+                        return;
+                    answer.Stop();
+                    waitform = (Form)Field(frm, "waitform");
+                    // A box made on the worker thread takes no input here; it is closed on its own thread.
+                    b_answered = !box.InvokeRequired;
+                    if (b_answered)
+                        box.AcceptButton.PerformClick();
+                    else
+                        box.BeginInvoke(new MethodInvoker(box.Close));
+                };
+                try
+                {
+                    JTUserMessage.cUserMessage.SuppressMessages = false;
+                    answer.Start();
+                    create.PerformClick();
+                }
+                finally
+                {
+                    JTUserMessage.cUserMessage.SuppressMessages = true;
+                    answer.Dispose();
+                }
+                Assert.True(b_answered, waitform == null ? "no message box" : "the message box was made on the worker thread");
+                Assert.False(waitform.Visible);
+            });
+        }
+
+        [Fact]
+        public void EmptyLicenceFieldOnANewDatabaseIsNotReportedAsCreated()
+        {
+            CreateRefused("kundenavn", (frm, create) => create.PerformClick());
+            Assert.DoesNotContain(InstalledDatabase.Messages, m => m.EndsWith(cJTApplicationText.GetJTText("DBUPDATED")));
         }
 
         [Fact]
