@@ -22,8 +22,9 @@ insert into jtjobbstatusnavn (kode, beskrivelse_no) select 'SYSO', 'Åpen' from 
 insert into jtjobbstatusnavn (kode, beskrivelse_no) select 'SYSP', 'Under arbeid' from dual where not exists (select 1 from jtjobbstatusnavn where kode = 'SYSP');
 insert into jtjobbstatusnavn (kode, beskrivelse_no) select 'SYSL', 'Ferdig' from dual where not exists (select 1 from jtjobbstatusnavn where kode = 'SYSL');
 
--- Defect status names: status of t119feil (L closed, A the status the deviation lists select)
-insert into jtfeilstatusnavn (kode, beskrivelse_no) select 'A', 'Aktiv' from dual where not exists (select 1 from jtfeilstatusnavn where kode = 'A');
+-- Defect status names: status of t119feil (R registered, a new defect's or deviation's status; L closed; A rejected, t119feil.avvist_av, which "Åpne avvik" leaves out)
+insert into jtfeilstatusnavn (kode, beskrivelse_no) select 'R', 'Registrert' from dual where not exists (select 1 from jtfeilstatusnavn where kode = 'R');
+insert into jtfeilstatusnavn (kode, beskrivelse_no) select 'A', 'Avvist' from dual where not exists (select 1 from jtfeilstatusnavn where kode = 'A');
 insert into jtfeilstatusnavn (kode, beskrivelse_no) select 'L', 'Lukket' from dual where not exists (select 1 from jtfeilstatusnavn where kode = 'L');
 
 -- Priorities: work orders (kategori J), 1 is the urgent priority cDefectConditionJob sets

@@ -101,9 +101,22 @@ namespace WELDEBEX
         /// <summary>Søket i feilmeldingene; replacetexttype er kategorien, replacetext1 søkefeltene.</summary>
         public static string s_defsearch = "select 'DefectSmall' foldericon, replacetext1, r.* from t119feil r where r.kategori = 'replacetexttype'";
 
-        public cDefect(cDBConn conn) : base(conn, "t119feil", "objectid", "F") { }
+        /// <summary>Feilmeldingen (og avviket, kategori A) står på utstyret i objid.</summary>
+        public cDefect(cDBConn conn) : base(conn, "t119feil", "objectid", "F") { s_parentfieldname = "objid"; }
 
         public cDefect(cDBConn conn, string s_id) : this(conn) { GetData(s_id); }
+
+        /// <summary>
+        /// Ny feilmelding (scat F) eller nytt avvik (scat A) på utstyret sParent: typen er F eller A,
+        /// som listene velger på, og statusen R (registrert) til brukeren setter en annen.
+        /// </summary>
+        public override void NewObject(string sParent, string scat, cNodeType call_node)
+        {
+            base.NewObject(sParent, scat, call_node);
+            DataTable dt = ds_object.Tables["t119feil"];
+            dt.Rows[dt.Rows.Count - 1]["type"] = sobjcategory == "A" ? "A" : "F";
+            dt.Rows[dt.Rows.Count - 1]["status"] = "R";
+        }
 
         /// <summary>Sletting uten spørsmål (for feilmeldinger som slettes sammen med utstyret).</summary>
         public bool ForceDelete

@@ -125,8 +125,13 @@ namespace JTStartup.Tests
                 Enter(win, "FEILTEKST", "Drypper fra pakningen");
                 Assert.True(win.ObjectForm.Save(), string.Join(" | ", InstalledDatabase.Messages));
             }
-            Assert.Equal("Lekkasje|Drypper fra pakningen|F", Read("select navn || '|' || feiltekst || '|' || kategori from t119feil where objid = ?", 500105));
+            Assert.Equal("Lekkasje|Drypper fra pakningen|F|F|R", Read("select navn || '|' || feiltekst || '|' || kategori || '|' || type || '|' || status from t119feil where objid = ?", 500105));
             Assert.Equal(DateTime.Today, Convert.ToDateTime(Read("select dato from t119feil where objid = ?", 500105)).Date);
+            // An open defect (type F, status not L): FENRIVIO's "Åpne feilmeldinger" (stored query 863) lists it.
+            Form frm = InstalledDatabase.OpenMain("FENRIVIO");
+            InstalledDatabase.ClickLink(frm, "Feil", "Åpne feilmeldinger");
+            Assert.Contains(Read("select objectid from t119feil where objid = ?", 500105), InstalledDatabase.Column(InstalledDatabase.List(frm), "objectid"));
+            frm.Dispose();
         }
 
         [Fact]
