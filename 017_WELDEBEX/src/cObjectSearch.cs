@@ -360,6 +360,7 @@ namespace WELDEBEX
                 case "J":
                     return new cJob(conn);
                 case "F":
+                case "A":
                     return new cDefect(conn);
                 case "JS":
                     return new cJobSpes(conn, s_category, i_level);

@@ -46,6 +46,8 @@ namespace SeldaNex
                 return frm;
             }
             string s_cat = jtnode.ObjectCategory ?? "";
+            string s_var = "";
+            GetNewCategory(s_event, ref s_cat, ref s_var);
             if (jtnode.NodeType == "STATIC")
             {
                 frm = new cStaticForm(conn, jtnode, s_cat, s_event, b_sub);
@@ -107,15 +109,21 @@ namespace SeldaNex
         }
 
         /// <summary>
-        /// The category (and variant) a "New_&lt;category&gt;" event creates; other events keep the
-        /// node's category.
+        /// The category (and variant) of what a "New_..." event makes on the node's object (an
+        /// equipment, a property ...): New_Defect a defect (F), New_NonConf a deviation (A), both
+        /// rows of t119feil on that object. Other events keep the node's category.
         /// </summary>
         public static void GetNewCategory(string s_event, ref string s_category, ref string s_variant)
         {
-            if (s_event != null && s_event.StartsWith("New_") && s_event.Length > 4)
+            if (s_event == "New_Defect")
             {
-                s_category = s_event.Substring(4).ToUpper();
-                s_variant = s_category;
+                s_category = "F";
+                s_variant = "DEFECT";
+            }
+            else if (s_event == "New_NonConf")
+            {
+                s_category = "A";
+                s_variant = "NONCONF";
             }
         }
     }
