@@ -1311,8 +1311,25 @@ namespace DevExpress.XtraEditors.Repository
         {
             if (value != null && value != DBNull.Value && Mask.UseMaskAsDisplayFormat && !string.IsNullOrEmpty(Mask.EditMask) && value is IFormattable
                 && (Mask.MaskType == MaskType.Numeric || Mask.MaskType == MaskType.DateTime))
-                return ((IFormattable)value).ToString(Mask.EditMask, Mask.Culture);
+            {
+                int digits = WholeNumberDigits();
+                return ((IFormattable)value).ToString(digits >= 0 ? new string('0', Math.Max(digits, 1)) : Mask.EditMask, Mask.Culture);
+            }
             return base.GetDisplayText(value);
+        }
+
+        /// <summary>
+        /// The digit count of a numeric mask "d" or "dN" (a whole number, of at least N digits), or -1
+        /// for another mask. .NET's "d" formats integer types only; the mask means any number the
+        /// editor holds (a double or decimal read from the database), shown and typed as a whole number.
+        /// </summary>
+        private int WholeNumberDigits()
+        {
+            string mask = Mask.EditMask;
+            int digits = 0;
+            if (Mask.MaskType == MaskType.Numeric && !string.IsNullOrEmpty(mask) && char.ToLowerInvariant(mask[0]) == 'd' && (mask.Length == 1 || int.TryParse(mask.Substring(1), out digits)))
+                return digits;
+            return -1;
         }
 
         /// <summary>The value of a text entered: a number or a date where the mask asks for one.</summary>
@@ -1322,7 +1339,7 @@ namespace DevExpress.XtraEditors.Repository
             {
                 decimal d;
                 if (text.Length == 0) return null;
-                if (decimal.TryParse(text, System.Globalization.NumberStyles.Any, Mask.Culture, out d)) return d;
+                if (decimal.TryParse(text, System.Globalization.NumberStyles.Any, Mask.Culture, out d)) return WholeNumberDigits() >= 0 ? decimal.Round(d, MidpointRounding.AwayFromZero) : d;
                 return text;
             }
             if (Mask.MaskType == MaskType.DateTime)

@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using DevExpress.XtraBars;
 using DevExpress.XtraScheduler;
 using JTCharts;
@@ -14,8 +15,8 @@ using Xunit;
 namespace SeldaNex.Tests
 {
     /// <summary>
-    /// The shell and panel classes: main ribbon, dialog ribbon, rich text field, recurrence editor,
-    /// key figure chart, resource calendar and start page, against the test database
+    /// The shell and panel classes: main ribbon, dialog ribbon, rich text field, year field, recurrence
+    /// editor, key figure chart, resource calendar and start page, against the test database
     /// seldanex_shell (on the stand-in of db/start-standin.sh).
     /// </summary>
     public class ShellTests
@@ -120,6 +121,26 @@ namespace SeldaNex.Tests
             cJTRichEditControlRibbon copy = new cJTRichEditControlRibbon(conn, "t29jobb_spesifikasjon", "TEKST", false, true);
             copy.LoadFile(saved, DevExpress.XtraRichEdit.DocumentFormat.Rtf);
             Assert.Equal("Pumpe\nskiftes", copy.Text.Replace("\r", "").TrimEnd('\n'));
+        }
+
+        [Fact]
+        public void YearFieldShowsAndTakesTheDatabasesNumberAsAWholeNumber()
+        {
+            DataTable probld = new DataTable("probld");
+            probld.Columns.Add("built_year", typeof(double));
+            probld.Rows.Add(1990.0);
+            // A NUMBER_AARSTALL field as the detail panel (cDetPanel) makes it.
+            cJTTextEdit year = new cJTTextEdit { BindingContext = new BindingContext() };
+            year.Properties.Mask.MaskType = DevExpress.XtraEditors.Mask.MaskType.Numeric;
+            year.Properties.Mask.EditMask = "d";
+            year.Properties.Mask.UseMaskAsDisplayFormat = true;
+            year.DataBindings.Add("EditValue", probld, "built_year");
+            Assert.Equal("1990", year.Text);
+
+            year.CreateControl(); // as on a shown panel: the text box tells of what is typed in it
+            year.Controls.OfType<TextBox>().Single().Text = "1995" + year.Properties.Mask.Culture.NumberFormat.NumberDecimalSeparator + "6";
+            Assert.Equal(1996.0, probld.Rows[0]["built_year"]);
+            Assert.Equal("1996", year.Properties.GetDisplayText(probld.Rows[0]["built_year"]));
         }
 
         [Fact]
