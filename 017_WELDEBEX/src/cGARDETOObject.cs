@@ -55,7 +55,9 @@ namespace WELDEBEX
 
         private void ReadTableDefinitions()
         {
-            DataTable dt = cDBQuery.Select(activeconn, "select * from objektklassedefinisjon where upper(kategori) = ?", sobjcategory.ToUpper());
+            // Sidekategoriene (detail 'S'/'B') er mappene treet viser under objektet, med egne lister
+            // (cJTGetDataLists); de er ingen tabeller i objektets datasett.
+            DataTable dt = cDBQuery.Select(activeconn, "select * from objektklassedefinisjon where upper(kategori) = ? and (detail is null or detail not in ('S', 'B'))", sobjcategory.ToUpper());
             foreach (DataRow dr in dt.Rows)
             {
                 // En rad som kategoriens egen kode fyller ("FromCode...") har ingen tabell å lese her.

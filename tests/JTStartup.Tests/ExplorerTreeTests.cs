@@ -7,29 +7,36 @@ namespace JTStartup.Tests
 {
     /// <summary>
     /// The main window's navigator as a user works in it: an object node of the tree shows that
-    /// object in the detail panel, and the navigator pane takes the width saved for the user.
+    /// object in the detail panel (a building is also saved from there), and the navigator pane
+    /// takes the width saved for the user.
     /// Rows use ids 920000-929999 (the room's 960000-969999), codes S17G-/S20B-.
     /// </summary>
     public class ExplorerTreeTests
     {
         [Fact]
-        public void BuildingNodeOfThePropertyTreeShowsTheBuildingInTheDetailPanel()
+        public void BuildingNodeOfThePropertyTreeShowsTheBuildingInTheDetailPanelAndSavesItsYear()
         {
             cDBConn conn = InstalledDatabase.Connect();
             InstalledDatabase.Exec(conn, "delete from probld where pro_code = ?", "S17G-P1");
             InstalledDatabase.Exec(conn, "delete from pro where pro_code = ?", "S17G-P1");
             InstalledDatabase.Exec(conn, "insert into pro (pro_code, name, objid) values (?, ?, ?)", "S17G-P1", "Eiendom S17G", 920001);
-            InstalledDatabase.Exec(conn, "insert into probld (probld_code, pro_code, name, objid) values (?, ?, ?, ?)", "S17G-B1", "S17G-P1", "Bygg A S17G", 920002);
+            InstalledDatabase.Exec(conn, "insert into probld (probld_code, pro_code, name, built_year, objid) values (?, ?, ?, ?, ?)", "S17G-B1", "S17G-P1", "Bygg A S17G", 1990, 920002);
             conn.CloseDB();
 
             Form frm = InstalledDatabase.OpenMain("JTEiendom");
             TreeNode root = InstalledDatabase.TreeRoot(frm, "Eiendommer", "Alle eiendommer");
             root.TreeView.SelectedNode = InstalledDatabase.Child(InstalledDatabase.Child(root, "Eiendom S17G"), "Bygg A S17G");
             Application.DoEvents();
-            Control detail = InstalledDatabase.Detail(frm);
+            SeldaNex.cObjectForm detail = InstalledDatabase.Detail(frm);
             Assert.Equal("S17G-B1", InstalledDatabase.Value(detail, "PROBLD_CODE"));
             Assert.Equal("Bygg A S17G", InstalledDatabase.Value(detail, "NAME"));
+            Assert.Equal("1990", InstalledDatabase.Field(detail, "BUILT_YEAR"));
+            InstalledDatabase.Find<TextBox>(detail.Controls.Find("BUILT_YEAR", true).Single()).Text = "1995";
+            Assert.True(detail.Save(), string.Join(" | ", InstalledDatabase.Messages));
             frm.Dispose();
+            conn = InstalledDatabase.Connect();
+            Assert.Equal("1995", WELDEBEX.cDBQuery.Text(conn, "select built_year from probld where probld_code = ?", "S17G-B1"));
+            conn.CloseDB();
         }
 
         [Fact]
