@@ -145,7 +145,10 @@ namespace WELDEBEX
             }
             else
             {
-                ParentNodeCode = FirstValue(row, parentcolumns) ?? "";
+                // En feil (t119feil) eller arbeidsordre (t24jobb_historikk), også radene i hendelsesspørringene
+                // (801, 870, lest som t119feil), har utstyret sitt i objid: det er forelderen (Utstyr, finn i treet).
+                string s_equip = s_table.ToLower() == "t119feil" || s_table.ToLower() == "t24jobb_historikk" ? FirstValue(row, "objid") : null;
+                ParentNodeCode = s_equip ?? FirstValue(row, parentcolumns) ?? "";
             }
             string s_level = FirstValue(row, "nivaa");
             int i_level;

@@ -191,6 +191,11 @@ namespace JTStartup.Tests
         public void ADefectRowHasTheDefectMenu()
         {
             MainWindowTourTests.Defect(2300003, "F", "Lekkasje I23");
+            // The defect's equipment is in its objid.
+            cDBConn conn = InstalledDatabase.Connect();
+            InstalledDatabase.Exec(conn, "delete from utstyr where objid = ?", 2300030);
+            InstalledDatabase.Exec(conn, "insert into utstyr (objid, parent_objid, kategori, nivaa, navn, timestamp) values (?, 0, 'U', 1, ?, 1)", 2300030, "Pumpe I23");
+            InstalledDatabase.Exec(conn, "update t119feil set objid = ? where objectid = ?", 2300030, 2300003);
             Form frm = InstalledDatabase.OpenMain("FENRIVIO");
             try
             {
@@ -199,6 +204,11 @@ namespace JTStartup.Tests
                 Item(menu, "ShowEquip");
                 // The mail item is a licensed module's (OUTLOOK), which the install does not list.
                 Assert.DoesNotContain(menu, i => "SendDefectEMail".Equals(i.Tag));
+                new SeldaNex.cJTEvent().PerformEvent("ShowEquip", InstalledDatabase.List(frm).SelectedRowNodes);
+                Form window = SeldaNex.cJTEvent.FormWindow;
+                Assert.True(window is SeldaNex.cObjectWindow && !window.IsDisposed, string.Join(" | ", InstalledDatabase.Messages));
+                Assert.Equal("Pumpe I23", InstalledDatabase.Field(window, "NAVN"));
+                window.Dispose();
             }
             finally
             {
