@@ -904,6 +904,11 @@ namespace SeldaNex
                                         ctl_list.ViewJTItem(s_event);
                                     }
                                 }
+                                else if (s_event == "FindTreeNode" && jtnode != null)
+                                {
+                                    // A group without a tree (links): the group whose tree holds the node is opened.
+                                    FindTreeNodeInGroups(jtnode.ParentNodeCode);
+                                }
                                 else
                                 {
                                     cJTEvent jtevent = new cJTEvent(activeconn);
@@ -923,6 +928,28 @@ namespace SeldaNex
                 this.Cursor = Cursors.Default;
             }
             return ret;
+        }
+
+        /// <summary>
+        /// Selects the node with the code in the first group's tree that has it, and opens that group.
+        /// </summary>
+        private void FindTreeNodeInGroups(string s_code)
+        {
+            foreach (NavBarGroup navbarGroup in Groups)
+            {
+                if (navbarGroup.ControlContainer == null || !(navbarGroup.ControlContainer.Tag is containertag))
+                {
+                    continue;
+                }
+                containertag ctag = (containertag)navbarGroup.ControlContainer.Tag;
+                Control ctl_node = FindControlInContainer(navbarGroup.ControlContainer, ctag.TreeIndex, ctag.NoElements);
+                cJTTreeView ctl_tree = ctl_node is cJTPanelControl ? ctl_node.Controls[0] as cJTTreeView : ctl_node as cJTTreeView;
+                if (ctl_tree != null && ctl_tree.FindTreeNode(s_code))
+                {
+                    navbarGroup.Expanded = true;
+                    return;
+                }
+            }
         }
 
         /// <summary>

@@ -335,9 +335,36 @@ namespace SeldaNex
             }
         }
 
-        public void FindTreeNode(string s_code)
+        /// <summary>
+        /// Selects the node with the code (a job's equipment, "Vis nettverksplassering"); an
+        /// equipment not read yet is reached through its parents (utstyr.parent_objid), whose
+        /// equipment nodes are expanded. Gives whether the node was found.
+        /// </summary>
+        public bool FindTreeNode(string s_code)
         {
-            GoToNode(this.Nodes, s_code);
+            TreeNode tn = ReadNode(s_code, 0);
+            if (tn != null)
+            {
+                this.SelectedNode = tn;
+                tn.EnsureVisible();
+            }
+            return tn != null;
+        }
+
+        private TreeNode ReadNode(string s_code, int i_level)
+        {
+            TreeNode tn = FindNode(this.Nodes, s_code);
+            long l_id;
+            if (tn == null && i_level < 100 && long.TryParse(s_code, out l_id) && l_id > 0)
+            {
+                TreeNode parent = ReadNode(cDBQuery.Text(cActiveConn.ActiveConn, "select parent_objid from utstyr where objid = ?", l_id), i_level + 1);
+                if (parent != null && ((cNodeType)parent.Tag).NodeType == "UTSTYR")
+                {
+                    parent.Expand();
+                    tn = FindNode(parent.Nodes, s_code);
+                }
+            }
+            return tn;
         }
 
         /// <summary>
