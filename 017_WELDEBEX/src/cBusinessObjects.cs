@@ -377,9 +377,11 @@ namespace WELDEBEX
             activeconn = conn;
         }
 
-        /// <summary>Tabellen budsjettkost: år, budsjett og kostnad.</summary>
+        /// <summary>Tabellen budsjettkost: år, budsjett og kostnad; og t85budsjett, utstyrets
+        /// budsjettrader slik utstyret leser, legger til og kopierer dem.</summary>
         public void CreateDataSet(ref DataSet ds)
         {
+            new cRelTables(activeconn).t85budsjett_DataSet(ref ds, "t85budsjett");
             if (ds.Tables.Contains("budsjettkost"))
                 return;
             DataTable dt = new DataTable("budsjettkost");

@@ -9,9 +9,10 @@ namespace WELDEBEX
     /// <summary>
     /// Dra og slipp i objekttrærne: noden som ble dratt (FromNode) og noden den ble sluppet på
     /// (ToNode) venter her til brukeren velger Kopier, Flytt, Snarvei eller Avbryt i
-    /// slippmenyen. Flytt legger utstyret under målet (utstyr.parent_objid), Kopier lager en
-    /// kopi av utstyrsraden under målet, Snarvei legger objektet til brukerens snarveier
-    /// (user_shortcuts). Etter valget er slippet borte.
+    /// slippmenyen. Flytt legger utstyret under målet (utstyr.parent_objid, med nivå og koder),
+    /// Kopier lager en kopi av utstyret under målet, som Lim inn gjør; Snarvei legger objektet
+    /// til brukerens snarveier (user_shortcuts). Andre noder enn utstyr flyttes og kopieres ikke.
+    /// Etter valget er slippet borte.
     /// </summary>
     public class cDragDrop
     {
@@ -29,29 +30,18 @@ namespace WELDEBEX
             try
             {
                 string s_ret = "OK";
-                int i_from = Convert.ToInt32(fromnode.NodeCode);
-                if (s_action == "Move")
+                if (s_action == "Move" && fromnode.NodeType == "UTSTYR")
                 {
-                    s_ret = cDBQuery.Execute(conn, "update utstyr set parent_objid = ? where objid = ?", Convert.ToInt32(tonode.NodeCode), i_from);
+                    s_ret = cEquipment.MoveEquipment(conn, tonode.NodeCode, fromnode.NodeCode);
                 }
-                else if (s_action == "Copy")
+                else if (s_action == "Copy" && fromnode.NodeType == "UTSTYR")
                 {
-                    DataTable dt = cDBQuery.Select(conn, "select * from utstyr where objid = ?", i_from);
-                    if (dt.Rows.Count > 0)
-                    {
-                        DataRow dr_new = dt.NewRow();
-                        dr_new.ItemArray = dt.Rows[0].ItemArray;
-                        dr_new["objid"] = cDBQuery.NextObjectId(conn);
-                        dr_new["parent_objid"] = Convert.ToInt32(tonode.NodeCode);
-                        dt.Rows.Add(dr_new);
-                        dt.Rows[0].AcceptChanges();
-                        s_ret = cDBQuery.SaveTable(conn, dt, "utstyr", "objid");
-                    }
+                    s_ret = cEquipment.CopyEquipment(conn, tonode.NodeCode, fromnode.NodeCode);
                 }
                 else if (s_action == "Link")
                 {
                     s_ret = cDBQuery.Execute(conn, "insert into user_shortcuts (objectid, kategori, userid) values (?, ?, ?)",
-                        i_from, fromnode.ObjectCategory ?? "", cStartData.JTUser);
+                        Convert.ToInt32(fromnode.NodeCode), fromnode.ObjectCategory ?? "", cStartData.JTUser);
                 }
                 if (s_ret != "OK")
                     throw new cDBException(s_ret);

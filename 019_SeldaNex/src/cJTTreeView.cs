@@ -1,6 +1,8 @@
 using System;
 using System.Collections;
+using System.ComponentModel;
 using System.Data;
+using System.Drawing;
 using System.Windows.Forms;
 using JTDBConn;
 using JTUserMessage;
@@ -15,9 +17,11 @@ namespace SeldaNex
     /// expanded, as the tree list does (cJTGetDataLists.ChilddataForTree). Without ExpandListData
     /// only the children that can be expanded themselves (folders, equipment ...) are shown in the
     /// tree; the objects are then shown in the list beside it. Selecting a node, and the events
-    /// performed on it (ViewJTItem), are told to the owner through jttreeupdated.
+    /// performed on it (ViewJTItem), are told to the owner through jttreeupdated. A right-click
+    /// selects the node under the mouse and opens its menu, as the tree list's (a list-of-values
+    /// tree has none); a node dropped on another node of the tree opens the drop menu there.
     /// </summary>
-    public class cJTTreeView : TreeView
+    public class cJTTreeView : TreeView, IJTHasPopUp
     {
         private cJTGetDataLists getdlists = new cJTGetDataLists();
         private cJTImageList jtimages;
@@ -25,6 +29,9 @@ namespace SeldaNex
         private string s_prev_event;
         private ArrayList al_found = new ArrayList();
         private int i_found = -1;
+        private cJTPopupMenu mnu_popup_tree;
+        private cJTPopupMenu mnu_drop;
+        private TreeNode tn_cut;
 
         public event EventHandler jttreeupdated;
 
@@ -38,6 +45,14 @@ namespace SeldaNex
             this.HideSelection = false;
             this.BeforeExpand += new TreeViewCancelEventHandler(cJTTreeView_BeforeExpand);
             this.AfterSelect += new TreeViewEventHandler(cJTTreeView_AfterSelect);
+            this.AllowDrop = true;
+            mnu_popup_tree = new cJTPopupMenu("treeview", this);
+            this.ContextMenuStrip = mnu_popup_tree;
+            mnu_popup_tree.Opening += new CancelEventHandler(mnu_popup_tree_Opening);
+            this.MouseDown += new MouseEventHandler(cJTTreeView_MouseDown);
+            this.ItemDrag += new ItemDragEventHandler(cJTTreeView_ItemDrag);
+            this.DragOver += new DragEventHandler(cJTTreeView_DragOver);
+            this.DragDrop += new DragEventHandler(cJTTreeView_DragDrop);
         }
 
         public string GARDETOModule { get; set; }
@@ -163,6 +178,17 @@ namespace SeldaNex
         /// </summary>
         public void RefreshTree()
         {
+            // The clipboard tells the tree a node was cut from once it is pasted: it leaves its
+            // old parent.
+            if (tn_cut != null && cClipBoard.CutItem == this && !cClipBoard.Cut)
+            {
+                TreeNode tn = tn_cut;
+                tn_cut = null;
+                if (tn.TreeView == this && tn.Parent != null)
+                {
+                    ReadAgain(tn.Parent);
+                }
+            }
             if (this.SelectedNode != null)
             {
                 if (((cNodeType)this.SelectedNode.Tag).CanExpand)
@@ -445,6 +471,125 @@ namespace SeldaNex
 
         #endregion
 
+        #region Menu and drag and drop
+
+        private void cJTTreeView_MouseDown(object sender, MouseEventArgs e)
+        {
+            TreeNode tn = this.GetNodeAt(e.X, e.Y);
+            if (e.Button == MouseButtons.Right && tn != null)
+            {
+                this.SelectedNode = tn;
+            }
+        }
+
+        private void mnu_popup_tree_Opening(object sender, CancelEventArgs e)
+        {
+            // A list-of-values tree never opens the context menu.
+            if (b_islistofvalues)
+            {
+                e.Cancel = true;
+                return;
+            }
+            if (this.SelectedNode != null)
+            {
+                mnu_popup_tree.UpdatePUMenu(cActiveConn.ActiveConn, (cNodeType)this.SelectedNode.Tag, false, null);
+            }
+            else
+            {
+                mnu_popup_tree.Items.Clear();
+            }
+        }
+
+        private void cJTTreeView_ItemDrag(object sender, ItemDragEventArgs e)
+        {
+            if (!b_islistofvalues && ((TreeNode)e.Item).Tag != null)
+            {
+                this.DoDragDrop(e.Item, DragDropEffects.Move);
+            }
+        }
+
+        /// <summary>
+        /// The node of this tree that the dragged node (another node of this tree) is over.
+        /// </summary>
+        private TreeNode DropTarget(DragEventArgs e, out TreeNode tn_from)
+        {
+            tn_from = (TreeNode)e.Data.GetData(typeof(TreeNode));
+            TreeNode tn_to = this.GetNodeAt(this.PointToClient(new Point(e.X, e.Y)));
+            if (tn_from == null || tn_from.TreeView != this || tn_to == null || tn_to == tn_from || tn_to.Tag == null)
+            {
+                return null;
+            }
+            return tn_to;
+        }
+
+        private void cJTTreeView_DragOver(object sender, DragEventArgs e)
+        {
+            TreeNode tn_from;
+            e.Effect = DropTarget(e, out tn_from) == null ? DragDropEffects.None : DragDropEffects.Move;
+        }
+
+        /// <summary>
+        /// Opens the drop menu (Kopier, Flytt, Snarvei, Avbryt) on the node dropped on; once an
+        /// item is taken, the tree shows the result.
+        /// </summary>
+        private void cJTTreeView_DragDrop(object sender, DragEventArgs e)
+        {
+            TreeNode tn_from;
+            TreeNode tn_to = DropTarget(e, out tn_from);
+            if (tn_to != null)
+            {
+                this.SelectedNode = tn_to;
+                if (mnu_drop != null)
+                {
+                    mnu_drop.Dispose();
+                }
+                mnu_drop = new cJTPopupMenu((cNodeType)tn_to.Tag, (cNodeType)tn_from.Tag, "DragDrop");
+                mnu_drop.Closed += delegate(object o, ToolStripDropDownClosedEventArgs ce)
+                {
+                    // The item's own click runs after the menu closes: the tree is read after it.
+                    if (ce.CloseReason == ToolStripDropDownCloseReason.ItemClicked)
+                    {
+                        this.BeginInvoke(new MethodInvoker(delegate { ShowDropped(tn_from, tn_to); }));
+                    }
+                };
+                mnu_drop.Show(this, this.PointToClient(new Point(e.X, e.Y)));
+            }
+        }
+
+        /// <summary>
+        /// Reads the children of tn again and shows them; the node selected before stays
+        /// selected, found again by its code where tn held it.
+        /// </summary>
+        private void ReadAgain(TreeNode tn)
+        {
+            string s_selected = this.SelectedNode == null ? null : ((cNodeType)this.SelectedNode.Tag).NodeCode;
+            LoadChildren(tn);
+            tn.Expand();
+            if (this.SelectedNode == null || this.SelectedNode.TreeView != this)
+            {
+                GoToNode(this.Nodes, s_selected);
+            }
+        }
+
+        /// <summary>
+        /// Shows the result of a drop of tn_from on tn_to: the old parent and tn_to are read again.
+        /// </summary>
+        private void ShowDropped(TreeNode tn_from, TreeNode tn_to)
+        {
+            string s_to = ((cNodeType)tn_to.Tag).NodeCode;
+            if (tn_from.TreeView == this && tn_from.Parent != null)
+            {
+                ReadAgain(tn_from.Parent);
+            }
+            TreeNode tn = tn_to.TreeView == this ? tn_to : FindNode(this.Nodes, s_to);
+            if (tn != null)
+            {
+                ReadAgain(tn);
+            }
+        }
+
+        #endregion
+
         /// <summary>
         /// Performs s_event on the selected node, as the tree list does.
         /// </summary>
@@ -457,6 +602,7 @@ namespace SeldaNex
                 if (s_event == "Cut")
                 {
                     cClipBoard.CutItem = this;
+                    tn_cut = this.SelectedNode;
                 }
                 cJTEvent jtevents = new cJTEvent(cActiveConn.ActiveConn, this);
                 jtevents.jteventfinished += new EventHandler(jtevents_jteventfinished);
@@ -474,6 +620,10 @@ namespace SeldaNex
             else if (je.EventType == "AddNewTreeNode" || je.EventType == "AddPastedNode" || je.EventType == "NodeAdded")
             {
                 RefreshTree();
+                if (this.SelectedNode != null)
+                {
+                    this.SelectedNode.Expand();
+                }
             }
             else
             {
