@@ -476,7 +476,7 @@ namespace SeldaNex
         private void cJTTreeView_MouseDown(object sender, MouseEventArgs e)
         {
             TreeNode tn = this.GetNodeAt(e.X, e.Y);
-            if (e.Button == MouseButtons.Right && tn != null)
+            if (e.Button == MouseButtons.Right && tn != null && !b_islistofvalues)
             {
                 this.SelectedNode = tn;
             }
@@ -546,7 +546,7 @@ namespace SeldaNex
                 mnu_drop = new cJTPopupMenu((cNodeType)tn_to.Tag, (cNodeType)tn_from.Tag, "DragDrop");
                 mnu_drop.Closed += delegate(object o, ToolStripDropDownClosedEventArgs ce)
                 {
-                    // The item's own click runs after the menu closes: the tree is read after it.
+                    // The menu may close before the item's click has run: the tree is read after both.
                     if (ce.CloseReason == ToolStripDropDownCloseReason.ItemClicked)
                     {
                         this.BeginInvoke(new MethodInvoker(delegate { ShowDropped(tn_from, tn_to); }));
