@@ -23,15 +23,31 @@ namespace JTStartup.Tests
             Application.DoEvents();
         }
 
+        /// <summary>Whether the menu's Opening cancels it.</summary>
+        private static bool OpeningCancelled(ContextMenuStrip menu)
+        {
+            CancelEventArgs ce = new CancelEventArgs();
+            typeof(ToolStripDropDown).GetMethod("OnOpening", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(menu, new object[] { ce });
+            return ce.Cancel;
+        }
+
         /// <summary>The tree's right-click on the node, and the menu as it then opens.</summary>
         private static ToolStripItem[] RightClick(TreeNode node)
         {
             Raise(node.TreeView, "OnMouseDown", new MouseEventArgs(MouseButtons.Right, 1, node.Bounds.X + 2, node.Bounds.Y + 2, 0));
             Assert.Same(node, node.TreeView.SelectedNode);
-            CancelEventArgs ce = new CancelEventArgs();
-            typeof(ToolStripDropDown).GetMethod("OnOpening", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(node.TreeView.ContextMenuStrip, new object[] { ce });
-            Assert.False(ce.Cancel);
+            Assert.False(OpeningCancelled(node.TreeView.ContextMenuStrip));
             return node.TreeView.ContextMenuStrip.Items.Cast<ToolStripItem>().ToArray();
+        }
+
+        /// <summary>The node dropped on the target node of its tree, and the drop menu's item taken.</summary>
+        private static void Drop(TreeNode node, TreeNode target, string s_item)
+        {
+            TreeView tree = node.TreeView;
+            Point drop = tree.PointToScreen(new Point(target.Bounds.X + 2, target.Bounds.Y + 2));
+            Raise(tree, "OnDragDrop", new DragEventArgs(new DataObject(node), 0, drop.X, drop.Y, DragDropEffects.Move, DragDropEffects.Move));
+            ContextMenuStrip dropmenu = (ContextMenuStrip)tree.GetType().GetField("mnu_drop", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(tree);
+            Take(dropmenu.Items.Cast<ToolStripItem>().ToArray(), s_item);
         }
 
         private static void Take(ToolStripItem[] menu, string s_text)
@@ -66,7 +82,6 @@ namespace JTStartup.Tests
 
             Form frm = InstalledDatabase.OpenMain("FENRIVIO");
             TreeNode root = InstalledDatabase.TreeRoot(frm, "Utstyr", "Anlegg");
-            TreeView tree = root.TreeView;
             TreeNode pump = InstalledDatabase.Child(InstalledDatabase.Child(root, "Stasjon S35A"), "Pumpe S35A");
 
             // The pump's menu: its rows, the clipboard block and Egenskaper, which opens the pump.
@@ -79,11 +94,7 @@ namespace JTStartup.Tests
             window.Dispose();
 
             // Dropped on station B, Flytt: the pump is under B in the database and in the tree.
-            TreeNode stationB = InstalledDatabase.Child(root, "Stasjon S35B");
-            Point drop = tree.PointToScreen(new Point(stationB.Bounds.X + 2, stationB.Bounds.Y + 2));
-            Raise(tree, "OnDragDrop", new DragEventArgs(new DataObject(pump), 0, drop.X, drop.Y, DragDropEffects.Move, DragDropEffects.Move));
-            ContextMenuStrip dropmenu = (ContextMenuStrip)tree.GetType().GetField("mnu_drop", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(tree);
-            Take(dropmenu.Items.Cast<ToolStripItem>().ToArray(), "Flytt");
+            Drop(pump, InstalledDatabase.Child(root, "Stasjon S35B"), "Flytt");
             Assert.Equal("2400003", Parent(2400002));
             Assert.Empty(Texts(InstalledDatabase.Child(root, "Stasjon S35A")));
             Assert.Equal(new[] { "Pumpe S35A" }, Texts(InstalledDatabase.Child(root, "Stasjon S35B")));
@@ -96,9 +107,7 @@ namespace JTStartup.Tests
             Assert.Equal(new[] { "Pumpe S35A" }, Texts(InstalledDatabase.Child(root, "Stasjon S35A")));
 
             // Dropped on station B again, Kopier: a copy under B, the pump stays under A.
-            Raise(tree, "OnDragDrop", new DragEventArgs(new DataObject(InstalledDatabase.Child(InstalledDatabase.Child(root, "Stasjon S35A"), "Pumpe S35A")), 0, drop.X, drop.Y, DragDropEffects.Move, DragDropEffects.Move));
-            dropmenu = (ContextMenuStrip)tree.GetType().GetField("mnu_drop", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(tree);
-            Take(dropmenu.Items.Cast<ToolStripItem>().ToArray(), "Kopier");
+            Drop(InstalledDatabase.Child(InstalledDatabase.Child(root, "Stasjon S35A"), "Pumpe S35A"), InstalledDatabase.Child(root, "Stasjon S35B"), "Kopier");
             Assert.Equal(new[] { "Pumpe S35A" }, Texts(InstalledDatabase.Child(root, "Stasjon S35B")));
             Assert.Equal(new[] { "Pumpe S35A" }, Texts(InstalledDatabase.Child(root, "Stasjon S35A")));
             Assert.Equal("2400001", Parent(2400002));
@@ -106,9 +115,7 @@ namespace JTStartup.Tests
             // The report wizard's tree, a list of values, opens no menu.
             using (SeldaNex.cJTSpecialReportWizard wizard = new SeldaNex.cJTSpecialReportWizard())
             {
-                CancelEventArgs ce = new CancelEventArgs();
-                typeof(ToolStripDropDown).GetMethod("OnOpening", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(InstalledDatabase.Find<TreeView>(wizard).ContextMenuStrip, new object[] { ce });
-                Assert.True(ce.Cancel);
+                Assert.True(OpeningCancelled(InstalledDatabase.Find<TreeView>(wizard).ContextMenuStrip));
             }
             frm.Dispose();
         }
