@@ -1110,8 +1110,10 @@ namespace DevExpress.XtraEditors
             // container grows, unless a position or FixedPanel is set.
             base.FixedPanel = System.Windows.Forms.FixedPanel.Panel1;
             SplitterDistance = 100;
-            // A splitter the user drags sets the position the container keeps.
-            SplitterMoved += (s, e) => { if (wantedPosition > 0 && Control.MouseButtons != MouseButtons.None) wantedPosition = SplitterDistance; };
+            // A splitter the user drags (SplitterMoving, then SplitterMoved once the button is up)
+            // sets the position the container keeps; a position the code sets raises only SplitterMoved.
+            SplitterMoving += (s, e) => userDrag = true;
+            SplitterMoved += (s, e) => { if (userDrag && wantedPosition > 0) wantedPosition = SplitterDistance; userDrag = false; };
         }
 
         public bool Horizontal
@@ -1122,6 +1124,9 @@ namespace DevExpress.XtraEditors
 
         /// <summary>The first panel's size the code asked for (or the user, by moving the splitter).</summary>
         private int wantedPosition;
+
+        /// <summary>The user is dragging the splitter.</summary>
+        private bool userDrag;
 
         /// <summary>
         /// The first panel's size. The code sets it before the container is on its form and

@@ -47,6 +47,7 @@ namespace SeldaNex
             ctl_list_det_splitter.Name = "ctl_list_det_splitter";
             ctl_list_det_splitter.Dock = DockStyle.Fill;
             ctl_list_det_splitter.Horizontal = true;
+            ctl_list_det_splitter.SplitterMoved += new SplitterEventHandler(ctl_list_det_splitter_SplitterMoved);
 
             pan_left = new cJTPanelControl();
             pan_left.Name = "pan_left";
@@ -84,6 +85,15 @@ namespace SeldaNex
                 ctl_main_splitcontainer.SplitterPosition = cJTWinLayout.SplitPosTree;
             }
             timemessage = "NavBarContainer : " + (DateTime.Now - dt_start).TotalMilliseconds.ToString() + "\r\n";
+        }
+
+        /// <summary>
+        /// The list's width, as the user drags it, is the one the explorer sets again when it lays
+        /// out the three panels (cJTExplorerTL.SetSplitPosition) and saves on closing.
+        /// </summary>
+        private void ctl_list_det_splitter_SplitterMoved(object sender, SplitterEventArgs e)
+        {
+            cJTWinLayout.SplitPosList = ctl_list_det_splitter.SplitterPosition;
         }
 
         public string TimeMessage
