@@ -50,6 +50,7 @@ namespace CommonLibraries.DatabaseManager
           if (strSQL.IndexOf("substr(") > -1)
           {
              strSQL = strSQL.Replace("substr(","substring(");             
+             strSQL = strSQL.Replace("dbms_lob.substring(","dbms_lob.substr(");
           }
           // The leading space keeps names that merely end in "length(" from being rewritten.
           if (strSQL.IndexOf(" length(") > -1)
