@@ -83,7 +83,7 @@ namespace DatabaseManager
                 throw new ArgumentException("Invalid sequence name.", "sequenceName");
             // Oracle needs a FROM clause, so the query selects from dual. FirstOrDefault gives 0
             // if no row comes back.
-            return Database.SqlQuery<int>(String.Format("select {0}.nextval from dual", sequenceName)).FirstOrDefault();
+            return (int)Database.SqlQuery<decimal>(String.Format("select {0}.nextval from dual", sequenceName)).FirstOrDefault();
         }
 
         /*******************************************************//**

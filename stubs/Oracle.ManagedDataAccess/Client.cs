@@ -6,7 +6,8 @@
 // "OracleStandIn.Alias.<name>" names it), User Id and Password go through as they are.
 // Calls of Oracle built-ins that MariaDB has only in a narrower form go to the stand-in's stored
 // functions (db/standin-setup.sql); a parameterless package function named without parentheses
-// gets them, and "sysdate + days" becomes a date interval.
+// gets them, "sysdate + days" becomes a date interval, and a sequence's nextval comes back as
+// a decimal, as Oracle's NUMBER does.
 // The same file builds the stand-in for System.Data.OracleClient (stubs/OracleClient), whose
 // classes are the same but for their namespace.
 using System;
@@ -549,6 +550,12 @@ namespace Oracle.ManagedDataAccess.Client
                     // Oracle's date + days: "sysdate + 45" is 45 days on, where MariaDB would add to a number.
                     result.Append(sql, i, end - i).Append(' ').Append(days.Groups[1].Value).Append(" interval ").Append(days.Groups[2].Value).Append(" day");
                     i = end + days.Length - 1;
+                }
+                else if (end > i && sql.Substring(i, end - i).EndsWith(".nextval", StringComparison.OrdinalIgnoreCase))
+                {
+                    // A sequence value is an Oracle NUMBER, which the client reads as decimal; MariaDB's is a BIGINT.
+                    result.Append("cast(").Append(sql, i, end - i).Append(" as decimal(38,0))");
+                    i = end - 1;
                 }
                 else if (end > i && string.Equals(sql.Substring(i, end - i), "sql", StringComparison.OrdinalIgnoreCase)
                     && (end >= sql.Length || sql[end] != '%'))
