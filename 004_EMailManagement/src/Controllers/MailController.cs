@@ -12,6 +12,7 @@ namespace EMailManagement.Controllers
     public class MailController : IDisposable
     {
         private DatabaseHandler conn;
+        private DatabaseHandler previousHandler;
         private EMailManagement.MailBase.GARDETOMail mailMessage;
 
         public bool NeedAttachment
@@ -46,6 +47,9 @@ namespace EMailManagement.Controllers
             }
             if (conn != null)
             {
+                // The connection the login constructor replaced is set again.
+                if (object.ReferenceEquals(CommonLibraries.DatabaseManager.ActiveDatabase.DatabaseHandler, conn))
+                    CommonLibraries.DatabaseManager.ActiveDatabase.DatabaseHandler = previousHandler;
                 conn.Dispose();
                 conn = null;
             }
@@ -55,7 +59,8 @@ namespace EMailManagement.Controllers
         {
             conn = new CommonLibraries.DatabaseManager.DatabaseHandler(userID, databaseAddress, passWord, null, null);
             // Sets a process-wide static connection, so every later database call, including other
-            // controllers, uses this connection.
+            // controllers, uses this connection until this controller is disposed.
+            previousHandler = CommonLibraries.DatabaseManager.ActiveDatabase.DatabaseHandler;
             CommonLibraries.DatabaseManager.ActiveDatabase.DatabaseHandler = conn;
             Initialize(objtype, objectId, autoSend);
         }
