@@ -64,9 +64,9 @@ namespace EMailManagement.DefectMail
             }
             else if (MailSendingMethod == "MAILTO")
             {
-                // Line breaks in the body become %0A so they survive in the mail link. The subject
-                // and body are appended to the link as they are.
-                s_mailtotext = s_mailtotext + "?subject=" + s_subj_conv + "&body=" + s_body_conv.Replace("\r\n", "%0A");
+                // Line breaks in the body become %0A so they survive in the mail link. In the
+                // subject and body the characters that would split the link are escaped.
+                s_mailtotext = s_mailtotext + "?subject=" + MailtoEscape(s_subj_conv) + "&body=" + MailtoEscape(s_body_conv).Replace("\r\n", "%0A");
             }
         }
     }

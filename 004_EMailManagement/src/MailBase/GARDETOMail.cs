@@ -410,6 +410,15 @@ namespace EMailManagement.MailBase
         #region Methods
 
         /// <summary>
+        /// Escapes the characters that would cut off or split a field of the mail link (percent,
+        /// ampersand, hash and question mark); the rest of the text stays as it is.
+        /// </summary>
+        protected static string MailtoEscape(string s_text)
+        {
+            return s_text.Replace("%", "%25").Replace("&", "%26").Replace("#", "%23").Replace("?", "%3F");
+        }
+
+        /// <summary>
         /// Gets the value of a given column of the setup
         /// </summary>
         /// <returns>Empty string if anything goes wrong</returns>
