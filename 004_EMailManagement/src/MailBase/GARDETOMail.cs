@@ -647,14 +647,15 @@ namespace EMailManagement.MailBase
                 subject,                          /* Title of the meeting */
                 DateTime.Now.ToUniversalTime().ToString(_dateTimeFormat), /* Current time */
                 attendeeList.ToString(),     /* Recipient list */
-                s_body                        /* Body of e-mail */
+                (s_body ?? "").Replace("\r\n", "\\n").Replace("\n", "\\n").Replace("\r", "\\n") /* Body of e-mail */
                );
 
 
             // Write the calendar file
-            StreamWriter str_jt = new StreamWriter("c:\\temp\\test.ics");
-            str_jt.Write(body);
-            str_jt.Close();
+            using (StreamWriter str_jt = new StreamWriter(Path.Combine(Path.GetTempPath(), System.Guid.NewGuid().ToString("N") + ".ics")))
+            {
+                str_jt.Write(body);
+            }
 
             // Insert the calendar file to an AlternateView.
             AlternateView av = AlternateView.CreateAlternateViewFromString(body, ctype);
@@ -963,9 +964,8 @@ namespace EMailManagement.MailBase
         /// </summary>
         public void SetBody()
         {
-            // Copies the plain-text body only. The HTML text built in s_body_html is not assigned
-            // here.
-            this.jtmail.Body = this.s_body_text;
+            // Copies the HTML body built in s_body_html, matching the HTML flag on the message.
+            this.jtmail.Body = this.s_body_html;
         }
         /// <summary>
         /// Adds a new line to the body text (HTML or plain text)
