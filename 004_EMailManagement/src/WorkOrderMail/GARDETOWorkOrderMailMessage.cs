@@ -214,6 +214,7 @@ namespace EMailManagement.WorkOrderMail
                                     Byte[] ln_data = new byte[fileStream.Length];
                                     fileStream.Read(ln_data, 0, (int)fileStream.Length);
                                     ms.Write(ln_data, 0, (int)fileStream.Length);
+                                    ms.Position = 0;
                                 }
                             }
                         }
