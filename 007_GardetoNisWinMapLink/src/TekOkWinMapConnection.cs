@@ -219,11 +219,11 @@ namespace Gardeto.Nis.WinMapLink
 					// with fewer parts in it.
 					if (anleggsdelerids[anleggsdelerrow] >= 0)
 					{
-						// layertablename is passed by ref, so the lookup can replace the loop's
-						// table name with the table it found the id in. That name is then the one
-						// used for GetGeometries below.
-						GetGISIDFromTekOkID(anleggsdelerids[anleggsdelerrow], ref gisid, ref layertablename);
-						if (gisid >= 0)
+						// The lookup returns the table it found the id in. The id is gathered only
+						// when that is this pass's table, which is the one used for GetGeometries below.
+						string foundtablename = "";
+						GetGISIDFromTekOkID(anleggsdelerids[anleggsdelerrow], ref gisid, ref foundtablename);
+						if (gisid >= 0 && string.Equals(foundtablename, layertablename, StringComparison.OrdinalIgnoreCase))
 						{
 							gisids.Add(gisid);					
 							// Clearing the slot to -1 keeps the id from being looked up again for
