@@ -221,7 +221,6 @@ namespace Gardeto.Nis.WinMapLink
 				{
 					throw;
 				}
-				newconn.Connect();
 				return newconn;
 			}
 
@@ -451,6 +450,8 @@ namespace Gardeto.Nis.WinMapLink
 					database = arrParam[2];
 					cnstr = "Provider=msdaora;Data Source=" + database + ";User ID=" + username + ";Password=" + password;
 				}
+				else if (database != "")
+					cnstr = "Provider=msdaora;Data Source=" + database + ";User ID=" + username + ";Password=" + password;
 			}
 
 			Log("Connectionstring=\"" + HidePassword(cnstr) + "\"");
@@ -507,7 +508,7 @@ namespace Gardeto.Nis.WinMapLink
 				if (SourceOpen)
 				{
 					con = FindConnectionTo(_sourceconnectionstring, "", false);
-					con.BroadcastDatabaseChanges(false);
+					(con ?? _sourceconnection).BroadcastDatabaseChanges(false);
 					modUtilGM.NOReleaseComObject(con);
 				}
 				if (DestinationOpen)
@@ -743,6 +744,8 @@ namespace Gardeto.Nis.WinMapLink
 			// Traverser alle objekter og finn alle objekter som vi skal markere
 			//
 			GRecordset rs = Gardeto.WinMap.EnergiTekok.Felles.OpenNIS.CreateGeometryRS(GeoMediaExtensions.GetMapView(modWinMapFelles.gobjGeoApp), conn, tablename, idlist);
+			if (_markobjects == null)
+				SetMarkObjects();
 			if (rs.HasData())
 				_markobjects.MarkRecordset(rs, 1, blinkobjects, centerall);
 			GeoMediaExtensionsNIS.CloseAndRelease(ref rs);
@@ -750,7 +753,7 @@ namespace Gardeto.Nis.WinMapLink
 
 		public void UnmarkAll()
 		{
-			if (_mapview != null)
+			if (_mapview != null && _markobjects != null)
 				_markobjects.UnmarkAll();
 		}
 
@@ -1103,8 +1106,8 @@ namespace Gardeto.Nis.WinMapLink
 						// Hvis begge objektene er punkter så beregnes avstanden med vanlig pythagoras
 						//
 						point pt1, pt2;
-						pt1 = ((PointGeometry)geometry1).Origin;
-						pt2 = ((PointGeometry)geometry2).Origin;
+						pt1 = geometry1 is PointGeometry ? ((PointGeometry)geometry1).Origin : ((OrientedPointGeometry)geometry1).Origin;
+						pt2 = geometry2 is PointGeometry ? ((PointGeometry)geometry2).Origin : ((OrientedPointGeometry)geometry2).Origin;
 
 						// Two points use the plain 2D distance between their origins; Z is
 						// ignored.
@@ -1146,8 +1149,6 @@ namespace Gardeto.Nis.WinMapLink
 			modUtilGM.NOReleaseComObject(geometry1);
 			modUtilGM.NOReleaseComObject(geometry2);
 
-			modUtilGM.NOReleaseComObject(con1);
-			modUtilGM.NOReleaseComObject(con2);
 			GeoMediaExtensionsNIS.CloseAndRelease(ref rs);
 			GeoMediaExtensionsNIS.CloseAndRelease(ref rs2);
 			return functionreturnvalue;
