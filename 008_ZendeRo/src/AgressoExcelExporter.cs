@@ -102,16 +102,16 @@ namespace ZendeRo
                 DataType = CellValues.Number
             });
             // Department, object, project, work order and activity follow the account cell in
-            // order, each typed as a number even when the value is text.
+            // order; the text fields are typed as strings.
             cells.Add(new Cell()
             {
                 CellValue = new CellValue(line.ResponsibleDepartment),
-                DataType = CellValues.Number
+                DataType = CellValues.String
             });
             cells.Add(new Cell()
             {
                 CellValue = new CellValue(line.Object),
-                DataType = CellValues.Number
+                DataType = CellValues.String
             });
             cells.Add(new Cell()
             {
@@ -121,12 +121,12 @@ namespace ZendeRo
             cells.Add(new Cell()
             {
                 CellValue = new CellValue(line.WorkOrderCode),
-                DataType = CellValues.Number
+                DataType = CellValues.String
             });
             cells.Add(new Cell()
             {
                 CellValue = new CellValue(line.Activity),
-                DataType = CellValues.Number
+                DataType = CellValues.String
             });
             // The months run from column K, so January lands in K and December in V when twelve
             // values are present.
