@@ -154,6 +154,10 @@ namespace GaldeVik
                 {
                     // Key on CAD plot setting is 50 chars, truncate
                     fskey = fskey.Substring(0, 50);
+                    if (fskey.Split('\'').Length % 2 == 0)
+                    {
+                        fskey = fskey.Substring(0, 49);
+                    }
                 }
 
                 // Delete the existing row in REGISTRY if there is one
@@ -479,6 +483,7 @@ namespace GaldeVik
 							continue;
 						}
 						Viewport pViewport = (Viewport)idVP.GetObject(OpenMode.ForRead);
+						extents.AddExtents(pViewport.GeometricExtents);
 					}
 
 					extents.TransformBy(pView.ViewingMatrix);
@@ -855,6 +860,10 @@ namespace GaldeVik
                 {
                     // Key on CAD plot setting is 50 chars, truncate
                     fskey = fskey.Substring(0, 50);
+                    if (fskey.Split('\'').Length % 2 == 0)
+                    {
+                        fskey = fskey.Substring(0, 49);
+                    }
                 }
 
                 string sql = "select fsvalue from fsregistry where fsapplication = '" + fsapplication + "' and fssection = '" + fssection + "' and fskey = '" + fskey + "' and fsuser_code = USER";

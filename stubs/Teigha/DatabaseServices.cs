@@ -103,6 +103,12 @@ namespace Teigha.DatabaseServices
             MaxPoint = new Point3d(Math.Max(MaxPoint.X, p.X), Math.Max(MaxPoint.Y, p.Y), Math.Max(MaxPoint.Z, p.Z));
         }
 
+        public void AddExtents(Extents3d e)
+        {
+            AddPoint(e.MinPoint);
+            AddPoint(e.MaxPoint);
+        }
+
         public void TransformBy(Matrix3d m)
         {
             BoundBlock3d b = new BoundBlock3d();
