@@ -822,7 +822,7 @@ namespace GaldeVik
                                         int height2 = (int)Math.Round(e.PageBounds.Height * yScale);
 
                                         int limitsL = (left + marginL);
-                                        int limitsT = (top + marginB);
+                                        int limitsT = (top + marginT);
                                         int limitsW = width2 - marginL - marginR;
                                         int limitsH = height2 - marginT - marginB;
 
