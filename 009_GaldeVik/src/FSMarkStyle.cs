@@ -113,7 +113,7 @@ namespace GaldeVik
             if (dr.Table.Columns.Contains("FS_ALPHA") == true)
                 dr["FS_ALPHA"] = AlphaValue;
             if (dr.Table.Columns.Contains("FS_BCOLOR") == true)
-                dr["FS_BCOLOR"] = BackgroundColor;
+                dr["FS_BCOLOR"] = BackgroundMode == FSBackgroundMode.Transparent ? (object)DBNull.Value : BackgroundColor;
             if (dr.Table.Columns.Contains("FS_HATCH") == true)
                 dr["FS_HATCH"] = BrushHatch;
             if (dr.Table.Columns.Contains("FS_BSTYLE") == true)
