@@ -1183,12 +1183,12 @@ namespace GaldeVik.Import
                     if (sbld != null)
                     {
                         // Bygg
-                        if (sbld.Length > 0)
+                        if (sbld.Length > 0 && sRef.IndexOf(sbld) >= 0)
                         {
                             sBld = sRef.Substring(0, sRef.IndexOf(sbld));
                             sRef = sRef.Substring(sRef.IndexOf(sbld) + sbld.Length);
                         }
-                        else
+                        else if (sbld.Length == 0 && sRef.Length >= nbld)
                         {
                             sBld = sRef.Substring(0, nbld);
                             sRef = sRef.Substring(nbld);
@@ -1196,12 +1196,12 @@ namespace GaldeVik.Import
                     }
                     if (sfloor != null)
                     {
-                        if (sfloor.Length > 0)
+                        if (sfloor.Length > 0 && sRef.IndexOf(sfloor) >= 0)
                         {
                             sFloor = sRef.Substring(0, sRef.IndexOf(sfloor));
                             sRef = sRef.Substring(sRef.IndexOf(sfloor) + sfloor.Length);
                         }
-                        else
+                        else if (sfloor.Length == 0 && sRef.Length >= nfloor)
                         {
                             sFloor = sRef.Substring(0, nfloor);
                             sRef = sRef.Substring(nfloor);
@@ -1522,7 +1522,7 @@ namespace GaldeVik.Import
             {
                 if (HelpClasses.GetDBInt("select count(*) from fsunittype where fsunit_type = '" + SqlText(v_fsunit_type) + "'") == 0)
                 {
-                    HelpClasses.RunInsertCommand("insert fsunittype (fsunit_type, unit_description) values ('" + SqlText(v_fsunit_type) + "', 'Import fra CAD tegning')");
+                    HelpClasses.RunInsertCommand("insert into fsunittype (fsunit_type, unit_description) values ('" + SqlText(v_fsunit_type) + "', 'Import fra CAD tegning')");
                 }
             }
 
