@@ -200,8 +200,8 @@ namespace GaldeVik
                 this.Controls.Add(btn_ok);
 
                 btn_cancel = new SimpleButton();
-                btn_cancel.Location = new Point(10, 145);
-                btn_cancel.Text = cJTApplicationText.GetUserMessage("OK");
+                btn_cancel.Location = new Point(btn_ok.Right + 10, 145);
+                btn_cancel.Text = cJTApplicationText.GetUserMessage("MCancel");
                 btn_cancel.Click += new EventHandler(btn_cancel_Click);
                 this.Controls.Add(btn_cancel);
 
