@@ -80,10 +80,11 @@ namespace GaldeVik
                     var valueSize = g.MeasureString(prop.Value, propertyFont);
 
                     propertiesSize.Height += Math.Max(keySize.Height, valueSize.Height);
-                    propertiesSize.Width = Math.Max(propertiesSize.Width, keySize.Width + valueSize.Width);
+                    propertiesSize.Width = Math.Max(propertiesSize.Width, valueSize.Width);
                     maxKeyWidth = (int)Math.Max(maxKeyWidth, keySize.Width);
                     propertyHeight = (int)Math.Max(propertyHeight, Math.Max(keySize.Height, valueSize.Height));
                 }
+                propertiesSize.Width += maxKeyWidth;
             }
 
             // About a third of one "X" in the property font; e.g. an "X" 9 px wide gives a padding
@@ -92,7 +93,7 @@ namespace GaldeVik
 
             // Three paddings vertically: above the title, between title and properties, and below.
             Height = (int)(titleSize.Height + propertiesSize.Height) + padding * 3;
-            // Width takes the widest of the title and the widest key-plus-value pair, plus padding
+            // Width takes the widest of the title and the widest key plus the widest value, plus padding
             // on both sides.
             Width = (int)Math.Max(titleSize.Width, propertiesSize.Width) + padding * 2;
         }
