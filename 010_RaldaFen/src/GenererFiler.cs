@@ -165,9 +165,9 @@ namespace RaldaFen
             foreach (DataRow row in dt.Rows)
             {
                 double v_det_amount = GetIncludeAmount(row["leaout_id"].ToString(), row["article"].ToString());
-                // v_sum_charges is never reset inside the loop, so each FL line carries the total
-                // of all rows read so far.
-                v_sum_charges = v_sum_charges + v_det_amount;
+                // v_sum_charges holds the amount of the current row only, so each FL line carries
+                // its own amount.
+                v_sum_charges = v_det_amount;
                 string s_description = GetDescription(row["leaout_id"].ToString(), row["article"].ToString());
                 v_antalllinjer = v_antalllinjer + 1;
 
@@ -353,7 +353,7 @@ namespace RaldaFen
             string s_outnfo;
             s_query = "select distinct(lealog.leaout_id) leaout_id, ecorep.rep_ident rep_ident, lealog.batch_ident batch_ident, "
             + gardetoDBC.gardetoDateToString("lealog.date_run") + " date_run, lealogdet.credit_ecoorg_code credit_ecoorg_code, lealog.your_ref your_ref from lealog, lealogdet, ecorep "
-            + "where lealog.leaout_id = lealogdet.leaout_id and ecorep.ecorep_id = lealog.ecorep_id and lealog.batch_id  = v_batch_id "
+            + "where lealog.leaout_id = lealogdet.leaout_id and ecorep.ecorep_id = lealog.ecorep_id and lealog.batch_id  = " + v_batch_id.ToString() + " "
             + "order by lealog.leaout_id";
 
             string s_query_lines;
@@ -421,7 +421,7 @@ namespace RaldaFen
             + v_batch_id.ToString() + " , '" + SqlText(v_batch_source) + "', '" + SqlText(s_linje) + "')");
 
                 v_seqno = 0;
-                DataTable describe_lines = HelpClasses.GetDataTable(s_query_lines);
+                DataTable describe_lines = HelpClasses.GetDataTable(s_query_lines.Replace("= v_leaout_id", "= " + row["leaout_id"].ToString()));
                 foreach (DataRow row_lines in describe_lines.Rows)
                 {
                     var s_amount_2 = "0";
@@ -441,7 +441,7 @@ namespace RaldaFen
                         }
                     }
                     v_seqno = v_seqno + 1;
-                    s_linje += AddBlank(191);
+                    s_linje = AddBlank(191);
                     s_linje += FormattedLineElementPadLeft(s_amount_2, 17, ' ');
                     s_linje += FormattedLineElementPadLeft(c_nop_tilbal, 1, ' ');
                     s_linje += AddBlank(38);
@@ -474,6 +474,8 @@ namespace RaldaFen
                     s_linje += AddBlank(191);
                     s_linje += FormattedLineElementPadLeft(c_nop_tilbal, 1, ' ');
                     s_linje += AddBlank(191);
+                    HelpClasses.RunInsertCommand("insert into leaexport (leaexport_id, batch_id, batch_source, data) values (leaexport__leaexport_id.nextval, "
+            + v_batch_id.ToString() + " , '" + SqlText(v_batch_source) + "', '" + SqlText(s_linje) + "')");
                 }
             }
         }
@@ -1158,7 +1160,7 @@ namespace RaldaFen
                     + "substr(lealogdet.description,1,35) description, lealog.batch_ident, "
                     + "lealogdet.credit_ecoorg_code, lealogdet.credit_ecoact_code, lealogdet.credit_ecoserv_code, lealogdet.credit_invvat_code, lealogdet.ecocost_code, lealogdet.prosj_ref, lealogdet.kostnadssted, substr(lealogdet.note,1,60) "
                     + "from lealog, lealogdet where lealog.leaout_id = lealogdet.leaout_id and lealog.leaout_id = " + row["leaout_id"].ToString() + " "
-                    + "group by substr(lealogdet.description,1,35), lealogdet.article, lealog.batch_ident, lealogdet.credit_ecoorg_code, lealogdet.credit_ecoserv_code, lealogdet.ecocost_code, lealogdet.prosj_ref, lealogdet.kostnadssted, substr(lealogdet.note,1,60)";
+                    + "group by substr(lealogdet.description,1,35), lealogdet.article, lealog.batch_ident, lealogdet.credit_ecoorg_code, lealogdet.credit_ecoact_code, lealogdet.credit_ecoserv_code, lealogdet.credit_invvat_code, lealogdet.ecocost_code, lealogdet.prosj_ref, lealogdet.kostnadssted, substr(lealogdet.note,1,60)";
 
                 DataTable describe_lines = HelpClasses.GetDataTable(s_query_lines);
 
@@ -1180,7 +1182,7 @@ namespace RaldaFen
                         }
                     }
                     v_seqno = v_seqno + 1;
-                    s_linje += AddBlank(1);
+                    s_linje = AddBlank(1);
                     s_linje += FormattedLineElementPadRight(row_lines["credit_ecoact_code"].ToString(), 8, ' '); 
                     s_linje += AddBlank(182); 
                     s_linje += FormattedLineElementPadRight(s_amount_2, 17, ' ');
@@ -1217,7 +1219,7 @@ namespace RaldaFen
                     s_linje += AddBlank(100);
                     HelpClasses.RunInsertCommand("insert into leaexport (leaexport_id, batch_id, batch_source, data) values (leaexport__leaexport_id.nextval, "
             + v_batch_id.ToString() + " , '" + SqlText(v_batch_source) + "', '" + SqlText(s_linje) + "')");
-                    s_linje += AddBlank(1);
+                    s_linje = AddBlank(1);
                     s_linje += FormattedLineElementPadRight(row_lines["batch_ident"].ToString(), 12, ' ');
                     s_linje += FormattedLineElementPadRight(c_s_resverfelt_x21, 2, ' ');
                     s_linje += AddBlank(709);
