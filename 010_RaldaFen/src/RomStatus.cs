@@ -35,6 +35,7 @@ namespace RaldaFen
                 (probldflat_code != null ? "and leasepro.probldflat_code = '" + EscapeSql(probldflat_code) + "'" : "and leasepro.probldrom_code = '" + EscapeSql(probldrom_code) + "'");
             DateTime date_from = DateTime.MinValue;
             DateTime date_to = DateTime.MaxValue;
+            bool open_end = false;
             DataTable dt = HelpClasses.GetDataTable(query);
             string proov_code = "";
             foreach (DataRow dr in dt.Rows)
@@ -72,7 +73,9 @@ namespace RaldaFen
                     // example, leases of 1 to 10 March and 5 to 20 April give 1 March to 20 April.
                     if (date_from_tmp.Date != DateTime.MinValue.Date && date_from.Date == DateTime.MinValue.Date)
                         date_from = date_from_tmp;
-                    if (date_to_tmp.Date != DateTime.MaxValue.Date && date_to.Date == DateTime.MaxValue.Date)
+                    if (date_to_tmp.Date == DateTime.MaxValue.Date)
+                        open_end = true;
+                    else if (date_to.Date == DateTime.MaxValue.Date && !open_end)
                         date_to = date_to_tmp;
 
                     if (date_from_tmp.Date < date_from.Date)
