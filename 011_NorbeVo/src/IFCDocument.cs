@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 
 #endregion
@@ -117,6 +118,26 @@ namespace NorbeVo
 	{
 		[NonSerialized]
 		int i_isyid = 0;
+
+		[OnDeserialized]
+		private void RestoreIds(StreamingContext context)
+		{
+			i_isyid = 0;
+			MaxId(RootKonto);
+		}
+
+		private void MaxId(IFCKonto konto)
+		{
+			if(konto==null)
+				return;
+			if(konto.KontoID>=i_isyid)
+				i_isyid = (int)konto.KontoID + 1;
+			foreach(IFCPost post in konto.Posts)
+				if(post.PostID>=i_isyid)
+					i_isyid = post.PostID + 1;
+			foreach(IFCKonto k in konto.Children)
+				MaxId(k);
+		}
 			
 		/// <summary>
 		/// the path to the the IFCDocument
