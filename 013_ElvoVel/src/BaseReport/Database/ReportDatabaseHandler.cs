@@ -100,8 +100,8 @@ namespace ElvoVel.BaseReport.Database
                     if (row["k" + i.ToString()].ToString().Length > 0)
                         result = result + row["k" + i.ToString()].ToString() + ".";
                 }
-                // If every k column is empty, result is "" and Substring(0, -1) throws.
-                result = result.Substring(0, result.Length - 1).Trim('.');
+                // If every k column is empty, result stays "".
+                result = result.Trim('.');
                 result = result + " - " + row["navn"].ToString();
             }
             return result;
@@ -254,7 +254,8 @@ namespace ElvoVel.BaseReport.Database
                         // The bitmap is built before strRet is checked, so a failed read surfaces
                         // as an exception from Bitmap or Close.
                         Bitmap newBitMap = new Bitmap(text_stream_mem);
-                        companyLogo = newBitMap;   
+                        companyLogo = new Bitmap(newBitMap);
+                        newBitMap.Dispose();
                         text_stream_mem.Close();
                         if (strRet != "OK")
                         {
