@@ -214,7 +214,7 @@ namespace ElvoVel.BaseReport
                         property.SetValue(item, Convert.ToInt32(row[mappings[property.Name]]), null);
                     else if (property.PropertyType == typeof(double) || property.PropertyType == typeof(double?))
                         property.SetValue(item, Convert.ToDouble(row[mappings[property.Name]]), null);
-                    else if (property.PropertyType == typeof(bool) || property.PropertyType == typeof(bool))
+                    else if (property.PropertyType == typeof(bool) || property.PropertyType == typeof(bool?))
                     {
                         // Matches the SetDataCell encodings: -1 or "J" read back as true, anything
                         // else as false.
