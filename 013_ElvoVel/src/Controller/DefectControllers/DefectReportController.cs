@@ -94,6 +94,6 @@ namespace ElvoVel.Controller.DefectControllers
             }
         }
 
-        public void ShowPreview() { defectReport.ShowPreview(); }
+        public void ShowPreview() { defectReport?.ShowPreview(); }
     }
 }
