@@ -109,6 +109,6 @@ namespace ElvoVel.Controller.WorkOrderControllers
             }
         }
 
-        public void ShowPreview() { woReport.ShowPreview(); }
+        public void ShowPreview() { if (woReport != null) woReport.ShowPreview(); }
     }
 }
