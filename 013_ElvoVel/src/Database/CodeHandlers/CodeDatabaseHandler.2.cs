@@ -186,7 +186,9 @@ namespace ElvoVel.Database.CodeHandlers
                         MemoryStream stream = null;
                         string s = ActiveDatabase.DatabaseHandler.ReadBlob("select firmalogo from jt_kunde where dbms_lob.getlength(firmalogo) > 0 and pos = '1'", ref stream);
                         companyLogo = null;
-                        Bitmap bm = new Bitmap(stream);
+                        Bitmap bm;
+                        using (Bitmap src = new Bitmap(stream))
+                            bm = new Bitmap(src);
                         image = bm;
                         companyLogo = image;
                         stream.Close();
