@@ -44,10 +44,10 @@ namespace ElvoVel.Database.DefectHandlers
                 + " " + "and d.reg_som = 'Dokument' " + (objectid != null ? " and dj.objectid1 = " + SqlNumber(objectid) : ""));
 
             //Make the Datatables into lists that is easier to parse through
-            List<Model.DocImage.ObjectImage> imageList = imageTable.ToList<Model.DocImage.ObjectImage>(Mappings.DatabaseMappings.ImagesMapping());
+            List<Model.DocImage.ObjectImage> imageList = imageTable.ToList<Model.DocImage.ObjectImage>(Mappings.DatabaseMappings.ImagesMapping()).ToList();
             // ToList fills each property named by a mapping key from the column named by its
             // value.
-            List<Model.DocImage.ObjectDocument> documentList = documentTable.ToList<Model.DocImage.ObjectDocument>(Mappings.DatabaseMappings.DocumentsMapping());
+            List<Model.DocImage.ObjectDocument> documentList = documentTable.ToList<Model.DocImage.ObjectDocument>(Mappings.DatabaseMappings.DocumentsMapping()).ToList();
 
             //Add documents, images and work orders to the defects            
             foreach (var def in lstDefect)
@@ -97,7 +97,7 @@ namespace ElvoVel.Database.DefectHandlers
             // DefectMapping includes feilmodus, feilaarsak, deteksjon and utrykning, so t119feil
             // must have those columns. They are read through f.*; DefectBaseMapping is the set
             // without them.
-            List<Defect> defectList = defectTable.ToList<Defect>(Mappings.DatabaseMappings.DefectMapping());
+            List<Defect> defectList = defectTable.ToList<Defect>(Mappings.DatabaseMappings.DefectMapping()).ToList();
 
             //Return.
             return defectList;
