@@ -275,7 +275,7 @@ namespace ElvoVel.Database.Extensions
                     else if (property.PropertyType == typeof(double) || property.PropertyType == typeof(double?))
                         property.SetValue(item, Convert.ToDouble(row[mappings[property.Name]]), null);
                     // Bool & ?Bool
-                    else if (property.PropertyType == typeof(bool) || property.PropertyType == typeof(bool))
+                    else if (property.PropertyType == typeof(bool) || property.PropertyType == typeof(bool?))
                         if (row[mappings[property.Name]].ToString() == "-1" || row[mappings[property.Name]].ToString() == "J")
                             property.SetValue(item, true, null);
                         else
