@@ -20,7 +20,7 @@ namespace ElvoVel.Database.WorkOrderHandlers
         /// </summary>
         public static List<WorkOrderConditions> GetPreviousConditions(WorkOrderConditions cond)
         {
-            String sql = "select tv.tilst_objectid, tv.verdinr,  tv.job_objectid, tv.avlest_dato,  tv.avlest_av,  tv.verdi " +
+            String sql = "select tv.tilst_objectid, tv.verdinr,  tv.job_objectid, tv.avlest_dato,  tv.avlest_av,  tv.verdi, tv.verdi_tekst " +
                 " from t161tilstander_verdi tv where tv.avlest_dato is not null and (tv.verdi is not null or tv.verdi_tekst is not null) and tv.tilst_objectid = " + cond.ID.ToString() + " order by avlest_dato desc";
             DataTable dt = NordeNia.HelpClasses.GetDataTable(sql);
 
