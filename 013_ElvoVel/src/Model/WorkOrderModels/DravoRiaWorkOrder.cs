@@ -14,8 +14,8 @@ namespace ElvoVel.Model.WorkOrderModels
         private EquipmentItem _Equipment;
 
         /// <summary>
-        /// A non-null argument that is not a DravoRiaWorkOrder makes the cast give null, and
-        /// ToString then throws. A null argument compares as the empty string.
+        /// A non-null argument that is not a DravoRiaWorkOrder compares by its own ToString.
+        /// A null argument compares as the empty string.
         /// </summary>
         public override int CompareTo(object obj)
         {
@@ -23,7 +23,7 @@ namespace ElvoVel.Model.WorkOrderModels
             if (obj != null)
             {
                 DravoRiaWorkOrder wo = obj as DravoRiaWorkOrder;
-                compareto = wo.ToString();
+                compareto = wo != null ? wo.ToString() : obj.ToString();
             }
             string tis = ToString();
 
