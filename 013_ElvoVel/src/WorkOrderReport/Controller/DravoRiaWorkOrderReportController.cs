@@ -56,14 +56,25 @@ namespace ElvoVel.WorkOrderReport.Controller
                 if (checkWhat["RepPrintRelatedWorkOrders"].ToString().ToLower() == "true")
                 {
                     // WorkOrders.Count is read again on every pass, so related orders inserted
-                    // here are visited later and their own related orders are expanded too. Each
-                    // related order is inserted right after its parent at offset i, which assumes
-                    // every lookup returns exactly one order.
+                    // here are visited later and their own related orders are expanded too. An
+                    // order is not inserted under itself again (reachedThrough holds the ids of
+                    // each order and the orders it was reached from), so orders that list each
+                    // other end the loop. Each related order is inserted after its parent and the
+                    // orders inserted before it.
+                    List<List<int>> reachedThrough = new List<List<int>>();
+                    foreach (DravoRiaWorkOrder wo in WorkOrders)
+                        reachedThrough.Add(new List<int> { wo.ID });
                     for (int j = 0; j < WorkOrders.Count; j++)
                     {
+                        int insertAt = j + 1;
                         for (int i = 0; i < WorkOrders[j].RelatedWorkOrders.Count; i++)
                         {
-                            WorkOrders.InsertRange(j + 1 + i, dbHandler.GetWorkOrders(WorkOrders[j].RelatedWorkOrders[i].ID.ToString()));
+                            if (reachedThrough[j].Contains(WorkOrders[j].RelatedWorkOrders[i].ID))
+                                continue;
+                            List<DravoRiaWorkOrder> related = dbHandler.GetWorkOrders(WorkOrders[j].RelatedWorkOrders[i].ID.ToString());
+                            WorkOrders.InsertRange(insertAt, related);
+                            foreach (DravoRiaWorkOrder wo in related)
+                                reachedThrough.Insert(insertAt++, new List<int>(reachedThrough[j]) { wo.ID });
                         }
                     }
 
