@@ -409,7 +409,8 @@ namespace ElvoVel.WorkOrderReport.Database
 
             List<WorkOrderResources> pResources = new List<WorkOrderResources>();
 
-            pResources.Add(new WorkOrderResources(objectid));
+            if (objectid != null)
+                pResources.Add(new WorkOrderResources(objectid));
 
             List<ResourcePersonnell> personnell = new List<ResourcePersonnell>();
             List<ResourceArticles> articles = new List<ResourceArticles>();
@@ -422,13 +423,14 @@ namespace ElvoVel.WorkOrderReport.Database
             {
                 wo.ExistsInDatabase = true;
 
-                // Resources are matched to each row by its own ID. Only the entry created for
-                // objectid is filled, so the later ID filter keeps it only when wo.ID equals
-                // objectid.
-                pResources.Find(x => x.ID == int.Parse(objectid)).Personnell = personnell.Where(p => p.WorkOrderID == wo.ID).ToList();
-                pResources.Find(x => x.ID == int.Parse(objectid)).Articles = articles.Where(p => p.WorkOrderID == wo.ID).ToList();
-                pResources.Find(x => x.ID == int.Parse(objectid)).Tools = tools.Where(p => p.WorkOrderID == wo.ID).ToList();
-                pResources.Find(x => x.ID == int.Parse(objectid)).OtherCosts = othercosts.Where(p => p.WorkOrderID == wo.ID).ToList();
+                // Resources are matched to each row by its own ID. Each row fills the entry whose
+                // ID equals its own; without objectid an entry is added for every row.
+                if (objectid == null)
+                    pResources.Add(new WorkOrderResources(wo.ID.ToString()));
+                pResources.Find(x => x.ID == wo.ID).Personnell = personnell.Where(p => p.WorkOrderID == wo.ID).ToList();
+                pResources.Find(x => x.ID == wo.ID).Articles = articles.Where(p => p.WorkOrderID == wo.ID).ToList();
+                pResources.Find(x => x.ID == wo.ID).Tools = tools.Where(p => p.WorkOrderID == wo.ID).ToList();
+                pResources.Find(x => x.ID == wo.ID).OtherCosts = othercosts.Where(p => p.WorkOrderID == wo.ID).ToList();
 
                 wo.Resources = pResources.Where(i => i.ID == wo.ID).ToList();
             }
@@ -466,7 +468,8 @@ namespace ElvoVel.WorkOrderReport.Database
 
             List<WorkOrderResources> pResources = new List<WorkOrderResources>();
 
-            pResources.Add(new WorkOrderResources(objectid));
+            if (objectid != null)
+                pResources.Add(new WorkOrderResources(objectid));
 
             List<ResourcePersonnell> personnell = new List<ResourcePersonnell>();
             List<ResourceArticles> articles = new List<ResourceArticles>();
@@ -483,10 +486,12 @@ namespace ElvoVel.WorkOrderReport.Database
             {
                 wo.ExistsInDatabase = true;
 
-                pResources.Find(x => x.ID == int.Parse(objectid)).Personnell = personnell.Where(p => p.WorkOrderID == wo.ID).ToList();
-                pResources.Find(x => x.ID == int.Parse(objectid)).Articles = articles.Where(p => p.WorkOrderID == wo.ID).ToList();
-                pResources.Find(x => x.ID == int.Parse(objectid)).Tools = tools.Where(p => p.WorkOrderID == wo.ID).ToList();
-                pResources.Find(x => x.ID == int.Parse(objectid)).OtherCosts = othercosts.Where(p => p.WorkOrderID == wo.ID).ToList();
+                if (objectid == null)
+                    pResources.Add(new WorkOrderResources(wo.ID.ToString()));
+                pResources.Find(x => x.ID == wo.ID).Personnell = personnell.Where(p => p.WorkOrderID == wo.ID).ToList();
+                pResources.Find(x => x.ID == wo.ID).Articles = articles.Where(p => p.WorkOrderID == wo.ID).ToList();
+                pResources.Find(x => x.ID == wo.ID).Tools = tools.Where(p => p.WorkOrderID == wo.ID).ToList();
+                pResources.Find(x => x.ID == wo.ID).OtherCosts = othercosts.Where(p => p.WorkOrderID == wo.ID).ToList();
                 wo.Resources = pResources.Where(i => i.ID == wo.ID).ToList();
             }
 
