@@ -25,9 +25,13 @@ namespace JTDBConn
         public void CreateJTConnection(string jtuser, string jtdb, string jtpassword, string dbprovider)
         {
             conn = new OracleConnection();
-            // Values are joined with no escaping, so a ';' inside any of them would change the
-            // connection string. The dbprovider argument is not used.
-            conn.ConnectionString = "Data Source=" + jtdb + ";" + "User ID=" + jtuser + ";Password=" + jtpassword + ";";
+            // Values are set through a builder, which quotes them as needed. The dbprovider
+            // argument is not used.
+            OracleConnectionStringBuilder csb = new OracleConnectionStringBuilder();
+            csb.DataSource = jtdb;
+            csb.UserID = jtuser;
+            csb.Password = jtpassword;
+            conn.ConnectionString = csb.ConnectionString;
             conn.Open();
         }
 

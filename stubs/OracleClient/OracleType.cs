@@ -1,5 +1,5 @@
 // Stand-in for System.Data.OracleClient: the members the program calls that only this client
-// has (OracleType, typed parameters, the data reader and command builder), handing on to
+// has (OracleType, typed parameters, the data reader, command and connection string builders), handing on to
 // MySqlConnector through the shared classes in Client.cs.
 using System.Data.Common;
 using MySqlConnector;
@@ -42,6 +42,20 @@ namespace System.Data.OracleClient
                 case OracleType.Number: return DbType.Decimal;
                 default: return DbType.String;
             }
+        }
+    }
+
+    /// <summary>Builds a connection string from its settings, quoting each value as needed.</summary>
+    public sealed class OracleConnectionStringBuilder : DbConnectionStringBuilder
+    {
+        public string DataSource { get { return Setting("Data Source"); } set { this["Data Source"] = value; } }
+        public string UserID { get { return Setting("User ID"); } set { this["User ID"] = value; } }
+        public string Password { get { return Setting("Password"); } set { this["Password"] = value; } }
+
+        private string Setting(string keyword)
+        {
+            object value;
+            return TryGetValue(keyword, out value) ? (string)value : "";
         }
     }
 
