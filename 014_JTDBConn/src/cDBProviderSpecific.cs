@@ -78,7 +78,7 @@ namespace JTDBConn
                 if (s_sqlnew.IndexOf("dbms_lob.getlength") > -1)
                     s_sqlnew = s_sqlnew.Replace("dbms_lob.getlength", "dbo.dbms_lob_getlength");
                 if (s_sqlnew.IndexOf("dbms_lob.substr") > -1)
-                    s_sqlnew = s_sqlnew.Replace("dbms_lob.substr", "dbo.dbms_lob_substr");
+                    s_sqlnew = s_sqlnew.Replace("dbms_lob.substring(", "dbms_lob.substr(").Replace("dbms_lob.substr", "dbo.dbms_lob_substr");
                 if (s_sqlnew.IndexOf("jobt_dbpk.is_number") > -1)
                     s_sqlnew = s_sqlnew.Replace("jobt_dbpk.is_number", "dbo.jobt_dbpk_is_number");
                 if (s_sqlnew.IndexOf("jobt_dbpk.finnutstyrkode") > -1)
@@ -250,9 +250,9 @@ namespace JTDBConn
                 {
                     conn = new OracleConnection();
                     if (jtdb != "")
-                        conn.ConnectionString = "Data Source=" + jtdb + ";OSAuthent=1;MultipleActiveResultSets=True";
+                        conn.ConnectionString = "Data Source=" + jtdb + ";Integrated Security=yes";
                     else
-                        conn.ConnectionString = "OSAuthent=1";
+                        conn.ConnectionString = "Integrated Security=yes";
                 }
                 else if (dbprovidertype == "SQLServer")
                 {
@@ -278,7 +278,7 @@ namespace JTDBConn
         }
         /// <summary>
         /// Unlike the other overload, this one dispatches on the s_providertype field. User and
-        /// password go into the connection string as given. Returns "OK" or the exception message.
+        /// password are quoted as connection string values. Returns "OK" or the exception message.
         /// </summary>
         public string CreateJTConnection(string jtuser, string jtdb, string jtpassword, string dbprovider)
         {
@@ -291,21 +291,21 @@ namespace JTDBConn
                     if (dbprovider == "MSAccess")
                         conn.ConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + jtdb; 
                     else if (dbprovider == "SQLServer")
-                        conn.ConnectionString = "Provider=SQLOLEDB;" + jtdb + ";User id=" + jtuser + ";Password=" + jtpassword + ";";
+                        conn.ConnectionString = "Provider=SQLOLEDB;" + jtdb + ";" + ConnPair("User id", jtuser) + ";" + ConnPair("Password", jtpassword) + ";";
                     else
-                        conn.ConnectionString = "Provider=" + dbprovider + ";MultipleActiveResultSets=True;User ID=" + jtuser +
-                                                ";Data Source=" + jtdb + ";Password=" + jtpassword;
+                        conn.ConnectionString = "Provider=" + dbprovider + ";MultipleActiveResultSets=True;" + ConnPair("User ID", jtuser) +
+                                                ";Data Source=" + jtdb + ";" + ConnPair("Password", jtpassword);
                 }
                 else if (s_providertype == "Oracle.NET")
                 {
                     conn = new OracleConnection();
-                    conn.ConnectionString = "User ID=" + jtuser + ";Data Source=" + jtdb + ";Password=" + jtpassword;
+                    conn.ConnectionString = ConnPair("User ID", jtuser) + ";Data Source=" + jtdb + ";" + ConnPair("Password", jtpassword);
                 }
                 else if (s_providertype == "SQLServer")
                 {
                     conn = new SqlConnection();
                     if (jtdb != "")
-                        conn.ConnectionString = "Persist Security Info=False;User ID=" + jtuser +";Password=" + jtpassword +";" + jtdb;
+                        conn.ConnectionString = "Persist Security Info=False;" + ConnPair("User ID", jtuser) + ";" + ConnPair("Password", jtpassword) + ";" + jtdb;
                     else
                         conn.ConnectionString = "OSAuthent=1";
                 }
@@ -508,7 +508,7 @@ namespace JTDBConn
             return oledbtype;
         }
         /// <summary>
-        /// "bigint" maps to Int32 in this map, while the OLE DB and SQL Server maps use a 64-bit
+        /// "bigint" maps to Number in this map, while the OLE DB and SQL Server maps use a 64-bit
         /// type.
         /// </summary>
         public OracleType GetOracleNETParType(string s_type)
@@ -525,7 +525,7 @@ namespace JTDBConn
             else if (s_type == "date")
                 odbtype = OracleType.DateTime;
             else if (s_type == "bigint")
-                odbtype = OracleType.Int32;
+                odbtype = OracleType.Number;
             else if (s_type == "blob")
                 odbtype = OracleType.Blob;
             else
@@ -579,6 +579,13 @@ namespace JTDBConn
                 parameter = ((SqlCommand)dbc).Parameters.Add(s_name, GetOracleSqlParType(s_type), i_size, s_col);
             }
             return parameter;
+        }
+
+        protected static string ConnPair(string key, string value)
+        {
+            System.Text.StringBuilder sb = new System.Text.StringBuilder();
+            System.Data.Common.DbConnectionStringBuilder.AppendKeyValuePair(sb, key, value);
+            return sb.ToString();
         }
     }
 }
