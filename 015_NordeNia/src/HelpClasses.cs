@@ -1050,10 +1050,9 @@ namespace NordeNia
 				{
 					foreach (DataRow dataRow in dataTable.Rows)
 					{
-						// Unlike LogChanges, this writes to Deleted rows as well, which throws on
-						// the first deleted row that has a date_modified, user_modified or
-						// osuser_modified column.
-						if (dataRow.RowState == DataRowState.Deleted || dataRow.RowState == DataRowState.Modified)
+						// Like LogChanges, only Modified rows are stamped; writing to a deleted row
+						// would throw.
+						if (dataRow.RowState == DataRowState.Modified)
 						{
 							if(dataTable.Columns.Contains("date_" + s_oper))
 							{
