@@ -289,7 +289,8 @@ namespace NordeNia
 
             if (cStartData.ProLandGroupLevel == 1 && dr["nivaa"].ToString() == "1")
             {
-                HelpClasses.GetDBText("select k1 from utstyr where objid = " + ObjIdOf(dr)).ToString();
+                string code = HelpClasses.GetDBText("select k1 from utstyr where objid = " + ObjIdOf(dr)).ToString();
+                this.ProlandGroupCode = code;
             }
 
             if (cStartData.ProLandGroupLevel == 2 && dr["nivaa"].ToString() == "2")
