@@ -171,7 +171,7 @@ namespace NordeNia
         public static string CompareDates(string s_fieldname, DateTime d_date, string s_operator)
         {
           if (cStartData.DBProvider == "MSAccess" || cStartData.DBProvider == "SQLServer") 
-            return "cast(" + s_fieldname + " as date)" + s_operator + "'" + d_date.ToShortDateString() + "'";
+            return "cast(" + s_fieldname + " as date)" + s_operator + "'" + d_date.ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture) + "'";
           else
           return "to_number(to_char(" + s_fieldname + ",'J'))" + s_operator + "to_number(to_char(to_date('" + d_date.Date.ToString("dd.MM.yyyy") + "','dd.mm.yyyy'),'J'))";
         }
