@@ -3559,7 +3559,7 @@ namespace NordeNia
                         try
                         {
 
-                            RegistryKey regkey = Registry.LocalMachine.OpenSubKey("Software\\dravoria7", true);
+                            using (RegistryKey regkey = Registry.LocalMachine.OpenSubKey("Software\\dravoria7", false))
                             if (regkey != null)
                             {
                                 string path = (string)regkey.GetValue("PARK_INI");
