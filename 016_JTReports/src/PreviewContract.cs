@@ -673,9 +673,10 @@ namespace JTReports
                         extra = ": " + ae.Message.Substring(pos+1, ae.Message.IndexOf("'", pos + 1) - pos - 1);
                     }
                     JTUserMessage.cUserMessage.ShowMessage(cJTApplicationText.GetUserMessage("LEA_PARAFIELDNOTFOUND") + extra);
-                    // Skips past the failed placeholder. The RTF position does not move, so that
-                    // placeholder stays in the output.
+                    // Skips past the failed placeholder. The RTF position moves past it too, and
+                    // that placeholder stays in the output.
                     leftbracePos = fldText.IndexOf("[", leftbracePos + 1);
+                    rtfleftbracePos = paraText.IndexOf("[", rtfleftbracePos + 1);
                 }
                 catch (System.Exception e)
                 {
