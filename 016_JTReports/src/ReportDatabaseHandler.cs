@@ -26,7 +26,8 @@ namespace JTReports
             if (stream != null)
             {
                 // The bitmap is built from the stream before the stream is closed.
-                companyLogo = new Bitmap(stream);
+                using (Bitmap source = new Bitmap(stream))
+                    companyLogo = new Bitmap(source);
                 stream.Close();
             }
 
