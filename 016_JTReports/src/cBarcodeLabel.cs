@@ -210,13 +210,14 @@ namespace JTReports
             DataSet ds_ize = new DataSet();
             try
             {
-                // A failed query is swallowed, leaving the data set without the table and making
-                // label construction fail later.
+                // A failed query shows its message and no label is printed.
                 CommonLibraries.DatabaseManager.ActiveDatabase.DatabaseHandler.GetDataSet(ds_ize, "ARTICLEINFO",
                     string.Format("Select d.resdel_k,d.navn,d.type_bet,d.alt_k,dl.reslager_k,dl.reol,dl.seksjon,dl.hylle,dl.skuff from t45reserve_del d left outer join t45reserve_del_pa_lager dl on d.resdel_k=dl.resdel_k where d.resdel_k='{0}'", (s_resdel_k ?? string.Empty).Replace("'", "''")));
             }
-            catch
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message);
+                return;
             }
             string s_BarcodeType = "";
             string s_BarcodePrinter = "";
