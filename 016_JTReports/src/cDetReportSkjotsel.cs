@@ -25,7 +25,7 @@ namespace JTReports
 
             // This default comparison is used when no node list is given, or when no PROLAND_CODE
             // entry is found. Every branch of the query appends s_where after proland_code.
-            string s_where = " = '%'";
+            string s_where = " like '%'";
 
             if (s_reptype == "plantobjects")
             {
