@@ -112,7 +112,10 @@ namespace JTReports
                 {
                     Image image = null;
                     XRPictureBox xrPictureBox1 = new XRPictureBox();
-                    image = new Bitmap(ms);
+                    using (Bitmap tmp = new Bitmap(ms))
+                    {
+                        image = new Bitmap(tmp);
+                    }
                     ms.Close();
                     xrPictureBox1.Image = image;
                     xrPictureBox1.Location = new System.Drawing.Point(0, 20);
