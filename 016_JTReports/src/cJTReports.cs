@@ -189,6 +189,8 @@ namespace JTReports
                             // DESC.
                             string s_sd = des.fieldvalue;
                             int i_pos = s_sd.IndexOf(" ");
+                            if (i_pos < 0)
+                                continue;
                             string s_pri = s_sd.Substring(0, i_pos);
                             string s_dir = s_sd.Substring(i_pos + 1);
                             int i_pri = Convert.ToInt32(s_pri);
@@ -203,9 +205,9 @@ namespace JTReports
 
                 }
 
-                // The last slot of the array is never read by this loop, so a field placed there
-                // by priority or by shifting does not reach the order by clause.
-                for (int i = 0; i < arraySort.Length - 1; i++)
+                // Every slot of the array is read by this loop, including the last one, so a field
+                // placed there by priority or by shifting also reaches the order by clause.
+                for (int i = 0; i < arraySort.Length; i++)
                 {
                     if (arraySort[i] != null)
                     {
