@@ -95,8 +95,11 @@ namespace JTReports
 
             if (ms != null)
             {
-                // The Bitmap is built from the stream and the stream is then closed.
-                image = new Bitmap(ms);
+                // The Bitmap built from the stream is copied, so the stream can then be closed.
+                using (Bitmap streamBitmap = new Bitmap(ms))
+                {
+                    image = new Bitmap(streamBitmap);
+                }
                 ms.Close();
             }
 
