@@ -144,7 +144,7 @@ namespace WELDEBEX.BIM
                     dr["parent_code"] = System.DBNull.Value;
                 if (dr["extequippath"].ToString().Length > 0)
                     dr["extequippath"] = System.DBNull.Value;
-                if (dr["bim_id"].ToString().Length > 0)
+                if (dr.Table.Columns.Contains("bim_id") && dr["bim_id"].ToString().Length > 0)
                     dr["bim_id"] = System.DBNull.Value;
             }
         }
