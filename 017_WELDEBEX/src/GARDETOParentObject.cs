@@ -86,7 +86,7 @@ namespace WELDEBEX
         public string ProGroundName = "";
         public string ProLandName = "";
 
-        public bool ProCodeExists { get { return ProCode.Length > 0; } }
+        public bool ProCodeExists { get { return !string.IsNullOrEmpty(ProCode); } }
         public bool ProBldCodeExists { get { return ProBldCode.Length > 0; } }
         public bool ProBldFlatCodeExists { get { return ProBldFlatCode.Length > 0; } }
         public bool ProBldFloorCodeExists { get { return ProBldFloorCode.Length > 0; } }
@@ -823,8 +823,8 @@ namespace WELDEBEX
                                 FormValues fv8 = new FormValues();
                                 i_frmcodes++;
                                 fv8.ID = i_frmcodes;
-                                fv8.FieldName = "k" + i;
-                                fv8.FieldLevel = i;
+                                fv8.FieldName = "k" + (i + 1).ToString();
+                                fv8.FieldLevel = i + 1;
                                 fv8.Label = cCommonSQL.EquipLevelPrompt(JTDBConn.cActiveConn.ActiveConn, s_checktype, (i + 1).ToString()) + ":";
                                 fv8.Value = uts_kode[i] + " - " + uts_navn[i];
                                 ht_formvalues.Add(fv8);
