@@ -265,7 +265,7 @@ namespace WELDEBEX.Installasjon
 
             // The two limit checks return 1 when a value is outside its lower (N) or upper (O)
             // bound. A row is listed if either bound is breached.
-            sNavnStrPrefix = "update brukersporringer set sql_tekst = 'select p_feltliste_p from t160tilstander where (jobt_dbpk_checkcondlimit(siste_verdi, nedre_verdi,''N'') = 1 or jobt_dbpk.checkcondlimit(siste_verdi, ovre_verdi, ''O'') = 1) and paramnr >-4  and (valid_objects_tilst) order by siste_dato desc' where brukerid = '%' and kategori = 'T' and indeks = 825";
+            sNavnStrPrefix = "update brukersporringer set sql_tekst = 'select p_feltliste_p from t160tilstander where (jobt_dbpk.checkcondlimit(siste_verdi, nedre_verdi,''N'') = 1 or jobt_dbpk.checkcondlimit(siste_verdi, ovre_verdi, ''O'') = 1) and paramnr >-4  and (valid_objects_tilst) order by siste_dato desc' where brukerid = '%' and kategori = 'T' and indeks = 825";
             RunCommand(sNavnStrPrefix);
 
             sNavnStrPrefix = "update brukersporringer set sql_tekst = 'select p_feltliste_p from t09bestilling where status in (''O'',''F'') and kategori = ''BESTORDER'' order by bestref_k' where brukerid = '%' and kategori = 'BESTORDER' and indeks = 827";
