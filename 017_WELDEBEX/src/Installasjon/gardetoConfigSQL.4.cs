@@ -1077,7 +1077,7 @@ from protransrel, proground where protransrel.proground_code = proground.progrou
 @"select " + NordeNia.gardetoDBC.gardetoNvl("name", "pro_code") + @" rent_object, pro_code kode, ''Eiendom'' objekttype, ''PRO'' kategori, pro_code obj_key from pro
 where name = {rent_object}
 union
-select " + NordeNia.gardetoDBC.gardetoNvl("name", "probld_code") + @" rent_object, probld_code kode, ''Bygning'' objekttype, ''PROBLD'' kategori, " + NordeNia.gardetoDBC.gardetoNvl("pro_code", "''") + @" || ''->'' || probld_code obj_key from probld
+select " + NordeNia.gardetoDBC.gardetoNvl("name", "probld_code") + @" rent_object, probld_code kode, ''Bygning'' objekttype, ''PROBLD'' kategori, " + NordeNia.gardetoDBC.gardetoNvl("pro_code", "''''") + @" || ''->'' || probld_code obj_key from probld
 where name = {rent_object}" + "' where kategori = 'RENTOBJLOV' and child_kategori = 'RENTOBJLOV' and variant = 'STD' and ds_tabellnavn = 'RENTOBJLOV'";
             RunCommand(strSQL);
             strSQL = "update objektklassedefinisjon set select_kommando = ''" + @"select * from repaddresstype order by 1" + "' where kategori = 'REPADDRESSTYPE' and child_kategori = 'REPADDRESSTYPE' and variant = 'STD' and ds_tabellnavn = 'REPADDRESSTYPE'";
