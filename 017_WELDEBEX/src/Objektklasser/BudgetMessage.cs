@@ -258,6 +258,10 @@ namespace WELDEBEX.Objektklasser
             resources.Columns.Add(new DataColumn("ParentId", typeof(Int32)));
             resources.Columns.Add(new DataColumn("Description", typeof(System.String)));
             resources.Columns.Add(new DataColumn("DaysPlanned", typeof(Int32)));
+
+            this.Tables.Add(tasks);
+            this.Tables.Add(tasksdependencies);
+            this.Tables.Add(resources);
         }
     }
 }
