@@ -291,9 +291,10 @@ namespace WELDEBEX.Objektklasser
                         // The status-change log row is added after the log table has been updated,
                         // so it is in the Added state and is written by the insert step further
                         // down in this same call, where it also gets its sequence id and case id.
-                        // It starts with the -1 default id, which the insert step treats as
-                        // temporary.
+                        // It gets a temporary negative id from GetTempLogID, which the insert step
+                        // treats as temporary.
                         DataRow newLogRow = ds_object.Tables[kDevelopmentLogTableName].NewRow();
+                        newLogRow[kLogIDColumn] = GetTempLogID();
 
                         newLogRow["reg_date"] = DateTime.Now;
                         newLogRow["reg_by"] = cStartData.JTUser;
