@@ -235,12 +235,11 @@ namespace WELDEBEX.Objektklasser
 			string v_leaaddtype = dr["leaadd_id"].ToString();
 			if (v_leaaddtype.Length > 0)
 			{
-				DataTable dt = new DataTable();
-				cActiveConn.ActiveConn.GetDataTable(ref dt, "select * from leaaddtype where description like '" + SqlText(v_leaaddtype) + "%' order by leaadd_id");
+				DataTable dt = cDBQuery.Select(cActiveConn.ActiveConn, "select * from leaaddtype where leaadd_id = ? order by leaadd_id", dr["leaadd_id"]);
 				if (dt.Rows.Count > 0) 
 				{
 					dr["article"] = dt.Rows[0]["article"];
-					if (dr.Table.Columns.Contains("cost_sq")) dr["cost_sq"] = dt.Rows[0].Table.Columns.Contains("cost_sq");
+					if (dr.Table.Columns.Contains("cost_sq") && dt.Columns.Contains("cost_sq")) dr["cost_sq"] = dt.Rows[0]["cost_sq"];
 					if (dr.Table.Columns.Contains("cost_unit")) dr["cost_unit"] = dt.Rows[0]["cost_unit"];
 					if (dr.Table.Columns.Contains("unit_description")) dr["unit_description"] = dt.Rows[0]["unit_description"];
 					dr["cost_month"] = dt.Rows[0]["cost_month"];
@@ -376,7 +375,7 @@ namespace WELDEBEX.Objektklasser
 						v_red = 0.0;
 					}
 				}
-				if (v_red < 0) v_red = 0;
+				if (v_red < 0) v_red += 1;
 			}
 			if (b_thisyear) 
 			{
@@ -924,8 +923,11 @@ namespace WELDEBEX.Objektklasser
 			string s_message = "OK";
 			try
 			{
-				if (dr["leaadd_id"].ToString().Length == 0 && ds_object.Tables["lealease"].Rows[0]["lea_type"].ToString().Length == 0) 
-					dr["leaadd_id"] = HelpClasses.GetDBInt("select leaadd_id from leatype where lea_type = " + ds_object.Tables["lealease"].Rows[0]["lea_type"].ToString());
+				if (dr["leaadd_id"].ToString().Length == 0 && ds_object.Tables["lealease"].Rows[0]["lea_type"].ToString().Length > 0) 
+				{
+					string s_leaadd = cDBQuery.Text(cActiveConn.ActiveConn, "select leaadd_id from leatype where lea_type = ?", ds_object.Tables["lealease"].Rows[0]["lea_type"].ToString());
+					dr["leaadd_id"] = s_leaadd.Length > 0 ? Convert.ToInt32(s_leaadd) : 0;
+				}
 			} 
 			catch (cDBException dbex)
 			{
@@ -1991,10 +1993,14 @@ namespace WELDEBEX.Objektklasser
 					cActiveConn.ActiveConn.Commit();
 				} 
 				else 
+				{
+					cActiveConn.ActiveConn.Rollback();
 					cUserMessage.ShowMessage(cJTApplicationText.GetUserMessage("LEALEASEDELETE"));
+				}
 			} 
 			catch (cDBException dbex) 
 			{
+				cActiveConn.ActiveConn.Rollback();
 				cUserMessage.ShowMessage(dbex.JTMessage);
 			} 
 			catch (Exception e) 
