@@ -140,7 +140,7 @@ namespace WELDEBEX.Renhold
             {
                 // The nvl turns a null flag into 0, so rows that were never flagged are deleted
                 // too.
-                string sql = "delete from ccromservice where " + gardetoDBC.gardetoNvl("manual_edit_flag", "0") + " <> -1 and probld_code = '" + SqlText(v_probld_code) + "'" + s_where;
+                string sql = "delete from ccromservice r where " + gardetoDBC.gardetoNvl("r.manual_edit_flag", "0") + " <> -1 and r.probld_code = '" + SqlText(v_probld_code) + "'" + s_where;
                 HelpClasses.RunDeleteCommand(sql);
             }
             catch (cDBException Ex)
