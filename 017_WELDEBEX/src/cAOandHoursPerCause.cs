@@ -89,8 +89,8 @@ namespace WELDEBEX
                     IDr["arsak_k"] = tArsak_k;
 
                     // Only work orders with systemstatus 'L' are counted. The cause code is put in
-                    // the query without doubling its quotes.
-                    string anotherquery = "select count(*) from t24jobb_historikk j where j.systemstatus = 'L' and j.arsak_k = '" + tArsak_k + "' and " + wherestr;
+                    // the query with its quotes doubled.
+                    string anotherquery = "select count(*) from t24jobb_historikk j where j.systemstatus = 'L' and j.arsak_k = '" + tArsak_k.Replace("'", "''") + "' and " + wherestr;
                     string num_of_wo = "0";
                     message = conn.GetText(anotherquery, ref num_of_wo);
                     if (message != "OK")
@@ -104,7 +104,7 @@ namespace WELDEBEX
                     DataTable hourtable = new DataTable();
                     // Only resource rows of type 'P' are summed, and NVL makes a cause with no
                     // hours give 0 instead of null, so Rows[0] always holds numbers.
-                    string anotherquery1 = "select " + gardetoDBC.gardetoNvl("sum(timer)", "0") + " timer, " + gardetoDBC.gardetoNvl("sum(timer_est)", "0") + " timer_est from t135ressurser r, t24jobb_historikk j where r.objectid = j.objectid and r.restype in ('P') and j.systemstatus = 'L' and j.arsak_k = '" + tArsak_k + "' and " + wherestr;
+                    string anotherquery1 = "select " + gardetoDBC.gardetoNvl("sum(timer)", "0") + " timer, " + gardetoDBC.gardetoNvl("sum(timer_est)", "0") + " timer_est from t135ressurser r, t24jobb_historikk j where r.objectid = j.objectid and r.restype in ('P') and j.systemstatus = 'L' and j.arsak_k = '" + tArsak_k.Replace("'", "''") + "' and " + wherestr;
                     message = conn.GetDataTable(ref hourtable, anotherquery1);
                     if (message != "OK")
                     {
