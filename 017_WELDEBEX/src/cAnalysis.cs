@@ -462,10 +462,10 @@ namespace WELDEBEX
 					//deleted, delete all other tables
 					foreach (DataTable dt in ds_object.Tables)
 					{
-						// DataRow.Delete on an Added row removes it from the collection, which can
-						// break this foreach enumeration. Rows loaded from the database are only
-						// marked as deleted.
-						foreach (DataRow dr in dt.Rows)
+						// DataRow.Delete on an Added row removes it from the collection, so the
+						// rows are taken from a separate array first. Rows loaded from the database
+						// are only marked as deleted.
+						foreach (DataRow dr in dt.Select())
 						{
 							dr.Delete();
 						}
@@ -476,11 +476,13 @@ namespace WELDEBEX
 			{
 				cUserMessage.SuppressMessages = false;
 				cUserMessage.ShowMessage(cdbunex.JTMessage);
+				s_retval = cdbunex.Message;
 			}
 			catch (Exception unex) 
 			{
 				cUserMessage.SuppressMessages = false;
 				cUserMessage.ShowMessage(unex.Message);
+				s_retval = unex.Message;
 			} 
 			return s_retval;
 		}
