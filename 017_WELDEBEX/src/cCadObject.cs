@@ -419,10 +419,12 @@ namespace WELDEBEX
             catch (cDBException excp)
             {
                 retval = excp.JTMessage;
+                cUserMessage.ShowMessage(retval);
             }
             catch (Exception excp)
             {
                 retval = excp.Message;
+                cUserMessage.ExceptionHandling(excp);
             }
         }
 
