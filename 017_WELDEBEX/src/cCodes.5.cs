@@ -48,7 +48,7 @@ namespace WELDEBEX {
                 if (nextbudgetrev != 1) {
                     // This is only reached when an earlier revision exists, because revision 1 has
                     // nothing before it to lock.
-                    s_msg = cFunctions.InsertNewBudgetRevision(activeconn, aarAsInt, periodeAsInt, nextbudgetrev, true); //Insert but locked
+                    s_msg = cFunctions.InsertNewBudgetRevision(activeconn, aarAsInt, periodeAsInt, nextbudgetrev, false); //Insert unlocked
                     if (s_msg != "OK") {
                         throw new cDBException(s_msg);
                     }
@@ -64,12 +64,14 @@ namespace WELDEBEX {
                 }
 
                 //Opprett aktuell budsjettrevisjon:
-                ant_rows = -1;
-                string cmd = "insert into t245budsjettrevisjon (aar, periode, rev) values (" + aarAsInt + ", " + periodeAsInt + ", " + nextbudgetrev + ")";
-                activeconn.NewInsertCommand(cmd);
-                s_msg = activeconn.ExecuteInsertSQL(ref ant_rows);
-                if (s_msg != "OK") {
-                    throw new cDBException(s_msg);
+                if (nextbudgetrev == 1) {
+                    ant_rows = -1;
+                    string cmd = "insert into t245budsjettrevisjon (aar, periode, rev) values (" + aarAsInt + ", " + periodeAsInt + ", " + nextbudgetrev + ")";
+                    activeconn.NewInsertCommand(cmd);
+                    s_msg = activeconn.ExecuteInsertSQL(ref ant_rows);
+                    if (s_msg != "OK") {
+                        throw new cDBException(s_msg);
+                    }
                 }
 
                 //Oppdater datasettet:
