@@ -439,7 +439,7 @@ namespace WELDEBEX
                     {
                         if (row0.RowState == DataRowState.Deleted)
                         {
-                            DataRow[] rows = ds_object.Tables["t186art_avg"].Select("art='" + row0["kode"].ToString() + "'");
+                            DataRow[] rows = ds_object.Tables["t186art_avg"].Select("art='" + row0["kode", DataRowVersion.Original].ToString() + "'");
                             if (rows.Length > 0)
                             {
                                 for (int i = rows.Length - 1; i > -1; i--)
