@@ -22,7 +22,7 @@ namespace WELDEBEX
 
         private const string sel_t123omstendighet = @"select omstendig_k, beskrivelse_no, beskrivelse_en, beskrivelse_se, beskrivelse_de, beskrivelse_es, beskrivelse_fr, status_k from t123omstendighet";
 
-        private const string sel_t220jobbspes_kode = @"select kode, beskrivelse_no, beskrivelse_en, beskrivelse_se, beskrivelse_de, beskrivelse_es, beskrivelse_fr from t220jobbspes_kode";
+        private const string sel_t220jobbspes_kode = @"select kode, beskrivelse_no, beskrivelse_en, beskrivelse_se, beskrivelse_de, beskrivelse_es, beskrivelse_fr, prosj_ref from t220jobbspes_kode";
 
         private const string sel_t127klassifisering = @"select viktig_k, beskrivelse_no, beskrivelse_en, beskrivelse_se, beskrivelse_de, beskrivelse_es, beskrivelse_fr from t127klassifisering";
 
