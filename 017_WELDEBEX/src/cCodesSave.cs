@@ -115,6 +115,7 @@ namespace WELDEBEX
                             EndRowEdit(ref dt, DataRowState.Modified);
                             Set_t151artskode_UpdateCommand();
                             sRetvalue = activeconn.UpdateTable(ref dt);
+                            if (sRetvalue != "OK") throw new cDBException(sRetvalue);
 
                             // The link table t186art_avg is written after its parent t151artskode
                             // in the update pass.
@@ -273,6 +274,7 @@ namespace WELDEBEX
                             EndRowEdit(ref dt, DataRowState.Modified);
                             Set_t149firma_UpdateCommand();
                             sRetvalue = activeconn.UpdateTable(ref dt);
+                            if (sRetvalue != "OK") throw new cDBException(sRetvalue);
 
                             // Companies are written before their persons, so that person rows
                             // referring to a new company follow it.
@@ -815,6 +817,7 @@ namespace WELDEBEX
                              DataTable dt1 = ds_object.Tables["t263kvittpunkter"];
                             Set_t263kvittpunkter_DeleteCommand();
                             sRetvalue = activeconn.DeleteFromTable(ref dt1);
+                            if (sRetvalue != "OK") throw new cDBException(sRetvalue);
                             dt = ds_object.Tables["t265kvittskjemaer"];
                             Set_t265kvittskjemaer_DeleteCommand();
                             sRetvalue = activeconn.DeleteFromTable(ref dt);
