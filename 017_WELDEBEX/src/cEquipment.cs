@@ -1002,6 +1002,11 @@ namespace WELDEBEX
             return s_value == null ? s_value : s_value.Replace("'", "''");
         }
 
+        private static string ColumnText(DataRow drow, string s_col)
+        {
+            return drow.Table.Columns.Contains(s_col) ? drow[s_col].ToString() : "";
+        }
+
         public static string CheckMapLink(cDBConn conn, double s_equipid, double s_mapid, string s_table, string s_db, string s_mapidfield)
         {
             string s_found = "";
@@ -1502,7 +1507,11 @@ namespace WELDEBEX
                                 (drow["k10"].ToString() != xdr_old["k10"].ToString()))
                             {
                                 // Something is different, have to check
-                                ValidateCodes(ref drow);
+                                sReturn = ValidateCodes(ref drow);
+                                if (sReturn != "OK")
+                                {
+                                    throw new cDBException(sReturn);
+                                }
                             }
                         }
                     }
@@ -1617,8 +1626,8 @@ namespace WELDEBEX
                                     {
                                         drow["parent_objid"] = lastparentobjid;
                                     }
-                                    else if (drow["pro_code"].ToString().Length == 0 && drow["proground_code"].ToString().Length == 0 &&
-                                                drow["probld_code"].ToString().Length == 0 && drow["proland_code"].ToString().Length == 0)
+                                    else if (ColumnText(drow, "pro_code").Length == 0 && ColumnText(drow, "proground_code").Length == 0 &&
+                                                ColumnText(drow, "probld_code").Length == 0 && ColumnText(drow, "proland_code").Length == 0)
                                     {
                                         // BASE PARENT
                                         string findbase = "50";
@@ -3668,7 +3677,11 @@ namespace WELDEBEX
                             {
                                 string scode = "k" + (i_newlevel + 1).ToString() + " = '" + SqlLiteral(drow["k" + drow["nivaa"].ToString()].ToString()) + "'";
                                 string snewcode = s_setnewcode.Replace("k" + (i_newlevel + 1).ToString() + " = '.'", scode);
-                                UpdateEquipmentCodes(conn, drow["objid"].ToString(), i_newlevel + 1, snewcode);
+                                sreturn = UpdateEquipmentCodes(conn, drow["objid"].ToString(), i_newlevel + 1, snewcode);
+                                if (sreturn != "OK")
+                                {
+                                    throw new cDBException(sreturn);
+                                }
                             }
                         }
                     }
@@ -3699,6 +3712,7 @@ namespace WELDEBEX
             catch (Exception ex)
             {
                 conn.Rollback();
+                sreturn = ex.Message;
                 cUserMessage.ExceptionHandling(ex);
             }
 
@@ -3909,7 +3923,11 @@ namespace WELDEBEX
 
                     if (s_cat == "U" || s_cat == "ADM")
                     {
-                        UpdateEquipmentCodes(conn, s_oldobj, i_newlevel + 1, s_updatecode.Replace(s_leftcode + " = '.'", s_leftcode + " = '" + SqlLiteral(s_oldkode) + "'"));
+                        sreturn = UpdateEquipmentCodes(conn, s_oldobj, i_newlevel + 1, s_updatecode.Replace(s_leftcode + " = '.'", s_leftcode + " = '" + SqlLiteral(s_oldkode) + "'"));
+                        if (sreturn != "OK")
+                        {
+                            throw new cDBException(sreturn);
+                        }
                     }
 
                     conn.Commit();
@@ -4280,7 +4298,14 @@ namespace WELDEBEX
                 {
                     for (int i = ds_object.Tables["t85budsjett"].Rows.Count - 1; i >= 0; i--)
                     {
-                        ds_object.Tables["t85budsjett"].Rows[i].Delete();
+                        DataRow drbud = ds_object.Tables["t85budsjett"].Rows[i];
+                        if (drbud.RowState != DataRowState.Deleted &&
+                            drbud["aar"].ToString() == drow["aar"].ToString() &&
+                            drbud["periode"].ToString() == drow["periode"].ToString() &&
+                            drbud["rev"].ToString() == drow["rev"].ToString())
+                        {
+                            drbud.Delete();
+                        }
                     }
                 }
             }
