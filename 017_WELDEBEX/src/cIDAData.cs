@@ -217,7 +217,10 @@ namespace WELDEBEX
                                     {
                                         b_a = true;
                                     }
-                                    dr["ida_fetched"] = "J";
+                                    if (dr.Table.Columns.Contains("ida_fetched"))
+                                    {
+                                        dr["ida_fetched"] = "J";
+                                    }
                                     if (b_a)
                                     {
                                         dr.AcceptChanges();
@@ -258,7 +261,7 @@ namespace WELDEBEX
                     // When the archive is not connected, only this row is flagged as fetched. If
                     // it was Unchanged, AcceptChanges keeps the flag from marking the row as
                     // modified.
-                    if (!b_connected_ida && drow["ida_fetched"].ToString()!="J")
+                    if (!b_connected_ida && drow.Table.Columns.Contains("ida_fetched") && drow["ida_fetched"].ToString()!="J")
                     {
                         bool b_ac = false;
                         if (drow.RowState == DataRowState.Unchanged)
