@@ -464,6 +464,7 @@ namespace WELDEBEX
             catch (System.Exception ex)
             {
                 AddErrorMessage("UpdateltaRen", ex.Message);
+                return;
             }
 
             Hashtable ht_programdata = new Hashtable();
@@ -3482,8 +3483,9 @@ and exists (select 1 from t270jobb_det jd2
                         }
 
                         // For a function, the trailing two characters ("go") are cut off before
-                        // running. Any line that contains "go" anywhere ends the function.
-                        if (isfunction && s_ddl.ToLower().IndexOf("go") > -1)
+                        // running. A line that is "go", or ends with the separate word "go", ends
+                        // the function.
+                        if (isfunction && (s_ddl.ToLower() == "go" || s_ddl.ToLower().EndsWith(" go")))
                         {
                             ddl = ddl.Substring(0, ddl.Length - 2);
                             this.ExecuteDDL(ddl, s_filename);
@@ -3526,6 +3528,7 @@ and exists (select 1 from t270jobb_det jd2
         public cJTDBUpdate(cDBConn conn)
             : this()
         {
+            objconfig = new cObjectConfig();
             updateconn = conn;
         }
 
