@@ -1368,7 +1368,7 @@ namespace WELDEBEX
 
               while (!b_eog)
               {
-                string s_pobjkode = jtnode.NodeCode.Substring(0, i_start);
+                string s_pobjkode = s_objpk.Substring(0, i_start);
                 if (s_objpk.Length > (i_start + 2))
                 {
                   s_objpk = s_objpk.Substring(i_start + 2);
