@@ -207,7 +207,7 @@ namespace WELDEBEX
                                     // across the whole dataset, not only rows tied to dr.
                                     foreach (DataTable dt in ds_object.Tables)
                                         if (dt.TableName.ToLower().IndexOf("t135ressurser") > -1 || dt.TableName.ToLower() == "t161tilstander_verdi_t")
-                                            foreach (DataRow dr2 in dt.Rows)
+                                            foreach (DataRow dr2 in dt.Rows.Cast<DataRow>().ToList())
                                                 dr2.Delete();
                                 }
                             }
@@ -417,7 +417,7 @@ namespace WELDEBEX
                                 {
                                     foreach (DataTable dt in ds_object.Tables)
                                         if (dt.TableName.ToLower().IndexOf("t135ressurser") > -1 || dt.TableName.ToLower() == "t161tilstander_verdi_t")
-                                            foreach (DataRow dr2 in dt.Rows)
+                                            foreach (DataRow dr2 in dt.Rows.Cast<DataRow>().ToList())
                                                 dr2.Delete();
                                 }
                             }
@@ -455,7 +455,7 @@ namespace WELDEBEX
                         {
                             if (IsExecuted(as_status_k))
                             {
-                                d_level = Convert.ToDateTime(dt_historikk.Rows[i_first]["pabegynt_dato"]);
+                                d_level = Convert.ToDateTime(dt_historikk.Rows[i_first]["pabegynt_dato"].ToString().Length > 0 ? dt_historikk.Rows[i_first]["pabegynt_dato"] : dt_historikk.Rows[i_first]["plan_dato"]);
                                 // Unlike the update path, every executed status here, "I"
                                 // included, is passed on as "U".
                                 as_status_k = "U";
