@@ -101,10 +101,12 @@ namespace WELDEBEX
             }
             catch (cDBException cdbe)
             {
+                s_answer = "No";
                 cUserMessage.ShowMessage(cdbe.JTMessage);
             }
             catch (Exception e)
             {
+                s_answer = "No";
                 cUserMessage.ShowMessage(e.Message);
             }
             finally
