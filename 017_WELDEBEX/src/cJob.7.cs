@@ -373,6 +373,10 @@ namespace WELDEBEX
             }
             catch(Exception fex)
             {
+                if (!b_save)
+                {
+                    activeconn.Rollback();
+                }
                 cUserMessage.ShowMessage(fex.Message);
                 Dispose();
             }
@@ -850,8 +854,9 @@ namespace WELDEBEX
                     throw new cDBException(s_return);
                 }
 
-                // drowjbspec may now point at the last copied document row rather than the spec
-                // row. In that case this reads that row's columns.
+                // The document loops above may have reassigned drowjbspec, so it is set back to
+                // the spec row before its columns are read.
+                drowjbspec = dsJbspec.Tables["t29jobb_spesifikasjon"].Rows[0];
                 if (drowjbspec["kategori"].ToString() == "PRKSKJ")
                 {
                     CreateTaskText(drowjbspec["objectid"].ToString(), drowjbspec["taskproc_code"].ToString(), intObjectId.ToString());
