@@ -1682,12 +1682,12 @@ namespace WELDEBEX
 						{
 							throw new cDBException(text);
 						}
-						text = this.activeconn.GetDataSet(ref this.ds_object, "t186ant_js_ressurser_d", this.oRelTables.Select_t186ant_js_ressurser + " where restype = 'E' and objectid = " + s_nodecode);
+						text = this.activeconn.GetDataSet(ref this.ds_object, "t186ant_js_ressurser_e", this.oRelTables.Select_t186ant_js_ressurser + " where restype = 'E' and objectid = " + s_nodecode);
 						if(text != "OK")
 						{
 							throw new cDBException(text);
 						}
-						text = this.activeconn.GetDataSet(ref this.ds_object, "t186ant_js_ressurser_d", this.oRelTables.Select_t186ant_js_ressurser + " where restype = 'V' and objectid = " + s_nodecode);
+						text = this.activeconn.GetDataSet(ref this.ds_object, "t186ant_js_ressurser_v", this.oRelTables.Select_t186ant_js_ressurser + " where restype = 'V' and objectid = " + s_nodecode);
 						if(text != "OK")
 						{
 							throw new cDBException(text);
@@ -3062,7 +3062,7 @@ namespace WELDEBEX
 				if(s_obj.Length > 0)
 				{
 					DataTable dataTable = new DataTable();
-					string query = "select t.siste_dato, t.beskrivelse from t246js_tilstander js, t160tilstander t where t.objectid = js.tilst_objectid and js.styring = 'J' and t.parameter = -1 and js.js_objectid = " + s_obj + " and t.siste_verdi >= js.settpkt order by t.siste_dato";
+					string query = "select t.siste_dato, t.beskrivelse from t246js_tilstander js, t160tilstander t where t.objectid = js.tilst_objectid and js.styring = 'J' and t.paramnr = -1 and js.js_objectid = " + s_obj + " and t.siste_verdi >= js.settpkt order by t.siste_dato";
 					text = conn.GetDataTable(ref dataTable, query);
 					if(text != "OK")
 					{
@@ -3096,7 +3096,7 @@ namespace WELDEBEX
 				if(s_obj.Length > 0)
 				{
 					DataTable dataTable = new DataTable();
-					string query = "select t.siste_dato, t.beskrivelse from t246js_tilstander js, t160tilstander t where t.objectid = js.tilst_objectid and js.styring = 'J' and t.parameter <> -1 and js.js_objectid = " + s_obj + " and (t.siste_verdi >= js.ovre_verdi or t.siste_verdi <= js.nedre_verdi) order by t.siste_dato";
+					string query = "select t.siste_dato, t.beskrivelse from t246js_tilstander js, t160tilstander t where t.objectid = js.tilst_objectid and js.styring = 'J' and t.paramnr <> -1 and js.js_objectid = " + s_obj + " and (t.siste_verdi >= js.ovre_verdi or t.siste_verdi <= js.nedre_verdi) order by t.siste_dato";
 					text = conn.GetDataTable(ref dataTable, query);
 					if(text != "OK")
 					{
@@ -3929,6 +3929,19 @@ namespace WELDEBEX
 						planRow["endret_dato"] = jobRow["endret_dato"];
 						planRow["uts_tid"] = jobRow["uts_tid"];
 						planRow["uts_id"] = jobRow["uts_id"];
+						planData.Tables["t100jobbplan"].Rows.Add(planRow);
+					}
+					if(planData.Tables["t100jobbplan"].Rows.Count > 0)
+					{
+						string insertQuery = "Insert into t100jobbplan (" + cGenerateCommands.GenerateFieldList(planData, "t100jobbplan") + ") values (" + cGenerateCommands.GenerateInsertParamsList(planData, "t100jobbplan") + ")";
+						conn.NewInsertCommand(insertQuery);
+						cGenerateCommands.GenerateParameters(conn, planData, "t100jobbplan", "Insert", null);
+						DataTable planTable = planData.Tables["t100jobbplan"];
+						result = conn.InsertIntoTable(ref planTable);
+						if(result != "OK")
+						{
+							throw new cDBException(result);
+						}
 					}
 				}
 			}
@@ -4178,7 +4191,7 @@ namespace WELDEBEX
                     {
 						if(taskRow["objid"].ToString().Length == 0)
 						{
-							if(taskRow["objid_tekst"].ToString().Length >= 0)
+							if(taskRow["objid_tekst"].ToString().Length > 0)
 								taskRow["objid"] = taskRow["objid_tekst"];
 							else
 							{
