@@ -741,7 +741,11 @@ namespace SeldaNex.Dialogbilder
                 gridtasksrooms.MainView.UpdateCurrentRow();
                 
            
-                Save();
+                string saveret = Save();
+                if (saveret != "OK")
+                {
+                    cUserMessage.ShowMessage(saveret);
+                }
 
             }
         }
@@ -759,7 +763,11 @@ namespace SeldaNex.Dialogbilder
                 }
             }
 
-            Save();
+            string saveret = Save();
+            if (saveret != "OK")
+            {
+                cUserMessage.ShowMessage(saveret);
+            }
         }
 
 
