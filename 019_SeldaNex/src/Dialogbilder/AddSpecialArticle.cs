@@ -123,15 +123,15 @@ namespace SeldaNex.Dialogbilder
         }
         /// <summary>
         /// Splits the checked list text on commas and trims leading spaces, so "Ann, Bo" gives
-        /// ["Ann","Bo"]. An empty value gives an empty list. chb_pers must be found, and its
-        /// EditValue must be set, or this throws.
+        /// ["Ann","Bo"]. An empty value gives an empty list. A missing chb_pers or an unset
+        /// EditValue also gives an empty list.
         /// </summary>
         public System.Collections.Generic.List<string> ChosenPersons
         {
             get
             {
                 System.Collections.Generic.List<string> pers = new System.Collections.Generic.List<string>();
-                string checkValue = chb_pers.EditValue.ToString();
+                string checkValue = (chb_pers != null && chb_pers.EditValue != null) ? chb_pers.EditValue.ToString() : "";
                 bool finish = false;
 
                 while (!finish)
