@@ -157,11 +157,11 @@ namespace SeldaNex.Dialogbilder {
          for (int i = 0; i < indxs.Length; i++) {
            DataRow dr = view.GetDataRow(indxs[i]);
            if (dr != null) {
-             toDel.Add(indxs[i]);
+             toDel.Add(dr);
            }
          }
          for (int i = 0; i < toDel.Count; i++) {
-           view.DeleteRow((int)toDel[i]);
+           ((DataRow)toDel[i]).Delete();
          }
        }
        else {
