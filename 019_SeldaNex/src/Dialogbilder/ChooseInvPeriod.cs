@@ -133,7 +133,7 @@ namespace SeldaNex.Dialogbilder
         {
             get
             {
-                if (txb_year != null && txb_year.EditValue != null)
+                if (txb_year != null && txb_year.EditValue != null && txb_year.EditValue.ToString().Length > 0)
                 {
                     return Convert.ToInt32(txb_year.EditValue);
                 }
