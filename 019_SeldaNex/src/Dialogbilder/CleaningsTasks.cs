@@ -81,7 +81,11 @@ namespace SeldaNex.Dialogbilder
             cJTEventArgs jt = (cJTEventArgs)e;
             if (jt.EventType.StartsWith("Save"))
             {
-                this.Save();
+                string result = this.Save();
+                if (result != "OK")
+                {
+                    MessageBox.Show(result);
+                }
             }
 
         }
