@@ -86,9 +86,10 @@ namespace SeldaNex.Dialogbilder
         /// </summary>
         private bool ShowInvoice()
         {
-            // GetFocusedDataRow returns null when no row is focused, and the access below would
-            // then throw.
+            // GetFocusedDataRow returns null when no row is focused, so nothing is shown then.
             DataRow currow = gridinvres.MainView.GetFocusedDataRow();
+            if (currow == null)
+                return false;
             if (currow.Table.Columns.Contains("leaout_id"))
             {
                 if(currow["leaout_id"].ToString()!="0")
@@ -97,7 +98,7 @@ namespace SeldaNex.Dialogbilder
                     nd.ObjectCategory = "LEAOUT";
                     nd.NodeCode = currow["leaout_id"].ToString();
                     long leaoutid;
-                    string invid = long.TryParse(nd.NodeCode, out leaoutid) ? HelpClasses.GetDBInt("select leaout_id from leaout where leaout_id = " + leaoutid.ToString()).ToString() : "";
+                    string invid = long.TryParse(nd.NodeCode, out leaoutid) ? HelpClasses.GetDBInt("select leaout_id from leaout where leaout_id = " + leaoutid.ToString()).ToString() : null;
                     if (invid == nd.NodeCode)
                     {
                         cJTEvent jte = new cJTEvent();
@@ -111,11 +112,13 @@ namespace SeldaNex.Dialogbilder
             return false;
         }
         /// <summary>
-        /// Always returns true. It needs a lealease_id column in the focused row.
+        /// Returns true when a row is focused. It needs a lealease_id column in the focused row.
         /// </summary>
         private bool ShowContract()
         {
             DataRow currow = gridinvres.MainView.GetFocusedDataRow();
+            if (currow == null)
+                return false;
             cNodeType nd = new cNodeType();
             nd.ObjectCategory = "LEALEASE";
             nd.NodeCode = currow["lealease_id"].ToString();
