@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Data;
 using System.Drawing.Drawing2D;
 using System.Linq;
+using System.Globalization;
 using System.Resources;
 using System.Threading.Tasks;
 using System.Windows.Forms;
@@ -404,11 +405,11 @@ namespace SeldaNex.Dialogbilder
             {
                 this.Text = "Ny standardkode";
             }
-            else if (jtnode.ObjectCategory == "UTEANL")
+            else if (jtnode != null && jtnode.ObjectCategory == "UTEANL")
             {
                 this.Text = "Ny oppgave for anlegg   " + txt;
             }
-            else if (jtnode.ObjectCategory == "UTEOBJ")
+            else if (jtnode != null && jtnode.ObjectCategory == "UTEOBJ")
             {
                 this.Text = "Ny oppgave for objekt   " + txt;
             }
@@ -616,13 +617,13 @@ namespace SeldaNex.Dialogbilder
 
                 string quality = ""; //Kvalitet styres av spesifikk oppgave
                 if (qualitypos > -1)
-                    quality = ((BaseEdit)ht_fields[qualitypos]).EditValue.ToString();
+                    quality = Convert.ToString(((BaseEdit)ht_fields[qualitypos]).EditValue);
                 else if (fromquality.Length > 0)
                     quality = fromquality; //Kvalitet styres av anleggs eller objekts (e.g. MWO-behovsvurdering('M1234'))
 
                 //SQL for t29jobb_spesifikasjon
                 string sql = "insert into t29jobb_spesifikasjon (objectid, kategori, parkert" + (fromobjid.Length > 0 ? ", objid" : "") + ", ovskrift, kommentar, jobbspes_k, taskproc_code, js_taskproc_code" + (quality.Length > 0 ? ", mwoprocclass_code" : "") + ", aktivitetstype, opprettet_av, opprettet_dato, timestamp)";
-                sql += " values (" + newobjid + ", 'PRKSKJ', 'N'" + (fromobjid.Length > 0 ? ", " + fromobjid : "") + ", '" + SqlQuote(txb_new_std_name.EditValue.ToString()) + "', '" + SqlQuote(ds.Tables["std_taskproc"].Rows[0]["stdtekst"].ToString()) + "', '" + SqlQuote(com_choosetask.EditValue.ToString()) + "', '" + SqlQuote(com_choosetask.EditValue.ToString()) + "', '" + SqlQuote(txb_new_std.EditValue.ToString()) + "'" + (quality.Length > 0 ? ", '" + SqlQuote(quality) + "'" : "") + ", '" + SqlQuote(ds.Tables["std_taskproc"].Rows[0]["tasktype"].ToString()) + "', '" + SqlQuote(NordeNia.cStartData.JTUser) + "', to_date('" + DateTime.Now.ToString() + "'), " + NordeNia.cFunctions.JTTicks().ToString() + ")";
+                sql += " values (" + newobjid + ", 'PRKSKJ', 'N'" + (fromobjid.Length > 0 ? ", " + fromobjid : "") + ", '" + SqlQuote(txb_new_std_name.EditValue.ToString()) + "', '" + SqlQuote(ds.Tables["std_taskproc"].Rows[0]["stdtekst"].ToString()) + "', '" + SqlQuote(com_choosetask.EditValue.ToString()) + "', '" + SqlQuote(com_choosetask.EditValue.ToString()) + "', '" + SqlQuote(txb_new_std.EditValue.ToString()) + "'" + (quality.Length > 0 ? ", '" + SqlQuote(quality) + "'" : "") + ", '" + SqlQuote(ds.Tables["std_taskproc"].Rows[0]["tasktype"].ToString()) + "', '" + SqlQuote(NordeNia.cStartData.JTUser) + "', to_date('" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) + "', 'YYYY-MM-DD HH24:MI:SS'), " + NordeNia.cFunctions.JTTicks().ToString() + ")";
                 string txt = "OK";
                 try
                 {
