@@ -164,6 +164,7 @@ namespace SeldaNex.Dialogbilder
             {
                 cadViewer.Dispose();
             }
+            base.Dispose();
         }
     }
 }
