@@ -85,6 +85,7 @@ namespace SeldaNex.Dialogbilder
             {
                 this.cadViewer.Dispose();
             }
+            base.Dispose();
         }
 
         private void cadViewer_OnDoubleClickEntity(object sender, GaldeVik.CadViewerSelectionEventArgs e)
