@@ -191,13 +191,13 @@ namespace SeldaNex
 
                     // Paths are quoted after /f1 and /f2 so a source folder with spaces still
                     // passes the response file and log file as single arguments.
-                    string s_arg = this.s_sourcepath + @"\Oracle10gXE\OracleXEUniv.exe /s /f1""" + this.s_sourcepath + @"\Oracle10gXE\OracleXE-Install.iss"" /f2""" + this.s_sourcepath + @"\Oracle10gXE\setup.log""";
+                    string s_arg = @"""" + this.s_sourcepath + @"\Oracle10gXE\OracleXEUniv.exe"" /s /f1""" + this.s_sourcepath + @"\Oracle10gXE\OracleXE-Install.iss"" /f2""" + this.s_sourcepath + @"\Oracle10gXE\setup.log""";
 
                     ProcessStartInfo startInfo = new ProcessStartInfo();
                     // Runs through cmd /c, so the Exited event reflects the cmd.exe process that
                     // launched the installer.
                     startInfo.FileName = "cmd.exe";
-                    startInfo.Arguments = "/c " + s_arg;
+                    startInfo.Arguments = "/c \"" + s_arg + "\"";
                     startInfo.WindowStyle = ProcessWindowStyle.Minimized;
                     Process installOracleXE = new Process();
                     installOracleXE.StartInfo = startInfo;
@@ -392,8 +392,14 @@ namespace SeldaNex
 
                 this.WriteToLog("Runs command - " + s_cmd);
 
-                // The batch file is rewritten on every call and started without waiting for it.
-                Process.Start(Path.Combine(this.s_sourcepath, "RegOLEDB.bat"));
+                // The batch file is rewritten on every call and waited for until it exits.
+                using (Process p = Process.Start(Path.Combine(this.s_sourcepath, "RegOLEDB.bat")))
+                {
+                    if (p != null)
+                    {
+                        p.WaitForExit();
+                    }
+                }
 
             }
             catch (Exception ex)
@@ -461,7 +467,7 @@ namespace SeldaNex
                     this.svar = XtraMessageBox.Show("The GARDETO DravoRia database is already installed on this computer. \r\nWould you like to update the GARDETO DravoRia database to the latest version?", "GARDETO DravoRia", MessageBoxButtons.YesNo);
 
                 }
-                // RegistrateOLEDB starts the batch file without waiting for it. The second check
+                // RegistrateOLEDB waits for the batch file to finish. The second check
                 // reads the registry as it stands at that moment.
                 if (!this.OLEdbOK())
                 {
