@@ -638,9 +638,9 @@ namespace SeldaNex.Egenskapsbilder
                 switch (answer)
                 {
                     case "Yes":
-                        // After "Yes" the form closes even when the save fails, since SaveForm
-                        // reports no result; only "Cancel" keeps it open.
-                        this.SaveForm();
+                        // After "Yes" the form closes only when the save succeeds; a failed save
+                        // keeps it open, as does "Cancel".
+                        bCanClose = this.Save();
                         break;
 
                     case "Cancel":
