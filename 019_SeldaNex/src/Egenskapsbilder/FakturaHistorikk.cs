@@ -328,6 +328,7 @@ namespace SeldaNex.Egenskapsbilder
             }
             else if (ls_item == "Fakturer")
             {
+                Save();
                 TransferToLog();
                 // Reload both grids to show the result of billing.
                 GetData();
