@@ -453,10 +453,11 @@ namespace SeldaNex.Egenskapsbilder
                     string insertdata = JTUserMessage.cUserMessage.AskMessageYesNo("Fant ikke grunnlag for å oppdatere beløp basert på informasjon i kontrakt - vil du gjøre dette manuelt", "GARDETO Park");
                     if (insertdata == "Yes")
                     {
-                        // Both calls run even if only one side lacks cost rows, so the other side
-                        // gets manual rows as well.
-                        this.InsertManualRows(reg, "leacpipro", "leasepro", "cost_sq", "leasepro_id");
-                        this.InsertManualRows(reg, "leacpiadd", "leaseadd", "cost_unit", "leaseadd_id");
+                        // Manual rows are added only to the side that lacks cost rows.
+                        if (regDataset.Tables["regcostspro"].Rows.Count == 0 && regDataset.Tables["leasepro"].Rows.Count > 0)
+                            this.InsertManualRows(reg, "leacpipro", "leasepro", "cost_sq", "leasepro_id");
+                        if (regDataset.Tables["regcostsadd"].Rows.Count == 0 && regDataset.Tables["leaseadd"].Rows.Count > 0)
+                            this.InsertManualRows(reg, "leacpiadd", "leaseadd", "cost_unit", "leaseadd_id");
                     }
                 }
 
@@ -476,6 +477,7 @@ namespace SeldaNex.Egenskapsbilder
                 // unchanged. After the dialog, GetChanges(Modified) then returns only the rows the
                 // user edited.
                 tblCostDataForPro.AcceptChanges();
+                tblCostDataForAdd.AcceptChanges();
 
 
                 using (ManualRegulation frm = new ManualRegulation(regDataset))
