@@ -57,6 +57,8 @@ namespace SeldaNex.Egenskapsbilder
                     this.sum_est.EditValue = kostnad_est;
                     if (entr_kost < kostnad_est)
                         this.sum_est.BackColor = System.Drawing.Color.Red;
+                    else
+                        this.sum_est.BackColor = System.Drawing.Color.Empty;
                 }
                 if (this.sum_fakt != null)
                 {
@@ -66,6 +68,8 @@ namespace SeldaNex.Egenskapsbilder
 
                     if (entr_kost < kostnad_brukt)
                         this.sum_fakt.BackColor = System.Drawing.Color.Red;
+                    else
+                        this.sum_fakt.BackColor = System.Drawing.Color.Empty;
                 }
             }
         }
