@@ -129,10 +129,13 @@ namespace SeldaNex {
                         if (oNode != null && oNode.ObjectCategory == "J") {
                             // Each job gets its own transaction, so one cancelled job rolls back
                             // only its own changes. A result that is neither Cancel nor
-                            // NodeUpdated leaves the transaction open.
+                            // NodeUpdated, or an exception, rolls the transaction back.
+                            bool b_inTrans = true;
                             cActiveConn.ActiveConn.BeginTransaction(); 
+                            try {
                             string s_result = cJob.DecodeJobEvent(cActiveConn.ActiveConn, ref oNode, s_DecodeEvent, false, false, null);
                             if (s_result == "Cancel") {
+                                b_inTrans = false;
                                 cActiveConn.ActiveConn.Rollback();
                                 s_result = "Finished";
                             } else if (s_result.IndexOf("NodeUpdated") > -1) {
@@ -161,6 +164,7 @@ namespace SeldaNex {
                                 cActiveConn.ActiveConn.ExecuteUpdateSQL(ref iRowsAffected);
                                 // The commit comes before any window opens, so closing cJobPackage
                                 // or the email step cannot undo what was saved here.
+                                b_inTrans = false;
                                 cActiveConn.ActiveConn.Commit();
 
                                 // s_result is reset here so the email step below always runs for
@@ -181,6 +185,10 @@ namespace SeldaNex {
                                     Int32.TryParse(oNode.ParentNodeCode, out i_parentNodeCode);
                                     cObjectForm.CheckAutoSendEMail(new cJob(cActiveConn.ActiveConn, oNode.NodeCode));
                                 }
+                            }
+                            } finally {
+                                if (b_inTrans)
+                                    cActiveConn.ActiveConn.Rollback();
                             }
                         }
                     }
