@@ -51,10 +51,13 @@ namespace SeldaNex.GARDETOControls
         /// <param name="b_ro"></param>
         public void SetReadOnly(bool b_ro)
         {
-            // Only rows nested one level under a top-level row are changed, so editor rows added
-            // before the first GROUP row keep their state.
+            // Top-level editor rows and rows nested one level under a top-level row are changed.
             foreach (BaseRow s in this.vgrid.Rows)
             {
+                if (s is EditorRow)
+                {
+                    s.Properties.ReadOnly = b_ro;
+                }
                 foreach (BaseRow p in s.ChildRows)
                 {
                     p.Properties.ReadOnly = b_ro;
