@@ -345,11 +345,11 @@ namespace SeldaNex
 					{
 						cStartData jtstartdata = new cStartData(cActiveConn.ActiveConn, cStartData.JTUser);
 
-						// If the start data is not OK, Close is called but the code after it still
-						// runs.
+						// If the start data is not OK, the form is closed and nothing more is done.
 						if (jtstartdata.StartDataOK != "OK")
 						{
 							Close();
+							return;
 						}
 
 						// set up new readonly status
@@ -549,12 +549,14 @@ namespace SeldaNex
 
             b_confirmSaveIconIsVisible = true;
 
-            TimerCallback timercallback = new TimerCallback(this.HideSaveConfirmIcon);
+            System.Threading.Timer newtimer = null;
+            TimerCallback timercallback = delegate(object s) { this.HideSaveConfirmIcon(newtimer); };
             // The callback runs on a thread-pool thread, not on the UI thread.
-            timer = new System.Threading.Timer(timercallback,
+            newtimer = new System.Threading.Timer(timercallback,
                                       null,
                                       1250,   // Start after 1250 miliseconds
                                       -1);  // Dont repeat
+            timer = newtimer;
 
 		}
 
@@ -564,6 +566,28 @@ namespace SeldaNex
 		/// </summary>
 		private void HideSaveConfirmIcon(object stateInfo)
 		{
+            if (this.InvokeRequired)
+            {
+                if (this.IsDisposed || !this.IsHandleCreated)
+                {
+                    return;
+                }
+                try
+                {
+                    this.BeginInvoke(new TimerCallback(this.HideSaveConfirmIcon), stateInfo);
+                }
+                catch (ObjectDisposedException)
+                {
+                }
+                catch (InvalidOperationException)
+                {
+                }
+                return;
+            }
+            if (stateInfo is System.Threading.Timer && stateInfo != timer)
+            {
+                return;
+            }
             jtdetailviewsaved.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
 			
 			b_confirmSaveIconIsVisible = false;
