@@ -496,11 +496,11 @@ namespace SeldaNex.GARDETO_Eiendom.Konvertering
 
                             if (dr_temp["data_default"].ToString().Length > 0)
                             {
-                                // VARCHAR2 defaults are wrapped in quotes here. Other types take
-                                // the dictionary default text as it is.
+                                // VARCHAR2 defaults already carry their quotes in the dictionary
+                                // text. Other types take the dictionary default text as it is.
                                 if (dr_temp["data_type"].ToString() == "VARCHAR2")
                                 {
-                                    s_row = s_row + " DEFAULT '" + dr_temp["data_default"].ToString().Trim() + "'";
+                                    s_row = s_row + " DEFAULT " + dr_temp["data_default"].ToString().Trim();
                                 }
                                 else
                                 {
@@ -574,6 +574,17 @@ namespace SeldaNex.GARDETO_Eiendom.Konvertering
                     }
                 }
 
+            }
+            catch (cDBException theException)
+            {
+                MessageBox.Show(theException.JTMessage);
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message);
+            }
+            finally
+            {
                 ArrayList al_tabkeys = new ArrayList();
                 foreach (object o in ht_tables.Keys)
                 {
@@ -590,14 +601,6 @@ namespace SeldaNex.GARDETO_Eiendom.Konvertering
                         ht_tables[al_tabkeys[i].ToString()] = tabscript;
                     }
                 }
-            }
-            catch (cDBException theException)
-            {
-                MessageBox.Show(theException.JTMessage);
-            }
-            catch (Exception ex)
-            {
-                MessageBox.Show(ex.Message);
             }
         }
 
@@ -1016,7 +1019,7 @@ namespace SeldaNex.GARDETO_Eiendom.Konvertering
                             if (!tabscript.b_grtscript)
                             {
                                 // Every scripted table gets full DML rights for JT_HJELP.
-                                grtfile.WriteLine("GRANT SELECT, UPDATE, INSERT, DELETE ON " + s_table + " TO JT_HJELP");
+                                grtfile.WriteLine("GRANT SELECT, UPDATE, INSERT, DELETE ON " + s_table + " TO JT_HJELP;");
                                 tabscript.b_grtscript = true;
                                 ht_tables[s_table] = tabscript;
                             }
@@ -1469,15 +1472,19 @@ namespace SeldaNex.GARDETO_Eiendom.Konvertering
         {
             string s_key = drnew["kategori"].ToString().ToLower() + "->" + drnew["feltnavn"].ToString().ToLower();
             // The key is kategori->feltnavn in lower case. The first row for a key deletes any
-            // stored database row with that key and is then added. Later duplicates in the same
-            // run are dropped, so the first row generated wins. ht_objledetekster is never cleared
-            // in the code shown, so keys persist across runs of the form.
+            // stored database row with that key when saving to the database is on, and is then
+            // added. Later duplicates in the same run are dropped, so the first row generated
+            // wins. ht_objledetekster is never cleared in the code shown, so keys persist across
+            // runs of the form.
             if (!ht_objledetekster.ContainsKey(s_key))
             {
-                string s_del = "delete from objektledetekster where lower(kategori) = '" + SqlValue(drnew["kategori"].ToString().ToLower()) + "' and lower(feltnavn) = '" + SqlValue(drnew["feltnavn"].ToString().ToLower()) + "'";
-                cActiveConn.ActiveConn.NewNonQueryCommand(s_del);
-                int i = 0;
-                cActiveConn.ActiveConn.ExecuteNonQuerySQL(ref i);
+                if (cb_savetodb.Checked)
+                {
+                    string s_del = "delete from objektledetekster where lower(kategori) = '" + SqlValue(drnew["kategori"].ToString().ToLower()) + "' and lower(feltnavn) = '" + SqlValue(drnew["feltnavn"].ToString().ToLower()) + "'";
+                    cActiveConn.ActiveConn.NewNonQueryCommand(s_del);
+                    int i = 0;
+                    cActiveConn.ActiveConn.ExecuteNonQuerySQL(ref i);
+                }
 
                 dt.Rows.Add(drnew);
                 ht_objledetekster.Add(s_key, "");
@@ -2385,6 +2392,7 @@ namespace SeldaNex.GARDETO_Eiendom.Konvertering
                 AddRowObjektledetekster(dt_objledetekster, dr_new);
                 // The cleanup line removes this category's STD screen rows for brukerid DRAVORIA.
                 deletefile.WriteLine("delete from objektledetekster where kategori = '" + s_isyjtcat + "' and nivaa = 1 and variant = 'STD' and skjermopplosning = 'DEFAULT' and brukerid = 'DRAVORIA';");
+                int i_rows = dt_objledetekster.Rows.Count;
 
                 // b_isygroup is public state toggled around the calls. The MAIN pass runs in group
                 // mode, and tabs run per field.
@@ -2393,9 +2401,9 @@ namespace SeldaNex.GARDETO_Eiendom.Konvertering
                 b_isygroup = false;
                 GetTabsISYE(ref ds, s_isyjtcat, s_nav_node_id, this.confdb_konv.EditValue.ToString());
                 // Only the MAIN row was added if neither the group pass nor GetTabsISYE added
-                // anything. The screen then gets one OBJECTDETAILS placeholder. This count is of
-                // the whole shared table, so rows from earlier nodes in the same run prevent it.
-                if (dt_objledetekster.Rows.Count == 1)
+                // anything. The screen then gets one OBJECTDETAILS placeholder. The count is
+                // compared with the one taken after the MAIN row, so earlier nodes do not count.
+                if (dt_objledetekster.Rows.Count == i_rows)
                     GetNonTabsISYE(ref ds, s_isyjtcat, s_nav_node_id, this.confdb_konv.EditValue.ToString());
                 GetToolsISYE(ref ds, s_isyjtcat, s_nav_node_id, true, this.confdb_konv.EditValue.ToString());
             }
@@ -2716,6 +2724,7 @@ namespace SeldaNex.GARDETO_Eiendom.Konvertering
                                 finnished = true;
                                 LagTabellScript(s_isycat, s_rootid);
                                 LagNoklerScript(s_isycat, s_rootid);
+                                LagIndekserScript(s_isycat, s_rootid);
                                 LagSynonymerScript(s_isycat, s_rootid);
                                 LagRettigheterScript(s_isycat, s_rootid);
 
