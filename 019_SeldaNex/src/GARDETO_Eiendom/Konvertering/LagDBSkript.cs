@@ -129,7 +129,7 @@ namespace SeldaNex.GARDETO_Eiendom.Konvertering {
 
                 // Rows are sorted by the concatenated key, which starts with table and column
                 // name, so columns appear in name order rather than in their defined table order.
-                resultat = cActiveConn.ActiveConn.GetDataSet(ref ds, "dba_tab_columns", "select table_name || column_name || data_type || to_char(data_length) || to_char(nvl(data_precision,0)) || to_char(nvl(data_scale,0)) as nokkel, table_name, column_name, data_type, data_length, data_precision, data_scale, nullable, data_default "
+                resultat = cActiveConn.ActiveConn.GetDataSet(ref ds, "dba_tab_columns", "select table_name || column_name || data_type || to_char(data_length) || to_char(nvl(data_precision,0)) || to_char(nvl(data_scale,0)) as nokkel, table_name, column_name, data_type, data_length, char_length, data_precision, data_scale, nullable, data_default "
                     + "from dba_tab_columns where owner = '" + s_eier.ToUpper() + "' and table_name = '" + s_table + "' order by 1, 2");
 
                 if (resultat != "OK")
@@ -155,8 +155,10 @@ namespace SeldaNex.GARDETO_Eiendom.Konvertering {
 
                         s_param = s_param + dr_temp["column_name"].ToString().ToUpper();
                         s_param = s_param + " " + dr_temp["data_type"];
-                        if (dr_temp["data_type"].ToString() == "VARCHAR2")
+                        if ((dr_temp["data_type"].ToString() == "VARCHAR2") || (dr_temp["data_type"].ToString() == "CHAR") || (dr_temp["data_type"].ToString() == "RAW"))
                             s_param = s_param + "(" + dr_temp["data_length"] + ")";
+                        else if (dr_temp["data_type"].ToString() == "NVARCHAR2")
+                            s_param = s_param + "(" + dr_temp["char_length"] + ")";
                         else if ((dr_temp["data_type"].ToString() == "NUMBER") && (dr_temp["data_precision"].ToString().Length > 0)) {
                             if ((dr_temp["data_scale"].ToString().Length > 0) && (dr_temp["data_scale"].ToString() != "0"))
                                 s_param = s_param + "(" + dr_temp["data_precision"] + "," + dr_temp["data_scale"].ToString() + ")";
@@ -164,10 +166,10 @@ namespace SeldaNex.GARDETO_Eiendom.Konvertering {
                                 s_param = s_param + "(" + dr_temp["data_precision"].ToString() + ")";
                         }
 
-                        // VARCHAR2 defaults are wrapped in single quotes; all other defaults are
-                        // written as they are stored in the dictionary.
+                        // VARCHAR2 defaults not already quoted are wrapped in single quotes; all
+                        // other defaults are written as they are stored in the dictionary.
                         if (dr_temp["data_default"].ToString().Length > 0) {
-                            if (dr_temp["data_type"].ToString() == "VARCHAR2")
+                            if ((dr_temp["data_type"].ToString() == "VARCHAR2") && !dr_temp["data_default"].ToString().Trim().StartsWith("'"))
                                 s_param = s_param + " DEFAULT '" + dr_temp["data_default"].ToString().Trim() + "'";
                             else
                                 s_param = s_param + " DEFAULT " + dr_temp["data_default"].ToString().Trim() + " ";
