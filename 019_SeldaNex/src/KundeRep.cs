@@ -73,6 +73,7 @@ namespace SeldaNex
 
                 s_return = ((WELDEBEX.Objektklasser.KundeRep)dbval_object).Save();
                 if (s_return != "OK") throw new cDBException(s_return);
+                b_save = true;
             }
             catch (cDBException exc)
             {
@@ -124,7 +125,7 @@ namespace SeldaNex
                 switch (s_retval)
                 {
                     case "Yes":
-                        SaveForm();
+                        b_cancel = Save();
                         break;
                     case "Cancel":
                         b_cancel = false;
@@ -169,7 +170,8 @@ namespace SeldaNex
 
         private void btnok_Click(object sender, EventArgs e)
         {
-            SaveForm();
+            PostFormChanges();
+            if (!Save()) return;
             ((Form)(XtraForm)this.Parent).DialogResult = System.Windows.Forms.DialogResult.OK;
         }
 
@@ -507,7 +509,12 @@ namespace SeldaNex
 
         private void btnok_Click(object sender, EventArgs e)
         {
-            kunderep.Save();
+            string s_return = kunderep.Save();
+            if (s_return != "OK")
+            {
+                if (s_return != null && s_return.Length > 0) cUserMessage.ShowMessage(s_return);
+                return;
+            }
             this.DialogResult = DialogResult.OK;
         }
 	 		
