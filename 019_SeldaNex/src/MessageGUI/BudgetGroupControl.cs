@@ -422,9 +422,9 @@ namespace SeldaNex.MessageGUI
     
         public override void RefreshData(MessageEventArgs returnArgs)
         {
-            // While gardetoWinFormEventCaller is "EditList", events go only to the edit list. The
-            // field is never reset here, so once the edit list has raised an event, later
-            // refreshes skip AllMessagesGrid and ActiveDialogGrid. If budgetMessageEditList is
+            // While gardetoWinFormEventCaller is "EditList", events go only to the edit list. A
+            // grid event clears the field, so refreshes after it reach AllMessagesGrid and
+            // ActiveDialogGrid again. If budgetMessageEditList is
             // null in that state, nothing is refreshed.
             if(gardetoWinFormEventCaller != null && gardetoWinFormEventCaller == "EditList")
             {
@@ -463,6 +463,7 @@ namespace SeldaNex.MessageGUI
         private void Messages_gardetoWinFormEvent(object sender, EventArgs e)
         {
             var returnArgs = e as MessageEventArgs;
+            gardetoWinFormEventCaller = null;
             // The local list is updated before listeners are notified, so any handler that reads
             // allMessages already sees the changed message.
             if(returnArgs?.EventType == "UpdateListWithUpdatedMessage")
