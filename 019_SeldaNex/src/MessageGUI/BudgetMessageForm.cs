@@ -134,10 +134,9 @@ namespace SeldaNex.MessageGUI
             budgetMessageBindingSource.EndEdit();
 
             string message = cJTApplicationText.GetUserMessage("ASKSAVE");
-            // This check leaves out messageRichTextEditor1.HasChanges, which CheckForChanges
-            // includes, so edits made only in the rich text editor do not raise the save prompt on
-            // close.
-            if (!fieldsAreVerified || !valPage || messageHasChanges || statusHasChanges || assignedToChanged || tabPageOrders1.OrdersHasChanges || documentAttachmentGrid1.AttachmentsHasChanges || imageAttachmentGrid1.AttachmentsHasChanges)
+            // This check matches CheckForChanges, so edits made only in the rich text editor also
+            // raise the save prompt on close.
+            if (!fieldsAreVerified || !valPage || messageHasChanges || statusHasChanges || assignedToChanged || messageRichTextEditor1.HasChanges || tabPageOrders1.OrdersHasChanges || documentAttachmentGrid1.AttachmentsHasChanges || imageAttachmentGrid1.AttachmentsHasChanges)
             {
                 DialogResult result = DevExpress.XtraEditors.XtraMessageBox.Show(message, cStartData.JTAppMainName, MessageBoxButtons.YesNoCancel);
                 if (result == DialogResult.Yes)
@@ -1034,10 +1033,17 @@ namespace SeldaNex.MessageGUI
             try
             {
                 // The message is parked through the dialog and then saved before the operation
-                // request is created. The request is created even if parking was cancelled or the
+                // request is created. No request is created if parking was cancelled or the
                 // save failed.
                 ParkMessage();
-                Save();
+                if (BudgetObject.StatusCode != "PA")
+                {
+                    return;
+                }
+                if (!Save())
+                {
+                    return;
+                }
 
                 OperationMessage oppRequest = new OperationMessage()
                 {
