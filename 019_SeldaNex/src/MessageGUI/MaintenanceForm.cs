@@ -91,7 +91,7 @@ namespace SeldaNex.MessageGUI
         /// </summary>
         private void Worker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            var item = e.Result as IEnumerable<MessageJobSpecification>;
+            var item = e.Error == null ? e.Result as IEnumerable<MessageJobSpecification> : null;
             if ((item != null) && (maintenanceMessageBindingSource.DataSource != null))
             {
                 MaintenanceMessage.AssociatedJobSpecifications = item.ToList();
@@ -179,6 +179,7 @@ namespace SeldaNex.MessageGUI
                 MaintenanceMessage = MessageDatabaseHandler.Instance.UpdateMaintenanceMessage(MaintenanceMessage);
                 maintenanceMessageBindingSource.DataSource = MaintenanceMessage;
                 AddTabContents();
+                equipmentRelationView.SetDataSource(MaintenanceMessage);
 
                 maintenanceMessageBindingSource.ResetBindings(false);
 
