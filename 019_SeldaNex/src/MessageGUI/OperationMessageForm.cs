@@ -68,7 +68,7 @@ namespace SeldaNex.MessageGUI
 					}
 					else if (!Save())
 					{
-						ResetData();
+						e.Cancel = true;
 						return;
 					}
 				}
@@ -110,7 +110,7 @@ namespace SeldaNex.MessageGUI
 
 		void Worker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
 		{
-			IEnumerable<MessageDefect> defects = e.Result as IEnumerable<MessageDefect>;
+			IEnumerable<MessageDefect> defects = e.Error == null ? e.Result as IEnumerable<MessageDefect> : null;
 			// A null result leaves the defect list as it was.
 			if (defects != null)
 			{
