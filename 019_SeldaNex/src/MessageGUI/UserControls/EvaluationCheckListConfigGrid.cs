@@ -68,8 +68,9 @@ namespace SeldaNex.MessageGUI.UserControls {
 				evaluationCheckListConfigBindingSource.DataSource = ConfigItems;
 				this.gridControl1.RefreshDataSource();
 				hasChanges = false;
+				return true;
 			}
-			return true;
+			return false;
 		}
 
 		public void SetChosenObjects() {
