@@ -86,7 +86,7 @@ namespace SeldaNex.MessageGUI.UserControls
             // stored DepartmentCode is no longer in this list will show NullText instead of its
             // code.
             appliesToDepartmentGardetoLookUpEdit.Properties.DataSource = MessageDatabaseHandler.Instance.DepartmentCodes
-                .Where(x => x.Status == "A").OrderBy(x => x.Description).Select(x => new ComboBoxListItem(x.Code, x.Description));
+                .Where(x => x.Status == "A").OrderBy(x => x.Description).Select(x => new ComboBoxListItem(x.Code, x.Description)).ToList();
             appliesToDepartmentGardetoLookUpEdit.Properties.DisplayMember = "Description";
             // An empty NullText shows a blank editor instead of the default placeholder when
             // DepartmentCode is null.
