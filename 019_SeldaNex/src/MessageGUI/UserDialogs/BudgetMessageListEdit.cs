@@ -457,7 +457,11 @@ namespace SeldaNex.MessageGUI.UserDialogs
         private void gridView1_CellValueChanged(object sender, CellValueChangedEventArgs e)
         {
             this.messageHasChanges = true;
-            this.AddChosenObjectToChangedItems();
+            var changedObject = (BudgetMessageWithResources)this.gridView1.GetRow(e.RowHandle);
+            if (!this.changedItems.Any(m => m.Id == changedObject.Id))
+            {
+                this.changedItems.Add(changedObject);
+            }
         }
 
         private void repositoryItemButtonEditEquipmentCode_ButtonClick(object sender, ButtonPressedEventArgs e)
@@ -1482,11 +1486,10 @@ namespace SeldaNex.MessageGUI.UserDialogs
         /// <summary>
         /// Adds up hour cost (hours times personnel category price) per department across both
         /// resource lists into the dictionary the caller passes in. An estimate with no department
-        /// code is charged to the message's own DepartmentCode. PersonelCategory is dereferenced
-        /// with no null check, unlike the grid total, which treats a missing category code as price
-        /// zero.
+        /// code is charged to the message's own DepartmentCode. The price is looked up by the
+        /// category code, as in the grid total, so a blank or unknown code counts as price zero.
         /// </summary>
-        private static void FillDepartmentCostsForHours(BudgetMessageWithResources budgetMessageWithResources, Dictionary<string,decimal> departmentDictionary)
+        private void FillDepartmentCostsForHours(BudgetMessageWithResources budgetMessageWithResources, Dictionary<string,decimal> departmentDictionary)
         {
             foreach (var resourceEstimate in budgetMessageWithResources.ResourceEstimates)
             {
@@ -1496,7 +1499,7 @@ namespace SeldaNex.MessageGUI.UserDialogs
                     department = budgetMessageWithResources.DepartmentCode;
                 }
 
-                var cost = (decimal)resourceEstimate.EstimatedHours * resourceEstimate.PersonelCategory.Price;
+                var cost = (decimal)resourceEstimate.EstimatedHours * (string.IsNullOrWhiteSpace(resourceEstimate.PersonelCategoryCode) ? decimal.Zero : GetPriceForPersonellCategory(resourceEstimate.PersonelCategoryCode));
 
                 if (departmentDictionary.ContainsKey(department))
                 {
@@ -1512,7 +1515,7 @@ namespace SeldaNex.MessageGUI.UserDialogs
             {
                 var department = departmentResourceEstimate.DepartmentCode;
                 var cost = (decimal)departmentResourceEstimate.EstimatedHours *
-                           departmentResourceEstimate.PersonelCategory.Price;
+                           (string.IsNullOrWhiteSpace(departmentResourceEstimate.PersonelCategoryCode) ? decimal.Zero : GetPriceForPersonellCategory(departmentResourceEstimate.PersonelCategoryCode));
 
                 if (departmentDictionary.ContainsKey(department))
                 {
