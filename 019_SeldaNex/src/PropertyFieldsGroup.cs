@@ -43,8 +43,8 @@ namespace SeldaNex
         int ypos = 25;
         /// <summary>
         /// Adds a 130-wide label and a read-only editor, then moves down 30 pixels. A new column
-        /// starts once ypos exceeds i_rows*30+25. With i_rows 3, a column takes y 25, 55, 85 and
-        /// 115 before wrapping.
+        /// starts once ypos reaches i_rows*30+25. With i_rows 3, a column takes y 25, 55 and 85
+        /// before wrapping.
         /// </summary>
         private void AddField(string fieldname, string label, string value)
         {
@@ -66,7 +66,7 @@ namespace SeldaNex
             this.Controls.Add(jt_edit);
             ypos += 30;
 
-            if (ypos > (i_rows * 30)+25)
+            if (ypos >= (i_rows * 30)+25)
             {
                 ypos = 25;
                 // The next column starts after the editor width plus 140 pixels for the label and
