@@ -409,10 +409,12 @@ namespace SeldaNex.RelatedJobs.Model
 						if ( theMostRecentNotFromTemplateInstancesObject != null )
 						{
 							theMostRecentNotFromTemplateInstancesObject.ChosenInstance = true;
-							// This line runs only inside the date branches above, where a
-							// from-template instance was found. If none was found, the object is
-							// null and this line throws.
-							theMostRecentFromTemplateInstancesObject.ChosenInstance = false;
+							// A from-template instance may not have been found, so that object is
+							// only cleared when it exists.
+							if ( theMostRecentFromTemplateInstancesObject != null )
+							{
+								theMostRecentFromTemplateInstancesObject.ChosenInstance = false;
+							}
 							SetJobValuesFromSelectedInstance( thePlanningJob, theMostRecentNotFromTemplateInstancesObject );
 							thePlanningJob.EstimatedStartDate = theMostRecentNotFromTemplateInstancesObject.EstimatedStartDate;		// Dette er fordi hoveddelen skal ha datoene fra den aktueldde instansen for knyttede
 							thePlanningJob.PlannedStartDate = theMostRecentNotFromTemplateInstancesObject.PlannedStartDate;
@@ -504,7 +506,7 @@ namespace SeldaNex.RelatedJobs.Model
 						j.UserMessageType = "";
 					}
 				}
-				else if ( ( superiorWorkOrder != null ) && superiorWorkOrder.EstimatedStartDate.HasValue && ( j != null ) && j.EstimatedStartDate.HasValue )
+				else if ( ( superiorWorkOrder != null ) && superiorWorkOrder.EstimatedStartDate.HasValue && !superiorWorkOrder.EstimatedFinishDate.HasValue && ( j != null ) && j.EstimatedStartDate.HasValue )
 				{
 					if ( superiorWorkOrder.EstimatedStartDate.Value.Date > j.EstimatedStartDate.Value.Date )					// Første dag i supskjema er etter første dag i knyttet skjema
 					{
@@ -556,7 +558,7 @@ namespace SeldaNex.RelatedJobs.Model
 						j.UserMessageType = "";
 					}
 				}
-				else if ( ( superiorWorkOrder != null ) && superiorWorkOrder.PlannedStartDate.HasValue && ( j != null ) && j.PlannedStartDate.HasValue )
+				else if ( ( superiorWorkOrder != null ) && superiorWorkOrder.PlannedStartDate.HasValue && !superiorWorkOrder.PlannedFinishDate.HasValue && ( j != null ) && j.PlannedStartDate.HasValue )
 				{
 					if ( superiorWorkOrder.PlannedStartDate.Value.Date > j.PlannedStartDate.Value.Date )            		// Første dag i supskjema er etter første dag i knyttet skjema
 					{
@@ -718,16 +720,17 @@ namespace SeldaNex.RelatedJobs.Model
 							}
 
 							// PlanAndRelate only applies when no event code was given.
-							// eventCodeToHandle then stays "Plan" for every later related job in
-							// this loop, not just this one.
+							// Only this related job is then saved with "Plan", not the later ones
+							// in this loop.
+							string relatedEventCode = eventCodeToHandle;
 							if (eventCodeToHandle == null &&
 								relatedJobToSave.NextEventText == "PlanAndRelate")			// Dette er den enkleste måten å fortelle at det er ønske om manuelt å få lagt aktuell instans inn under aktuell overordnet 
 							{
-								eventCodeToHandle = "Plan";
+								relatedEventCode = "Plan";
 								relatedJobToSave.NextEventText = null;
 							}
 
-							string eventCodeResult2 = SaveOneJob( relatedJobToSave, selectedRelatedJobToSave, ref bError, newSuperiorObjectId, eventCodeToHandle, out newObjectId );
+							string eventCodeResult2 = SaveOneJob( relatedJobToSave, selectedRelatedJobToSave, ref bError, newSuperiorObjectId, relatedEventCode, out newObjectId );
 							relatedJobToSave.UserMessage = (relatedJobToSave.UserMessage != null ? relatedJobToSave.UserMessage : "") + (eventCodeResult2.Length == 0 ? "" : (" - " + eventCodeResult2));
 						}
 					}
@@ -849,7 +852,7 @@ namespace SeldaNex.RelatedJobs.Model
 						// A cancelled Plan, or no event, on an existing work order is not an
 						// error, because the order stays as it is under its own id. Any other
 						// cancelled event fails the save.
-						if (eventCode == "Plan" || eventCode == "")
+						if (eventCode == "Plan" || string.IsNullOrEmpty(eventCode))
 						{
 							newObjectId = node.NodeCode;
 						}
@@ -1007,9 +1010,13 @@ namespace SeldaNex.RelatedJobs.Model
 						}
 
 						// Kun nødvendig å knytte ny jobb til sup jobb hvis det er en chosenInstance, og de ikke er like
-						if ( newSuperiorObjectId != null && newSuperiorObjectId != newObjectId )
+						if ( !string.IsNullOrEmpty( newSuperiorObjectId ) && newSuperiorObjectId != newObjectId )
 						{
-							HelpClasses.RunInsertCommand("insert into t231jobb_rel (a_objectid, b_objectid) (select " + newSuperiorObjectId + ", " + newObjectId + " from dual where not exists (select 1 from t231jobb_rel where a_objectid = " + newSuperiorObjectId + " and b_objectid = " + newObjectId + "))");
+							status = HelpClasses.RunInsertCommand("insert into t231jobb_rel (a_objectid, b_objectid) (select " + newSuperiorObjectId + ", " + newObjectId + " from dual where not exists (select 1 from t231jobb_rel where a_objectid = " + newSuperiorObjectId + " and b_objectid = " + newObjectId + "))");
+							if (status != "OK")
+							{
+								throw new DatabaseException( status );
+							}
 						}
 					}
 				}
@@ -1276,8 +1283,7 @@ namespace SeldaNex.RelatedJobs.Model
 			if (superiorJob != null)
 			{
 				// Only the resource entry whose ID equals the superior's own ID is used.
-				// superiorJob cannot be null here, because the related jobs below also look up by
-				// superiorJob.ID.
+				// superiorJob cannot be null here, because the totals below are set on it.
 				superiorJob.Resources.Find( x => x.ID == superiorJob.ID ).Personnell.ForEach( p => {p.ParentWorkOrder = superiorJob; p.DateOfStart = superiorJob.PlannedStartDate; p.ObjectInDb = CopyPersonnellResource( p ); });
 				theAllPersonnellResources.AddRange( superiorJob.Resources.Find( x => x.ID == superiorJob.ID ).Personnell );
 				superiorTotal = superiorJob.Resources.Find( x => x.ID == superiorJob.ID ).Personnell.Sum( c => c.HoursEstimated );
@@ -1293,8 +1299,8 @@ namespace SeldaNex.RelatedJobs.Model
 
 				if ( wo != null )
 				{
-					wo.Resources.Find( x => x.ID == superiorJob.ID ).Personnell.ForEach( p => { p.ParentWorkOrder = wo; p.DateOfStart = wo.PlannedStartDate; p.ObjectInDb = CopyPersonnellResource( p ); } );
-					theAllPersonnellResources.AddRange( wo.Resources.Find( x => x.ID == superiorJob.ID ).Personnell );
+					wo.Resources.Find( x => x.ID == wo.ID ).Personnell.ForEach( p => { p.ParentWorkOrder = wo; p.DateOfStart = wo.PlannedStartDate; p.ObjectInDb = CopyPersonnellResource( p ); } );
+					theAllPersonnellResources.AddRange( wo.Resources.Find( x => x.ID == wo.ID ).Personnell );
 				}
 			}
 
