@@ -226,7 +226,10 @@ namespace SeldaNex.RelatedJobs.View
             // Name is used both as the value and the display text, so the stored value is the
             // person's name.
             editor.ValueMember = "Name";
-            editor.EditValueChanged += new System.EventHandler(this.repositoryItemLookUpEdit1_EditValueChanged);
+            if (role == "B")
+                editor.EditValueChanged += new System.EventHandler(this.repositoryItemLookUpEdit1_EditValueChanged);
+            else if (role == "U")
+                editor.EditValueChanged += new System.EventHandler(this.repositoryItemLookUpEdit2_EditValueChanged);
             editor.KeyDown += new System.Windows.Forms.KeyEventHandler(DeleteControlContent);
             return editor;
         }
