@@ -355,7 +355,7 @@ namespace SeldaNex.RelatedJobs.View
                 // written in the same call.
                 RelatedJob.SaveData(SuperiorWorkOrder, WorkOrders, null, null);
             }
-            else if (isSubDataChanged)
+            else if (isSubDataChanged || isSuperiorDataChanged)
             {
                 RelatedJob.SaveData(SuperiorWorkOrder, WorkOrders, null, null);
             }
@@ -402,15 +402,15 @@ namespace SeldaNex.RelatedJobs.View
             codeBindingSource.DataSource = reportdb.AllDepartments;
             // Department choices list active codes plus the code already set on the main job, so
             // an inactive current value can still be displayed. This and the person lists below
-            // read SuperiorWorkOrder without a null check.
-            lookUpEditExecutableDept.Properties.DataSource = reportdb.AllDepartments.Where(c => c.Status == "A" || c.CodeValue == SuperiorWorkOrder.ExecutingDepartment);
-            lookUpEditResponsibleDept.Properties.DataSource = reportdb.AllDepartments.Where(c => c.Status == "A" || c.CodeValue == SuperiorWorkOrder.ResponsibleDepartment);
+            // only match the main job's values when a main job is loaded.
+            lookUpEditExecutableDept.Properties.DataSource = reportdb.AllDepartments.Where(c => c.Status == "A" || (SuperiorWorkOrder != null && c.CodeValue == SuperiorWorkOrder.ExecutingDepartment));
+            lookUpEditResponsibleDept.Properties.DataSource = reportdb.AllDepartments.Where(c => c.Status == "A" || (SuperiorWorkOrder != null && c.CodeValue == SuperiorWorkOrder.ResponsibleDepartment));
             // Each person list holds the currently assigned name plus active people with the
             // matching capability. The safety-responsible list only needs the person to be active.
-            lookUpEditResponsiblePersonMainJob.Properties.DataSource = reportdb.AllPersons.Where(p => p.Name == SuperiorWorkOrder.ResponsiblePerson || (p.CanBeResponsiblePerson && p.IsActive));
-            lookUpEditRespExecutionMainJob.Properties.DataSource = reportdb.AllPersons.Where(p => p.Name == SuperiorWorkOrder.PersonResponsibleForExecution || (p.CanBeResponsibleForExecution && p.IsActive));
-            lookUpEditRespForExecutionMainJob.Properties.DataSource = reportdb.AllPersons.Where(p => p.Name == SuperiorWorkOrder.ExecutingPerson || (p.CanExecute && p.IsActive));
-            lookUpEditLFSMainJob.Properties.DataSource = reportdb.AllPersons.Where(p => p.Name == SuperiorWorkOrder.SafetyResponsible || p.IsActive);
+            lookUpEditResponsiblePersonMainJob.Properties.DataSource = reportdb.AllPersons.Where(p => (SuperiorWorkOrder != null && p.Name == SuperiorWorkOrder.ResponsiblePerson) || (p.CanBeResponsiblePerson && p.IsActive));
+            lookUpEditRespExecutionMainJob.Properties.DataSource = reportdb.AllPersons.Where(p => (SuperiorWorkOrder != null && p.Name == SuperiorWorkOrder.PersonResponsibleForExecution) || (p.CanBeResponsibleForExecution && p.IsActive));
+            lookUpEditRespForExecutionMainJob.Properties.DataSource = reportdb.AllPersons.Where(p => (SuperiorWorkOrder != null && p.Name == SuperiorWorkOrder.ExecutingPerson) || (p.CanExecute && p.IsActive));
+            lookUpEditLFSMainJob.Properties.DataSource = reportdb.AllPersons.Where(p => (SuperiorWorkOrder != null && p.Name == SuperiorWorkOrder.SafetyResponsible) || p.IsActive);
             if (SuperiorWorkOrder != null || WorkOrders.Count > 0)
             {
                 // Binding is suspended while the summary totals are written onto the jobs, so the
