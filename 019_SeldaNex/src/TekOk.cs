@@ -252,8 +252,8 @@ namespace SeldaNex {
     private void btn_sok_Click(object sender, EventArgs e) {
       if (((Control)sender).Tag != null) {
         cJTTreeList tree = (cJTTreeList)((System.Collections.ArrayList)((System.Windows.Forms.Control)sender).Tag)[0];
-        // EditValue is null on an empty search box, so ToString would throw here.
-        if (tree.Search(((DevExpress.XtraEditors.BaseEdit)((System.Collections.ArrayList)((System.Windows.Forms.Control)sender).Tag)[1]).EditValue.ToString()) > 1) {
+        // EditValue is null on an empty search box, so it is read as empty text here.
+        if (tree.Search(Convert.ToString(((DevExpress.XtraEditors.BaseEdit)((System.Collections.ArrayList)((System.Windows.Forms.Control)sender).Tag)[1]).EditValue)) > 1) {
           ((cJTButton)((System.Collections.ArrayList)((System.Windows.Forms.Control)sender).Tag)[2]).Visible = true;
         }
       }
