@@ -210,12 +210,11 @@ namespace SeldaNex.TestOgDebug
         /// <summary>
         /// Copies every listledetekster row for the old listtype/listnavn pair to the new pair. All
         /// four fields must be non-empty, and at least one value must differ so the copy does not
-        /// duplicate the source key. EditValue is dereferenced directly, so an editor never given a
-        /// value throws here.
+        /// duplicate the source key. An editor never given a value counts as empty.
         /// </summary>
         private void simpleButton1_Click(object sender, EventArgs e)
         {
-            if (((this.listnavn_gml.EditValue.ToString().Length > 0) && (this.listnavn_ny.EditValue.ToString().Length > 0)) && ((this.listtype_gml.EditValue.ToString().Length > 0) && (this.listtype_ny.EditValue.ToString().Length > 0)))
+            if (((Convert.ToString(this.listnavn_gml.EditValue).Length > 0) && (Convert.ToString(this.listnavn_ny.EditValue).Length > 0)) && ((Convert.ToString(this.listtype_gml.EditValue).Length > 0) && (Convert.ToString(this.listtype_ny.EditValue).Length > 0)))
             {
                 if ((this.listnavn_gml.EditValue.ToString() != this.listnavn_ny.EditValue.ToString()) || (this.listtype_gml.EditValue.ToString() != this.listtype_ny.EditValue.ToString()))
                 {
@@ -259,11 +258,11 @@ namespace SeldaNex.TestOgDebug
 
         /// <summary>
         /// Same flow as the list copy, but on objektledetekster keyed by kategori and variant. The
-        /// same non-empty and must-differ rules apply, and the same direct EditValue use.
+        /// same non-empty and must-differ rules apply, with an unset editor counted as empty.
         /// </summary>
         private void simpleButton3_Click(object sender, EventArgs e)
         {
-            if (((this.kategori_gml.EditValue.ToString().Length > 0) && (this.kategori_ny.EditValue.ToString().Length > 0)) && ((this.variant_gml.EditValue.ToString().Length > 0) && (this.variant_ny.EditValue.ToString().Length > 0)))
+            if (((Convert.ToString(this.kategori_gml.EditValue).Length > 0) && (Convert.ToString(this.kategori_ny.EditValue).Length > 0)) && ((Convert.ToString(this.variant_gml.EditValue).Length > 0) && (Convert.ToString(this.variant_ny.EditValue).Length > 0)))
             {
                 if ((this.kategori_gml.EditValue.ToString() != this.kategori_ny.EditValue.ToString()) || (this.variant_gml.EditValue.ToString() != this.variant_ny.EditValue.ToString()))
                 {
