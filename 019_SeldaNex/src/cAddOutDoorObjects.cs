@@ -327,18 +327,21 @@ namespace SeldaNex
                     }                    
                 }
                 activeconn.Commit();
+                DialogResult = DialogResult.OK;
             }
             catch (cDBException ex)
             {
                 activeconn.Rollback();
+                s_err = ex.JTMessage;
                 cUserMessage.ShowMessage(ex.JTMessage);
             }
-            catch (Exception )
+            catch (Exception ex)
             {
                 activeconn.Rollback();
+                s_err = ex.Message;
+                cUserMessage.ShowMessage(ex.Message);
             };
 
-            DialogResult = DialogResult.OK;
             return s_err;
         }
 
