@@ -734,6 +734,7 @@ namespace SeldaNex
                 }
             }
             this.SizeChanged += new EventHandler(cDecisionTree_SizeChanged);
+            this.Paint += new PaintEventHandler(cAnalysisGraphicForm_Paint);
             return true;
         }
 
@@ -1606,9 +1607,13 @@ namespace SeldaNex
         private void stat_con_men_ItemClicked(object sender, ToolStripItemClickedEventArgs e)
         {
             // The menu's Tag holds its button, and the button's Tag holds the element. Both are
-            // set when the controls are built. This handler reads workflownode without a null
-            // check, although the menu is attached in every mode.
+            // set when the controls are built. This handler does nothing without a workflow
+            // node, although the menu is attached in every mode.
             cDecisionElement current = (cDecisionElement)((SimpleButton)((ContextMenuStrip)sender).Tag).Tag;
+            if (this.workflownode == null)
+            {
+                return;
+            }
             string boxid = current.ID;
             string wfid = this.workflownode.NodeCode;
 
