@@ -30,6 +30,7 @@ namespace SeldaNex
 				if (activeconn.DBStatus() != "OK") throw new cDBException("Cancel");
 				if (format == null)
 				{
+					if (arg == null) return "";
 					return (arg is IFormattable) ? ((IFormattable)arg).ToString(format, provider) : arg.ToString();
 				}
 				else
