@@ -183,6 +183,11 @@ public partial class cDetPanel : cJTPanelControl
             {
                 ((BaseEdit)a_dateedits[i]).EditValue = null;
             }
+
+            for (int i = 0; i < a_memoedits.Count; i++)
+            {
+                ((BaseEdit)a_memoedits[i]).EditValue = null;
+            }
         }
 
         /// <summary>
@@ -516,6 +521,9 @@ public partial class cDetPanel : cJTPanelControl
 
             if (frm != null)
                 frm.ValidateForm("Get");
+
+            if (!object.ReferenceEquals(frm, a_subforms[i_subformindex]))
+                frm.Dispose();
 
         }
 
