@@ -657,13 +657,13 @@ public partial class cDetPanel : cJTPanelControl
 						}
 						b_bind = true;
 					}
-					// Here the _RO suffix and panel read-only are honoured only when data binding
-					// is on.
-					if (fieldpos.FieldType.Substring(fieldpos.FieldType.Length - 3,3) == "_RO"
-						|| b_panelreadonly) {
-						myTimeEdit.Properties.ReadOnly = true;
-						myTimeEdit.TabStop = false;
-					}
+				}
+				// The _RO suffix, the global flag and caller or panel read-only are honoured
+				// whether or not data binding is on.
+				if (fieldpos.FieldType.Substring(fieldpos.FieldType.Length - 3,3) == "_RO"
+					|| cStartData.JTReadOnly || b_readonly || b_panelreadonly) {
+					myTimeEdit.Properties.ReadOnly = true;
+					myTimeEdit.TabStop = false;
 				}
 				if (fieldpos.MandatoryField == "J") myTimeEdit.Properties.Appearance.BackColor = cJTMandatory;
 				myTimeEdit.Tag = new cControl(ss_tablename, fieldpos.FieldName, b_bind, fieldpos.FieldType,
