@@ -589,7 +589,7 @@ namespace SeldaNex
                                     // PLAN with "BX" becomes "PLAN_BESTA". FJ, KF and KA all give
                                     // "_FJ".
                                     string sListType = rowtab["listtype"].ToString();
-                                    if (sListType == "UTF" || sListType == "PLAN")
+                                    if ((sListType == "UTF" || sListType == "PLAN") && !string.IsNullOrEmpty(sinvariant))
                                     {
                                         if (sinvariant.IndexOf("JS") > -1)
                                         {
@@ -612,7 +612,7 @@ namespace SeldaNex
                                             sListType += "_FJ";
                                         }
                                     }
-                                    else if (sListType == "KVITT")
+                                    else if (sListType == "KVITT" && !string.IsNullOrEmpty(sinvariant))
                                     {
                                         // For KVITT the last character of the variant is tested
                                         // first. For example, "XFJD" gives "KVITT_DFJ", "XD" gives
