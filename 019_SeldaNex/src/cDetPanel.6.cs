@@ -347,7 +347,11 @@ namespace SeldaNex
 					al_forms.RemoveAt(0);
 					if (cdp != null)
 					{
-						cdp.Dispose();
+						cdp.b_keep = false;
+						// A panel still shown on an open form is left to that form, which caches
+						// it again or disposes it when it closes.
+						if (cdp.Parent == null)
+							cdp.Dispose();
 					}
 				}
 				// The cache holds at most ten panels, one per s_pantype, shared by every panel in
