@@ -1490,6 +1490,8 @@ namespace SeldaNex
                 a_txb_tags.Remove(ctl);
                 a_lookupedits.Remove(ctl);
                 a_mruedits.Remove(ctl);
+                a_checkedits.Remove(ctl);
+                a_memoedits.Remove(ctl);
 
                 // Dispose runs after the control has been removed from its parent and from the
                 // lists, so no list still holds it.
