@@ -224,6 +224,7 @@ namespace SeldaNex
 			catch(cDBException ee)
 			{
 				cUserMessage.ShowMessage(ee.JTMessage);
+				base.Dispose();
 			}
             catch (Exception ee)
 			{
@@ -328,12 +329,11 @@ namespace SeldaNex
 								if(ctrl.Controls[0].Controls[j].DataBindings.Count == 0
 									&& ctrl.Controls[0].Controls[j].Tag != null)
 								{
-									i_rows.Clear();
-									// i_rows has just been cleared, so when a control shares the
-									// metatype of the one before it, the lookup is skipped and no
-									// rows are matched for that control.
+									// When a control shares the metatype of the one before it, the
+									// lookup is skipped and the rows already in i_rows are reused.
 									if(s_metatype_OLD != ((cControl)ctrl.Controls[0].Controls[j].Tag).DetValue.ToString())
 									{
+										i_rows.Clear();
 										int i_row = 0;
 										foreach(DataRow dr in FormDataSet.Tables["doc_variant"].Rows)
 										{
