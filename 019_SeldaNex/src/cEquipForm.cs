@@ -425,7 +425,7 @@ namespace SeldaNex {
 
 					if (s_objevent == "New_Equip") {
                         FormDataSet.Tables[FormObjectTableName].Rows[0]["fysiskutstyr"] = "J";
-                    } else if (s_objevent.Length > 9 && s_objevent.Substring(0, 9) == "New_Equip") 
+                    } else if (s_objevent.Length > 9 && s_objevent.Substring(0, 9) == "New_Equip" && s_objevent != "New_EquipEquipGroup" && s_objevent != "New_EquipArea" && s_objevent != "New_EquipGroup") 
 					{
                         FormDataSet.Tables[FormObjectTableName].Rows[0]["utstyr_k"] = FormObjectVariant;
                         this.dbval_object.NewProperties(FormObjectVariant);
@@ -945,12 +945,12 @@ namespace SeldaNex {
 
 				if(budYear.Length > 0 && budPeriod.Length > 0 && budRev.Length > 0) {
 					// Once the row's year, period and revision point at a closed revision, every
-					// column except the remark is locked; the budget sum is put back to its
+					// column except the remark is locked; the edited cell is put back to its
 					// original value and the edit is refused.
 					if(!NordeNia.cFunctions.IsBudgetRevisionOpen(formactiveconn, budYear, budPeriod, budRev)) {
 						if(cc.FieldName.ToLower() != "merknad") {
                             eedit.Valid = false;
-							eedit.Value = Row["bsum", System.Data.DataRowVersion.Original];
+							eedit.Value = Row.HasVersion(System.Data.DataRowVersion.Original) ? Row[cc.FieldName, System.Data.DataRowVersion.Original] : Row[cc.FieldName];
 							eedit.ErrorText = NordeNia.cJTApplicationText.GetUserMessage("BUGREVISLOCKED");
 							return;
 						}
