@@ -519,6 +519,7 @@ namespace SeldaNex
                             
                             if (!GetNewNSVersion(s_filename, out snsversion))
                             {
+                                this.dbval_object.DSObject.RejectChanges();
                                 return;
                             }
                             
@@ -888,6 +889,8 @@ namespace SeldaNex
         private void UpdateTablePriv(bool b_missing)
         {
             this.b_updateonlymissing = b_missing;
+            this.b_revoke = false;
+            this.b_otherdb = false;
             if (!this.b_updateonlymissing)
             {
                 // Only a full reapply can revoke first. Missing-only mode keeps the existing
@@ -907,6 +910,7 @@ namespace SeldaNex
 						this.otheruser = lgf.Brukernavn;
 						this.otherpwd = lgf.Passord;
 						this.otherdb = lgf.Database;
+						this.b_otherdb = true;
 					}
             	}
             }
@@ -1269,7 +1273,8 @@ namespace SeldaNex
                     	// back off, or edited back to its original value, is skipped. This must
                     	// run before dbval_object.Save() accepts the changes.
                     	var filteredRows = from row in updateStandardValueRows
-                                           where (row.Field<string>("update_std_val", DataRowVersion.Current) != row.Field<string>("update_std_val", DataRowVersion.Original)
+                                           where (row.RowState == DataRowState.Added
+                                                  || row.Field<string>("update_std_val", DataRowVersion.Current) != row.Field<string>("update_std_val", DataRowVersion.Original)
                                                   || row.Field<string>("def_value", DataRowVersion.Current) != row.Field<string>("def_value", DataRowVersion.Original)
                                                  ) && row["update_std_val"].ToString() == "J"
                                            select row;
@@ -1308,6 +1313,7 @@ namespace SeldaNex
             }
             catch (Exception JtApe)
             {
+                this.activeconn.Rollback();
                 b_retval = false;
                 cUserMessage.ExceptionHandling(JtApe);
             }
@@ -1473,8 +1479,8 @@ namespace SeldaNex
         			this.ht_insertedtypes = new Hashtable();
         		}
         		// The key is made from the level and lower-cased codes, so codes differing only in
-        		// case count as one. The set lives on the form instance, so a key inserted once is
-        		// skipped on later calls from the same form.
+        		// case count as one. The set is cleared at the start of each group rebuild, so a key
+        		// inserted once is skipped on later calls in the same rebuild.
         		string near_key = s_level + "#" + s_code1.ToLower() + "#" + s_code2.ToLower();
         		if(!ht_insertedtypes.ContainsKey(near_key))
         		{
@@ -1525,6 +1531,7 @@ namespace SeldaNex
         	string sttilbake = "";
 
             bool makedifferenceforvinterdrift = true;
+            this.ht_insertedtypes = null;
             	
         	try
         	{
@@ -1901,11 +1908,11 @@ namespace SeldaNex
         	}
             catch (cDBException jtdbe)
             {
-                cUserMessage.ShowMessage(jtdbe.JTMessage);
+                throw;
             }
             catch (Exception JtApe)
             {
-                cUserMessage.ShowMessage(JtApe.Message);
+                throw;
             }
         }
 
