@@ -638,7 +638,11 @@ namespace SeldaNex
                         {
                             throw new cDBException(s_return);
                         }
-                        rel_object.Save();
+                        s_return = rel_object.Save();
+                        if (s_return != "OK")
+                        {
+                            throw new cDBException(s_return);
+                        }
                         activeconn.Commit();
                         s_result = "NodeAdded";
                     }
@@ -1088,30 +1092,32 @@ namespace SeldaNex
                         }
 
                         DataSet ds = new DataSet();
-                        // The ordered k1 list has its last entry taken as the highest. The order
-                        // is a string order, so "MB9" sorts after "MB10".
+                        // Every k1 in the list is checked for the highest number, because the
+                        // order is a string order, so "MB9" sorts after "MB10".
                         s_return = activeconn.GetDataSet(ref ds, "utstyr", "select k1 from utstyr where nivaa = 1 and parent_objid = 57 and kategori = 'MASTERB' and k1 like 'MB%' order by k1");
                         if (s_return != "OK")
                         {
                             throw new cDBException(s_return);
                         }
 
-                        // No existing master building gives MB1. The last one plus one follows
+                        // No existing master building gives MB1. The highest one plus one follows
                         // otherwise: "MB7" gives MB8. A suffix that does not parse falls back to
                         // MB99.
                         int i_k1 = 1;
                         if (ds.Tables.Count > 0 && ds.Tables["utstyr"].Rows.Count > 0)
                         {
-                            string s_k1 = ds.Tables["utstyr"].Rows[ds.Tables["utstyr"].Rows.Count - 1]["k1"].ToString();
-                            s_k1 = s_k1.Replace("MB", "");
-                            try
+                            foreach (DataRow dr_k1 in ds.Tables["utstyr"].Rows)
                             {
-                                i_k1 = Convert.ToInt32(s_k1);
-                                i_k1++;
-                            }
-                            catch
-                            {
-                                i_k1 = 99;
+                                string s_k1 = dr_k1["k1"].ToString();
+                                s_k1 = s_k1.Replace("MB", "");
+                                try
+                                {
+                                    i_k1 = Math.Max(i_k1, Convert.ToInt32(s_k1) + 1);
+                                }
+                                catch
+                                {
+                                    i_k1 = Math.Max(i_k1, 99);
+                                }
                             }
                         }
 
@@ -2586,11 +2592,12 @@ namespace SeldaNex
                     return s_return;
                 }
 
-                // Unlike DeleteTilstand, a failure here commits nothing and no rollback is issued.
+                // A failure here commits nothing and the transaction is rolled back.
                 conn.BeginTransaction();
                 s_return = DeleteTiltakForced(conn, jtnode.NodeCode);
                 if (s_return != "OK")
                 {
+                    conn.Rollback();
                     throw new cDBException(s_return);
                 }
                 conn.Commit();
@@ -3827,7 +3834,10 @@ namespace SeldaNex
                         }
                         // NodeEvent is cleared after the list is shown, so the node carries no
                         // stale event into later calls.
-                        jtnode.NodeEvent = "";
+                        if (jtnode != null)
+                        {
+                            jtnode.NodeEvent = "";
+                        }
                         s_result = "Finished";
                     }
                     else
@@ -4782,7 +4792,7 @@ namespace SeldaNex
             {
                 if (this.usesameform)
                 {
-                    if (last_frmwindow != null)
+                    if (last_frmwindow != null && last_frmwindow == sender)
                     {
                         last_frmwindow.jtwindowupdated -= last_frmwindow_jtwindowupdated;
                         last_frmwindow.Dispose();
@@ -4809,8 +4819,8 @@ namespace SeldaNex
         }
 
         /// <summary>
-        /// The map browser is static but disposed here, so any later map event from another
-        /// instance reaches a disposed browser.
+        /// The map browser is static; it is disposed and cleared here, so a later map event from
+        /// another instance creates a new browser.
         /// </summary>
         public void Dispose()
         {
@@ -4829,6 +4839,7 @@ namespace SeldaNex
             if (map_browser != null)
             {
                 map_browser.Dispose();
+                map_browser = null;
             }
         }
 
