@@ -106,10 +106,10 @@ namespace SeldaNex
                                     {
                                         string s_date = "to_date('";
                                         DateTime dt = System.Convert.ToDateTime(r[c.ColumnName]);
-                                        // Only the date part is kept; any time of day is dropped,
-                                        // e.g. 03.07.2020 14:30 becomes
-                                        // to_date('03.07.2020','dd.mm.yyyy').
-                                        s_tmpvalue = s_date + dt.ToString("dd.MM.yyyy") + "','dd.mm.yyyy')";
+                                        // Date and time of day are both kept, e.g. 03.07.2020 14:30
+                                        // becomes
+                                        // to_date('03.07.2020 14:30:00','dd.mm.yyyy hh24:mi:ss').
+                                        s_tmpvalue = s_date + dt.ToString("dd.MM.yyyy HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture) + "','dd.mm.yyyy hh24:mi:ss')";
                                     }
                                 }
                                 else
