@@ -870,6 +870,7 @@ namespace SeldaNex
                                     if (row["avlest_dato"].ToString().Length > 0)
                                     {
                                         conn.BeginTransaction();
+                                        s_ret = "OK";
                                         if (cCondition.CheckValue(conn, cFunctions.ObjectIdToString(row["tilst_objectid"]), cFunctions.ObjectIdToString(row["verdi"])) == "OVERLIMIT")
                                         {
                                             s_ret = AddActionForCondition(conn, row);
