@@ -542,7 +542,7 @@ namespace SeldaNex
                 {
                     cJTTreeList tree_list = (cJTTreeList)ctl_tree;
                     int cnt = tree_list.Search(
-                    ((DevExpress.XtraEditors.TextEdit)((ArrayList)((Control)sender).Tag)[1]).EditValue.ToString());
+                    Convert.ToString(((DevExpress.XtraEditors.TextEdit)((ArrayList)((Control)sender).Tag)[1]).EditValue));
                     if (cnt > 1)
                     {
                         ((cJTButton)((ArrayList)((Control)sender).Tag)[2]).Visible = true;
@@ -701,6 +701,7 @@ namespace SeldaNex
                 ctl_listgrid.jtlistgridupdated += new EventHandler(ctl_listgrid_jtlistgridupdated);
 
                 navbarContainer.Controls.Add(ctl_listgrid);
+                navbarContainer.Tag = new containertag();
                 
                 this.Controls.Add(navbarContainer);
                 this.Groups.Add(navbarGroup);
@@ -736,7 +737,7 @@ namespace SeldaNex
                 cJTTreeView ctl_tree = null;
                 if (cont.Name == "ctl_tree")
                 {
-                    ctl_tree = (cJTTreeView)cont;
+                    ctl_tree = cont as cJTTreeView;
                 }
                 if (ctl_tree != null)
                 {
@@ -1057,8 +1058,8 @@ namespace SeldaNex
             {
                 if (((cJTEventArgs)e).EventType == "ShowSearchResult")
                 {
-                    if (this.ActiveGroup.ControlContainer.Tag.ToString() == "ListGridAsTreeSearch" ||
-                        this.ActiveGroup.ControlContainer.Tag.ToString() == "ListGridAsTreeLink")
+                    if (((containertag)this.ActiveGroup.ControlContainer.Tag).Name == "ListGridAsTreeSearch" ||
+                        ((containertag)this.ActiveGroup.ControlContainer.Tag).Name == "ListGridAsTreeLink")
                     {
                         ((cJTTreeList)((cJTSplitContainerControl)this.ActiveGroup.ControlContainer.Controls[0]).Panel1.Controls[0]).
                             PopuLateList(((cJTSearchEventArgs)e).SearchDS,"RCM",true,false);
