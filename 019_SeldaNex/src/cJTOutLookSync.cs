@@ -65,8 +65,9 @@ namespace SeldaNex {
                 }
 
             } catch (cDBException) {
-
+                throw;
             } catch (Exception) {
+                throw;
 
 
             }
