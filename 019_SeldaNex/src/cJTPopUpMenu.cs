@@ -459,7 +459,7 @@ namespace SeldaNex
                     w_event = "New_EquipGroup";
                   }
                 }
-                else if (w_event == "AddNewSystem" && w_event.StartsWith("U") == true)
+                else if (w_event == "AddNewSystem" && s_cat.StartsWith("U") == true)
                 {
                   if (i_lev > cStartData.NoOfEquipLevels - 1 || i_lev < cStartData.AreaLevel)
                   {
