@@ -295,6 +295,7 @@ namespace SeldaNex
                             {
                                 throw new cDBException(s_return);
                             }
+                            this.i_xmlidlongtext = -1;
                         }
                     }
                     else
@@ -432,6 +433,7 @@ namespace SeldaNex
                             {
                                 throw new cDBException(s_return);
                             }
+                            this.i_xmlidlongtext = -1;
                         }
                     }
                     else
