@@ -635,6 +635,7 @@ namespace SeldaNex
                         if (i_docobjid > 0 || ((s_doctype != "IMAGE") && cStartData.GetJTParameter("UseDocumentPath") == "J"))
                         {
                             string s_regsom = "Dokument";
+                            b_date = false;
                             if (pic_type == "MAIL")
                             {
                                 s_regsom = "MAIL";
@@ -989,6 +990,7 @@ namespace SeldaNex
             {
                 // Check if it already exists in db.
                 DataRow dr_ret = null;
+                int i_listcount = chosen_docobjects.Count;
                 bool b_exist = cDocument.CheckExistingDocObject(activeconn, s_path, ref dr_ret, s_doctype, false);
                 if (b_exist)
                 {
@@ -1023,6 +1025,8 @@ namespace SeldaNex
                 {
                     if (!b_exist)
                     {
+                        i_docobjid = 0;
+                        b_date = false;
                         // InsertDocObject
                         s_ret = SaveOneObject("STD", "Dokument", 0, s_docname, s_externalDoc);
                         if (s_ret != "OK")
@@ -1033,7 +1037,7 @@ namespace SeldaNex
                 }
 
                 // SaveXXX_rel
-                if (i_objid.ToString().Length > 0 && i_objid.ToString() != "0")
+                if ((b_exist || b_savedoc) && i_objid.ToString().Length > 0 && i_objid.ToString() != "0")
                 {
                     string relObjTable = cObject.GetObjectTable(activeconn, i_objid.ToString());
                     if (relObjTable == "t24jobb_historikk" || relObjTable=="t29jobb_spesifikasjon")
@@ -1088,6 +1092,8 @@ namespace SeldaNex
                             if (objectdoc.ShowDialog() == DialogResult.Cancel)
                             {
                                 this.activeconn.Rollback();
+                                chosen_docobjects.RemoveRange(i_listcount, chosen_docobjects.Count - i_listcount);
+                                s_ret = "Cancel";
                             }
                             objectdoc.Dispose();
                         }
