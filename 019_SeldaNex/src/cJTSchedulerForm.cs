@@ -119,6 +119,8 @@ namespace SeldaNex
 				sch.Dispose();
 				sch = null;
 				AddScheduler("ShowResources", evetn.EventParameter + "_" + evetn.EventParameter2, DateTime.Now, null);
+				if (IsDisposed)
+					return;
                 
                 sch.CurrentView = viewToSet;
 
