@@ -169,9 +169,9 @@ namespace SeldaNex
                         // For object templates, checking a row that has a value in column 0 sets a
                         // blank or "0" quantity in column 1 to "1". The node is then expanded so
                         // its children load, and the first child is checked.
-                        if (e.Node.GetValue(0).ToString().Length > 0)
+                        if (Convert.ToString(e.Node.GetValue(0)).Length > 0 && e.Node.TreeList.Columns.Count > 1)
                         {
-                            string s_kvantum = e.Node.GetValue(1).ToString();
+                            string s_kvantum = Convert.ToString(e.Node.GetValue(1));
                             if (s_kvantum.Length == 0 || s_kvantum == "0")
                             { 
                                 e.Node.SetValue(1, "1"); 
