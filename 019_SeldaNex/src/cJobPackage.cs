@@ -266,9 +266,7 @@ namespace SeldaNex
                      }
                  }
              }
-             // One transaction is opened here, while every loop pass below commits or rolls back;
-             // a jobs-exist run with no selected nodes never ends it.
-             formactiveconn.BeginTransaction();
+             // Every loop pass below opens its own transaction and commits or rolls it back.
              if (b_jobsexist)
              {
                  //No need for package
@@ -279,6 +277,7 @@ namespace SeldaNex
                  for (int x = 0; x < arr_selectednodes.Count; x++)
                  {
                      bool b_rollback = false;
+                     formactiveconn.BeginTransaction();
                      cNodeType node_obj = (cNodeType)arr_selectednodes[x];
                      node_obj.NodeDate = dt_jobplandate;
                      if (s_orgevent == "ExecuteAndFinish")
@@ -330,6 +329,7 @@ namespace SeldaNex
                  for (int x = 0; x < arr_selectednodes.Count; x++)
                  {
                      bool b_rollback = false;
+                     formactiveconn.BeginTransaction();
                      cNodeType node_obj = (cNodeType)arr_selectednodes[x];
                      // Only job specs and estimated jobs are planned first; other node types are
                      // linked to the package as they are.
@@ -363,6 +363,7 @@ namespace SeldaNex
                  // If nothing is left to link, the planned job is not loaded or saved.
                  if (arr_cols.Count > 0)
                  {
+                     formactiveconn.BeginTransaction();
                      cJob job_plan = new cJob(formactiveconn, s_plannedjobcode);
                      DataTable dt_rel = job_plan.DSObject.Tables["t231jobb_rel"];
                      if (dt_rel != null)
