@@ -636,8 +636,8 @@ namespace SeldaNex
                 // the responsible department and "ansv_utf" fills the executing department, both
                 // from the person's avd column.
                 string propname = ((cControl)((cJTMRUEdit)sender).Tag).FieldName.ToLower();
-                // EditValue is read without a null check, so a cleared person field throws here.
-                string avd = ((cJTMRUEdit)sender).EditValue.ToString();
+                // A cleared person field is read as an empty string.
+                string avd = Convert.ToString(((cJTMRUEdit)sender).EditValue);
                 // Quotes are doubled so that a name containing ' stays inside the SQL string
                 // literal.
                 object o_avd = HelpClasses.GetDBText("select avd from t146person where person_t = '" + avd.Replace("'", "''") + "'");
@@ -817,13 +817,12 @@ namespace SeldaNex
                     string quality = "";
                     if (com_kvalitetdet != null)
                     {
-                        // EditValue is called with ToString without a null check, so an empty
-                        // quality lookup throws here.
-                        quality = com_kvalitetdet.EditValue.ToString();
+                        // An empty quality lookup is read as an empty string.
+                        quality = Convert.ToString(com_kvalitetdet.EditValue);
                     }
                     else if (com_kvalitet != null)
                     {
-                        quality = com_kvalitet.EditValue.ToString();
+                        quality = Convert.ToString(com_kvalitet.EditValue);
                     }
 
                     if (taskproc.Length > 0)
@@ -1820,7 +1819,7 @@ namespace SeldaNex
             {
                 // Schedule type "1" is the only one that uses the recurrence editor. Any other
                 // type disables the editor and hands control back to the plain due-date fields.
-                if(((cJTLookUpEdit)sender).EditValue.ToString() == "1")
+                if(Convert.ToString(((cJTLookUpEdit)sender).EditValue) == "1")
                 {
                     jt_recurinfo.Parent.Enabled = true;
                     // Passing false does not blindly disable the due fields.
@@ -2119,6 +2118,7 @@ namespace SeldaNex
                         if (dbval_object.DSObject.Tables[FormObjectTableName].Rows[0].RowState == DataRowState.Modified && dbval_object.DSObject.Tables[FormObjectTableName].Rows[0]["mwoprocclass_code", DataRowVersion.Original].ToString() != dbval_object.DSObject.Tables[FormObjectTableName].Rows[0]["mwoprocclass_code"].ToString())
                         {
                             b_quality_has_changed = true;
+                            oldquality = dbval_object.DSObject.Tables[FormObjectTableName].Rows[0]["mwoprocclass_code"].ToString();
                         }
                     }
                     //As some propc. are inserted first on save, get properties one more time
