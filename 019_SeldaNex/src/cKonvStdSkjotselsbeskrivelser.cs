@@ -87,6 +87,10 @@ namespace SeldaNex
 
 		private void simpleButton1_Click(object sender, System.EventArgs e)
 		{
+			if (ds_std.Tables["std_taskproc"] == null || ds_std.Tables["std_taskproc"].Rows.Count <= i_dsindex)
+			{
+				return;
+			}
 			Konverter(i_dsindex, false);
 
 			((DevExpress.XtraGrid.Views.Base.ColumnView)this.gridControl1.MainView).Columns.Clear();
@@ -245,6 +249,10 @@ namespace SeldaNex
 							{
 								JTUserMessage.cUserMessage.ShowMessage(s_errmess);
 							}
+							else
+							{
+								dt_det.Rows.Remove(dra_rows[ix]);
+							}
 
 						}
 					}
@@ -288,6 +296,13 @@ namespace SeldaNex
 						if (s_errmess != "OK")
 						{
 							JTUserMessage.cUserMessage.ShowMessage(s_errmess);
+						}
+						else
+						{
+							DataRow dr_det = dt_det.NewRow();
+							dr_det["taskproc_code"] = s_taskproc;
+							dr_det["isyindex"] = i_index;
+							dt_det.Rows.Add(dr_det);
 						}
 						i_index++;
 					}
