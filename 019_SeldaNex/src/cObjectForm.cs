@@ -118,7 +118,7 @@ namespace SeldaNex
 		}	
         private void NavigateMap(string s_newurl) 
 		{
-			if (s_newurl != null && s_newurl.Length > 0) 
+			if (mapbrowser != null && s_newurl != null && s_newurl.Length > 0) 
 			{
 				if (s_newurl.StartsWith("www")) 
 				{
@@ -333,7 +333,7 @@ namespace SeldaNex
 		}
 		private void txb_objgrpcode_jtcombochanged(object sender, EventArgs e) 
 		{
-		    if (txb_objgrpcode.EditValue != txb_objgrpcode.OldEditValue) 
+		    if (txb_objgrptype != null && !object.Equals(txb_objgrpcode.EditValue, txb_objgrpcode.OldEditValue)) 
 			{			
 		        txb_objgrptype.EditValue = null;
 			}
@@ -835,7 +835,7 @@ namespace SeldaNex
 						b_ret = base.Save(false);
 					}
 
-					if (b_ret && b_stdmain_exists && dbval_object.DSObject.Tables[FormObjectTableName].Columns.Contains("std_vedl") && dbval_object.DSObject.Tables[FormObjectTableName].Rows[0]["std_vedl"] != dbval_object.DSObject.Tables[FormObjectTableName].Rows[0]["std_vedl", DataRowVersion.Original] && dbval_object.DSObject.Tables[FormObjectTableName].Rows[0]["std_vedl"].ToString() == "J" && dbval_object.DSObject.Tables[FormObjectTableName].Columns.Contains("objgrp_code") && dbval_object.DSObject.Tables[FormObjectTableName].Columns.Contains("objgrp_type")) 
+					if (b_ret && b_stdmain_exists && dbval_object.DSObject.Tables[FormObjectTableName].Columns.Contains("std_vedl") && (dbval_object.DSObject.Tables[FormObjectTableName].Rows[0].RowState == DataRowState.Added || dbval_object.DSObject.Tables[FormObjectTableName].Rows[0]["std_vedl"] != dbval_object.DSObject.Tables[FormObjectTableName].Rows[0]["std_vedl", DataRowVersion.Original]) && dbval_object.DSObject.Tables[FormObjectTableName].Rows[0]["std_vedl"].ToString() == "J" && dbval_object.DSObject.Tables[FormObjectTableName].Columns.Contains("objgrp_code") && dbval_object.DSObject.Tables[FormObjectTableName].Columns.Contains("objgrp_type")) 
 					{
 						DataRow dr_main = dbval_object.DSObject.Tables[FormObjectTableName].Rows[0];
 						cStdMaintForm stdform = new cStdMaintForm(formactiveconn, dr_main);
@@ -1134,10 +1134,17 @@ namespace SeldaNex
 						}
 					}	
 				} 
-				catch (cDBException) 
-				{}
-				catch (Exception) 
-				{}
+				catch (cDBException ex) 
+				{
+					s_ret = ex.JTMessage;
+					cUserMessage.ShowMessage(ex.JTMessage);
+				}
+				catch (Exception ex) 
+				{
+					s_ret = ex.Message;
+					cUserMessage.ShowMessage(ex.Message);
+				}
+				b_ret = s_ret == "OK";
 				return b_ret;
 			}
 		#endregion // Calculates equipment quality
@@ -1605,7 +1612,7 @@ namespace SeldaNex
 					this.Dispose();
 				}
 
-				if (jtnode.NodeType == "USERQUERY") 
+				if (jtnode != null && jtnode.NodeType == "USERQUERY") 
 				{		   
 					GetData(jtnode.NodeCode);
 					pan_detpanel.SetQuery(((cUserQuery)dbval_object).QryList, false);
