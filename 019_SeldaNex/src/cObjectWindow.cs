@@ -142,6 +142,7 @@ namespace SeldaNex {
                 this.AutoScaleMode = AutoScaleMode.None;
                 this.BackColor = SystemColors.AppWorkspace;
                 this.Font = NordeNia.cJTFonts.JTFont;
+                jtribbonclicked -= new System.EventHandler(cObjectWindow_jtribbonclicked);
                 jtribbonclicked += new System.EventHandler(cObjectWindow_jtribbonclicked);
 
                 // GetUnsaved benyttes kun fra noden som ber om form-innhold.
@@ -213,11 +214,13 @@ namespace SeldaNex {
                 }
 
                 // PropertyChanged from Form to PropertyPage
+                this.Closing -= new CancelEventHandler(cObjectWindow_Closing);
                 if (!b_showasdialog) {
                     // Dialog windows skip the Closing handler, so they do no save prompt,
                     // form-count decrement or navigation "Exit".
                     this.Closing += new CancelEventHandler(cObjectWindow_Closing);
                 }
+                this.Load -= new System.EventHandler(cObjectWindow_Load);
                 this.Load += new System.EventHandler(cObjectWindow_Load);
 
                 // Control if property should be on top for faster handling (like kalkyle etc)
@@ -488,19 +491,25 @@ namespace SeldaNex {
         /// </summary>
         /// <param name="stateInfo"></param>
         private void HideSaveConfirmIcon(Object stateInfo) {
+            if (this.InvokeRequired) {
+                if (!this.IsDisposed)
+                    this.BeginInvoke(new TimerCallback(HideSaveConfirmIcon), stateInfo);
+                return;
+            }
             SaveIconVisibility = DevExpress.XtraBars.BarItemVisibility.Never;
             b_confirmSaveIconIsVisible = false;
 
             // Dispose Timer
             if (timer != null) {
                 timer.Dispose();
+                timer = null;
             }
         }
 
         private void cObjectWindow_Load(object sender, EventArgs e) {
             // Events starting with "New" skip validation. Events of two characters or fewer are
             // validated, and the length test guards Substring.
-            if (this.sevent.Length <= 2 || this.sevent.Substring(0, 3) != "New") {
+            if (this.sevent != null && (this.sevent.Length <= 2 || this.sevent.Substring(0, 3) != "New")) {
                 if (ctl_form != null)
                     ctl_form.ValidateForm(sevent);
             }
@@ -533,8 +542,6 @@ namespace SeldaNex {
         }
         #endregion
         private void cObjectWindow_Closing(object sender, CancelEventArgs e) {
-            // ved utregning av form count så må den også dekrementeres ved timeout
-            i_noforms--;
             string s = "Close";
 
             if (!NordeNia.cStartData.JTReadOnly && ctl_form != null) {
@@ -564,6 +571,9 @@ namespace SeldaNex {
                     JTWindowUpdated("Close", null, objnode);
                 }
             }
+            // ved utregning av form count så må den også dekrementeres ved timeout
+            if (!e.Cancel)
+                i_noforms--;
             if (s == "Close" || s == "SaveAndClose") {
                 // The image-properties app exits when its last window closes.
                 if (NordeNia.cStartData.JTAppType == "JTShowImageProperties")
