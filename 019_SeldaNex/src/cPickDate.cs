@@ -41,7 +41,7 @@ namespace SeldaNex {
             this.calender.Location = new System.Drawing.Point(0, 0);
             this.calender.Name = "kalender";
             this.calender.TabIndex = 0;
-            this.calender.DateSelected += new System.Windows.Forms.DateRangeEventHandler(this.calender_DateSelected);
+            this.calender.DateChanged += new System.Windows.Forms.DateRangeEventHandler(this.calender_DateSelected);
 
             // OK button
             this.btnOK.Location = new System.Drawing.Point(10, 200);
