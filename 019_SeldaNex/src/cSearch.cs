@@ -1013,6 +1013,7 @@ namespace SeldaNex
         {
             if (e.KeyCode == Keys.Return)
             {
+                b_advsearch = false;
                 PerformSearch();
             }
         }
@@ -1187,7 +1188,7 @@ namespace SeldaNex
                     if (!b_advsearch)
                     {
                         cDBSearch search = new cDBSearch();
-                        if (ali_simplesearchmodules != null)
+                        if (ali_simplesearchmodules != null && ali_simplesearchmodules.Count > 0)
                         {
                             s_searchcategory = search.JTSimpleSearch(activeconn, ref ds_data, ali_simplesearchmodules, txb_search1.Text);
                         }
@@ -1246,14 +1247,19 @@ namespace SeldaNex
             }
 
             // This is cleared after every search so that a later simple search does not pass on
-            // the event text left by AdvancedSearch. When the background worker is used, this line
-            // runs as soon as the worker has been started.
-            searcheventText = null;
+            // the event text left by AdvancedSearch. When the background worker is used, it is
+            // cleared in bgr_RunWorkerCompleted instead.
+            if (!b_usebgr)
+            {
+                searcheventText = null;
+            }
         }
 
 
         void bgr_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            searcheventText = null;
+
             // An exception thrown by the simple-search branch of DoWork is not caught there. It
             // arrives here as e.Error and closes the wait screen with Cancel.
             if (e.Error != null)
@@ -1297,10 +1303,9 @@ namespace SeldaNex
                             last_query = tmp_query;
                         }
 
-                        // DoWork writes s_searchcategory only in the simple-search branch. The
-                        // advanced branch writes the searched category to s_searchlistcategory, so
-                        // after an advanced search this still holds the category set when the
-                        // search was started.
+                        // DoWork writes s_searchcategory in both branches. The advanced branch
+                        // copies the searched category from s_searchlistcategory when it holds
+                        // text, and otherwise keeps the category set when the search was started.
                         string searchCat = this.s_searchcategory;
                         jtperformsearch(this, new cJTSearchEventArgs("ShowSearchResult", ds_data, searchCat, qry_list));
                         b_savelastsearch = false;
@@ -1334,7 +1339,7 @@ namespace SeldaNex
             if (!b_advsearch)
             {
                 cDBSearch search = new cDBSearch();
-                if (ali_simplesearchmodules != null)
+                if (ali_simplesearchmodules != null && ali_simplesearchmodules.Count > 0)
                 {
                     s_searchcategory = search.JTSimpleSearch(activeconn, ref ds_data, ali_simplesearchmodules, txb_search1.Text);
                 }
@@ -1355,6 +1360,11 @@ namespace SeldaNex
 
                     if (s_message != "OK")
                         throw new cDBException(s_message);
+
+                    if (!string.IsNullOrWhiteSpace(s_searchlistcategory))
+                    {
+                        s_searchcategory = s_searchlistcategory;
+                    }
                 }
                 catch (cDBException ex)
                 {
