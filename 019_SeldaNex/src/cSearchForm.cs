@@ -55,7 +55,7 @@ namespace SeldaNex
                     // set afterwards could replace controls that SetQuery has just filled. When
                     // this category has no stored mode, the mode of the previously opened category
                     // is used instead.
-                    if ((prev_equipfieldstype != null))
+                    if ((prev_equipfieldstype != null) && (eq_search != null))
                     {
                         string s_eftype = "";
                         if (prev_equipfieldstype.ContainsKey(s_category))
@@ -298,8 +298,7 @@ namespace SeldaNex
 							cJTLabel lab_k1 = (cJTLabel)GetControl("LABEL_K1");
 							// Hierarchy level n (K1..K10) is shown only when MaxShownLevel is at
 							// least n. For example, MaxShownLevel 3 keeps K1 to K3 and hides K4 to
-							// K10. Labels are optional when shown, but the hide branch calls the
-							// label directly.
+							// K10. Labels are optional.
 							if (NordeNia.cStartData.MaxShownLevel > 0)
 							{
 								if ((lab_k1 != null))
@@ -310,7 +309,7 @@ namespace SeldaNex
 							else
 							{
 								k1.Visible = false;
-								lab_k1.Visible = false;
+								if (lab_k1 != null) lab_k1.Visible = false;
 							}
 						}
 						else if (((Control)pan_detpanel.MRUEdits[mru]).Name.ToUpper() == "K2")
@@ -327,7 +326,7 @@ namespace SeldaNex
 							else
 							{
 								k2.Visible = false;
-								lab_k2.Visible = false;
+								if (lab_k2 != null) lab_k2.Visible = false;
 							}
 
 						}
@@ -345,7 +344,7 @@ namespace SeldaNex
 							else
 							{
 								k3.Visible = false;
-								lab_k3.Visible = false;
+								if (lab_k3 != null) lab_k3.Visible = false;
 							}
 						}
 						else if (((Control)pan_detpanel.MRUEdits[mru]).Name.ToUpper() == "K4")
@@ -362,7 +361,7 @@ namespace SeldaNex
 							else
 							{
 								k4.Visible = false;
-								lab_k4.Visible = false;
+								if (lab_k4 != null) lab_k4.Visible = false;
 							}
 						}
 						else if (((Control)pan_detpanel.MRUEdits[mru]).Name.ToUpper() == "K5")
@@ -379,7 +378,7 @@ namespace SeldaNex
 							else
 							{
 								k5.Visible = false;
-								lab_k5.Visible = false;
+								if (lab_k5 != null) lab_k5.Visible = false;
 							}
 						}
 						else if (((Control)pan_detpanel.MRUEdits[mru]).Name.ToUpper() == "K6")
@@ -396,7 +395,7 @@ namespace SeldaNex
 							else
 							{
 								k6.Visible = false;
-								lab_k6.Visible = false;
+								if (lab_k6 != null) lab_k6.Visible = false;
 							}
 
 						}
@@ -414,7 +413,7 @@ namespace SeldaNex
 							else
 							{
 								k7.Visible = false;
-								lab_k7.Visible = false;
+								if (lab_k7 != null) lab_k7.Visible = false;
 							}
 						}
 						else if (((Control)pan_detpanel.MRUEdits[mru]).Name.ToUpper() == "K8")
@@ -431,7 +430,7 @@ namespace SeldaNex
 							else
 							{
 								k8.Visible = false;
-								lab_k8.Visible = false;
+								if (lab_k8 != null) lab_k8.Visible = false;
 							}
 						}
 						else if (((Control)pan_detpanel.MRUEdits[mru]).Name.ToUpper() == "K9")
@@ -448,7 +447,7 @@ namespace SeldaNex
 							else
 							{
 								k9.Visible = false;
-								lab_k9.Visible = false;
+								if (lab_k9 != null) lab_k9.Visible = false;
 							}
 						}
 						else if (((Control)pan_detpanel.MRUEdits[mru]).Name.ToUpper() == "K10")
@@ -465,7 +464,7 @@ namespace SeldaNex
 							else
 							{
 								k10.Visible = false;
-								lab_k10.Visible = false;
+								if (lab_k10 != null) lab_k10.Visible = false;
 							}
 						}
 
