@@ -2053,7 +2053,8 @@ namespace SeldaNex
             bool isOSAuth = false;
             // The id is read again from the row, because a new user may have typed it since the
             // form opened.
-            this.s_currentDBID = ds_object.Tables["t11bruker"].Rows[0]["brukerid"].ToString();
+            DataRow dr_user = ds_object.Tables["t11bruker"].Rows[0];
+            this.s_currentDBID = dr_user["brukerid", dr_user.RowState == DataRowState.Deleted ? DataRowVersion.Original : DataRowVersion.Default].ToString();
             // Any failure reading osauthent (missing column or row) leaves the user as
             // database-authenticated.
             try { isOSAuth = ds_object.Tables["t11bruker"].Rows[0]["osauthent"].ToString() == "J"; }
@@ -2135,7 +2136,8 @@ namespace SeldaNex
                             == DataRowState.Modified)
                             s_olduser_status =
                                 this.dbval_object.DSObject.Tables["t11bruker"].Rows[0]["status", DataRowVersion.Original].ToString();
-                        s_user_status = this.dbval_object.DSObject.Tables["t11bruker"].Rows[0]["status"].ToString();
+                        if (this.dbval_object.DSObject.Tables["t11bruker"].Rows[0].RowState != DataRowState.Deleted)
+                            s_user_status = this.dbval_object.DSObject.Tables["t11bruker"].Rows[0]["status"].ToString();
                         s_result = this.dbval_object.Save();
                     }
                     else
