@@ -18,7 +18,7 @@ namespace JTWPFControls
             Dictionary<string, cJobAvailability> availableWorkHours = values[1] as Dictionary<string, cJobAvailability>;
             if (availableWorkHours != null)
             {
-                if (values[2] != null)
+                if (values[2] is DateTime)
                 {
                     DateTime currentDate = (DateTime)values[2];
                     // The lookup key is the full default-format date and time string, so the
