@@ -950,9 +950,10 @@ namespace JTWPFControls
         /// </summary>
         private void UpdateWorkOrderId(cJobWorkOrder workOrder, Dictionary<string, string> successfullyUpdatedWorkOrders) {
             foreach (var keyValuePair in successfullyUpdatedWorkOrders) {
-                if (keyValuePair.Key != keyValuePair.Value) {
+                if (keyValuePair.Key == workOrder.UniqueId && keyValuePair.Key != keyValuePair.Value) {
                     workOrder.Id = keyValuePair.Value;
                     workOrder.UniqueId = keyValuePair.Value;
+                    break;
                 }
             }
         }
@@ -1086,7 +1087,7 @@ namespace JTWPFControls
                     {
                         var resourceAvailability = resourceAvailabilityViewModel.ResourceAvailabilities.First(x => x.Resource.Id == task.Resource.Id);
 
-                        if (resourceAvailability.AvailabilityForDates[task.PlannedDate.ToString()].CurrentTime == task.WorkTime)
+                        if (resourceAvailability.AvailabilityForDates.ContainsKey(task.PlannedDate.ToString()) && resourceAvailability.AvailabilityForDates[task.PlannedDate.ToString()].CurrentTime == task.WorkTime)
                         {
                             var oldWorkTime = task.WorkTime;
                             var newWorkTime = 0;
