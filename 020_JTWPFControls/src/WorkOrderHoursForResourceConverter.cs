@@ -16,6 +16,8 @@ namespace JTWPFControls
                 DateTime currentDate = (DateTime)values[2];
                 cJobWorkOrder workOrder = (cJobWorkOrder)values[1];
                 cJobResource resource = (cJobResource)values[3];
+                if (workOrder.Tasks == null)
+                    return "";
                 foreach (cJobWorkOrderTask task in workOrder.Tasks)
                 {
                     // Returns the hours of the first task that matches the resource and day; if
