@@ -65,6 +65,20 @@ namespace ModuleSynchronization.Model
             return stringValueForDatabase.Replace("'", "''");
         }
 
+        /// <summary>
+        /// Runs a select whose one placeholder (?) is the given k2 code. A failing select gives an
+        /// empty table, as GetDataTable does.
+        /// </summary>
+        private static DataTable GetDataTableForK2(string sql, string k2)
+        {
+            DataSet ds = new DataSet();
+            ds.Tables.Add("utstyr");
+            cActiveConn.ActiveConn.NewSelectCommand(sql);
+            cActiveConn.ActiveConn.NewParameterValue("Select", "k2", "varchar2", 50, k2);
+            cActiveConn.ActiveConn.GetDataSetForSelectCommand(ref ds, "utstyr");
+            return ds.Tables["utstyr"];
+        }
+
         #region Update Methods
 
         /// <summary>
@@ -647,7 +661,7 @@ namespace ModuleSynchronization.Model
                             "select objid from utstyr where k1 = '{0}' and k2 = '{1}' and nivaa = 2",
                             EscapeApostrophs(proTownLevel == 1 ? protowncode : prolandgroupcode),
                             EscapeApostrophs(proTownLevel == 1 ? prolandgroupcode : protowncode));
-                    parentobjid = HelpClasses.GetDBText(isyeconn, sql).ToString();
+                    parentobjid = HelpClasses.GetDBText(isyfdvconn, sql).ToString();
                 }
                 // When no parent was found, a placeholder is chosen: 42 for facility groups or 43
                 // for districts, by which of them sits directly above the area.
@@ -670,9 +684,9 @@ namespace ModuleSynchronization.Model
                         parentobjid = defaultBydelParent;
                     }
                 }
-                // Only 47 and 43 take the placeholder branch here. With parent 42, a normal parent
-                // check and a parent walk are run instead.
-                if (parentobjid != "47" && parentobjid != "43")
+                // Only 47, 43 and 42 take the placeholder branch here. Any other parent gets a
+                // normal parent check and a parent walk.
+                if (parentobjid != "47" && parentobjid != "43" && parentobjid != "42")
                 {
                     if (proLandGroupLevel == 1 && proTownLevel == 2 && prolandLevel == 3)
                     {
@@ -1174,7 +1188,7 @@ namespace ModuleSynchronization.Model
                 }
                 // This branch is also reached when the floor lookup found nothing, because the
                 // floor lookup leaves the parent id empty in that case.
-                if (parentobjid.Length == 0 && dr1["probld_code"].ToString().Length > 0)
+                if ((parentobjid.Length == 0 || dr1["probldfloor_code"].ToString().Length == 0) && dr1["probld_code"].ToString().Length > 0)
                 {
                     parentobjid =
                         HelpClasses.GetDBText(isyeconn,
@@ -2109,11 +2123,11 @@ namespace ModuleSynchronization.Model
                     {
                         objid = dr["objid"].ToString();
                     }
-                    // At level 2 every group node under every district is refreshed from this
-                    // register record.
+                    // At level 2 the group node with this group's code under every district is
+                    // refreshed from this register record.
                     if (proLandGroupLevel == 2)
                     {
-                        foreach (DataRow dr1 in HelpClasses.GetDataTable("select objid from utstyr where utstyr_k = 'PROLANDGROUP' and nivaa = 2").Rows)
+                        foreach (DataRow dr1 in GetDataTableForK2("select objid from utstyr where utstyr_k = 'PROLANDGROUP' and nivaa = 2 and k2 = ?", dr["prolandgroup_code"].ToString()).Rows)
                         {
                             UpdateOneObject(dr1[0].ToString(), objid, "PROLANDGROUP", null);
                         }
