@@ -296,11 +296,11 @@ namespace ModuleSynchronization.Model
                         protownobj = FindElement(ProtownsList, protown);
                         if (protownobj != null)
                         {
-                            // The children of a district are loaded from the tree only once and
-                            // then kept in memory. An empty result is loaded again on the next
-                            // facility, because an empty list looks the same as one never loaded.
-                            if (protownobj.Childs.Count == 0)
+                            // The children of a district are kept in memory and loaded again from
+                            // the tree whenever the wanted group is not among them.
+                            if (!protownobj.Childs.Any(p => p.Code == prolandgroup))
                             {
+                                protownobj.Childs.Clear();
                                 InsertProTownChilds(protownobj);
                             }
                             if (protownobj.Childs.Count > 0)
@@ -325,8 +325,9 @@ namespace ModuleSynchronization.Model
                         prolandgroupobj = FindElement(ProlangroupsList, prolandgroup);
                         if (prolandgroupobj != null)
                         {
-                            if (prolandgroupobj.Childs.Count == 0)
+                            if (!prolandgroupobj.Childs.Any(p => p.Code == protown))
                             {
+                                prolandgroupobj.Childs.Clear();
                                 InsertProlandGroupChilds(prolandgroupobj);
                             }
                             if (prolandgroupobj.Childs.Count > 0)
