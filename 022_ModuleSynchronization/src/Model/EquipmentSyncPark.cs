@@ -57,6 +57,20 @@ namespace ModuleSynchronization.Model
             return stringValueForDatabase.Replace("'", "''");
         }
 
+        /// <summary>
+        /// Runs a select whose one placeholder (?) is the given k2 code. A failing select gives an
+        /// empty table, as GetDataTable does.
+        /// </summary>
+        private static DataTable GetDataTableForK2(string sql, string k2)
+        {
+            DataSet ds = new DataSet();
+            ds.Tables.Add("utstyr");
+            cActiveConn.ActiveConn.NewSelectCommand(sql);
+            cActiveConn.ActiveConn.NewParameterValue("Select", "k2", "varchar2", 50, k2);
+            cActiveConn.ActiveConn.GetDataSetForSelectCommand(ref ds, "utstyr");
+            return ds.Tables["utstyr"];
+        }
+
         private static bool IsObjectId(string objid)
         {
             long value;
@@ -231,7 +245,7 @@ namespace ModuleSynchronization.Model
                 if (parentobjid != "43" && parentobjid != "50")
                 {
                     CheckParent(parentobjid, "PROLANDGROUP");
-                    SetParents(dr, parentobjid, this.prolandLevel);
+                    SetParents(dr, parentobjid, this.proLandGroupLevel);
                 }
                 else if (parentobjid == "43")
                 {
@@ -305,8 +319,8 @@ namespace ModuleSynchronization.Model
                 if (parentobjid != "42" && parentobjid != "50")
                 {
                     CheckParent(parentobjid, "PROTOWN");
-                    // Parents are filled using prolandLevel, not the town's own level.
-                    SetParents(dr, parentobjid, this.prolandLevel);
+                    // Parents are filled using the town's own level.
+                    SetParents(dr, parentobjid, this.proTownLevel);
                 }
                 else if (parentobjid == "42")
                 {
@@ -339,8 +353,8 @@ namespace ModuleSynchronization.Model
                     cnchanged = true;
                 }
 
-                // parent_objid is forced to 50 even when a parent was resolved above.
-                dr["parent_objid"] = 50;
+                // parent_objid is set to the parent resolved above.
+                dr["parent_objid"] = parentobjid;
                 dr["objid"] = objid;
                 dr["nivaa"] = proTownLevel;
                 dr["kopi"] = "J";
@@ -386,7 +400,7 @@ namespace ModuleSynchronization.Model
         }
         /// <summary>
         /// This creates the default town node 43 with code ANDREBYDELER. When towns are not level
-        /// 1, it hangs under 47 and may first insert node 42.
+        /// 1, it hangs under 42 and may first insert node 42.
         /// </summary>
         private void InsertDefaultProTown(DataTable dt)
         {
@@ -398,12 +412,12 @@ namespace ModuleSynchronization.Model
             }
             else
             {
-                // It checks for 47 but inserts 42 as the parent default.
-                if (HelpClasses.GetDBInt(isyfdvconn, "select count(*) from utstyr where objid = 47") == 0)
+                // It checks for 42 and inserts 42 as the parent default.
+                if (HelpClasses.GetDBInt(isyfdvconn, "select count(*) from utstyr where objid = 42") == 0)
                 {
                     InsertDefaultProLandGroup(dt);
                 }
-                dr["parent_objid"] = 47;
+                dr["parent_objid"] = 42;
             }
             dr["kategori"] = "U";
             dr["nivaa"] = proTownLevel;
@@ -458,8 +472,8 @@ namespace ModuleSynchronization.Model
                     // the town on level 1 this gives k1 = town code and k2 = group code.
                     query = String.Format("select objid from utstyr where k" + (proTownLevel == 1 ? "1" : "2") +
                         "='{0}' and k" + (proTownLevel == 1 ? "2" : "1") + "='{1}' and nivaa=2", EscapeApostrophs(protown_code), EscapeApostrophs(prolandgroup_code));
-                    // This lookup runs on isyeconn even though it reads utstyr.
-                    parentobjid = HelpClasses.GetDBText(isyeconn, query).ToString();
+                    // This lookup runs on isyfdvconn, because it reads utstyr.
+                    parentobjid = HelpClasses.GetDBText(isyfdvconn, query).ToString();
                 }
                 // When no parent row is found, the park falls back to default node 42 or 43,
                 // according to which category holds the level just above the park.
@@ -874,9 +888,9 @@ namespace ModuleSynchronization.Model
 
                 if (proLandGroupLevel == 2)
                 {
-                    // At level 2, every level-2 land group row in the tree is rebuilt from this
-                    // register group, once for each group in the register.
-                    DataTable dt = HelpClasses.GetDataTable("select objid from utstyr where utstyr_k = 'PROLANDGROUP' and nivaa = 2");
+                    // At level 2, every level-2 land group row in the tree that holds this group's
+                    // code is rebuilt from this register group.
+                    DataTable dt = GetDataTableForK2("select objid from utstyr where utstyr_k = 'PROLANDGROUP' and nivaa = 2 and k2 = ?", drpr["prolandgroup_code"].ToString());
                     foreach (DataRow drp in dt.Rows)
                     {
                         UpdateOneObject(drp[0].ToString(), objid, "PROLANDGROUP", null);
@@ -928,7 +942,7 @@ namespace ModuleSynchronization.Model
 
                 if (proTownLevel == 2)
                 {
-                    DataTable dt = HelpClasses.GetDataTable("select objid from utstyr where utstyr_k = 'PROTOWN' and nivaa = 2");
+                    DataTable dt = GetDataTableForK2("select objid from utstyr where utstyr_k = 'PROTOWN' and nivaa = 2 and k2 = ?", drpr["protown_code"].ToString());
                     foreach (DataRow drt in dt.Rows)
                     {
                         UpdateOneObject(drt[0].ToString(), objid, "PROTOWN", null);
