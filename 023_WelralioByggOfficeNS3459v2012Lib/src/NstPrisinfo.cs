@@ -97,12 +97,12 @@ namespace Welralio.ByggOffice.NS3459.v2012Lib.ns3459 {
                 return this.m_IsValidAlternativID;
             }
             set {
-                // The flag only acts when it changes. Assigning an empty string passes through the
-                // setter, and the final line then overwrites the flag that the setter just raised.
+                // The flag only acts when it changes. The stored value is reset to an empty
+                // string, and the final line then sets the flag.
                 if ((value != this.m_IsValidAlternativID)) {
-                    // This goes through the property setter, so the empty string is checked
-                    // against the pattern as well.
-                    this.AlternativID = "";
+                    // This writes the field directly, so the empty string is not checked
+                    // against the pattern.
+                    this.m_AlternativID = "";
                     this.m_IsValidAlternativID = value;
                 }
             }
@@ -133,7 +133,7 @@ namespace Welralio.ByggOffice.NS3459.v2012Lib.ns3459 {
             }
             set {
                 if ((value != this.m_IsValidValuta)) {
-                    this.Valuta = "";
+                    this.m_Valuta = "";
                     this.m_IsValidValuta = value;
                 }
             }
