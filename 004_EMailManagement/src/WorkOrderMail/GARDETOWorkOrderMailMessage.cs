@@ -294,7 +294,7 @@ namespace EMailManagement.WorkOrderMail
             }
             else if (MailSendingMethod == "MAILTO")
             {
-                s_mailtotext = s_mailtotext + "?subject=" + s_subject_ta + "&body=" + s_bodytext_ta.Replace("\r\n", "%0A");
+                s_mailtotext = s_mailtotext + "?subject=" + MailtoEscape(s_subject_ta) + "&body=" + MailtoEscape(s_bodytext_ta).Replace("\r\n", "%0A");
             }        
         }
 
@@ -341,7 +341,7 @@ namespace EMailManagement.WorkOrderMail
             }
             else if (MailSendingMethod == "MAILTO")
             {
-                s_mailtotext = s_mailtotext + "?subject=" + s_subject_ta + "&body=" + s_bodytext_ta.Replace("\r\n", "%0A");
+                s_mailtotext = s_mailtotext + "?subject=" + MailtoEscape(s_subject_ta) + "&body=" + MailtoEscape(s_bodytext_ta).Replace("\r\n", "%0A");
             }
         }
 
@@ -430,7 +430,7 @@ namespace EMailManagement.WorkOrderMail
             }
             else if (MailSendingMethod == "MAILTO")
             {
-                s_mailtotext = s_mailtotext + "?subject=" + s_subject_ta + "&body=" + s_bodytext.Replace("\r\n", "%0A");
+                s_mailtotext = s_mailtotext + "?subject=" + MailtoEscape(s_subject_ta) + "&body=" + MailtoEscape(s_bodytext).Replace("\r\n", "%0A");
             }
         }
     }
