@@ -71,6 +71,19 @@ namespace EMailManagement.Tests
         }
 
         [Fact]
+        public void MailtoLinkKeepsAmpersandHashPercentAndQuestionMarkInSubjectAndBody()
+        {
+            SetupRow.Use("MAILTO");
+            var defect = new GARDETODefectMailMessage(new List<MailRecipient> { Recipient("ola@example.org", "Ola") }, new List<MailRecipient>());
+            defect.CreateDefectNonConfEmail(null, "Feil #DefectName#", "Filter 50% tett?\r\nSjekk #DefectName#", "17", "Vifte & motor #2", "", "", "", DateTime.Today);
+            Assert.Equal("mailto:ola@example.org?subject=Feil Vifte %26 motor %232&body=Filter 50%25 tett%3F%0ASjekk Vifte %26 motor %232", defect.MailtoText);
+
+            var order = new GARDETOWorkOrderMailMessage("kari@example.org", "Kari");
+            order.CreateWorkOrderEmailNew(null, false, "AO #WorkOrderName#", "Rens & smør", "5", "Pumpe A&B", "", "AO-1", DateTime.Today, "", "");
+            Assert.Equal("mailto:kari@example.org?subject=AO Pumpe A%26B&body=Rens %26 smør", order.MailtoText);
+        }
+
+        [Fact]
         public void OrderReminderLinksTheOrderInHtmlBody()
         {
             SetupRow.Use("AUTOSEND");
