@@ -84,6 +84,19 @@ namespace EMailManagement.Tests
         }
 
         [Fact]
+        public void DocumentChangeMailSendsItsLinesAsHtmlParagraphs()
+        {
+            SetupRow.Use("AUTOSEND");
+            var msg = new GARDETOMailMessage("kari@example.org", "Kari");
+            msg.AddNewLineToBody("Tegning A-101 er endret");
+            msg.AddNewLineToBody("(Dette er en e-post automatisk generert)");
+            msg.SetBody();
+
+            Assert.True(msg.JTMail.IsBodyHtml);
+            Assert.Equal("Tegning A-101 er endret<p>(Dette er en e-post automatisk generert)</p>", msg.JTMail.Body);
+        }
+
+        [Fact]
         public void OrderReminderLinksTheOrderInHtmlBody()
         {
             SetupRow.Use("AUTOSEND");
