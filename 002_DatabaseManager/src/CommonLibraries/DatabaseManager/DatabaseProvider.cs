@@ -344,12 +344,12 @@ namespace CommonLibraries.DatabaseManager
              } 
              else if (provider == "SQLServer")
              {
-                conn.ConnectionString = "Provider=SQLOLEDB;" + database + ";User id=" + user + ";Password=" + password + ";";
+                conn.ConnectionString = "Provider=SQLOLEDB;" + database + ";" + ConnPair("User id", user) + ";" + ConnPair("Password", password) + ";";
              
              }
              else 
              {
-                conn.ConnectionString = "Provider=" + provider + ";MultipleActiveResultSets=True;User ID=" + user + ";Data Source=" + database + ";Password=" + password; 
+                conn.ConnectionString = "Provider=" + provider + ";MultipleActiveResultSets=True;" + ConnPair("User ID", user) + ";Data Source=" + database + ";" + ConnPair("Password", password); 
              }                 
           }  
           else if (providerType == "SQLServer")
@@ -357,7 +357,7 @@ namespace CommonLibraries.DatabaseManager
              conn = new SqlConnection();    
              if (database != "")
              {
-                conn.ConnectionString = "Persist Security Info=False;User ID=" + user + ";Password=" + password + ";" + database;  
+                conn.ConnectionString = "Persist Security Info=False;" + ConnPair("User ID", user) + ";" + ConnPair("Password", password) + ";" + database;  
              }
              else
              {
