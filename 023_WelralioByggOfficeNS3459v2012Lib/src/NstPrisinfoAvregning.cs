@@ -145,10 +145,10 @@ namespace Welralio.ByggOffice.NS3459.v2012Lib.ns3459 {
                 return this.m_IsValidAlternativID;
             }
             set {
-                // This only runs when the flag changes. It clears the value through the setter,
-                // then stores the requested flag.
+                // This only runs when the flag changes. It clears the stored value, then stores
+                // the requested flag.
                 if ((value != this.m_IsValidAlternativID)) {
-                    this.AlternativID = "";
+                    this.m_AlternativID = "";
                     this.m_IsValidAlternativID = value;
                 }
             }
@@ -179,7 +179,7 @@ namespace Welralio.ByggOffice.NS3459.v2012Lib.ns3459 {
             }
             set {
                 if ((value != this.m_IsValidValuta)) {
-                    this.Valuta = "";
+                    this.m_Valuta = "";
                     this.m_IsValidValuta = value;
                 }
             }
