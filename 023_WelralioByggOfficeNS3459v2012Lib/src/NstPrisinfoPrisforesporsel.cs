@@ -112,7 +112,7 @@ namespace Welralio.ByggOffice.NS3459.v2012Lib.ns3459 {
             }
             set {
                 if ((value != this.m_IsValidAlternativID)) {
-                    this.AlternativID = "";
+                    this.m_AlternativID = "";
                     this.m_IsValidAlternativID = value;
                 }
             }
@@ -143,7 +143,7 @@ namespace Welralio.ByggOffice.NS3459.v2012Lib.ns3459 {
             }
             set {
                 if ((value != this.m_IsValidValuta)) {
-                    this.Valuta = "";
+                    this.m_Valuta = "";
                     this.m_IsValidValuta = value;
                 }
             }
