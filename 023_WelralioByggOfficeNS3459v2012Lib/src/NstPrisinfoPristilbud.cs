@@ -180,7 +180,7 @@ return oclone;
                 // current ID.
                 if (value != m_IsValidAlternativID)
                 {
-                   this.AlternativID = "";
+                   m_AlternativID = "";
                    m_IsValidAlternativID = value;
                 }
             }
@@ -219,7 +219,7 @@ return oclone;
             {
                 if (value != m_IsValidValuta)
                 {
-                   this.Valuta = "";
+                   m_Valuta = "";
                    m_IsValidValuta = value;
                 }
             }
