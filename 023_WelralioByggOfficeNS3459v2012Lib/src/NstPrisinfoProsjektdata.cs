@@ -199,11 +199,11 @@ return oclone;
             }
             set
             {
-                // Toggling resets the value. Assigning "" through the setter runs the pattern
-                // check on an empty string before the flag is set to the requested value.
+                // Toggling resets the stored value to "", which is not checked against the
+                // pattern, and sets the flag to the requested value.
                 if (value != m_IsValidAlternativID)
                 {
-                   this.AlternativID = "";
+                   m_AlternativID = "";
                    m_IsValidAlternativID = value;
                 }
             }
@@ -242,7 +242,7 @@ return oclone;
             {
                 if (value != m_IsValidValuta)
                 {
-                   this.Valuta = "";
+                   m_Valuta = "";
                    m_IsValidValuta = value;
                 }
             }
