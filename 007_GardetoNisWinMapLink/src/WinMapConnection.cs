@@ -514,7 +514,7 @@ namespace Gardeto.Nis.WinMapLink
 				if (DestinationOpen)
 				{
 					con = FindConnectionTo(_destinationconnectionstring, "", true);
-					con.BroadcastDatabaseChanges(false);
+					(con ?? _destinationconnection).BroadcastDatabaseChanges(false);
 					modUtilGM.NOReleaseComObject(con);
 				}
 				_mapview.Refresh();
@@ -1078,8 +1078,6 @@ namespace Gardeto.Nis.WinMapLink
 
 			if (con1 == null || con2 == null)
 			{
-				modUtilGM.NOReleaseComObject(con1);
-				modUtilGM.NOReleaseComObject(con2);
 				return functionreturnvalue;
 			}
 
@@ -1121,7 +1119,7 @@ namespace Gardeto.Nis.WinMapLink
 						// Object ID1 er en punktgeometri, og ikke ID2. Test distanser fra punkt til de overordnedes linjer
 						// 
 						point pt, pt2;
-						pt = ((PointGeometry)geometry1).Origin;
+						pt = geometry1 is PointGeometry ? ((PointGeometry)geometry1).Origin : ((OrientedPointGeometry)geometry1).Origin;
 						pt2 = null;
 						// The point is projected onto the other geometry, and the distance to that
 						// projection is used. A negative projection result leaves the return value
@@ -1136,7 +1134,7 @@ namespace Gardeto.Nis.WinMapLink
 						// Object ID2 er en punktgeometri, og ikke ID1. Test distanser fra punkt til de overordnedes linjer
 						// 
 						point pt2, pt;
-						pt2 = ((PointGeometry)geometry2).Origin;
+						pt2 = geometry2 is PointGeometry ? ((PointGeometry)geometry2).Origin : ((OrientedPointGeometry)geometry2).Origin;
 						pt = null;
 
 						if (NoGeometryMath.geomath_ProjectPointOnPolyline(geometry1, pt2, ref pt) >= 0)
