@@ -12,10 +12,10 @@ namespace JTWPFControls
             if (value == null)
                 return "";
 
-            // Tasks must not be null here; with at least one task the start of work is shown,
-            // otherwise "Ingen".
+            // With at least one task the start of work is shown, otherwise (no task list or an
+            // empty one) "Ingen".
             cJobWorkOrder workOrder = (cJobWorkOrder)value;
-            if (workOrder.Tasks.Count > 0)
+            if (workOrder.Tasks != null && workOrder.Tasks.Count > 0)
                 return workOrder.StartWorkDateTime.ToShortDateString();
             return "Ingen";
         }
