@@ -11,7 +11,7 @@ namespace JTWPFControls
         {
             // Expects the work order at index 1, the date at 2 and the resource at 3; the resource
             // is not checked for null before its Id is read.
-            if (values != null && values[1] != null && values[2] != null)
+            if (values != null && values[1] != null && values[2] is DateTime)
             {
                 DateTime currentDate = (DateTime)values[2];
                 cJobWorkOrder workOrder = (cJobWorkOrder)values[1];
