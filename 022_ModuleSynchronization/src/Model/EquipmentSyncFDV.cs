@@ -2182,7 +2182,7 @@ namespace ModuleSynchronization.Model
                     }
                     if (proTownLevel == 2)
                     {
-                        foreach (DataRow dr1 in HelpClasses.GetDataTable("select objid from utstyr where utstyr_k = 'PROTOWN' and nivaa = 2").Rows)
+                        foreach (DataRow dr1 in GetDataTableForK2("select objid from utstyr where utstyr_k = 'PROTOWN' and nivaa = 2 and k2 = ?", dr["protown_code"].ToString()).Rows)
                         {
                             UpdateOneObject(dr1[0].ToString(), objid, "PROTOWN", null);
                         }
