@@ -274,7 +274,11 @@ namespace ModuleSynchronization.Model
                     dr["navn"] = dt1.Rows[0]["group_name_" + cStartData.LangSuffix].ToString();
                     cnchanged = true;
                 }
-                dr["parent_objid"] = 50;
+                // A level-2 node keeps the level-1 parent it was made under.
+                if (proLandGroupLevel == 1)
+                {
+                    dr["parent_objid"] = 50;
+                }
                 dr["objid"] = objid;
                 dr["nivaa"] = proLandGroupLevel;
                 dr["kopi"] = "J";
@@ -309,7 +313,11 @@ namespace ModuleSynchronization.Model
                     dr["navn"] = dt1.Rows[0]["name"].ToString();
                     cnchanged = true;
                 }
-                dr["parent_objid"] = 50;
+                // A level-2 node keeps the level-1 parent it was made under.
+                if (proTownLevel == 1)
+                {
+                    dr["parent_objid"] = 50;
+                }
                 dr["objid"] = objid;
                 dr["nivaa"] = proTownLevel;
                 dr["kopi"] = "J";
