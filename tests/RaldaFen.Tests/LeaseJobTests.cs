@@ -202,5 +202,21 @@ namespace RaldaFen.Tests
             Assert.Equal("V", r3["proov_code"]);
             Assert.Equal(DBNull.Value, r3["occupied_from_date"]);
         }
+
+        [Fact]
+        public void RoomStatusKeepsAnOpenEndBeforeALeaseWithAnEndDate()
+        {
+            Assert.True(Ready.Value);
+            Exec("insert into lealease (lealease_id, rent_start_date) values (9401, date '2020-01-01')");
+            Exec("insert into lealease (lealease_id, rent_start_date, rent_end_date) values (9402, date '2021-01-01', date '2022-12-31')");
+            Exec("insert into leasepro (leasepro_id, lealease_id, probld_code, probldrom_code) values (9411, 9401, 'B8', 'R8')");
+            Exec("insert into leasepro (leasepro_id, lealease_id, probld_code, probldrom_code) values (9412, 9402, 'B8', 'R8')");
+            Exec("insert into probldrom (probld_code, probldrom_code, proov_code) values ('B8', 'R8', 'V')");
+            RomStatus.UpdateOneRoom("B8", null, "R8");
+            DataRow r8 = Row("select * from probldrom where probld_code = 'B8' and probldrom_code = 'R8'");
+            Assert.Equal("O", r8["proov_code"]);
+            Assert.Equal(new DateTime(2020, 1, 1), r8["occupied_from_date"]);
+            Assert.Equal(DBNull.Value, r8["occupied_to_date"]);
+        }
     }
 }
