@@ -102,6 +102,40 @@ namespace NorbeVo.Tests
             Assert.Null(IFCDocument.FromFile(path));
         }
 
+        static void Ids(IFCKonto konto, System.Collections.Generic.List<int> ids)
+        {
+            foreach (IFCKonto k in konto.Children)
+            {
+                ids.Add(k.KontoID);
+                ids.AddRange(k.Posts.Select(p => p.PostID));
+                Ids(k, ids);
+            }
+        }
+
+        [Fact]
+        public void ImportIntoAReopenedDocumentGivesNewIds()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "norbevo_" + System.Guid.NewGuid() + ".jt");
+            try
+            {
+                Imported().Save(path);
+                IFCDocument doc = IFCDocument.FromFile(path);
+                doc.ImportData(new FakeDataGen
+                {
+                    RootNode = new FakeNode("", new FakeNode("22 Tak", new FakeGroup("Taktekking", new FakeItem("E", new FakeQuantity("m2", "NetArea", 40)))))
+                }, new FakeModel("c.ifc"), false);
+
+                var ids = new System.Collections.Generic.List<int>();
+                Ids(doc.RootKonto, ids);
+                Assert.Equal(6, ids.Count);
+                Assert.Equal(ids.Count, ids.Distinct().Count());
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
         [Fact]
         public void ImportSetKeepsItsModelAndLoadsNothingWithoutAPath()
         {
