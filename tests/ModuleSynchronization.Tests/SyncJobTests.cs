@@ -122,6 +122,38 @@ namespace ModuleSynchronization.Tests
         }
 
         [Fact]
+        public void ChangedGroupAndAFacilityOfAnotherGroupAreBothSynced()
+        {
+            Fresh("insert into protown values ('B1', 'Sentrum', 1)",
+                "insert into prolandgroup values ('G1', 'Parker', 2)",
+                "insert into prolandgroup values ('G2', 'Torg', 5)",
+                "insert into proland values ('G2', 'B1', 'P1', 'Torget', 3)",
+                "insert into utstyr (objid, parent_objid, nivaa, utstyr_k, k1) values (1, 50, 1, 'PROTOWN', 'B1')",
+                "insert into utstyr (objid, parent_objid, nivaa, utstyr_k, k1, k2) values (10, 1, 2, 'PROLANDGROUP', 'B1', 'G1')",
+                "insert into utstyr (objid, parent_objid, nivaa, utstyr_k, k1, k2) values (11, 1, 2, 'PROLANDGROUP', 'B1', 'G2')");
+            DataSet ds = new DataSet();
+            DataTable groups = ds.Tables.Add("uteanlgrpkode");
+            groups.Columns.Add("objid");
+            groups.Columns.Add("prolandgroup_code");
+            groups.Rows.Add("2", "G1");
+            DataTable facilities = ds.Tables.Add("uteanl");
+            facilities.Columns.Add("objectid");
+            facilities.Columns.Add("proland_code");
+            facilities.Rows.Add("3", "P1");
+            ds.AcceptChanges();
+            groups.Rows[0].SetModified();
+            facilities.Rows[0].SetModified();
+
+            object changed = null;
+            EquipmentSyncController.AddChangedDVObjects(ref changed, "uteanlgrpkode", ds, "U");
+            EquipmentSyncController.AddChangedDVObjects(ref changed, "uteanl", ds, "U");
+            EquipmentSyncController.UpdateChangedObjects(changed);
+
+            Assert.Equal(11, Parent("3"));
+            Assert.Equal("3 PROLAND B1/G2/P1/ ", Node("objid = 3"));
+        }
+
+        [Fact]
         public void DeletedGroupRemovesItsNodeUnderEveryDistrict()
         {
             Fresh("insert into utstyr (objid, parent_objid, nivaa, utstyr_k, k1, k2) values (10, 1, 2, 'PROLANDGROUP', 'B1', 'G1')",
