@@ -64,11 +64,12 @@ namespace ElvoVel.DefectReport.Controller
         }
 
         /// <summary>
-        /// This throws NullReferenceException when no report has been assigned.
+        /// Does nothing when no report has been assigned.
         /// </summary>
         public void ShowPreview()
         {
-            defectReport.ShowPreview();
+            if (defectReport != null)
+                defectReport.ShowPreview();
         }
     }
 }
