@@ -25,8 +25,8 @@ namespace ElvoVel.WorkOrderReport.Model
         }
 
         /// <summary>
-        /// A null argument is compared as an empty string. Any other argument must be a
-        /// DravoRiaWorkOrder, otherwise the cast gives null and item.ToString() throws.
+        /// A null argument is compared as an empty string. Any other argument that is not a
+        /// DravoRiaWorkOrder compares by its own ToString.
         /// </summary>
         public override int CompareTo(object obj)
         {
@@ -34,7 +34,7 @@ namespace ElvoVel.WorkOrderReport.Model
             if (obj != null)
             {
                 var item = obj as DravoRiaWorkOrder;
-                compareAgainst = item.ToString();
+                compareAgainst = item != null ? item.ToString() : obj.ToString();
             }
             var currentItem = ToString();
             return currentItem.CompareTo(compareAgainst);
