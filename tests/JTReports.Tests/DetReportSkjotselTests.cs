@@ -87,5 +87,14 @@ namespace JTReports.Tests
             Assert.Contains("Kvalitet A: ingen kanter.", lines);
             Assert.Contains("Kommentar: | Ikke før 1. mai", lines);
         }
+
+        [Fact]
+        public void PlantDescriptionWithoutAFacilityCriterionListsEveryFacility()
+        {
+            IList<string> lines = cJTReports.GenerateReport("RAP_SKJBESKR", "Skjøtsel", new ArrayList(), null).CreateDocument();
+
+            Assert.Contains("Nordparken", lines);
+            Assert.Contains("Klippes jevnt.", lines);
+        }
     }
 }

@@ -43,5 +43,16 @@ namespace JTReports.Tests
             Assert.DoesNotContain("ST1", lines);
             Assert.Null(cJTReports.GenerateReport("UKJENT", "", null, null));
         }
+
+        [Fact]
+        public void SortOrderTakesTheLastPriorityAndSkipsAnEmptySortChoice()
+        {
+            ArrayList include = new ArrayList();
+            ArrayList group = new ArrayList();
+
+            string order = cJTReports.BuildSortOrder(new ArrayList { Q("SORT", "navn", "1 ASC"), Q("SORT", "objid", ""), Q("SORT", "forf_dato", "3 DESC") }, ref include, ref group);
+
+            Assert.Equal(" order by navn ASC, forf_dato DESC", order);
+        }
     }
 }
