@@ -414,6 +414,7 @@ namespace WELDEBEX
                             EndRowEdit(ref dt, DataRowState.Added);
                             Set_t151artskode_InsertCommand();
                             sRetvalue = activeconn.InsertIntoTable(ref dt);
+                            if (sRetvalue != "OK") throw new cDBException(sRetvalue);
 
                             DataTable dtArtAvg = ds_object.Tables["t186art_avg"];
                             EndRowEdit(ref dtArtAvg, DataRowState.Added);
@@ -501,6 +502,7 @@ namespace WELDEBEX
                             // The schemes are inserted before the checkpoints that belong to them.
                             Set_t265kvittskjemaer_InsertCommand();
                             sRetvalue = activeconn.InsertIntoTable(ref dt);
+                            if (sRetvalue != "OK") throw new cDBException(sRetvalue);
                             // Save t263kvittpunkter
                             DataTable dt1 = ds_object.Tables["t263kvittpunkter"];
                             EndRowEdit(ref dt1, DataRowState.Added);
@@ -596,6 +598,7 @@ namespace WELDEBEX
                             EndRowEdit(ref dt, DataRowState.Added);
                             Set_t149firma_InsertCommand();
                             sRetvalue = activeconn.InsertIntoTable(ref dt);
+                            if (sRetvalue != "OK") throw new cDBException(sRetvalue);
 
                             // Persons are inserted after their company.
                             DataTable dt2 = ds_object.Tables["t146person"];
@@ -743,6 +746,7 @@ namespace WELDEBEX
                             dt = ds_object.Tables["t151artskode"];
                             Set_t151artskode_DeleteCommand();
                             sRetvalue = activeconn.DeleteFromTable(ref dt);
+                            if (sRetvalue != "OK") throw new cDBException(sRetvalue);
 
                             DataTable dtArtAvg = ds_object.Tables["t186art_avg"];
                             Set_t186art_avg_DeleteCommand();
