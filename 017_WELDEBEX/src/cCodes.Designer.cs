@@ -41,7 +41,7 @@ namespace WELDEBEX
                         break;
 
                     case "KODE_JOBSP":
-                        s_tmp = this.activeconn.GetDataSet(ref this.ds_object, "t220jobbspes_kode", "select kode, beskrivelse_no, beskrivelse_en, beskrivelse_se, beskrivelse_de, beskrivelse_es, beskrivelse_fr from t220jobbspes_kode order by 1");
+                        s_tmp = this.activeconn.GetDataSet(ref this.ds_object, "t220jobbspes_kode", "select kode, beskrivelse_no, beskrivelse_en, beskrivelse_se, beskrivelse_de, beskrivelse_es, beskrivelse_fr, prosj_ref from t220jobbspes_kode order by 1");
                         break;
 
                     case "KODE_KLASS":
