@@ -69,7 +69,7 @@ namespace WELDEBEX
 
                         while (!b_notfound)
                         {
-                            string s_code = jtnode.NodeCode.Substring(0, icomma);
+                            string s_code = s_remain.Substring(0, icomma);
 
                             if (s_remain.Length > icomma + 2)
                                 s_remain = s_remain.Substring(icomma + 2);
