@@ -93,7 +93,7 @@ namespace WELDEBEX
         public bool ProBldZoneCodeExists { get { return ProBldZoneCode.Length > 0; } }
         public bool ProBldRomCodeExists { get { return ProBldRomCode.Length > 0; } }
         public bool ProGroundCodeExists { get { return ProGroundCode.Length > 0; } }
-        public bool ProLandCodeExists { get { return ProLandCode.Length > 0; } }
+        public bool ProLandCodeExists { get { return !string.IsNullOrEmpty(ProLandCode); } }
 
         #endregion -- variables --
 
