@@ -120,6 +120,30 @@ namespace JTStartup.Tests
         }
 
         [Fact]
+        public void AWorkOrderFromAJobSpecificationWithADocumentIsSavedWithTheDocument()
+        {
+            cDBConn conn = InstalledDatabase.Connect();
+            foreach (string table in new[] { "t132dok_jobb where dok_ref = 'S19ED1'", "t110dok_dokument where objectid = 950042", "t29jobb_spesifikasjon where objectid = 950041", "utstyr where objid = 950040" })
+                InstalledDatabase.Exec(conn, "delete from " + table);
+            InstalledDatabase.Exec(conn, "insert into utstyr (objid, parent_objid, kategori, nivaa, navn, k1, k2, k3) values (950040, 1, :p0, 3, :p1, :p2, :p3, :p4)", "U", "Pumpe S19E", "ANDREBYDELER", "ANDREANLEGG", "S19EU");
+            InstalledDatabase.Exec(conn, "insert into t29jobb_spesifikasjon (objectid, objid, jobbspes_k, ovskrift) values (950041, 950040, :p0, :p1)", "S19EJ2", "Smøring S19E");
+            InstalledDatabase.Exec(conn, "insert into t110dok_dokument (objectid, dok_ref, rev, dok_tittel) values (950042, :p0, :p1, :p2)", "S19ED1", "0", "Smøreplan S19E");
+            InstalledDatabase.Exec(conn, "insert into t132dok_jobb (objectid, dok_ref, rev) values (950041, :p0, :p1)", "S19ED1", "0");
+            using (Form main = InstalledDatabase.Start("JTAppType=FENRIVIO"))
+            {
+                // As a defect makes its work order from a job specification (cDefectMail.AddJob).
+                WELDEBEX.cNodeType spec = new WELDEBEX.cNodeType { NodeCode = "950041", JSCode = "950041", NodeName = "Smøring S19E", ObjectCategory = "JS", NodeLevel = 1, NodeDate = System.DateTime.Today };
+                WELDEBEX.cNodeType equipment = new WELDEBEX.cNodeType { NodeCode = "950040", ObjectCategory = "U" };
+                WELDEBEX.cJob job = new WELDEBEX.cJob(JTDBConn.cActiveConn.ActiveConn);
+                DataSet ds = null;
+
+                Assert.Equal("OK", job.CreateJob(spec, equipment, ref ds, true, "New_WorkOrderFromTemplate"));
+                Assert.Equal("950040", WELDEBEX.cDBQuery.Text(conn, "select objid from t24jobb_historikk where objectid = ?", job.ObjectID));
+                Assert.Equal("S19ED1", WELDEBEX.cDBQuery.Text(conn, "select dok_ref from t132dok_jobb where objectid = ?", job.ObjectID));
+            }
+        }
+
+        [Fact]
         public void AJobSpecificationsDataSetRelatesItsDetailRowsAndLinkedJobSpecs()
         {
             // The relation tables' keys (objid, objectid_a, objectid_b) take the type of the job
