@@ -593,9 +593,10 @@ namespace WELDEBEX
 		}
         /// <summary>
         /// Precedence: status "C" or type "C" reads forf_dato, then type "P" reads plan_dato, then
-        /// an executed job or type "U" reads pabegynt_dato, otherwise plan_dato. A "C" job
-        /// therefore ignores s_type, and "P" wins over the executed state. The chosen column must
-        /// hold a date, since Convert.ToDateTime throws on DBNull.
+        /// an executed job or type "U" reads pabegynt_dato (plan_dato while it is empty, as for a
+        /// job created cancelled), otherwise plan_dato. A "C" job therefore ignores s_type, and
+        /// "P" wins over the executed state. The chosen column must hold a date, since
+        /// Convert.ToDateTime throws on DBNull.
         /// </summary>
         public DateTime JobDate(int i_dsind, String s_type)
         {
@@ -610,7 +611,8 @@ namespace WELDEBEX
             }
             else if (IsExecuted() || s_type == "U")
             {
-                dt_datetofind = Convert.ToDateTime(ds_object.Tables["t24jobb_historikk"].Rows[i_dsind]["pabegynt_dato"]);
+                DataRow dr_job = ds_object.Tables["t24jobb_historikk"].Rows[i_dsind];
+                dt_datetofind = Convert.ToDateTime(dr_job["pabegynt_dato"].ToString().Length > 0 ? dr_job["pabegynt_dato"] : dr_job["plan_dato"]);
             }
             else
             {
