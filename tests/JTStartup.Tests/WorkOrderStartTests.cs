@@ -79,6 +79,25 @@ namespace JTStartup.Tests
         }
 
         [Fact]
+        public void NewWorkOrderSavedAsCancelledLeavesOutTheResourceAddedToIt()
+        {
+            AddEquipment(500107);
+            using (cObjectWindow win = Shown(InstalledDatabase.Start("JTAppType=JTNewWO", "objectid=500107")))
+            {
+                Enter(win, "NAVN", "Avlyst ettersyn");
+                Enter(win, "STATUS_K", "I");
+                System.Data.DataTable res = win.ObjectForm.FormDataSet.Tables["t135ressurser_p"];
+                System.Data.DataRow row = res.NewRow();
+                row["restype"] = "P";
+                row["timer"] = 2;
+                res.Rows.Add(row);
+                Assert.True(win.ObjectForm.Save(), string.Join(" | ", InstalledDatabase.Messages));
+            }
+            Assert.Equal("Avlyst ettersyn|I", Read("select navn || '|' || status_k from t24jobb_historikk where objid = ?", 500107));
+            Assert.Equal("0", Read("select count(*) from t135ressurser where objectid in (select objectid from t24jobb_historikk where objid = ?)", 500107));
+        }
+
+        [Fact]
         public void NewWorkOrderFindsTheEquipmentByItsAlternativeKey()
         {
             AddEquipment(500102);
