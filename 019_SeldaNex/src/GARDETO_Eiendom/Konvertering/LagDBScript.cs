@@ -1498,10 +1498,13 @@ namespace SeldaNex.GARDETO_Eiendom.Konvertering
             // the delete unquoted because it is numeric.
             if (!ht_listledetekster.ContainsKey(s_key))
             {
-                string s_del = "delete from listledetekster where lower(listtype) = '" + SqlValue(drnew["listtype"].ToString().ToLower()) + "' and lower(listnavn) = '" + SqlValue(drnew["listnavn"].ToString().ToLower()) + "' and indeks = " + drnew["indeks"].ToString();
-                cActiveConn.ActiveConn.NewNonQueryCommand(s_del);
-                int i = 0;
-                cActiveConn.ActiveConn.ExecuteNonQuerySQL(ref i);
+                if (cb_savetodb.Checked)
+                {
+                    string s_del = "delete from listledetekster where lower(listtype) = '" + SqlValue(drnew["listtype"].ToString().ToLower()) + "' and lower(listnavn) = '" + SqlValue(drnew["listnavn"].ToString().ToLower()) + "' and indeks = " + drnew["indeks"].ToString();
+                    cActiveConn.ActiveConn.NewNonQueryCommand(s_del);
+                    int i = 0;
+                    cActiveConn.ActiveConn.ExecuteNonQuerySQL(ref i);
+                }
 
                 dt.Rows.Add(drnew);
                 ht_listledetekster.Add(s_key, "");
@@ -2078,10 +2081,13 @@ namespace SeldaNex.GARDETO_Eiendom.Konvertering
             // Same first-wins rule, keyed on kategori, child_kategori and ds_tabellnavn.
             if (!ht_objklasser.ContainsKey(s_key))
             {
-                string s_del = "delete from objektklassedefinisjon where lower(kategori) = '" + SqlValue(drnew["kategori"].ToString().ToLower()) + "' and lower(child_kategori) = '" + SqlValue(drnew["child_kategori"].ToString().ToLower()) + "' and lower(ds_tabellnavn) = '" + SqlValue(drnew["ds_tabellnavn"].ToString().ToLower()) + "'";
-                cActiveConn.ActiveConn.NewNonQueryCommand(s_del);
-                int i = 0;
-                cActiveConn.ActiveConn.ExecuteNonQuerySQL(ref i);
+                if (cb_savetodb.Checked)
+                {
+                    string s_del = "delete from objektklassedefinisjon where lower(kategori) = '" + SqlValue(drnew["kategori"].ToString().ToLower()) + "' and lower(child_kategori) = '" + SqlValue(drnew["child_kategori"].ToString().ToLower()) + "' and lower(ds_tabellnavn) = '" + SqlValue(drnew["ds_tabellnavn"].ToString().ToLower()) + "'";
+                    cActiveConn.ActiveConn.NewNonQueryCommand(s_del);
+                    int i = 0;
+                    cActiveConn.ActiveConn.ExecuteNonQuerySQL(ref i);
+                }
 
                 dt.Rows.Add(drnew);
                 ht_objklasser.Add(s_key, "");
@@ -2202,10 +2208,13 @@ namespace SeldaNex.GARDETO_Eiendom.Konvertering
             // Same first-wins rule for menu items, keyed on kategori and navn.
             if (!ht_menyer.ContainsKey(s_key))
             {
-                string s_del = "delete from jtmenyelementer where lower(kategori) = '" + SqlValue(drnew["kategori"].ToString().ToLower()) + "' and lower(navn) = '" + SqlValue(drnew["navn"].ToString().ToLower()) + "'";
-                cActiveConn.ActiveConn.NewNonQueryCommand(s_del);
-                int i = 0;
-                cActiveConn.ActiveConn.ExecuteNonQuerySQL(ref i);
+                if (cb_savetodb.Checked)
+                {
+                    string s_del = "delete from jtmenyelementer where lower(kategori) = '" + SqlValue(drnew["kategori"].ToString().ToLower()) + "' and lower(navn) = '" + SqlValue(drnew["navn"].ToString().ToLower()) + "'";
+                    cActiveConn.ActiveConn.NewNonQueryCommand(s_del);
+                    int i = 0;
+                    cActiveConn.ActiveConn.ExecuteNonQuerySQL(ref i);
+                }
 
                 dt.Rows.Add(drnew);
                 ht_menyer.Add(s_key, "");
