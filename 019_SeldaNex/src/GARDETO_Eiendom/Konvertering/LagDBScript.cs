@@ -449,7 +449,7 @@ namespace SeldaNex.GARDETO_Eiendom.Konvertering
                     tabfile.WriteLine("(");
 
                     //Get columns in isye for GARDETO-table
-                    s_retval = this.isyeconn.GetDataSet(ref ds_temp, "dba_tab_columns", "select table_name || column_name || data_type || to_char(data_length) || to_char(nvl(data_precision,0)) || to_char(nvl(data_scale,0)) as nokkel, table_name, column_name, data_type, data_length, data_precision, data_scale, nullable, data_default from dba_tab_columns where owner = '" + eier.ToUpper() + "' and table_name = '" + SqlValue(s_table) + "' order by 1, 2");
+                    s_retval = this.isyeconn.GetDataSet(ref ds_temp, "dba_tab_columns", "select table_name || column_name || data_type || to_char(data_length) || to_char(nvl(data_precision,0)) || to_char(nvl(data_scale,0)) as nokkel, table_name, column_name, data_type, data_length, char_length, data_precision, data_scale, nullable, data_default from dba_tab_columns where owner = '" + eier.ToUpper() + "' and table_name = '" + SqlValue(s_table) + "' order by 1, 2");
                     if (s_retval != "OK")
                         throw new cDBException(s_retval);
 
@@ -477,9 +477,13 @@ namespace SeldaNex.GARDETO_Eiendom.Konvertering
                             s_row = s_row + dr_temp["column_name"].ToString().ToUpper();
                             s_row = s_row + " " + dr_temp["data_type"];
 
-                            if (dr_temp["data_type"].ToString() == "VARCHAR2")
+                            if ((dr_temp["data_type"].ToString() == "VARCHAR2") || (dr_temp["data_type"].ToString() == "CHAR") || (dr_temp["data_type"].ToString() == "RAW"))
                             {
                                 s_row = s_row + "(" + dr_temp["data_length"] + ")";
+                            }
+                            else if (dr_temp["data_type"].ToString() == "NVARCHAR2")
+                            {
+                                s_row = s_row + "(" + dr_temp["char_length"] + ")";
                             }
                             else if (dr_temp["data_type"].ToString() == "NUMBER")
                             {
