@@ -92,5 +92,38 @@ namespace JTStartup.Tests
                 conn.Dispose();
             }
         }
+
+        /// <summary>Lagre shows the status bar's saved icon; the window's own thread hides it again, not the timer's.</summary>
+        [Fact]
+        public void LagreShowsTheSavedIconAndTheWindowsOwnThreadHidesItAgain()
+        {
+            cDBConn conn = InstalledDatabase.Connect();
+            Form frm = Open(conn);
+            try
+            {
+                ToolStripItem icon = InstalledDatabase.All(frm).OfType<ToolStrip>().SelectMany(s => s.Items.Cast<ToolStripItem>())
+                    .Single(i => i.Tag is DevExpress.XtraBars.BarItemLink && ((DevExpress.XtraBars.BarItemLink)i.Tag).Item.Name == "confirmSave");
+                System.Collections.Generic.List<int> threads = new System.Collections.Generic.List<int>();
+                icon.VisibleChanged += (s, e) => threads.Add(System.Threading.Thread.CurrentThread.ManagedThreadId);
+                cJTListGrid grid = InstalledDatabase.All(frm).OfType<cJTListGrid>().First();
+                Type(grid, System.Array.IndexOf(InstalledDatabase.Column(grid, "merknad"), "I24 Brev mottatt"), "merknad", "I24 Brev lest");
+                Click(frm, "Save");
+                Assert.True(icon.Available, string.Join(" | ", InstalledDatabase.Messages));
+                // The icon goes 1250 ms after the save.
+                System.DateTime until = System.DateTime.Now.AddSeconds(3);
+                while (icon.Available && System.DateTime.Now < until)
+                {
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(20);
+                }
+                Assert.False(icon.Available);
+                Assert.Equal(new[] { System.Threading.Thread.CurrentThread.ManagedThreadId }, threads.Distinct().ToArray());
+            }
+            finally
+            {
+                frm.Dispose();
+                conn.Dispose();
+            }
+        }
     }
 }
