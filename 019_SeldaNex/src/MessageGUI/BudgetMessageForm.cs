@@ -320,6 +320,7 @@ namespace SeldaNex.MessageGUI
                 budgetMessageBindingSource.DataSource = BudgetObject;
                 tabPageMainData1.UpdateBinding(budgetMessageBindingSource, BudgetObject);
                 tabPageImplemetationTime1.UpdateBinding(budgetMessageBindingSource, BudgetObject);
+                equipmentRelation.SetDataSource(BudgetObject);
                 budgetMessageBindingSource.ResetBindings(false);
                 currencyManagerItemChangedIsEnabled = true;
 
