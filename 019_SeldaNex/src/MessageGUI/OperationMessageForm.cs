@@ -201,6 +201,7 @@ namespace SeldaNex.MessageGUI
 					currencyManagerItemChangedIsEnabled = false;
 					operationMessageBindingSource.DataSource = OperationMessageObject;
 					UpdateBindings();
+					equipmentRelation.SetDataSource(OperationMessageObject);
 					operationMessageBindingSource.ResetBindings(false);
 					currencyManagerItemChangedIsEnabled = true;
 					messageHasChanges = false;
