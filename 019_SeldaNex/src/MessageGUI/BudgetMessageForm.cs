@@ -149,11 +149,11 @@ namespace SeldaNex.MessageGUI
                         return;
                     }
 
-                    // If the save fails, the in-memory object is reloaded from the database so the
-                    // form does not keep unsaved edits after it closes.
+                    // If the save fails, the form stays open with the edits, so the user can try
+                    // again or close without saving.
                     if (!Save())
                     {
-                        ResetData();
+                        e.Cancel = true;
                     }
                 }
                 else if (result == DialogResult.No)
@@ -285,7 +285,7 @@ namespace SeldaNex.MessageGUI
             {
                 // CheckForChanges returns true when nothing is dirty and every field is valid, so
                 // a save with nothing to store returns false. The close handler then treats that
-                // false as a failed save and calls ResetData.
+                // false as a failed save and keeps the form open.
                 if (CheckForChanges())
                 {
                     return false;
