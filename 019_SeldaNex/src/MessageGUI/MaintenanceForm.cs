@@ -349,11 +349,10 @@ namespace SeldaNex.MessageGUI
                     if (Validate() && validationProvider.Validate())
                     {
                         // If Save is refused, for example for lack of update privilege, the
-                        // message is reloaded from the database so the in-memory object does not
-                        // keep the rejected edits after the form closes.
+                        // form stays open with the edits, so the user can close without saving.
                         if (!Save())
                         {
-                            ResetData();
+                            e.Cancel = true;
                         }
                     }
                     else
