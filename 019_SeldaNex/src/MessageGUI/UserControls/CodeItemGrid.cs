@@ -63,8 +63,9 @@ namespace SeldaNex.MessageGUI.UserControls {
 				gridControl1.DataSource = CodeItems;
 				gridControl1.RefreshDataSource();
 				hasChanges = false;
+				return true;
 			}
-			return true;
+			return false;
 		}
 
 		private void AddColumn(string fieldName) {
