@@ -32,13 +32,13 @@ namespace SeldaNex.MessageGUI.UserControls
             return grid.Save();
         }
         /// <summary>
-        /// Prompts only when the grid reports unsaved edits, and saves only on Yes.
+        /// Acts only when the grid reports unsaved edits; when asked to prompt, saves only on Yes.
         /// </summary>
         public override string SaveChanges(bool b_ask)
         {
             if (grid.HasChanges)
             {
-                if (XtraMessageBox.Show(cJTApplicationText.GetUserMessage("ASKSAVE"), cStartData.JTAppMainName, MessageBoxButtons.YesNo) == DialogResult.Yes)
+                if (!b_ask || XtraMessageBox.Show(cJTApplicationText.GetUserMessage("ASKSAVE"), cStartData.JTAppMainName, MessageBoxButtons.YesNo) == DialogResult.Yes)
                 {
                     grid.Save();
                 }
