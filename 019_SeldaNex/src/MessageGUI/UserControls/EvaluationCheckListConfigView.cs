@@ -20,10 +20,10 @@ namespace SeldaNex.MessageGUI.UserControls {
 		}
 
 		public override string SaveChanges(bool b_ask) {
-			// The prompt appears only when the grid reports edits or pending deletes; "OK" is
-			// returned whether the user answers Yes or No.
+			// Acts only when the grid reports edits or pending deletes; when asked to prompt, it
+			// saves only on Yes. "OK" is returned whether the user answers Yes or No.
 			if (grid.HasChanges) {
-				if (DevExpress.XtraEditors.XtraMessageBox.Show(cJTApplicationText.GetUserMessage("ASKSAVE"),
+				if (!b_ask || DevExpress.XtraEditors.XtraMessageBox.Show(cJTApplicationText.GetUserMessage("ASKSAVE"),
 					cStartData.JTAppMainName, MessageBoxButtons.YesNo) == DialogResult.Yes) {
 					grid.Save();
 				}
