@@ -53,7 +53,7 @@ namespace SeldaNex.MessageGUI.UserControls
         {
             // Only departments with status "A" are offered, sorted by description, so a message
             // whose stored DepartmentCode is not in that set has no matching row to display.
-            this.gardetoLookUpEditAppliesToDepartment.Properties.DataSource = MessageDatabaseHandler.Instance.DepartmentCodes.Where(x => x.Status == "A").OrderBy(x => x.Description).Select(x => new ComboBoxListItem(x.Code, x.Description));
+            this.gardetoLookUpEditAppliesToDepartment.Properties.DataSource = MessageDatabaseHandler.Instance.DepartmentCodes.Where(x => x.Status == "A").OrderBy(x => x.Description).Select(x => new ComboBoxListItem(x.Code, x.Description)).ToList();
             this.gardetoLookUpEditAppliesToDepartment.Properties.DisplayMember = "Description";
             // An empty NullText keeps the lookup blank instead of showing the editor's default
             // placeholder when DepartmentCode is null.
