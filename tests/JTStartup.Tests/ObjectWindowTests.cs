@@ -176,5 +176,18 @@ namespace JTStartup.Tests
             frm.Dispose();
             Assert.Equal("400003", Read("select objectid from t264kvittskjema where ansvarlig = ?", "H18A ansvarlig"));
         }
+
+        [Fact]
+        public void NewCustomerFormReportsItsSaveAsSaved()
+        {
+            AddEquipment();
+            Window("JTAppType=JTShowEquip", "objectid=400003").Dispose();
+            using (SeldaNex.KundeRepUI frm = new SeldaNex.KundeRepUI(new WELDEBEX.cNodeType { NodeEvent = "New_ECOREP", ObjectCategory = "" }, "New_ECOREP", false))
+            {
+                frm.FormDataSet.Tables["ecorep"].Rows[0]["name"] = "H18A kunde";
+                Assert.True(frm.Save(), string.Join(" | ", InstalledDatabase.Messages));
+            }
+            Assert.False(string.IsNullOrEmpty(Read("select ecorep_id from ecorep where name = ?", "H18A kunde")));
+        }
     }
 }
