@@ -54,14 +54,14 @@ namespace SeldaNex
 						}
 						else
 						{
-							// Unknown formats and null lookups fall back to arg.ToString(), which
-							// throws for a null arg.
-							return arg.ToString();
+							// Unknown formats fall back to the value's text; a null value shows as
+							// empty text.
+							return Convert.ToString(arg);
 						}
 					}
 					else
 					{
-						return arg.ToString();
+						return "";
 					}
 				}
 			}
