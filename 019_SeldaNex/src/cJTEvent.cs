@@ -3799,9 +3799,9 @@ namespace SeldaNex
                                 externalNode.SQLText = userquery.SQLText;
                                 externalNode.ObjTable = userquery.ObjectTypeName;
                             }
-                            // This reads jtnode.NodeEvent, so an external data list needs a
-                            // non-null node.
-                            externalNode.NodeEvent = jtnode.NodeEvent;
+                            // The event is the one set on jtnode above, also when there is no
+                            // node.
+                            externalNode.NodeEvent = s_event;
                             externalNode.ShownIn = "ctl_list";
                             externalNode.ObjectCategory = "EXTERNAL";
                             externalNode.ObjectCatType = "EXTERNAL";
