@@ -554,7 +554,7 @@ namespace SeldaNex
                     if (s_param != "Leiekontrakter")
                     {
                         int cnt = tree_view.Search(
-                        ((DevExpress.XtraEditors.TextEdit)((ArrayList)((Control)sender).Tag)[1]).EditValue.ToString(), s_param);
+                        Convert.ToString(((DevExpress.XtraEditors.TextEdit)((ArrayList)((Control)sender).Tag)[1]).EditValue), s_param);
                         if (cnt > 1)
                         {
                             ((cJTButton)((ArrayList)((Control)sender).Tag)[2]).Visible = true;
