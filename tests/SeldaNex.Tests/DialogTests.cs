@@ -76,5 +76,18 @@ namespace SeldaNex.Tests
             Assert.Equal("Ukentlig", rows.Rows[0]["tekn_verdi"]);
             Assert.Equal(System.DBNull.Value, rows.Rows[1]["tekn_verdi"]);
         }
+
+        [Fact]
+        public void NewMasterBuildingFollowsTheHighestNumberNotTheLastInTextOrder()
+        {
+            Table("utstyr", "objid number(10), parent_objid number(10), nivaa number(3), kategori varchar2(20), k1 varchar2(20), navn varchar2(50)");
+            for (int i = 1; i <= 10; i++)
+                Run(conn, "insert into utstyr values (" + (100 + i) + ", 57, 1, 'MASTERB', 'MB" + i + "', 'Bygg " + i + "')");
+            cNodeType node = new cNodeType();
+            node.NodeCode = "57";
+            cNodeType ret_node;
+            Assert.Equal("RefreshTree", new cJTEvent(conn).DecodeJTEvent("NewFolder_Masterbygg", node, out ret_node));
+            Assert.Equal("MB11", cDBQuery.Text(conn, "select k1 from utstyr where navn = 'New masterbuilding'"));
+        }
     }
 }
