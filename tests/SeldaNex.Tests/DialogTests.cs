@@ -89,5 +89,27 @@ namespace SeldaNex.Tests
             Assert.Equal("RefreshTree", new cJTEvent(conn).DecodeJTEvent("NewFolder_Masterbygg", node, out ret_node));
             Assert.Equal("MB11", cDBQuery.Text(conn, "select k1 from utstyr where navn = 'New masterbuilding'"));
         }
+
+        [Fact]
+        public void MobileReadingIsStoredAfterAnEarlierReadingWasRefused()
+        {
+            Table("t160tilstander", "objectid number(10), nedre_verdi number, ovre_verdi number, siste_verdi number, siste_verdinr number(10), siste_dato date",
+                "5, null, null, null, null, null");
+            // The database refuses a reading of 1000 or more.
+            Table("t161tilstander_verdi", "tilst_objectid number(10), verdinr number(10), avlest_dato date, avlest_av varchar2(30), verdi number check (verdi < 1000), "
+                + "verdi_tekst varchar2(4000), avvik_tekst varchar2(4000), nyfeil_objectid number(10), nyjobb_objectid number(10), mobile_id varchar2(60)",
+                "5, 1, null, null, null, null, null, null, null, null", "5, 2, null, null, null, null, null, null, null, null");
+            Table("t267mobilsynkstatus", "brukerid varchar2(30), dato date, objectid number(10), kategori varchar2(1), feilmelding varchar2(255), tekst varchar2(4000), status varchar2(1)");
+            DataSet ds = new DataSet();
+            DataTable readings = ds.Tables.Add("wo_cond_ex");
+            foreach (string c in new[] { "mobile_id", "tilst_objectid", "verdinr", "verdi", "verdi_tekst", "avvik_tekst", "avlest_dato", "avlest_av", "nyfeil_objectid", "nyjobb_objectid" })
+                readings.Columns.Add(c, c == "avlest_dato" ? typeof(System.DateTime) : typeof(string));
+            readings.Rows.Add("M1", "5", "1", "5000", "", "", new System.DateTime(2024, 3, 1, 8, 0, 0), "OLA", "", "");
+            readings.Rows.Add("M2", "5", "2", "7", "", "", new System.DateTime(2024, 3, 1, 9, 0, 0), "OLA", "", "");
+            bool b_finished = false;
+            cJTMobileData.ExecuteWorkOrders(conn, ref ds, "", ref b_finished);
+            Assert.Equal("", cDBQuery.Text(conn, "select verdi from t161tilstander_verdi where verdinr = 1"));
+            Assert.Equal("7", cDBQuery.Text(conn, "select verdi from t161tilstander_verdi where verdinr = 2"));
+        }
     }
 }
