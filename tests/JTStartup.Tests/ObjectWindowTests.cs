@@ -94,6 +94,25 @@ namespace JTStartup.Tests
         }
 
         [Fact]
+        public void WindowShowingAnotherObjectReportsItsCloseOnce()
+        {
+            AddEquipment();
+            SeldaNex.cObjectWindow frm = Window("JTAppType=JTShowEquip", "objectid=400003");
+            WELDEBEX.cNodeType group = new WELDEBEX.cNodeType();
+            group.NodeCode = "400002";
+            group.NodeType = "UTSTYR";
+            group.ObjectCategory = "U";
+            group.ObjectCatType = "EQUIP";
+            frm.ChangeForm(group, "Get_Equip", "", false);
+            Assert.Equal("H18A gruppe", Field(frm, "NAVN").Text);
+            int i_closes = 0;
+            frm.jtwindowupdated += (sender, e) => { if (((WELDEBEX.cJTEventArgs)e).EventType == "Close") i_closes++; };
+            frm.Close();
+            frm.Dispose();
+            Assert.Equal(1, i_closes);
+        }
+
+        [Fact]
         public void ShowEquipFindsTheEquipmentByItsAlternativeCode()
         {
             AddEquipment();
