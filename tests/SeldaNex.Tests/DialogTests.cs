@@ -1,5 +1,8 @@
+using System;
 using System.Collections;
 using System.Data;
+using System.Linq;
+using System.Windows.Forms;
 using JTDBConn;
 using NordeNia;
 using SeldaNex;
@@ -110,6 +113,20 @@ namespace SeldaNex.Tests
             cJTMobileData.ExecuteWorkOrders(conn, ref ds, "", ref b_finished);
             Assert.Equal("", cDBQuery.Text(conn, "select verdi from t161tilstander_verdi where verdinr = 1"));
             Assert.Equal("7", cDBQuery.Text(conn, "select verdi from t161tilstander_verdi where verdinr = 2"));
+        }
+
+        [Fact]
+        public void DateMovedWithTheArrowKeysIsTheDateChosen()
+        {
+            using (cPickDate picker = new cPickDate())
+            {
+                picker.Show();
+                MonthCalendar calendar = picker.Controls.OfType<MonthCalendar>().Single();
+                calendar.Focus();
+                typeof(Control).GetMethod("OnKeyDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(calendar, new object[] { new KeyEventArgs(Keys.Right) });
+                Assert.Equal(DateTime.Today.AddDays(1), calendar.SelectionStart);
+                Assert.Equal(DateTime.Today.AddDays(1), picker.Datechosen);
+            }
         }
     }
 }
