@@ -128,5 +128,25 @@ namespace SeldaNex.Tests
                 Assert.Equal(DateTime.Today.AddDays(1), picker.Datechosen);
             }
         }
+
+        [Fact]
+        public void ConvertingAllStandardTextsTwiceLeavesOneDetailRowALine()
+        {
+            Table("std_taskproc", "taskproc_code varchar2(50), stdtekst varchar2(2000), created_from_ns varchar2(1)",
+                "'ZZ7', 'Areal: 120 m2' || chr(10) || 'Frekvens: Ukentlig', null");
+            Table("std_taskproc_det", "taskproc_code varchar2(50), isyindex number, fieldtype varchar2(20), description_no varchar2(500), def_value varchar2(2000), created_from_ns varchar2(1)",
+                "'ZZ7', 1, 'Tekst', 'Gammel', null, null");
+            using (cKonvStdSkjotselsbeskrivelser frm = new cKonvStdSkjotselsbeskrivelser())
+            {
+                frm.Show();
+                Button convertall = frm.Controls.OfType<Button>().Single(b => b.Name == "simpleButton4");
+                convertall.PerformClick();
+                convertall.PerformClick();
+            }
+            DataTable rows = cDBQuery.Select(conn, "select isyindex, description_no, def_value from std_taskproc_det where taskproc_code = 'ZZ7' order by isyindex");
+            Assert.Equal(2, rows.Rows.Count);
+            Assert.Equal("Areal", rows.Rows[0]["description_no"]);
+            Assert.Equal("Ukentlig", rows.Rows[1]["def_value"]);
+        }
     }
 }
