@@ -603,7 +603,7 @@ namespace SeldaNex
 		{
 			// Changing the group code clears the chosen type, because types belong to a single
 			// group code.
-			if (txb_objgrpcode.EditValue != txb_objgrpcode.OldEditValue)
+			if (txb_objgrptype != null && !object.Equals(txb_objgrpcode.EditValue, txb_objgrpcode.OldEditValue))
 			{
 				txb_objgrptype.EditValue = null;
 			}
