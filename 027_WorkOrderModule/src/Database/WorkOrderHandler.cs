@@ -513,7 +513,11 @@ namespace WorkOrderModule.Database
                         companyLogo = null;
                         // The bitmap is built before the status is checked, so a failed read
                         // surfaces as an exception from Bitmap and is swallowed below.
-                        companyLogo = new Bitmap(ms);
+                        using (Bitmap newBitMap = new Bitmap(ms))
+                        {
+                            // A copy, as the bitmap read from the stream needs it open.
+                            companyLogo = new Bitmap(newBitMap);
+                        }
                         ms.Close();
 
                         if (logo != "OK")
