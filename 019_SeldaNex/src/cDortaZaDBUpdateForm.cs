@@ -507,9 +507,9 @@ namespace SeldaNex
                                     }
                                     else
                                     {
-                                        // Dates keep only the day, month and year; time of day is
-                                        // dropped, and the to_date form is Oracle-style SQL.
-                                        s_value = "to_date('" + Convert.ToDateTime(drdata[dc.ColumnName]).ToString("dd.MM.yyyy") + "','dd.mm.yyyy')";
+                                        // Dates keep the day, month, year and time of day, and the
+                                        // to_date form is Oracle-style SQL.
+                                        s_value = "to_date('" + Convert.ToDateTime(drdata[dc.ColumnName]).ToString("dd.MM.yyyy HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture) + "','dd.mm.yyyy hh24:mi:ss')";
                                     }
                                 }
                                 else
