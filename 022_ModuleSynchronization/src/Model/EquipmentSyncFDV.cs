@@ -69,7 +69,7 @@ namespace ModuleSynchronization.Model
         /// Runs a select whose one placeholder (?) is the given k2 code. A failing select gives an
         /// empty table, as GetDataTable does.
         /// </summary>
-        private static DataTable GetDataTableForK2(string sql, string k2)
+        internal static DataTable GetDataTableForK2(string sql, string k2)
         {
             DataSet ds = new DataSet();
             ds.Tables.Add("utstyr");

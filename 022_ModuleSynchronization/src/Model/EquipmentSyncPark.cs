@@ -57,20 +57,6 @@ namespace ModuleSynchronization.Model
             return stringValueForDatabase.Replace("'", "''");
         }
 
-        /// <summary>
-        /// Runs a select whose one placeholder (?) is the given k2 code. A failing select gives an
-        /// empty table, as GetDataTable does.
-        /// </summary>
-        private static DataTable GetDataTableForK2(string sql, string k2)
-        {
-            DataSet ds = new DataSet();
-            ds.Tables.Add("utstyr");
-            cActiveConn.ActiveConn.NewSelectCommand(sql);
-            cActiveConn.ActiveConn.NewParameterValue("Select", "k2", "varchar2", 50, k2);
-            cActiveConn.ActiveConn.GetDataSetForSelectCommand(ref ds, "utstyr");
-            return ds.Tables["utstyr"];
-        }
-
         private static bool IsObjectId(string objid)
         {
             long value;
@@ -890,7 +876,7 @@ namespace ModuleSynchronization.Model
                 {
                     // At level 2, every level-2 land group row in the tree that holds this group's
                     // code is rebuilt from this register group.
-                    DataTable dt = GetDataTableForK2("select objid from utstyr where utstyr_k = 'PROLANDGROUP' and nivaa = 2 and k2 = ?", drpr["prolandgroup_code"].ToString());
+                    DataTable dt = EquipmentSyncFDV.GetDataTableForK2("select objid from utstyr where utstyr_k = 'PROLANDGROUP' and nivaa = 2 and k2 = ?", drpr["prolandgroup_code"].ToString());
                     foreach (DataRow drp in dt.Rows)
                     {
                         UpdateOneObject(drp[0].ToString(), objid, "PROLANDGROUP", null);
@@ -942,7 +928,7 @@ namespace ModuleSynchronization.Model
 
                 if (proTownLevel == 2)
                 {
-                    DataTable dt = GetDataTableForK2("select objid from utstyr where utstyr_k = 'PROTOWN' and nivaa = 2 and k2 = ?", drpr["protown_code"].ToString());
+                    DataTable dt = EquipmentSyncFDV.GetDataTableForK2("select objid from utstyr where utstyr_k = 'PROTOWN' and nivaa = 2 and k2 = ?", drpr["protown_code"].ToString());
                     foreach (DataRow drt in dt.Rows)
                     {
                         UpdateOneObject(drt[0].ToString(), objid, "PROTOWN", null);
