@@ -1002,11 +1002,6 @@ namespace WELDEBEX
             return s_value == null ? s_value : s_value.Replace("'", "''");
         }
 
-        private static string ColumnText(DataRow drow, string s_col)
-        {
-            return drow.Table.Columns.Contains(s_col) ? drow[s_col].ToString() : "";
-        }
-
         public static string CheckMapLink(cDBConn conn, double s_equipid, double s_mapid, string s_table, string s_db, string s_mapidfield)
         {
             string s_found = "";

@@ -504,7 +504,7 @@ namespace WELDEBEX
             return true;
         }
 
-        private static string ColumnText(DataRow dr, string s_col)
+        protected static string ColumnText(DataRow dr, string s_col)
         {
             return dr.Table.Columns.Contains(s_col) ? dr[s_col].ToString() : "";
         }
