@@ -219,13 +219,13 @@ public class NstDelpost : XmlCommonBase
         }
         set
         {
-            // Only a real change acts. The value is first reset to "" through the setter, which
-            // also sets the flag true, and then the flag is overwritten with the requested state.
+            // Only a real change acts. The stored value is first reset to "", and then the flag
+            // takes the requested state.
             // Switching on therefore leaves Mengderegel as "", and switching off discards the old
             // text.
             if(value != m_IsValidMengderegel)
             {
-                Mengderegel = "";
+                m_Mengderegel = "";
                 m_IsValidMengderegel = value;
             }
         }
@@ -262,11 +262,11 @@ public class NstDelpost : XmlCommonBase
         }
         set
         {
-            // Same pattern as IsValidMengderegel: the value is reset to "" through the setter
+            // Same pattern as IsValidMengderegel: the stored value is reset to ""
             // before the flag takes the requested state.
             if(value != m_IsValidEnhet)
             {
-                Enhet = "";
+                m_Enhet = "";
                 m_IsValidEnhet = value;
             }
         }
