@@ -477,9 +477,10 @@ namespace Welralio.ByggOffice.NS3459.v2012Lib.ns3459
     }
 
     /// <summary>
-    /// This is a reference to a bill item by ID. Unlike the other classes shown, it carries no
-    /// XmlObjectInfo attribute here.
+    /// This is a reference to a bill item by ID. Like the other classes shown, it carries an
+    /// XmlObjectInfo attribute.
     /// </summary>
+    [LiquidTechnologies.Runtime.Net40.XmlObjectInfo(LiquidTechnologies.Runtime.Net40.XmlObjectBase.XmlElementGroupType.Standard, LiquidTechnologies.Runtime.Net40.XmlObjectBase.XmlElementType.Any, "nstPost", "http://www.standard.no/ns3459", true, true, LiquidTechnologies.Runtime.Net40.Conversions.ConversionType.None, null, false)]
     public class NstPost : Welralio.ByggOffice.NS3459.v2012Lib.ns3459.XmlCommonBase, Welralio.ByggOffice.NS3459.v2012Lib.ns3459.InstPost, LiquidTechnologies.Runtime.Net40.XmlObjectInterface, System.ICloneable
     {
 
