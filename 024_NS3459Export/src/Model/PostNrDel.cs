@@ -438,7 +438,7 @@ namespace NS3459Export.Model
                 // Rows are sorted by the accumulated level columns, so equal child values sit next
                 // to each other. The comparison with t then skips repeats. Without the sort, a
                 // child code could be added more than once.
-                DataRow[] drNext = dt.Select(where, sortlist);
+                DataRow[] drNext = dt.Select(where, sortlist + ", " + PostnrPlanLevelCodes[level + 1].ToString());
                 if (drNext.Length > 0)
                 {
                     List<PostNrDelKode> NextLevelCodes = new List<PostNrDelKode>();
