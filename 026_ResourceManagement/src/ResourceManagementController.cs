@@ -725,7 +725,7 @@ namespace ResourceManagement
                 // colour.
                 if (!this.PersonellCategories.Exists(persCat => persCat.ObjectId == personellCategory.ObjectId))
                 {
-                    personellCategory.Color = PersonellCategoryColors[colorIndex];
+                    personellCategory.Color = PersonellCategoryColors[colorIndex % PersonellCategoryColors.Count];
                     colorIndex++;
 
                     this.PersonellCategories.Add(personellCategory);
