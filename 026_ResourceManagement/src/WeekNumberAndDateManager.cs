@@ -51,15 +51,15 @@ namespace ResourceManagement
         }
 
         /// <summary>
-        /// Weeks start on Monday, and week 1 is the week containing 1 January
-        /// (CalendarWeekRule.FirstDay), using the current culture's calendar.
+        /// Weeks start on Monday, and week numbers follow ISO 8601 (week 1 contains
+        /// the first Thursday of the year), using the current culture's calendar.
         /// </summary>
         public void MakeWeekNumberHeading(cJobTimeInterval interval)
         {
             Calendar cal = DateTimeFormatInfo.CurrentInfo.Calendar;
             int startWeekNumber, endWeekNumber;
-            startWeekNumber = cal.GetWeekOfYear(interval.StartTime, CalendarWeekRule.FirstDay, DayOfWeek.Monday);
-            endWeekNumber = cal.GetWeekOfYear(interval.EndTime, CalendarWeekRule.FirstDay, DayOfWeek.Monday);
+            startWeekNumber = GetIsoWeekNumber(cal, interval.StartTime);
+            endWeekNumber = GetIsoWeekNumber(cal, interval.EndTime);
 
             // An interval inside one week gives "Uke 5", and one spanning weeks gives "Uke 5 - 6".
             // Across a year end the end number can be smaller, as in "Uke 53 - 1".
@@ -70,6 +70,15 @@ namespace ResourceManagement
 
             // Dates follow the current culture's short date format.
             DateHeading = interval.StartTime.ToShortDateString() + " - " + interval.EndTime.ToShortDateString();
+        }
+
+        private static int GetIsoWeekNumber(Calendar cal, DateTime time)
+        {
+            // Monday to Wednesday share their ISO week with the Thursday of that week.
+            DayOfWeek day = cal.GetDayOfWeek(time);
+            if (day >= DayOfWeek.Monday && day <= DayOfWeek.Wednesday)
+                time = time.AddDays(3);
+            return cal.GetWeekOfYear(time, CalendarWeekRule.FirstFourDayWeek, DayOfWeek.Monday);
         }
     }
 }

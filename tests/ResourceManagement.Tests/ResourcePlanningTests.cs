@@ -230,7 +230,7 @@ namespace ResourceManagement.Tests
             manager.MakeWeekNumberHeading(new cJobTimeInterval(new DateTime(2024, 12, 30), new DateTime(2025, 1, 5)));
             manager.MakeWeekNumberHeading(new cJobTimeInterval(new DateTime(2024, 12, 30), new DateTime(2025, 1, 5)));
 
-            Assert.Equal("Uke 53 - 1", manager.WeekNumberHeading);
+            Assert.Equal("Uke 1", manager.WeekNumberHeading);
             Assert.Equal(new[] { "WeekNumberHeading", "DateHeading" }, changed);
         }
     }
