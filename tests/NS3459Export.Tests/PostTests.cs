@@ -77,6 +77,17 @@ namespace NS3459Export.Tests
         }
 
         [Fact]
+        public void PlanListsAChildCodeOnceUnderItsParentThoughItsRowsAreApart()
+        {
+            Prisforesporsel p = Given(new[] { new object[] { 1, "J1", "A", "SK", null, "P", "1", "x" },
+                new object[] { 2, "J2", "B", "SK", null, "P", "1", "y" }, new object[] { 3, "J3", "C", "SK", null, "P", "2", "x" } }, new object[0][]);
+            p.PostnrPlanLevelCodes = new Hashtable { { 1, "ovskrift" }, { 2, "kommentar" }, { 3, "taskproc_name" } };
+            p.PostnrPlanLevelNames = new Hashtable { { 1, "Del" }, { 2, "Sted" }, { 3, "Rom" } };
+            var children = p.PostNrPlaner.PostNrDelKoder.Single().TilhorendeKoder;
+            Assert.Equal(new[] { "x 1 2", "y 1" }, children.Select(c => c.Kode + " " + string.Join(" ", c.TilhorendeKoder.Select(k => k.Kode))));
+        }
+
+        [Fact]
         public void AnExportWithoutTasksIsNotWritten()
         {
             string file = Path.Combine(Path.GetTempPath(), "ns3459-empty.xml");
