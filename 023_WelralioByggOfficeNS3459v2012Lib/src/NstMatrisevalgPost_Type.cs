@@ -126,9 +126,9 @@ namespace Welralio.ByggOffice.NS3459.v2012Lib.ns3459
 			set {
 				if (value != this.m_IsValidTekst)
 				{
-					// Goes through the Tekst setter, which clears Delpost. Setting false therefore
-					// still drops all sub-items before Tekst is marked absent.
-					Tekst = "";
+					// Clears the choice as the Tekst setter does, without its length check. Setting
+					// false therefore still drops all sub-items before Tekst is marked absent.
+					ClearChoice("Tekst");
 					this.m_IsValidTekst = value;
 				}
 				}
