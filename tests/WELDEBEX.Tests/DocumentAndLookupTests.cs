@@ -13,8 +13,9 @@ using Xunit;
 namespace WELDEBEX.Tests
 {
     /// <summary>
-    /// Dokumentreferanser, dokumenter som finnes fra før, bildevarianter, feilmeldingens koblinger
-    /// og oppslagene skjermbildene bruker, mot databasen (egen database weldebex_doc_tests).
+    /// Dokumentreferanser, dokumenter som finnes fra før, bildevarianter, feilmeldingens koblinger,
+    /// oppslagene skjermbildene bruker og kodetabellene (cCodes), mot databasen (egen database
+    /// weldebex_doc_tests).
     /// </summary>
     public class DocumentAndLookupTests
     {
@@ -55,6 +56,9 @@ namespace WELDEBEX.Tests
                 "90, 'KART', 'PARK', 'ID', '11'", "90, 'KART', 'PARK', 'ID', '12'");
             Table("t135ressurser", "objectid number, ressnr number", "900, 1", "900, 4");
             Table("t132dok_jobb", "objectid number, dok_ref varchar2(35), rev varchar2(3)", "900, 'D0041X', '0'", "900, 'D0007X', '0'", "901, 'D0041X', '0'");
+            Table("t220jobbspes_kode", "kode varchar2(10), beskrivelse_no varchar2(255), beskrivelse_en varchar2(255), beskrivelse_se varchar2(255), " +
+                "beskrivelse_de varchar2(255), beskrivelse_es varchar2(255), beskrivelse_fr varchar2(255), prosj_ref varchar2(30)",
+                "'SERV', 'Service', null, null, null, null, null, 'P100'");
         }
 
         private static void Run(cDBConn c, string sql)
@@ -175,6 +179,21 @@ namespace WELDEBEX.Tests
             Assert.Equal(5, i_ressnr);
             Assert.Equal("OK", cCommonSQL.GetResourceIndex(conn, "901", "J", ref i_ressnr));
             Assert.Equal(1, i_ressnr);
+        }
+
+        [Fact]
+        public void JobSpecificationCodeKeepsItsProjectWhenItsDescriptionIsSaved()
+        {
+            cCodes codes = new cCodes(conn, "KODE_JOBSP");
+            codes.GetData("");
+            codes.DSObject.Tables["t220jobbspes_kode"].Rows[0]["beskrivelse_no"] = "Årlig service";
+
+            Assert.Equal("OK", codes.Save());
+
+            DataTable dt = new DataTable();
+            conn.GetDataTable(ref dt, "select beskrivelse_no, prosj_ref from t220jobbspes_kode where kode = 'SERV'");
+            Assert.Equal("Årlig service", dt.Rows[0]["beskrivelse_no"]);
+            Assert.Equal("P100", dt.Rows[0]["prosj_ref"]);
         }
     }
 }
