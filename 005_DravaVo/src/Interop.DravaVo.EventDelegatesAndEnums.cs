@@ -11,18 +11,18 @@ namespace DravaVo
     [GuidAttribute("744FB1EB-A609-46C9-A975-4A254EA7D56F")]
     [ComImport()]
     [InterfaceTypeAttribute(ComInterfaceType.InterfaceIsIDispatch)]
-    [TypeLibTypeAttribute(((short)(4096)))]
+    [TypeLibTypeAttribute(TypeLibTypeFlags.FDispatchable)]
     public interface _IStepTest2Events
     {
         
         /// <summary>
         /// DISPID 1; changing it stops the selection event from reaching this handler.
         /// </summary>
-        [DispIdAttribute(((int)(1)))]
+        [DispIdAttribute(1)]
         [MethodImpl(MethodImplOptions.InternalCall)]
         void OnViewSelectedItem([MarshalAs(UnmanagedType.Interface)] ViewSelectArgs eventArgs);
         
-        [DispIdAttribute(((int)(2)))]
+        [DispIdAttribute(2)]
         [MethodImpl(MethodImplOptions.InternalCall)]
         void OnShowTooltip([MarshalAs(UnmanagedType.Interface)] ViewTooltipArgs tooltipArgs);
         
@@ -30,7 +30,7 @@ namespace DravaVo
         /// Receives the same ViewTooltipArgs type as OnShowTooltip, so handlers tell the two apart
         /// only by which event fired.
         /// </summary>
-        [DispIdAttribute(((int)(3)))]
+        [DispIdAttribute(3)]
         [MethodImpl(MethodImplOptions.InternalCall)]
         void OnTooltipLinkClicked([MarshalAs(UnmanagedType.Interface)] ViewTooltipArgs tooltipArgs);
     }
