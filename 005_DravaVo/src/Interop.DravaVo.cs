@@ -23,10 +23,10 @@ namespace DravaVo
         /// Called by the native component through the connection point; with no handler attached
         /// the event is ignored rather than raising an exception.
         /// </summary>
-        public void OnOutputText(StepModelEventArgs a)
+        public void OnOutputText(StepModelEventArgs eventArgs)
         {
             if (m_OnOutputTextDelegate != null)
-                m_OnOutputTextDelegate(a);
+                m_OnOutputTextDelegate(eventArgs);
         }
 
         internal _IStepModelEvents_SinkHelper()
@@ -47,10 +47,10 @@ namespace DravaVo
         /// The string is passed by reference, so a handler may replace it and the native side sees
         /// the new value after the call returns.
         /// </summary>
-        public void AABBTextChanged(ref string a)
+        public void AABBTextChanged(ref string text)
         {
             if (m_AABBTextChangedDelegate != null)
-                m_AABBTextChangedDelegate(ref a);
+                m_AABBTextChangedDelegate(ref text);
         }
 
         internal _DGardetoIfcEvents_SinkHelper()
@@ -73,22 +73,22 @@ namespace DravaVo
         /// Each callback checks its own delegate, so one event can have handlers while the others
         /// stay unhandled.
         /// </summary>
-        public void OnViewSelectedItem(ViewSelectArgs a)
+        public void OnViewSelectedItem(ViewSelectArgs eventArgs)
         {
             if (m_OnViewSelectedItemDelegate != null)
-                m_OnViewSelectedItemDelegate(a);
+                m_OnViewSelectedItemDelegate(eventArgs);
         }
 
-        public void OnShowTooltip(ViewTooltipArgs a)
+        public void OnShowTooltip(ViewTooltipArgs tooltipArgs)
         {
             if (m_OnShowTooltipDelegate != null)
-                m_OnShowTooltipDelegate(a);
+                m_OnShowTooltipDelegate(tooltipArgs);
         }
 
-        public void OnTooltipLinkClicked(ViewTooltipArgs a)
+        public void OnTooltipLinkClicked(ViewTooltipArgs tooltipArgs)
         {
             if (m_OnTooltipLinkClickedDelegate != null)
-                m_OnTooltipLinkClickedDelegate(a);
+                m_OnTooltipLinkClickedDelegate(tooltipArgs);
         }
 
         internal _IStepTest2Events_SinkHelper()
