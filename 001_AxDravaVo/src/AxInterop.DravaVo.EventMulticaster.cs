@@ -29,7 +29,7 @@ namespace AxDravaVo {
             parent.RaiseOnAABBTextChanged(parent, e);
             // Copies any handler change back through the ref parameter, so the control receives
             // the edited text.
-            text = ((string)(e.text));
+            text = e.text;
         }
     }
 }
