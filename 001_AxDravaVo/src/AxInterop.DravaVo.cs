@@ -268,35 +268,35 @@ namespace AxDravaVo
             {
                 _DGardetoIfcEvents_AABBTextChangedEventHandler handler;
                 handler = this.onAABBTextChangedEvent;
-                _DGardetoIfcEvents_AABBTextChangedEventHandler _DGardetoIfcEvents_AABBTextChangedEventHandler;
+                _DGardetoIfcEvents_AABBTextChangedEventHandler snapshot;
                 do
                 {
-                    _DGardetoIfcEvents_AABBTextChangedEventHandler = handler;
-                    _DGardetoIfcEvents_AABBTextChangedEventHandler handler2 = ((_DGardetoIfcEvents_AABBTextChangedEventHandler)(System.Delegate.Combine(_DGardetoIfcEvents_AABBTextChangedEventHandler, value)));
+                    snapshot = handler;
+                    _DGardetoIfcEvents_AABBTextChangedEventHandler combined = ((_DGardetoIfcEvents_AABBTextChangedEventHandler)(System.Delegate.Combine(snapshot, value)));
                     // Lock-free add: the combined delegate is stored only if the field still holds
                     // the snapshot taken above; if another thread changed it meanwhile,
                     // CompareExchange returns the newer value and the loop retries with it, so no
                     // concurrent subscription is lost.
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.onAABBTextChangedEvent, handler2, _DGardetoIfcEvents_AABBTextChangedEventHandler);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.onAABBTextChangedEvent, combined, snapshot);
                 }
-                while ((handler != _DGardetoIfcEvents_AABBTextChangedEventHandler));
+                while ((handler != snapshot));
             }
             remove
             {
                 _DGardetoIfcEvents_AABBTextChangedEventHandler handler;
                 handler = this.onAABBTextChangedEvent;
-                _DGardetoIfcEvents_AABBTextChangedEventHandler _DGardetoIfcEvents_AABBTextChangedEventHandler;
+                _DGardetoIfcEvents_AABBTextChangedEventHandler snapshot;
                 do
                 {
-                    _DGardetoIfcEvents_AABBTextChangedEventHandler = handler;
-                    _DGardetoIfcEvents_AABBTextChangedEventHandler handler2 = ((_DGardetoIfcEvents_AABBTextChangedEventHandler)(System.Delegate.Remove(_DGardetoIfcEvents_AABBTextChangedEventHandler, value)));
+                    snapshot = handler;
+                    _DGardetoIfcEvents_AABBTextChangedEventHandler remaining = ((_DGardetoIfcEvents_AABBTextChangedEventHandler)(System.Delegate.Remove(snapshot, value)));
                     // Same compare-and-swap retry as in add. Delegate.Remove returns the list
                     // unchanged when the handler was never added, and returns null once the last
                     // handler is removed, which RaiseOnAABBTextChanged then treats as no
                     // subscribers.
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.onAABBTextChangedEvent, handler2, _DGardetoIfcEvents_AABBTextChangedEventHandler);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.onAABBTextChangedEvent, remaining, snapshot);
                 }
-                while ((handler != _DGardetoIfcEvents_AABBTextChangedEventHandler));
+                while ((handler != snapshot));
             }
         }
 
