@@ -484,18 +484,18 @@ namespace NS3459Export.Model
                     Welralio.ByggOffice.NS3459.v2012Lib.ns3459.NstAndreKravJa andreKrav = new Welralio.ByggOffice.NS3459.v2012Lib.ns3459.NstAndreKravJa();
                     andreKrav.Tekst = Welralio.ByggOffice.NS3459.v2012Lib.Enumerations.NstAndreKravJa_Tekst.AndreSpacekravColon;
 
-                    foreach (var khardyl in item.AndreKravValg.AndreKravTekster)
+                    foreach (var kravTekst in item.AndreKravValg.AndreKravTekster)
                     {
                         // Each group can hold one text only. A second text in the same group
                         // overwrites the first.
-                        switch (khardyl.Gruppe)
+                        switch (kravTekst.Gruppe)
                         {
                             case "a":
                                 Welralio.ByggOffice.NS3459.v2012Lib.ns3459.NstKravA gk1 = new Welralio.ByggOffice.NS3459.v2012Lib.ns3459.NstKravA();
                                 gk1.Gruppe = Welralio.ByggOffice.NS3459.v2012Lib.Enumerations.NstKravA_Gruppe.ARBracket;
                                 Welralio.ByggOffice.NS3459.v2012Lib.ns3459.NstTekst kset = new Welralio.ByggOffice.NS3459.v2012Lib.ns3459.NstTekst();
                                 kset.OriginalFormat = Welralio.ByggOffice.NS3459.v2012Lib.ns3459.Enumerations.NseTekstformat.Uformatert;
-                                kset.Uformatert = khardyl.Tekst + "\r\n";
+                                kset.Uformatert = kravTekst.Tekst + "\r\n";
                                 gk1.Tekst = kset;
 
                                 andreKrav.KravA = gk1;
@@ -505,7 +505,7 @@ namespace NS3459Export.Model
                                 gk2.Gruppe = Welralio.ByggOffice.NS3459.v2012Lib.Enumerations.NstKravB_Gruppe.BRBracket;
                                 Welralio.ByggOffice.NS3459.v2012Lib.ns3459.NstTekst kset2 = new Welralio.ByggOffice.NS3459.v2012Lib.ns3459.NstTekst();
                                 kset2.OriginalFormat = Welralio.ByggOffice.NS3459.v2012Lib.ns3459.Enumerations.NseTekstformat.Uformatert;
-                                kset2.Uformatert = khardyl.Tekst + "\r\n";
+                                kset2.Uformatert = kravTekst.Tekst + "\r\n";
                                 gk2.Tekst = kset2;
 
                                 andreKrav.KravB = gk2;
@@ -515,7 +515,7 @@ namespace NS3459Export.Model
                                 gk3.Gruppe = Welralio.ByggOffice.NS3459.v2012Lib.Enumerations.NstKravC_Gruppe.CRBracket;
                                 Welralio.ByggOffice.NS3459.v2012Lib.ns3459.NstTekst kset3 = new Welralio.ByggOffice.NS3459.v2012Lib.ns3459.NstTekst();
                                 kset3.OriginalFormat = Welralio.ByggOffice.NS3459.v2012Lib.ns3459.Enumerations.NseTekstformat.Uformatert;
-                                kset3.Uformatert = khardyl.Tekst + "\r\n";
+                                kset3.Uformatert = kravTekst.Tekst + "\r\n";
                                 gk3.Tekst = kset3;
 
                                 andreKrav.KravC = gk3;
@@ -525,7 +525,7 @@ namespace NS3459Export.Model
                                 gk4.Gruppe = Welralio.ByggOffice.NS3459.v2012Lib.Enumerations.NstKravD_Gruppe.DRBracket;
                                 Welralio.ByggOffice.NS3459.v2012Lib.ns3459.NstTekst kset4 = new Welralio.ByggOffice.NS3459.v2012Lib.ns3459.NstTekst();
                                 kset4.OriginalFormat = Welralio.ByggOffice.NS3459.v2012Lib.ns3459.Enumerations.NseTekstformat.Uformatert;
-                                kset4.Uformatert = khardyl.Tekst + "\r\n";
+                                kset4.Uformatert = kravTekst.Tekst + "\r\n";
                                 gk4.Tekst = kset4;
 
                                 andreKrav.KravD = gk4;
@@ -535,7 +535,7 @@ namespace NS3459Export.Model
                                 gk5.Gruppe = Welralio.ByggOffice.NS3459.v2012Lib.Enumerations.NstKravE_Gruppe.ERBracket;
                                 Welralio.ByggOffice.NS3459.v2012Lib.ns3459.NstTekst kset5 = new Welralio.ByggOffice.NS3459.v2012Lib.ns3459.NstTekst();
                                 kset5.OriginalFormat = Welralio.ByggOffice.NS3459.v2012Lib.ns3459.Enumerations.NseTekstformat.Uformatert;
-                                kset5.Uformatert = khardyl.Tekst + "\r\n";
+                                kset5.Uformatert = kravTekst.Tekst + "\r\n";
                                 gk5.Tekst = kset5;
 
                                 andreKrav.KravE = gk5;
@@ -545,7 +545,7 @@ namespace NS3459Export.Model
                                 gk6.Gruppe = Welralio.ByggOffice.NS3459.v2012Lib.Enumerations.NstKravX_Gruppe.XRBracket;
                                 Welralio.ByggOffice.NS3459.v2012Lib.ns3459.NstTekst kset6 = new Welralio.ByggOffice.NS3459.v2012Lib.ns3459.NstTekst();
                                 kset6.OriginalFormat = Welralio.ByggOffice.NS3459.v2012Lib.ns3459.Enumerations.NseTekstformat.Uformatert;
-                                kset6.Uformatert = khardyl.Tekst + "\r\n";
+                                kset6.Uformatert = kravTekst.Tekst + "\r\n";
                                 gk6.Tekst = kset6;
 
                                 andreKrav.KravX = gk6;
