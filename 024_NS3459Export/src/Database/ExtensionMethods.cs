@@ -55,7 +55,7 @@ namespace NS3459Export.Database
 
             foreach (var row in tablerows)
             {
-                var item = CreateItemFromRow<T>((DataRow)row, properties, mappings);
+                var item = CreateItemFromRow<T>(row, properties, mappings);
                 result.Add(item);
             }
 
