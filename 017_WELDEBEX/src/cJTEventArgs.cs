@@ -61,7 +61,7 @@ namespace WELDEBEX
 			cNodeType ev_node)
 		{
 			this.EventType = s_ev;
-			this.EventNode = (cNodeType) ev_node;
+			this.EventNode = ev_node;
 		}
 		/// <summary>
 		/// Event type comes last here, unlike every other overload.
@@ -81,7 +81,7 @@ namespace WELDEBEX
 		{
 			this.EventType = s_ev;
 			this.EventParameter = s_par;
-			this.EventNode = (cNodeType) null;
+			this.EventNode = null;
 		}
 		public cJTEventArgs(
 			string s_ev,
@@ -91,7 +91,7 @@ namespace WELDEBEX
 			this.EventType = s_ev;
 			this.EventParameter = s_par;
 			this.EventParameter2 = s_par2;
-			this.EventNode = (cNodeType) null;
+			this.EventNode = null;
 		}
 		public cJTEventArgs(
 			string s_ev,
@@ -103,7 +103,7 @@ namespace WELDEBEX
 			this.EventParameter = s_par;
 			this.EventParameter2 = s_par2;
 			this.EventParameter3 = s_par3;
-			this.EventNode = (cNodeType)null;
+			this.EventNode = null;
 		}
 		public cJTEventArgs(
 			string s_ev,
@@ -112,18 +112,18 @@ namespace WELDEBEX
 		{
 			this.EventType = s_ev;
 			this.EventParameter = s_par;
-			this.EventNode = (cNodeType) ev_node;
+			this.EventNode = ev_node;
 		}
 		public cJTEventArgs(
 			string s_ev)
 		{
 			this.EventType = s_ev;
-			this.EventNode = (cNodeType) null;
+			this.EventNode = null;
 		}
 		public cJTEventArgs()
 		{
 			this.EventType = null;
-			this.EventNode = (cNodeType) null;
+			this.EventNode = null;
 		}
 	}
 }

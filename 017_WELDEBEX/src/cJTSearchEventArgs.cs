@@ -16,7 +16,7 @@ namespace WELDEBEX
 		public cUserQuery Qry;
 
 		public cJTSearchEventArgs(string s_ev, DataSet ds, string s_searchcat)
-			: base(s_ev, (object)ds, "SEARCH")
+			: base(s_ev, ds, "SEARCH")
 		{
 			SearchDS = ds;
 			SearchCat = s_searchcat;
