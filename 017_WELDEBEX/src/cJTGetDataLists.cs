@@ -1479,9 +1479,9 @@ namespace WELDEBEX
           if (!b_expandlistdata && dt_sidekat.Rows.Count > 0)
           {
             string sCaption = "";
-            foreach (object orow in dt_sidekat.Rows)
+            foreach (DataRow drow in dt_sidekat.Rows)
             {
-              string s_samle = ((DataRow)orow)["samlemapper"].ToString();
+              string s_samle = drow["samlemapper"].ToString();
               if (s_samle.Length > 0 && s_samle.ToLower().StartsWith("select"))
               {
                 if (sCaption.Length > 0)

@@ -198,7 +198,7 @@ namespace WELDEBEX
                         if (s_objid.Length > 0)
                         {
                             s_sql = "select '1' from t15erstatnings_del where objid = " + s_objid + " and resdel_k = '" + EscapeSqlText(s_art) + "'";
-                            ((DataSet)ds).Tables.Clear();
+                            ds.Tables.Clear();
                             ls_msg = conn.GetDataSet(ref ds,"uts", s_sql);
                             if (ls_msg != "OK")
                             {
