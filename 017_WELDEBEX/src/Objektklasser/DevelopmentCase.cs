@@ -424,8 +424,7 @@ namespace WELDEBEX.Objektklasser
 
         private EnumerableRowCollection<DataRow> GetDataRows(string tableName, DataRowState rowState)
         {
-            var modifiedRows = ds_object.Tables[tableName].AsEnumerable().Where(row => row.RowState == rowState);
-            return modifiedRows;
+            return ds_object.Tables[tableName].AsEnumerable().Where(row => row.RowState == rowState);
         }
 
 
@@ -841,7 +840,7 @@ namespace WELDEBEX.Objektklasser
             // or every id is already a real sequence value (zero or more), the next temporary id
             // starts again at -1. Example: ids -1, -2 and 57 give a minimum of -2, so the new row
             // gets -3.
-            if (lowestId != null && ((double)lowestId < 0 && lowestId != null))
+            if (lowestId != null && (double)lowestId < 0)
             {
                 lowestId = lowestId - 1;
                 return (int)(double)lowestId;

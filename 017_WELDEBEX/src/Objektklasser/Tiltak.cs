@@ -98,8 +98,7 @@ namespace WELDEBEX.Objektklasser
         /// </summary>
         public static string BuildSimpleSearchWhere(string s_value, cUserQuery usr_qry, string s_searchcat)
         {
-            string s_sql = cObject.BuildSimpleSearchWhere(s_value, usr_qry, s_searchcat);
-            return s_sql;
+            return cObject.BuildSimpleSearchWhere(s_value, usr_qry, s_searchcat);
         }
         #endregion
     }
