@@ -761,7 +761,7 @@ namespace WELDEBEX
     }
     #endregion
     #region GetISYCODEListData
-    private void GetGARDETOListata(string s_event, cNodeType jtnode)
+    private void GetGARDETOListData(string s_event, cNodeType jtnode)
     {
       try
       {
@@ -893,7 +893,7 @@ namespace WELDEBEX
         else if ((SelectedNode.NodeEvent != null && SelectedNode.NodeEvent.StartsWith("ShowList_ISYCODE")) || 
           (SelectedNode.ObjectCategory != null && SelectedNode.ObjectCategory.StartsWith("ISYCODE")))
         {
-          GetGARDETOListata(SelectedNode.NodeEvent, SelectedNode);
+          GetGARDETOListData(SelectedNode.NodeEvent, SelectedNode);
         }
         else if (!GetProgrammedQuery(SelectedNode))
         {
