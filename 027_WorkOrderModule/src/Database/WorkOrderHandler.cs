@@ -334,11 +334,11 @@ namespace WorkOrderModule.Database
             // Finds the earlier order in the same js_objectid series: the highest jobbordre below
             // this order's number. Its objectid is then used to read that order's text.
             objectid = ToIdLiteral(objectid);
-            int previousVersionNumber = (int)HelpClasses.GetDBInt(connection, "select max(j1.jobbordre) from t24jobb_historikk j1 inner join t24jobb_historikk j2 on j1.js_objectid = j2.js_objectid and j1.jobbordre < j2.jobbordre where j2.objectid = " + objectid + " and j1.objectid <> " + objectid);
+            int previousVersionNumber = HelpClasses.GetDBInt(connection, "select max(j1.jobbordre) from t24jobb_historikk j1 inner join t24jobb_historikk j2 on j1.js_objectid = j2.js_objectid and j1.jobbordre < j2.jobbordre where j2.objectid = " + objectid + " and j1.objectid <> " + objectid);
             // Looks up the object id by (series, jobbordre), so it assumes that pair is unique. If
             // there is no earlier order, the result depends on what GetDBInt returns for an empty
             // result.
-            int previousVersionObjectId = (int)HelpClasses.GetDBInt(connection, "select j1.objectid from t24jobb_historikk j1 inner join t24jobb_historikk j2 on j1.js_objectid = j2.js_objectid where j2.objectid = " + objectid + " and j1.jobbordre = " + previousVersionNumber);
+            int previousVersionObjectId = HelpClasses.GetDBInt(connection, "select j1.objectid from t24jobb_historikk j1 inner join t24jobb_historikk j2 on j1.js_objectid = j2.js_objectid where j2.objectid = " + objectid + " and j1.jobbordre = " + previousVersionNumber);
             string str_text = "";
             MemoryStream text_stream_mem = new MemoryStream();
             bool b_rtf;
