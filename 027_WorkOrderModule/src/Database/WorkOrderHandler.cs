@@ -88,7 +88,7 @@ namespace WorkOrderModule.Database
 
             var workorders = dtWorkOrders.ToList<WorkOrder>(DatabaseMappings.WorkOrderMapping()).ToList<WorkOrder>();
 
-            var persons2 = dtPersons.ToList<ExecutingPerson>(DatabaseMappings.PersonCategoryMapping()).ToList<ExecutingPerson>();
+            var executingPersons = dtPersons.ToList<ExecutingPerson>(DatabaseMappings.PersonCategoryMapping()).ToList<ExecutingPerson>();
 
             var images = dtImages.ToList<WorkOrderImage>(DatabaseMappings.ImagesMapping()).ToList<WorkOrderImage>();
 
@@ -105,7 +105,7 @@ namespace WorkOrderModule.Database
                 // existing row instead of inserting a new one.
                 wo.ExistsInDatabase = true;
 
-                wo.ExecutingPersons = persons2.Where(p => p.WorkOrderID == wo.ID).ToList();
+                wo.ExecutingPersons = executingPersons.Where(p => p.WorkOrderID == wo.ID).ToList();
 
                 wo.RelatedImages = images.Where(i => i.WorkOrderID == wo.ID).ToList();
 
