@@ -345,8 +345,8 @@ namespace MessageDataManagement.Models
 				// The total is split in whole hours, and the remainder goes to the first valid
 				// month in calendar order: 100 hours over 3 months gives 34, 33, 33. For a window
 				// of 10 to 2, January takes the remainder.
-				var onethird = Math.Truncate(totalHours / (double)ValidMonths().Count);
-				var theextrahours = totalHours - (onethird * totalValidMonths);
+				var hoursPerMonth = Math.Truncate(totalHours / (double)ValidMonths().Count);
+				var theextrahours = totalHours - (hoursPerMonth * totalValidMonths);
 				bool extrahourleftover = true;
 				//igjennomgår alle månedene i året
 				for (int i = 1; i <= 12; i++)
@@ -357,9 +357,9 @@ namespace MessageDataManagement.Models
 					{
 						//desperser og legg eventuelle rest timer i første gyldige måned
 						if (extrahourleftover)
-							SetHoursForMonth(i, onethird + theextrahours);
+							SetHoursForMonth(i, hoursPerMonth + theextrahours);
 						else
-							SetHoursForMonth(i, onethird);
+							SetHoursForMonth(i, hoursPerMonth);
 
 						extrahourleftover = false;
 					}
