@@ -345,7 +345,7 @@ namespace MessageDataManagement.Models
 				// The total is split in whole hours, and the remainder goes to the first valid
 				// month in calendar order: 100 hours over 3 months gives 34, 33, 33. For a window
 				// of 10 to 2, January takes the remainder.
-				var hoursPerMonth = Math.Truncate(totalHours / (double)ValidMonths().Count);
+				var hoursPerMonth = Math.Truncate(totalHours / ValidMonths().Count);
 				var theextrahours = totalHours - (hoursPerMonth * totalValidMonths);
 				bool extrahourleftover = true;
 				//igjennomgår alle månedene i året
