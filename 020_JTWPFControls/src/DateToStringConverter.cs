@@ -14,7 +14,7 @@ namespace JTWPFControls
                 return "";
 
             DateTime date = (DateTime)value;
-            if (date == new DateTime(1,1,1))
+            if (date == DateTime.MinValue)
                 return "Ingen";
             return date.Date.ToShortDateString();
         }
