@@ -642,7 +642,7 @@ namespace ModuleSynchronization.Model
             if (dt1.Rows.Count == 1)
             {
                 DataRow dr1 = dt1.Rows[0];
-                const string defaultAnegryppeParent = "42";
+                const string defaultAnleggsgruppeParent = "42";
                 const string defaultBydelParent = "43";
                 var parentobjid = "0";
                 if (prolandLevel == 2)
@@ -677,7 +677,7 @@ namespace ModuleSynchronization.Model
                 {
                     if (proLandGroupLevel == 1 && prolandLevel == 2)
                     {
-                        parentobjid = defaultAnegryppeParent;
+                        parentobjid = defaultAnleggsgruppeParent;
                     }
                     else if (proTownLevel == 1 && prolandLevel == 2)
                     {
@@ -685,7 +685,7 @@ namespace ModuleSynchronization.Model
                     }
                     if (proLandGroupLevel == 2 && prolandLevel == 3)
                     {
-                        parentobjid = defaultAnegryppeParent;
+                        parentobjid = defaultAnleggsgruppeParent;
                     }
                     else if (proTownLevel == 2 && prolandLevel == 3)
                     {
