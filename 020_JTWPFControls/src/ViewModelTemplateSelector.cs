@@ -89,7 +89,7 @@ namespace JTWPFControls
 
                 // Weekend is checked only after status, so a covered order on a Saturday or Sunday
                 // still shows its status.
-                if (columnDate.DayOfWeek.ToString() == "Saturday" || columnDate.DayOfWeek.ToString() == "Sunday")
+                if (columnDate.DayOfWeek == DayOfWeek.Saturday || columnDate.DayOfWeek == DayOfWeek.Sunday)
                     return WorkOrderTemplateHoliday;
             }
             return WorkOrderTemplateAvailable;
