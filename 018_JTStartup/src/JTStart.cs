@@ -1636,7 +1636,7 @@ namespace JTStartup
 				}
 			}
 
-			Form f = (Form)StartDravoRia(ParArray, "");
+			Form f = StartDravoRia(ParArray, "");
 			if (f != null)
 			{
 				Application.Run(f);
