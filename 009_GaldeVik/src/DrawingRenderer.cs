@@ -555,7 +555,7 @@ namespace GaldeVik
                     // one is current at the end is aborted, so layout edits made for plotting are
                     // never committed.
                     tr = manager.StartTransaction();
-                    using (BlockTableRecord space = (BlockTableRecord)((ObjectId)Model.Database.CurrentSpaceId).GetObject(OpenMode.ForRead))
+                    using (BlockTableRecord space = (BlockTableRecord)Model.Database.CurrentSpaceId.GetObject(OpenMode.ForRead))
                     {
                         using (Layout layout = (Layout)space.LayoutId.GetObject(OpenMode.ForWrite))
                         {

@@ -88,7 +88,7 @@ namespace GaldeVik
                 // X 175 centres the 100-pixel button in the 450-pixel panel; Y 55 places it below
                 // the 35-pixel label that starts at 12.
                 btn.Location = new Point(175,55);
-                btn.Text = (string)NordeNia.cJTApplicationText.GetUserMessage("MCancel");
+                btn.Text = NordeNia.cJTApplicationText.GetUserMessage("MCancel");
                 btn.Click += new EventHandler( cancel_btn_Click );
                 panel1.Controls.Add(btn);
             }

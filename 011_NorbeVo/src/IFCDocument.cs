@@ -131,7 +131,7 @@ namespace NorbeVo
 			if(konto==null)
 				return;
 			if(konto.KontoID>=i_isyid)
-				i_isyid = (int)konto.KontoID + 1;
+				i_isyid = konto.KontoID + 1;
 			foreach(IFCPost post in konto.Posts)
 				if(post.PostID>=i_isyid)
 					i_isyid = post.PostID + 1;

@@ -48,7 +48,7 @@ namespace NordeNia
                 switch (tableName.ToUpperInvariant())
                 {
                     case kLeaParagraphTable:
-                        retVal = JTDBLob.cLobEvents.GetBlobAsMS(connection, true, false, ref tempMS, (string)(dataRow[kLeaParagraphID].ToString()),
+                        retVal = JTDBLob.cLobEvents.GetBlobAsMS(connection, true, false, ref tempMS, dataRow[kLeaParagraphID].ToString(),
                                                              kLeaParagraphTable, kParagraphText);
                         break;
                     case kLeaseParaTable:

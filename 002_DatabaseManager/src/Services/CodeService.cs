@@ -147,7 +147,7 @@ namespace DatabaseManager.Services
         {
             // The key is taken from the database sequence before Add, so the entity already has
             // its Id when SaveChanges runs.
-            evaluationcheckListConfigItem.Id =  (int) context.GetNextSequence("EVALUATIONCHECKLIST_CONFIG_SEQ");
+            evaluationcheckListConfigItem.Id = context.GetNextSequence("EVALUATIONCHECKLIST_CONFIG_SEQ");
             evaluationcheckListConfigItem.SetCreatedDateAndCreatedBy(GetUserIDFromThreadPrincipal());
             context.EvaluationCheckListConfigs.Add(evaluationcheckListConfigItem);
             context.SaveChanges();
