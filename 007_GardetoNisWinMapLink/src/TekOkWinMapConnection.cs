@@ -151,10 +151,9 @@ namespace Gardeto.Nis.WinMapLink
 			}
 			finally
 			{
-				IDisposable enurableEnumeratortoremove2 = enumeratorOfArrayList as IDisposable;
-				if (enumeratorOfArrayList is IDisposable)
+				if (enumeratorOfArrayList != null)
 				{
-					(enurableEnumeratortoremove2).Dispose();
+					enumeratorOfArrayList.Dispose();
 				}
 			}
 			return tekokidarraylist;

@@ -289,8 +289,7 @@ namespace NordeNia
 
             if (cStartData.ProLandGroupLevel == 1 && dr["nivaa"].ToString() == "1")
             {
-                string code = HelpClasses.GetDBText("select k1 from utstyr where objid = " + ObjIdOf(dr)).ToString();
-                this.ProlandGroupCode = code;
+                this.ProlandGroupCode = HelpClasses.GetDBText("select k1 from utstyr where objid = " + ObjIdOf(dr)).ToString();
             }
 
             if (cStartData.ProLandGroupLevel == 2 && dr["nivaa"].ToString() == "2")
