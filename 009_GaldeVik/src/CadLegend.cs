@@ -110,7 +110,7 @@ namespace GaldeVik
             int intPrintMarginBottom = System.Convert.ToInt32(marginBounds.Bottom * graphics.DpiY / 100F);
 
             Point pLegend = this.PointToScreen(new System.Drawing.Point(0, 0));
-            Point pScreenDrawing = ((Control)this.CadDrawing).PointToScreen(new System.Drawing.Point(0, 0));
+            Point pScreenDrawing = this.CadDrawing.PointToScreen(new System.Drawing.Point(0, 0));
 
             int legDeltaX = pLegend.X - pScreenDrawing.X;
             int legDeltaY = pLegend.Y - pScreenDrawing.Y;
@@ -137,14 +137,14 @@ namespace GaldeVik
             int intPrintMarginBottom = System.Convert.ToInt32(printMarginBounds.Bottom * graphics.DpiY / 100F);
 
             Point pLegend = this.PointToScreen(new System.Drawing.Point(0, 0));
-            Point pScreenDrawing = ((Control)this.CadDrawing).PointToScreen(new System.Drawing.Point(0, 0));
+            Point pScreenDrawing = this.CadDrawing.PointToScreen(new System.Drawing.Point(0, 0));
 
             int legDeltaX = pLegend.X - pScreenDrawing.X;
             int legDeltaY = pLegend.Y - pScreenDrawing.Y;
 
             // Count relative position as percent of screen drawing width or height.
-            int _screenDrawingWidth = ((Control)this.CadDrawing).Width;
-            int _screenDrawingHeight = ((Control)this.CadDrawing).Height;
+            int _screenDrawingWidth = this.CadDrawing.Width;
+            int _screenDrawingHeight = this.CadDrawing.Height;
 
             int printDrawingWidth = intPrintMarginRight - intPrintMarginLeft;
             int printDrawingHeight = intPrintMarginBottom - intPrintMarginTop;
