@@ -146,15 +146,15 @@ namespace JTReports
                     {
                         if (d.bandtype == "Detail")
                         {
-                            Bands.Add((DetailReportBand)(object)d.detailreport);
+                            Bands.Add((DetailReportBand)d.detailreport);
                         }
                         else if (d.bandtype == "PageHeader")
                         {
-                            Bands.Add((PageHeaderBand)(object)d.detailreport);
+                            Bands.Add((PageHeaderBand)d.detailreport);
                         }
                         else if (d.bandtype == "Footer")
                         {
-                            Bands.Add((ReportFooterBand)(object)d.detailreport);
+                            Bands.Add((ReportFooterBand)d.detailreport);
                         }
                     }
                 }
