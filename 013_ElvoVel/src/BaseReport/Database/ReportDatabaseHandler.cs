@@ -210,8 +210,7 @@ namespace ElvoVel.BaseReport.Database
         {
             RichTextBox txt = new RichTextBox();
             txt.Rtf = rtf;
-            string text = txt.Text;
-            return text;
+            return txt.Text;
         }
 
         public Image GetImage(string imageId)

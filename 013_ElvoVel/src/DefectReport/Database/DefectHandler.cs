@@ -88,8 +88,7 @@ namespace ElvoVel.DefectReport.Database
                                 "from t119feil f left outer join utstyr u on f.objid = u.objid " +
                                 (objectid != null ? " where f.objectid = " + ToSqlNumber(objectid) : "");
             DataTable dataTable = HelpClasses.GetDataTable(sql);
-            List<Defect> workOrderItem = dataTable.ToList<Defect>(DatabaseMappings.DefectMapping());
-            return workOrderItem;
+            return dataTable.ToList<Defect>(DatabaseMappings.DefectMapping());
         }
 
         /// <summary>

@@ -194,13 +194,13 @@ namespace ElvoVel.WorkOrderReport.Database
 
             DataTable dt = DatabaseHandler.GetDataTable(queryString);
 
-            List<WorkOrder> jsaItems = dt.ToList<WorkOrder>(DatabaseMappings.WorkOrderMapping());
+            List<WorkOrder> relatedWorkOrders = dt.ToList<WorkOrder>(DatabaseMappings.WorkOrderMapping());
 
-            jsaItems.ForEach(x => x.WorkOrderReportDatabaseHandler = this);
+            relatedWorkOrders.ForEach(x => x.WorkOrderReportDatabaseHandler = this);
 
-            jsaItems = jsaItems.Where(i => i.ParentID == int.Parse(workOrderId)).ToList();
+            relatedWorkOrders = relatedWorkOrders.Where(i => i.ParentID == int.Parse(workOrderId)).ToList();
 
-            return jsaItems;
+            return relatedWorkOrders;
         }
 
         List<WorkOrderTasks> workOrderTasksList(string workOrderId)
@@ -570,8 +570,7 @@ namespace ElvoVel.WorkOrderReport.Database
                 return null;
             else
             {
-                DateTime dt = Convert.ToDateTime(executedOn);
-                return dt;
+                return Convert.ToDateTime(executedOn);
             }
         }
 
