@@ -167,7 +167,7 @@ namespace ElvoVel.BaseReport
 
             foreach (var row in tablerows)
             {
-                var item = CreateItemFromRow<T>((DataRow)row, properties, mappings);
+                var item = CreateItemFromRow<T>(row, properties, mappings);
                 result.Add(item);
             }
 
@@ -182,7 +182,7 @@ namespace ElvoVel.BaseReport
             IList<PropertyInfo> properties = typeof(T).GetProperties().ToList();
             List<T> result = new List<T>();
 
-            var item = CreateItemFromRow<T>((DataRow)row, properties, mappings);
+            var item = CreateItemFromRow<T>(row, properties, mappings);
             result.Add(item);
 
             return result;
