@@ -857,12 +857,12 @@ namespace JTReports
             {
                 if (this._widthF > 0)
                 {
-                    cell.WidthF = (float)(this._widthF * (percentWidth / (double)100));
+                    cell.WidthF = (float)(this._widthF * (percentWidth / 100));
                 }
                 else
                 {
                     // Without a report width, the row's own width is used as the base.
-                    cell.WidthF = (float)((double)row.WidthF * (percentWidth / (double)100));
+                    cell.WidthF = (float)(row.WidthF * (percentWidth / 100));
                 }
             }
             cell.TextAlignment = TextAlignment.BottomLeft;

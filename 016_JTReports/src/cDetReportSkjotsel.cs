@@ -765,7 +765,7 @@ namespace JTReports
             // Binding and query must use the same suffix.
             txb_prompt.DataBindings.Add(new XRBinding("Text", ds_data, "tasks.std_description_" + NordeNia.cStartData.LangSuffix));
             txb_prompt.BeforePrint += new System.Drawing.Printing.PrintEventHandler(this.txb_prompt_BeforePrint);
-            txb_prompt.Location = new Point((int)(0), 0);
+            txb_prompt.Location = new Point(0, 0);
             txb_prompt.Width = 100;
             txb_prompt.HeightF = 15;
             txb_prompt.CanGrow = true;
@@ -776,7 +776,7 @@ namespace JTReports
             cJTXRText txb_value = new cJTXRText();
             txb_value.DataBindings.Add(new XRBinding("Text", ds_data, "tasks.tekn_verdi"));
             txb_value.BeforePrint += new System.Drawing.Printing.PrintEventHandler(this.txb_value_BeforePrint);
-            txb_value.Location = new Point((int)(100), 0);
+            txb_value.Location = new Point(100, 0);
             txb_value.Width = i_width - 100 - 5;
             txb_value.Multiline = true;
             txb_value.HeightF = 15;
