@@ -148,7 +148,7 @@ namespace SeldaNex {
 		            // failure rolls back only that step and does not undo the main save.
 		            if (b_moveindivs) {
 				        string S_tmpobject = "";
-                        if(txb_equipowner != null && (object)txb_equipowner.EditValue != null) {
+                        if(txb_equipowner != null && txb_equipowner.EditValue != null) {
                             S_tmpobject = txb_equipowner.EditValue.ToString();
                         }
                         formactiveconn.BeginTransaction();
@@ -163,7 +163,7 @@ namespace SeldaNex {
 
                     if (b_changestatus) {
                         string S_tmpobject = "";
-                        if(txb_equipstatus != null && (object)txb_equipstatus.EditValue != null) {
+                        if(txb_equipstatus != null && txb_equipstatus.EditValue != null) {
                             S_tmpobject = txb_equipstatus.EditValue.ToString();
                         }
                         formactiveconn.BeginTransaction();
@@ -175,7 +175,7 @@ namespace SeldaNex {
                         b_statuschanged = false;
                     } else if (b_statuschanged) {
                         string S_tmpobject = "";
-                        if(txb_equipstatus != null && (object)txb_equipstatus.EditValue != null) {
+                        if(txb_equipstatus != null && txb_equipstatus.EditValue != null) {
                             S_tmpobject = txb_equipstatus.EditValue.ToString();
                         }
                         formactiveconn.BeginTransaction();

@@ -234,7 +234,7 @@ namespace SeldaNex {
         }
         private void det_toolstrip_ItemClicked(object sender, EventArgs e) {
             object tag = ((DevExpress.XtraBars.ItemClickEventArgs)e).Item.Tag;
-            string s_event = ((object)tag).ToString();
+            string s_event = tag.ToString();
             switch (s_event) {
                 case "Search":
                     this.StartSearch(new WELDEBEX.cUserQuery(activeconn));

@@ -374,7 +374,7 @@ namespace SeldaNex {
         }
         private void det_tstr_ItemClicked(object sender, EventArgs e) {
             object tag = ((DevExpress.XtraBars.ItemClickEventArgs)e).Item.Tag;
-            string s_event = ((object)tag).ToString();
+            string s_event = tag.ToString();
             PerformToolBarEvent(s_event);
         }
         private void PerformToolBarEvent(string s_inevent) {

@@ -43,7 +43,7 @@ namespace SeldaNex.Dialogbilder
             {
                 if (dr.Table.Columns.Contains(c.Name.ToLower()))
                 {
-                    ((DevExpress.XtraEditors.BaseEdit)(object)c).EditValue = dr[c.Name.ToLower()];
+                    ((DevExpress.XtraEditors.BaseEdit)c).EditValue = dr[c.Name.ToLower()];
                 }
             }
         }
@@ -61,10 +61,10 @@ namespace SeldaNex.Dialogbilder
             {
                 if (dr.Table.Columns.Contains(c.Name.ToLower()))
                 {
-                    if (((DevExpress.XtraEditors.BaseEdit)(object)c).EditValue != null &&
-                        ((DevExpress.XtraEditors.BaseEdit)(object)c).EditValue.ToString().Length > 0)
+                    if (((DevExpress.XtraEditors.BaseEdit)c).EditValue != null &&
+                        ((DevExpress.XtraEditors.BaseEdit)c).EditValue.ToString().Length > 0)
                     {
-                        dr[c.Name.ToLower()] = ((DevExpress.XtraEditors.BaseEdit)(object)c).EditValue;
+                        dr[c.Name.ToLower()] = ((DevExpress.XtraEditors.BaseEdit)c).EditValue;
                     }
                     else
                     {

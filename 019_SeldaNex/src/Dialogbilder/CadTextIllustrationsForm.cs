@@ -148,7 +148,7 @@ namespace SeldaNex.Dialogbilder {
        _DataModel.Tables[0].Rows.Add(dr);
      }
      if (ea.EventType.StartsWith("DeleteRow")) {
-       ColumnView view = (ColumnView)(object)gridcadtext.MainView;
+       ColumnView view = (ColumnView)gridcadtext.MainView;
        int[] indxs = view.GetSelectedRows();
        // Selected rows are deleted if any; otherwise the focused row, unless the view reports
        // Int32.MinValue for it.
