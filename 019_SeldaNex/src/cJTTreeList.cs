@@ -356,7 +356,7 @@ namespace SeldaNex
                     this.OptionsView.AutoWidth = false;
                     for (int i = 0; i < array1.Count; i++)
                     {
-                        NewColums cnew = (NewColums)((NewColums)(array1[i]));
+                        NewColums cnew = (NewColums)array1[i];
                         TreeListColumn[] columns1 = new TreeListColumn[] { ((TreeListColumn)cnew.Col) };
                         this.Columns.AddRange(columns1);
                     }
@@ -671,7 +671,7 @@ namespace SeldaNex
                 {
                     for (int i = 0; i < array1.Count; i++)
                     {
-                        NewColums cnew = (NewColums)((NewColums)(array1[i]));
+                        NewColums cnew = (NewColums)array1[i];
                         TreeListColumn[] columns1 = new TreeListColumn[] { ((TreeListColumn)cnew.Col) };
                         this.Columns.AddRange(columns1);
                     }
