@@ -100,9 +100,10 @@ namespace Welralio.ByggOffice.NS3459.v2012Lib.ns3459
 		{
 			set
 			{ 
-				// The restriction is checked on the raw value. Collapsing happens only afterwards.
-				CheckElementRestriction(0,value);
+				// The value is collapsed before the restriction is checked, so a value made only of
+				// whitespace is checked as "" and fails the minimum length.
 				value = WhitespaceUtils.Collapse(value);
+				CheckElementRestriction(0,value);
 				// Choosing Tekst empties any Delpost items first, which keeps the choice
 				// exclusive.
 				ClearChoice("Tekst");

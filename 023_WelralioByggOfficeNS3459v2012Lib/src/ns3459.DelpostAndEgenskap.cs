@@ -200,11 +200,10 @@ public class NstDelpost : XmlCommonBase
         }
         set
         {
-            // The restriction check runs on the raw value, before whitespace is collapsed. Kode
-            // does it the other way round, so keep each order as it stands when editing either
-            // one.
-            CheckElementRestriction(6, value);
+            // The value is collapsed before the restriction check, as Kode does, so whitespace-only
+            // input becomes "" and fails the minimum length of 1.
             value = WhitespaceUtils.Collapse(value);
+            CheckElementRestriction(6, value);
             // Any assignment, even from the reader, marks the optional element as present.
             m_IsValidMengderegel = true;
             m_Mengderegel = value;
@@ -246,9 +245,9 @@ public class NstDelpost : XmlCommonBase
         }
         set
         {
-            // Restriction index 7 is checked before collapsing, as with Mengderegel.
-            CheckElementRestriction(7, value);
+            // Restriction index 7 is checked after collapsing, as with Mengderegel.
             value = WhitespaceUtils.Collapse(value);
+            CheckElementRestriction(7, value);
             m_IsValidEnhet = true;
             m_Enhet = value;
         }

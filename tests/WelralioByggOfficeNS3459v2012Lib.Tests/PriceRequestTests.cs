@@ -157,5 +157,17 @@ namespace WelralioByggOfficeNS3459v2012Lib.Tests
             prisforesporsel.RemoveChild(prisforesporsel.FirstChild);
             Assert.Contains("Generelt", Assert.Throws<LtException>(() => Welralio.ByggOffice.NS3459.v2012Lib.ClassFactory.FromXml(withoutGenerelt.OuterXml)).Message);
         }
+
+        [Fact]
+        public void WhitespaceOnlyTextIsRefusedByTheMinimumLength()
+        {
+            Assert.Throws<LtInvalidValueException>(() => new NstMatrisevalgPost_Type().Tekst = "   ");
+            NstDelpost delpost = new NstDelpost();
+            Assert.Throws<LtInvalidValueException>(() => delpost.Mengderegel = " \t ");
+            Assert.Throws<LtInvalidValueException>(() => delpost.Enhet = "  ");
+            Assert.False(delpost.IsValidEnhet);
+            delpost.Enhet = " m2 ";
+            Assert.Equal("m2", delpost.Enhet);
+        }
     }
 }
