@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
+using System.Text.RegularExpressions;
 
 #endregion
 
@@ -113,6 +114,32 @@ namespace NorbeVo
 		public int PostID = 0;
 	}
 
+	/// <summary>
+	/// lets a document file build only the types an IFCDocument is saved with
+	/// </summary>
+	internal sealed class IFCDocumentBinder : SerializationBinder
+	{
+		static readonly Type[] allowed = { typeof(IFCDocument), typeof(IFCImportSet), typeof(IFCKonto), typeof(IFCPost), typeof(IFCPostData),
+			typeof(IFCQuantity), typeof(IFCQuantityPart), typeof(IFCQuantitySet), typeof(IFCQuantityItem), typeof(IFCUnitQuantity), typeof(IFCMethodQuantity),
+			typeof(List<IFCImportSet>), typeof(List<IFCKonto>), typeof(List<IFCPost>), typeof(List<IFCQuantityPart>), typeof(List<IFCQuantitySet>),
+			typeof(List<IFCQuantityItem>), typeof(List<IFCUnitQuantity>), typeof(List<IFCMethodQuantity>) };
+
+		// names are compared without assembly versions, so files of an earlier build still open
+		static string Key(string typeName, string assemblyName)
+		{
+			return Regex.Replace(typeName, @", (Version|Culture|PublicKeyToken)=[^,\]]*", "") + "|" + new System.Reflection.AssemblyName(assemblyName).Name;
+		}
+
+		public override Type BindToType(string assemblyName, string typeName)
+		{
+			string key = Key(typeName, assemblyName);
+			foreach(Type t in allowed)
+				if(Key(t.FullName, t.Assembly.FullName)==key)
+					return t;
+			throw new SerializationException("Not part of an IFC document: " + typeName);
+		}
+	}
+
 	[Serializable]
 	public class IFCDocument
 	{
@@ -186,6 +213,7 @@ namespace NorbeVo
 				using(FileStream fs = fi.OpenRead())
 				{
 					BinaryFormatter bf = new BinaryFormatter();
+					bf.Binder = new IFCDocumentBinder();
 					IFCDocument doc = bf.Deserialize(fs) as IFCDocument;
 					if(doc!=null)
 					{
@@ -200,6 +228,7 @@ namespace NorbeVo
 		public static IFCDocument FromMemoryStream(MemoryStream stream)
 		{
 			BinaryFormatter bf = new BinaryFormatter();
+			bf.Binder = new IFCDocumentBinder();
 			
 			stream.Position = 0;
 			stream.Seek(0, SeekOrigin.Begin);

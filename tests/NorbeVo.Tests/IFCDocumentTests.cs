@@ -1,5 +1,7 @@
 using System.IO;
 using System.Linq;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
 using WELDEBEX;
 using Xunit;
@@ -100,6 +102,22 @@ namespace NorbeVo.Tests
                 File.Delete(path);
             }
             Assert.Null(IFCDocument.FromFile(path));
+        }
+
+        [Fact]
+        public void FileHoldingOtherTypesIsRefused()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "norbevo_" + System.Guid.NewGuid() + ".jt");
+            try
+            {
+                using (FileStream fs = File.Create(path))
+                    new BinaryFormatter().Serialize(fs, new System.Collections.ArrayList { new System.Version(1, 2) });
+                Assert.Throws<SerializationException>(() => IFCDocument.FromFile(path));
+            }
+            finally
+            {
+                File.Delete(path);
+            }
         }
 
         static void Ids(IFCKonto konto, System.Collections.Generic.List<int> ids)
