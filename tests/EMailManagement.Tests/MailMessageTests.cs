@@ -68,6 +68,10 @@ namespace EMailManagement.Tests
 
             Assert.Null(msg.JTMail);
             Assert.Equal("mailto:ola@example.org?subject=Feil Vifte&body=Linje 1%0ALinje 2", msg.MailtoText);
+
+            var warning = new GARDETOWorkOrderMailMessage("kari@example.org", "Kari");
+            warning.SendWorkOrderWarning("Kari");
+            Assert.StartsWith("mailto:kari@example.org?subject=Dine arbeidsordrer&body=<html>", warning.MailtoText);
         }
 
         [Fact]

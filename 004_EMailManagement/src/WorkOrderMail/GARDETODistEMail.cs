@@ -18,8 +18,13 @@ namespace EMailManagement.WorkOrderMail
 				MailSend.SendEMail(DMProd.JTMail);
 				return UserMessages.GetUserMessageFromDatabase("EMAILSENT") + " " + s_pers + " - " + s_email;
 			}
-			// In any mode except AUTOSEND the mail is built but never sent or opened, and an empty
-			// string is returned.
+			else if (GARDETOMailMessage.MailSendingMethod == "MAILTO")
+			{
+				// In MAILTO mode the mail only opens in the user's mail client, and an empty
+				// string comes back because nothing is known to be sent.
+				System.Diagnostics.Process.Start(DMProd.MailtoText);
+				return "";
+			}
 			return "";
       }
    }

@@ -393,6 +393,10 @@ namespace EMailManagement.WorkOrderMail
                         jtmail.Body = s_bodytext;
                     }
                 }
+                else if (MailSendingMethod == "MAILTO")
+                {
+                    s_mailtotext = s_mailtotext + "?subject=" + MailtoEscape(s_subject_ta) + "&body=" + MailtoEscape(s_bodytext).Replace("\r\n", "%0A");
+                }
             }
             catch (DatabaseException) 
             { 
