@@ -66,7 +66,8 @@ namespace ZendeRo
 
         public static void ExportToExcelFromTemplate(IEnumerable<BudgetMessageExportLine> exportLines, string filePath)
         {
-            string templatePath = "C:\\Users\\exampleuser\\Desktop\\postback.xlsx";
+            // The template postback.xlsx lies in the program folder, as the program's help files do.
+            string templatePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "postback.xlsx");
             // File.Copy throws if filePath already exists, so the target must not be present yet.
             File.Copy(templatePath, filePath);
             using (var document = SpreadsheetDocument.Open(filePath, true))

@@ -41,5 +41,25 @@ namespace ZendeRo.Tests
                 File.Delete(path);
             }
         }
+
+        [Fact]
+        public void TemplateExportFillsTheTemplateFromTheProgramFolder()
+        {
+            string template = Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "postback.xlsx");
+            string path = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".xlsx");
+            AgressoExcelExporter.ExportToExcel(new[] { new BudgetMessageExportLine { Account = 1 } }, template);
+            try
+            {
+                AgressoExcelExporter.ExportToExcelFromTemplate(new[] { new BudgetMessageExportLine { Account = 4010 } }, path);
+
+                using (var doc = SpreadsheetDocument.Open(path, false))
+                    Assert.Equal("4010", doc.WorkbookPart.WorksheetParts.Single().Worksheet.Descendants<Cell>().First().CellValue.Text);
+            }
+            finally
+            {
+                File.Delete(template);
+                File.Delete(path);
+            }
+        }
     }
 }
