@@ -784,7 +784,7 @@ namespace NordeNia
 				{
 					s_dbpriv = "Les";
 				}
-				if(! cStartData.CheckUpdatePriv(s_modul))
+				if(! cStartData.CheckSelectPriv(s_modul))
 				{
 					s_dbpriv = "Ingen";
 				}
