@@ -156,11 +156,14 @@ namespace JTStartup
 			if (s_username == null || s_password == null)
 			{
 				i_loginok = 0;
-				// Either key is enough to enter this block, but both keys are read inside it, so
-				// one present without the other makes the indexer return null and ToString throw.
-				if (cStartData.JTArgs.ContainsKey("Username") || cStartData.JTArgs.ContainsKey("DatabaseAlias"))
+				// Each of the two arguments that is given fills its field of the dialog; one not
+				// given leaves its field as it was.
+				if (cStartData.JTArgs.ContainsKey("Username"))
 				{ 
 					cStartData.JTUser = cStartData.JTArgs["Username"].ToString(); 
+				} 
+				if (cStartData.JTArgs.ContainsKey("DatabaseAlias"))
+				{ 
 					cStartData.JTDBName = cStartData.JTArgs["DatabaseAlias"].ToString(); 
 				} 
 

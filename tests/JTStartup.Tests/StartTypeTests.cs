@@ -69,5 +69,36 @@ namespace JTStartup.Tests
             Assert.IsType<SeldaNex.GARDETOMain>(frm);
             frm.Dispose();
         }
+
+        [Fact]
+        public void LogonDialogOpensWithTheDatabaseAliasWhenNoUsernameIsGiven()
+        {
+            Assert.NotNull(InstalledDatabase.Errors);
+            InstalledDatabase.ForgetLogon();
+            if (JTDBConn.cActiveConn.ActiveConn != null)
+                JTDBConn.cActiveConn.ActiveConn.CloseDB();
+            JTDBConn.cActiveConn.ActiveConn = null;
+            string database = null;
+            Timer answer = new Timer { Interval = 200 };
+            answer.Tick += delegate
+            {
+                SeldaNex.cLogOn dlg = Application.OpenForms.OfType<SeldaNex.cLogOn>().FirstOrDefault(f => f.Visible);
+                if (dlg == null)
+                    return;
+                answer.Stop();
+                database = dlg.Database;
+                dlg.Username = "dravoria";
+                dlg.Password = "dravoria";
+                dlg.AcceptButton.PerformClick();
+            };
+            answer.Start();
+            // A host without the program's default arguments (JTStart.DravoRia) passes only these.
+            cStartData.JTArgs = null;
+            Form frm = JTStart.StartDravoRia(new[] { "JTAppType=FENRIVIO", "Logon=Yes", "DatabaseAlias=" + InstalledDatabase.Name, "DBProviderType=Oracle.NET", "DBProvider=Oracle" }, Application.StartupPath);
+            answer.Dispose();
+            Assert.Equal(InstalledDatabase.Name, database);
+            Assert.IsType<SeldaNex.GARDETOMain>(frm);
+            frm.Dispose();
+        }
     }
 }
