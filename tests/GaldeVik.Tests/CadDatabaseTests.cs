@@ -111,6 +111,51 @@ namespace GaldeVik.Tests
             }
         }
 
+        /// <summary>
+        /// The session user's label setting for one cadtext field, shown as "&lt;value&gt;".
+        /// </summary>
+        private static void Labels(string table, string field)
+        {
+            Run(conn, "create or replace function sys_context(ns varchar2, param varchar2) return varchar2 as begin return upper(substring_index(user(), '@', 1)); end;");
+            Table("cadparuser", "fsuser_code varchar2(30), fs_hatch number, fs_bstyle number, fs_bcolor number, fs_pcolor number, fs_layer varchar2(20), fs_scale number, fs_pstyle number, fs_pwidth number, fs_alpha number",
+                "'DRAVORIA', 0, 0, null, 255, 'TXT', 1, 0, 1, 255");
+            Table("cadtext", "fsuser_code varchar2(30), cadtable_name varchar2(30), cadtable_field varchar2(30), pre_text varchar2(20), post_text varchar2(20), sort_order number, show_flag number",
+                "'DRAVORIA', '" + table + "', '" + field + "', '<', '>', 1, -1");
+            Table("cadtablefield", "cadtable_name varchar2(30), cadtable_field varchar2(30), field_desc varchar2(50)", "'" + table + "', '" + field + "', 'Felt'");
+        }
+
+        /// <summary>
+        /// The employee and organisation labels hand a query, made for each room, to the
+        /// database's fs_util.post2string; a stand-in of it here gives back that query, which must
+        /// find the room's row for the room's codes as they are (letters and digits).
+        /// </summary>
+        [Theory]
+        [InlineData("FSEMP", "LAST_NAME", "Hansen")]
+        [InlineData("ECOORG", "NAME", "Drift")]
+        public void RoomLabelQueriesFindTheRowsOfRoomsWithAlphanumericCodes(string table, string field, string expected)
+        {
+            Labels(table, field);
+            Table("probldrom", "probld_code varchar2(20), probldfloor_code varchar2(20), probldrom_code varchar2(20), cad_object_handle varchar2(20), delete_flag number", "'B1', 'F2', 'R2-01', '2A', null");
+            Table("fsemp", "fsemp_id number, last_name varchar2(50), ecoorg_code varchar2(20)", "5, 'Hansen', 'O1'");
+            Table("fsemploc", "fsemp_id number, probld_code varchar2(20), probldrom_code varchar2(20)", "5, 'B1', 'R2-01'");
+            Table("ecoorg", "ecoorg_code varchar2(20), name varchar2(50)", "'O1', 'Drift'");
+            Table("proorg", "ecoorg_code varchar2(20), probld_code varchar2(20), probldrom_code varchar2(20)", "'O1', 'B1', 'R2-01'");
+            Run(conn, "create database if not exists fs_util");
+            try
+            {
+                Run(conn, "create or replace function fs_util.post2string(q varchar2, sep varchar2) return varchar2 as begin return q; end;");
+                DataTable lines = (DataTable)typeof(CadTextIllustrations).GetMethod(table + "_" + field).Invoke(null, new object[] { "B1", "F2" });
+                string query = ((string)lines.Rows.Cast<DataRow>().Single()["line_txt"]).Trim('<', '>');
+                DataTable found = NordeNia.HelpClasses.GetDataTable(query);
+                Assert.Equal("OK", NordeNia.HelpClasses.ResultMessage);
+                Assert.Equal(expected, found.Rows.Cast<DataRow>().Single()[0]);
+            }
+            finally
+            {
+                Run(conn, "drop database if exists fs_util");
+            }
+        }
+
         [Fact]
         public void DeletingTheFloorDrawingRemovesItsScanAndImportAndUnlinksTheFloor()
         {
