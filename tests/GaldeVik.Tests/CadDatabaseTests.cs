@@ -124,6 +124,22 @@ namespace GaldeVik.Tests
             Table("cadtablefield", "cadtable_name varchar2(30), cadtable_field varchar2(30), field_desc varchar2(50)", "'" + table + "', '" + field + "', 'Felt'");
         }
 
+        [Fact]
+        public void KeyTagLabelOfAKeyRelatedToALandShowsOnTheKeysFloor()
+        {
+            Labels("KEYINFO", "OBJ_TAG");
+            Table("keyinfo", "objinf_id number", "1");
+            Table("objinf", "objinf_id number, obj_tag varchar2(20), cad_object_handle varchar2(20), probld_code varchar2(20), probldfloor_code varchar2(20), proland_code varchar2(20)",
+                "1, 'N-7', '3C', 'B1', 'F2', null", "2, 'Tomt', null, null, null, 'L1'");
+            Table("objrel", "objinf_id_1 number, objinf_id_2 number", "1, 2");
+            Table("proland", "proland_code varchar2(20)", "'L1'");
+            DataRow line = CadTextIllustrations.KEYINFO_OBJ_TAG2("B1", "F2").Rows.Cast<DataRow>().Single();
+            Assert.Equal("3C", line["cad_object_handle"]);
+            Assert.Equal("<N-7>", line["line_txt"]);
+            Assert.Equal("L1", line["proland_code"]);
+            Assert.Empty(CadTextIllustrations.KEYINFO_OBJ_TAG2("B1", "F3").Rows);
+        }
+
         /// <summary>
         /// The employee and organisation labels hand a query, made for each room, to the
         /// database's fs_util.post2string; a stand-in of it here gives back that query, which must
