@@ -84,12 +84,13 @@ namespace RaldaFen
                         date_to = date_to_tmp;
 
                     // Once occupied, the status stays "O" for later rows. Otherwise it is judged
-                    // against the merged range so far, so a later row can still raise "R" to "O".
+                    // against this row's own range, not the merged one, since the merged range
+                    // also spans the gaps between leases; a later row can still raise "R" to "O".
                     if (proov_code != "O")
                     {
-                        if (date_from.Date <= DateTime.Now.Date && date_to.Date >= DateTime.Now.Date)
+                        if (date_from_tmp.Date <= DateTime.Now.Date && date_to_tmp.Date >= DateTime.Now.Date)
                             proov_code = "O";
-                        else if (date_from.Date >= DateTime.Now.Date)
+                        else if (date_from_tmp.Date >= DateTime.Now.Date)
                             proov_code = "R";
                     }
                 }

@@ -204,7 +204,7 @@ namespace RaldaFen.Tests
         }
 
         [Fact]
-        public void RoomStatusKeepsAnOpenEndBeforeALeaseWithAnEndDate()
+        public void RoomStatusKeepsAnOpenEndBeforeALeaseWithAnEndDateAndJudgesEachLeaseOnItsOwn()
         {
             Assert.True(Ready.Value);
             Exec("insert into lealease (lealease_id, rent_start_date) values (9401, date '2020-01-01')");
@@ -217,6 +217,15 @@ namespace RaldaFen.Tests
             Assert.Equal("O", r8["proov_code"]);
             Assert.Equal(new DateTime(2020, 1, 1), r8["occupied_from_date"]);
             Assert.Equal(DBNull.Value, r8["occupied_to_date"]);
+
+            // A lease that has ended and one that starts next month: reserved, not occupied.
+            Exec("insert into lealease (lealease_id, rent_start_date, rent_end_date) values (9403, date '2020-01-01', date '2021-12-31')");
+            Exec("insert into lealease (lealease_id, rent_start_date) values (9404, date '" + DateTime.Now.AddMonths(1).ToString("yyyy-MM-dd") + "')");
+            Exec("insert into leasepro (leasepro_id, lealease_id, probld_code, probldrom_code) values (9413, 9403, 'B8', 'R9')");
+            Exec("insert into leasepro (leasepro_id, lealease_id, probld_code, probldrom_code) values (9414, 9404, 'B8', 'R9')");
+            Exec("insert into probldrom (probld_code, probldrom_code, proov_code) values ('B8', 'R9', 'V')");
+            RomStatus.UpdateOneRoom("B8", null, "R9");
+            Assert.Equal("R", Row("select * from probldrom where probld_code = 'B8' and probldrom_code = 'R9'")["proov_code"]);
         }
     }
 }
