@@ -422,12 +422,15 @@ namespace RaldaFen {
                 string sql = "select old_to_date, date_run from leacpipro where lealease_id = " + v_lealease_id + " order by date_run desc";
                 DataTable dt = new DataTable();
                 cActiveConn.ActiveConn.GetDataTable( ref dt, sql );
+                // The year the repeat interval counts from: that of the last to-date, or of the
+                // rent start.
+                int v_repeat_year_from = v_index_year_from;
                 if( dt!=null && dt.Rows.Count>0) {
                     if( dt.Rows[0]["old_to_date"].ToString().Length > 0 ) {
                         DateTime dt_maxtodate = Convert.ToDateTime( dt.Rows[0]["old_to_date"] );
                         int v_maxtodate_year = dt_maxtodate.Year;
-                        // The from-month is the month after the last to-date. The year is not
-                        // advanced, so a to-date of 31 December gives month 1 of the same year.
+                        // The from-period is the month after the last to-date, in that month's
+                        // year, so a to-date of 31 December gives January of the next year.
                         int v_maxtodate_month = dt_maxtodate.AddDays( 1 ).Month;
                         // The contract counts as already regulated while the last logged year plus
                         // the repeat interval lies after the year being run. Example: last to-date
@@ -436,17 +439,19 @@ namespace RaldaFen {
                             throw new cDBException( "Allerede regulert for denne perioden " + "(År: " + v_maxtodate_year.ToString() + ", Måned: " + v_maxtodate_month.ToString() + ")" );
                         }
                         v_index_month_from = v_maxtodate_month;
-                        v_index_year_from = v_maxtodate_year;
+                        v_index_year_from = dt_maxtodate.AddDays( 1 ).Year;
+                        v_repeat_year_from = v_maxtodate_year;
                     }
                 } else {
                     DateTime dt_rent_start_date = Convert.ToDateTime( rec_lealease["rent_start_date"] );
                     v_index_year_from = dt_rent_start_date.Year;
                     v_index_month_from = dt_rent_start_date.Month;
+                    v_repeat_year_from = v_index_year_from;
                 }
 
                 // A repeat of 0 is treated as 1, so the to-year always moves forward at least one
                 // year.
-                v_index_year_to = v_index_year_from + ( v_sch_cpi_repeat == 0 ? 1 : v_sch_cpi_repeat );
+                v_index_year_to = v_repeat_year_from + ( v_sch_cpi_repeat == 0 ? 1 : v_sch_cpi_repeat );
                 //Make sure the last period ending is not later than current period
                 if (v_index_year_to < v_year) {
                     v_index_year_to = v_year;

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using JTDBConn;
 using NordeNia;
 using Xunit;
@@ -101,6 +102,24 @@ namespace RaldaFen.Tests
             Assert.Equal(3.0, Convert.ToDouble(log["cpi_pct_used"]), 6);
             Assert.Equal(1030.0, Convert.ToDouble(log["new_cost_sq"]), 6);
             Assert.Equal(Y, Convert.ToInt32(log["cpi_year_to"]));
+        }
+
+        [Fact]
+        public void RegulationAfterAPeriodEndingInDecemberStartsTheIndexInJanuaryOfTheNextYear()
+        {
+            Assert.True(Ready.Value);
+            Exec("insert into lealease (lealease_id, sch_method, leacpi_type, rent_start_date, sch_base_month) values (9106, 'I', 'KPI6', date '2020-01-01', 12)");
+            Exec("insert into leasepro (leasepro_id, lealease_id, probld_code, cost_sq, pay_flag) values (9116, 9106, 'B1', 1000, -1)");
+            Exec("insert into leacpipro (lealease_id, leasepro_id, old_to_date, date_run) values (9106, 9116, date '2023-12-31', date '2023-12-15')");
+            Exec("insert into leacpi (leacpi_type, cpi_year, cpi_month, cpi_value) values ('KPI6', 2023, 1, 100)");
+            Exec("insert into leacpi (leacpi_type, cpi_year, cpi_month, cpi_value) values ('KPI6', 2024, 1, 110)");
+            Exec("insert into leacpi (leacpi_type, cpi_year, cpi_month, cpi_value) values ('KPI6', 2024, 12, 115.5)");
+            Regulering reg = new Regulering(Row("select * from lealease where lealease_id = 9106"), 2024, 12);
+            reg.SaveData = false;
+            Assert.Equal("OK", reg.RegulateContractCosts());
+            DataRow log = reg.RegData.Tables["leacpipro"].Rows[0];
+            Assert.Equal(new[] { 2024, 1, 2024, 12 }, new[] { log["cpi_year_from"], log["cpi_month_from"], log["cpi_year_to"], log["cpi_month_to"] }.Select(Convert.ToInt32));
+            Assert.Equal(1050.0, Convert.ToDouble(log["new_cost_sq"]), 6);
         }
 
         [Fact]
