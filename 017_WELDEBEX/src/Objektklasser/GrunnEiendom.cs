@@ -327,8 +327,8 @@ namespace WELDEBEX.Objektklasser
                 if (ds_object.HasChanges(DataRowState.Added))
                 {
                     // A blank code is built only from komm, gnr and bnr, with an empty snr or fnr
-                    // becoming 0. For example, 301/12/5 with snr 2 gives "301-12/5/2/0". Here snr
-                    // comes before fnr, while SaveNewProGrounds puts fnr first.
+                    // becoming 0. For example, 301/12/5 with snr 2 gives "301-12/5/2/0", as
+                    // SaveNewProGrounds builds it.
                     if (ds_object.Tables["proground"].Rows[0]["proground_code"].ToString().Length == 0)
                     {
                         if (ds_object.Tables["proground"].Rows[0]["komm"].ToString().Length > 0 &&
@@ -763,8 +763,8 @@ namespace WELDEBEX.Objektklasser
         }
         /// <summary>
         /// Only added rows are imported. Empty parts of the number default to "0", then the code is
-        /// built with fnr before snr. For example, 301/12/5 gives "301-12/5/0/0". The literal
-        /// "proground" counts as no code. ssid defaults to the code.
+        /// built as Save builds it, komm-gnr/bnr/snr/fnr. For example, 301/12/5 gives
+        /// "301-12/5/0/0". The literal "proground" counts as no code. ssid defaults to the code.
         /// </summary>
         public static string SaveNewProGrounds(DataTable dt)
         {
@@ -791,8 +791,8 @@ namespace WELDEBEX.Objektklasser
                             proground_code = (row["komm"].ToString().Length > 0 ? row["komm"].ToString() : "0") + "-" +
                             (row["gnr"].ToString().Length > 0 ? row["gnr"].ToString() : "0") + "/" +
                             (row["bnr"].ToString().Length > 0 ? row["bnr"].ToString() : "0") + "/" +
-                            (row["fnr"].ToString().Length > 0 ? row["fnr"].ToString() : "0") + "/" +
-                            (row["snr"].ToString().Length > 0 ? row["snr"].ToString() : "0");
+                            (row["snr"].ToString().Length > 0 ? row["snr"].ToString() : "0") + "/" +
+                            (row["fnr"].ToString().Length > 0 ? row["fnr"].ToString() : "0");
                             row["proground_code"] = proground_code;
                         }
                     }
