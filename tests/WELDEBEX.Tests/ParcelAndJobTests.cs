@@ -41,5 +41,22 @@ namespace WELDEBEX.Tests
             Assert.Equal("301-12/5/2/0", dt.Rows[0]["proground_code"]);
             Assert.Equal("1", cDBQuery.Text(conn, "select count(*) from proground"));
         }
+
+        [Fact]
+        public void NewParcelKeepsTheRolesItSaved()
+        {
+            GrunnEiendom parcel = NewParcel("301", "12", "6", "");
+            DataRow role = parcel.DSObject.Tables["proorg"].NewRow();
+            role["ecoorg_code"] = "ORG1";
+            role["area"] = 50;
+            parcel.DSObject.Tables["proorg"].Rows.Add(role);
+
+            Assert.Equal("OK", parcel.Save());
+
+            DataTable roles = parcel.DSObject.Tables["proorg"];
+            Assert.Single(roles.Rows);
+            Assert.Equal("301-12/6/0/0", roles.Rows[0]["proground_code"]);
+            Assert.Equal("ORG1", roles.Rows[0]["ecoorg_code"]);
+        }
     }
 }

@@ -356,6 +356,7 @@ namespace WELDEBEX.Objektklasser
                     {
                         throw new JTDBConn.cDBException(s_message);
                     }
+                    sobjectid = ProGroundCode;
                     s_message = SaveNewProOrg();
                     if (s_message != "OK")
                     {
@@ -376,8 +377,8 @@ namespace WELDEBEX.Objektklasser
                     }
                 }
                 // The roles are reloaded so that sequence ids and computed balanseverdi show what
-                // was stored. This runs even when nothing changed. sobjectid is set only by
-                // GetData, so after saving a brand-new parcel it is not this parcel's code.
+                // was stored. This runs even when nothing changed. sobjectid is set by GetData,
+                // and for a brand-new parcel by the insert above.
                 GetProorg(sobjectid, true);
 
             }
