@@ -410,9 +410,10 @@ namespace WELDEBEX
 		public static string DeleteJob(cDBConn conn, ref cNodeType jtnode)
 		{
 			string s_status = "OK";			
+			cJob oJob = null;
 			try
 			{
-				cJob oJob = new cJob(conn, jtnode, "Get");				
+				oJob = new cJob(conn, jtnode, "Get");				
 				if((oJob != null) && (oJob.ObjectFound) && (oJob.DeleteAllowed(true)))
 				{
                     string s_jsid = oJob.DSObject.Tables["t24jobb_historikk"].Rows[0]["js_objectid"].ToString();
@@ -456,10 +457,17 @@ namespace WELDEBEX
 			}
 			catch(cDBException e)
 			{
+				// Nothing of a failed delete may stay in the transaction for a later commit.
+				conn.Rollback();
+				if (oJob != null)
+					oJob.Dispose();
 				s_status = e.JTMessage;
 			}
 			catch(Exception e)
 			{
+				conn.Rollback();
+				if (oJob != null)
+					oJob.Dispose();
 				s_status = e.Message;
 			}
 			return s_status;

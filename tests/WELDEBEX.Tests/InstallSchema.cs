@@ -37,7 +37,7 @@ namespace WELDEBEX.Tests
             Assert.Equal(0, p.ExitCode);
             cDBConn c = new cDBConn("dravoria", "WELDEBEX_INSTALL_TESTS", "dravoria", "Oracle.NET", "Oracle");
             Assert.Equal("OK", c.DBStatus());
-            foreach (string script in new[] { "jt_seq", "jt_setuptabs_tab", "jt_kodetabs_tab", "jt_lobtabs_tab", "jt_datatabs_tab", "isye_tabeller",
+            foreach (string script in new[] { "jt_seq", "jt_setuptabs_tab", "jt_kodetabs_tab", "jt_lobtabs_tab", "jt_datatabs_tab", "isye_tabeller", "jt_analysemodul",
                 "jt_setuptabs_con", "jt_kodetabs_con", "jt_lobtabs_con", "jt_datatabs_con", "isyfdvtabcolumns" })
             {
                 foreach (string sql in File.ReadAllText(Path.Combine(root, "017_WELDEBEX", "DBscripts", script + ".sql")).Split(';'))

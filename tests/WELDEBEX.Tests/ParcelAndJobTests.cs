@@ -1,5 +1,6 @@
 using System.Data;
 using JTDBConn;
+using NordeNia;
 using WELDEBEX.Objektklasser;
 using Xunit;
 
@@ -57,6 +58,39 @@ namespace WELDEBEX.Tests
             Assert.Single(roles.Rows);
             Assert.Equal("301-12/6/0/0", roles.Rows[0]["proground_code"]);
             Assert.Equal("ORG1", roles.Rows[0]["ecoorg_code"]);
+        }
+    }
+
+    /// <summary>Work orders (cJob) deleted and read on the install's tables.</summary>
+    public class JobTests
+    {
+        private readonly cDBConn conn = InstallSchema.Connect();
+
+        public JobTests()
+        {
+            // The owner, who may change any work order.
+            cStartData.JTUser = "DRAVORIA";
+            InstallSchema.Exec(conn, "drop trigger if exists t24_nodelete");
+            foreach (string table in new[] { "t24jobb_historikk", "t135ressurser", "t119feil", "t121feiljob" })
+                InstallSchema.Exec(conn, "delete from " + table);
+            InstallSchema.Exec(conn, "insert into t24jobb_historikk (objectid, objid, jobbspes_k, navn, status_k, systemstatus) values (900, 90, '**', 'Tett', 'A', 'P')");
+            InstallSchema.Exec(conn, "insert into t135ressurser (objectid, ressnr, restype) values (900, 1, 'P')");
+        }
+
+        private static cNodeType Node(string s_shownin)
+        {
+            return new cNodeType { NodeCode = "900", ObjectCategory = "J", NodeLevel = 1, ShownIn = s_shownin };
+        }
+
+        [Fact]
+        public void FailedDeleteOfAJobLeavesNothingForTheNextCommit()
+        {
+            InstallSchema.Exec(conn, "create trigger t24_nodelete before delete on t24jobb_historikk for each row signal sqlstate '45000' set message_text = 'Sperret'");
+            cNodeType node = Node(null);
+            Assert.StartsWith("Sperret", cJob.DeleteJob(conn, ref node));
+
+            conn.Commit();
+            Assert.Equal("1", cDBQuery.Text(conn, "select count(*) from t135ressurser"));
         }
     }
 }
