@@ -436,7 +436,7 @@ namespace WELDEBEX
 						{
 							throw new cDBException(s_status);
 						}
-						if((jtnode.ShownIn == null) || (jtnode.ShownIn != "DEF_JOBB") || (jtnode.ShownIn != "NC_JOBB"))
+						if((jtnode.ShownIn == null) || ((jtnode.ShownIn != "DEF_JOBB") && (jtnode.ShownIn != "NC_JOBB")))
 						{
 							// All saves are done in the defect-module, commit is handled in the delete-node event.
 							conn.Commit();

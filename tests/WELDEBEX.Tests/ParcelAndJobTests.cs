@@ -83,6 +83,20 @@ namespace WELDEBEX.Tests
         }
 
         [Fact]
+        public void DeleteOfAJobShownInTheDefectModuleIsLeftForItToCommit()
+        {
+            cNodeType node = Node("DEF_JOBB");
+            Assert.Equal("OK", cJob.DeleteJob(conn, ref node));
+            conn.Rollback();
+            Assert.Equal("1", cDBQuery.Text(conn, "select count(*) from t24jobb_historikk"));
+
+            node = Node("Tree");
+            Assert.Equal("OK", cJob.DeleteJob(conn, ref node));
+            conn.Rollback();
+            Assert.Equal("0", cDBQuery.Text(conn, "select count(*) from t24jobb_historikk"));
+        }
+
+        [Fact]
         public void FailedDeleteOfAJobLeavesNothingForTheNextCommit()
         {
             InstallSchema.Exec(conn, "create trigger t24_nodelete before delete on t24jobb_historikk for each row signal sqlstate '45000' set message_text = 'Sperret'");
