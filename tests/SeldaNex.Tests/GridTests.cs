@@ -29,12 +29,14 @@ namespace SeldaNex.Tests
                 + "overskrift_se varchar2(30), overskrift_de varchar2(30), overskrift_es varchar2(30), overskrift_fr varchar2(30), kolonne varchar2(1), "
                 + "tabellnavn varchar2(30), feltnavn varchar2(30), felttype varchar2(20), bredde number(5), dspsql varchar2(200), listsql varchar2(200), "
                 + "akkumulert varchar2(1), sorteringsindeks number(3), sorteringsretning varchar2(4), defaultvalue varchar2(20), obligatorisk varchar2(1), "
-                + "validatetype varchar2(20), validatesql varchar2(200), lovtype varchar2(20), lovsql varchar2(200), maxlength number(5), ikonnavn varchar2(20), radindeks number(3)");
+                + "validatetype varchar2(20), validatesql varchar2(200), lovtype varchar2(20), lovsql varchar2(200), maxlength number(5), ikonnavn varchar2(20), radindeks number(3), "
+                + "vis varchar2(1), calculate varchar2(50)");
             Columns("'DETAIL', 'ROM', 1, 'Romnr', 'J', 'rom', 'romnr', 'TEKST', null, 'select objectid, romnr, areal, merknad from rom where objectid = {objectid}', 'J', null");
             Columns("'DETAIL', 'ROM', 2, 'Areal', 'J', 'rom', 'areal', 'TEKST', null, null, 'N', '10'");
             Columns("'DETAIL', 'ROM', 3, 'Merknad', 'N', 'rom', 'merknad', 'TEKST', null, null, 'N', null");
             Columns("'FOLDER', 'ROM', 1, 'Rom', 'J', 'rom', 'romnr', 'TEKST', null, null, 'N', null");
             Columns("'FOLDER', 'ROM', 2, 'Eier', 'J', 'rom', 'eier', 'DSP', 'select person_t from person where person_k = ''{eier}''', null, 'N', null");
+            Run(conn, "insert into listledetekster (listtype, listnavn, indeks, overskrift_no, tabellnavn, feltnavn, felttype, vis) values ('VGRID', 'ROM', 1, 'Aktiv', 'rom', 'aktiv', 'CHECKBOXN2', 'J')");
             Table("rom", "objectid number(10), romnr varchar2(10), areal number(10), merknad varchar2(50), eier varchar2(10)",
                 "7, '101', 20, 'a', 'OLA'", "7, '102', 30, 'b', 'KARI'", "8, '201', 40, 'c', 'OLA'");
             Table("person", "person_k varchar2(10), person_t varchar2(50)", "'OLA', 'Ola Nordmann'", "'KARI', 'Kari Holm'");
@@ -125,6 +127,40 @@ namespace SeldaNex.Tests
 
                 cJTGridSupport support = new cJTGridSupport(list, conn, ds, "ROM");
                 Assert.Equal("Kari Holm", support.Formdatacell_BeforePrint((cControl)list.MainView.Columns["eier"].Tag, rom.Rows[0]).ToString());
+            }
+        }
+
+        private class CheckGrid : SeldaNex.GARDETOControls.GARDETOVerticalGrid
+        {
+            public CheckGrid() : base("ROM") { }
+
+            public object Stored(object felttype)
+            {
+                CheckEdit box = new CheckEdit();
+                box.Properties.Tag = felttype;
+                var e = new DevExpress.XtraEditors.Controls.QueryValueByCheckStateEventArgs(CheckState.Checked);
+                reCheckBox_QueryValueByCheckState(box, e);
+                return e.Value;
+            }
+        }
+
+        [Fact]
+        public void VerticalGridCheckboxStoresAndShowsTheValueOfItsFieldType()
+        {
+            cDBConn before = cActiveConn.ActiveConn;
+            cActiveConn.ActiveConn = conn;
+            try
+            {
+                CheckGrid grid = new CheckGrid();
+                var check = (DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit)grid.VerticalGridControl.Rows["r_aktiv"].Properties.RowEdit;
+                Assert.Equal(1, grid.Stored(check.Tag));
+                Assert.Equal(-1, grid.Stored("CHECKBOXN"));
+                Assert.Equal("J", grid.Stored("CHECKBOX"));
+                Assert.Equal("True", check.GetDisplayText(1m));
+            }
+            finally
+            {
+                cActiveConn.ActiveConn = before;
             }
         }
 

@@ -288,17 +288,18 @@ namespace SeldaNex.GARDETOControls
         {
             CheckEdit cd = sender as CheckEdit;
             CheckState st = e.CheckState;
-            // When checked, a tag starting with CHECKBOXN stores -1 and every other checkbox
-            // stores "J". Unchecked always stores DBNull.
+            // When checked, a tag starting with CHECKBOXN2 stores 1, one starting with CHECKBOXN
+            // stores -1 and every other checkbox stores "J". CHECKBOXN2 is tested first, as the
+            // shorter prefix also matches it. Unchecked always stores DBNull.
             if (st == CheckState.Checked)
             {
-                if (cd.Properties != null && cd.Properties.Tag != null && cd.Properties.Tag.ToString().StartsWith("CHECKBOXN"))
-                {
-                    e.Value = -1;
-                }
-                else if (cd.Properties != null && cd.Properties.Tag != null && cd.Properties.Tag.ToString().StartsWith("CHECKBOXN2"))
+                if (cd.Properties != null && cd.Properties.Tag != null && cd.Properties.Tag.ToString().StartsWith("CHECKBOXN2"))
                 {
                     e.Value = 1;
+                }
+                else if (cd.Properties != null && cd.Properties.Tag != null && cd.Properties.Tag.ToString().StartsWith("CHECKBOXN"))
+                {
+                    e.Value = -1;
                 }
                 else
                 {
@@ -319,9 +320,9 @@ namespace SeldaNex.GARDETOControls
             {
                 val = e.Value.ToString();
             }
-            // Only "-1", "j" and "J" read as checked. Null, DBNull (empty text) and any other
-            // value read as unchecked.
-            if ((val == "-1") || (val == "j") || (val == "J"))
+            // Only "-1", "1" (what a CHECKBOXN2 row stores), "j" and "J" read as checked. Null,
+            // DBNull (empty text) and any other value read as unchecked.
+            if ((val == "-1") || (val == "1") || (val == "j") || (val == "J"))
             {
                 e.CheckState = CheckState.Checked;
             }
