@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Data;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraNavBar;
 using System.Security.Principal;
@@ -1403,6 +1404,8 @@ namespace SeldaNex
                 {
                     cJTPanelControl panel = new cJTPanelControl();
                     panel.Dock = DockStyle.Fill;
+                    // lla_search_Click finds the links by this name to keep them during a search.
+                    panel.Name = "LinksPanel";
                     ArrayList al_nodes2 = RootNodes(s_mod, "Link");
 
                     // Links are stacked 30 pixels apart, starting at 20. The default panel height
@@ -1726,10 +1729,11 @@ namespace SeldaNex
                         NavBarGroupControlContainer cont = this.ActiveGroup.ControlContainer;
 
                         // The chart and link panel are kept so btn_Click can put them back after
-                        // the temporary search is cancelled.
-                        if (cont.Tag.ToString() == "LinkChart")
+                        // the temporary search is cancelled. Together they sit in the group's split
+                        // container, so they are looked for at any depth.
+                        if (((containertag)cont.Tag).Name == "LinkChart")
                         {
-                            foreach (Control ctl in cont.Controls)
+                            foreach (Control ctl in cont.Controls.Find("kpichart", true).Concat(cont.Controls.Find("LinksPanel", true)))
                             {
                                 if (ctl.Name == "kpichart")
                                 {
@@ -1839,20 +1843,34 @@ namespace SeldaNex
             NavBarGroupControlContainer cont = this.ActiveGroup.ControlContainer;
             cont.Controls.Clear();
 
-            if (cont.Tag.ToString() == "LinkChart")
+            if (((containertag)cont.Tag).Name == "LinkChart")
             {
+                // They go back in the split container that still holds them, or alone without one.
                 if (activechart != null)
                 {
-                    cont.Controls.Add(activechart);
+                    cont.Controls.Add(OuterControl(activechart, cont));
                 }
                 if (activepanel != null)
                 {
-                    cont.Controls.Add(activepanel);
+                    cont.Controls.Add(OuterControl(activepanel, cont));
                 }
             }
 
             activepanel = null;
             activechart = null;
+        }
+
+        /// <summary>
+        /// The outermost control holding ctl below cont, once the group is cleared: the split
+        /// container that held it, or ctl itself.
+        /// </summary>
+        private static Control OuterControl(Control ctl, Control cont)
+        {
+            while (ctl.Parent != null && ctl.Parent != cont)
+            {
+                ctl = ctl.Parent;
+            }
+            return ctl;
         }
  
         private void ContextMenuStrip_ItemClicked(object sender, ToolStripItemClickedEventArgs e)
