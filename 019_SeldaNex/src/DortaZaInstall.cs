@@ -667,7 +667,10 @@ namespace SeldaNex
                         this.WriteToLog(ex1.Message);
                     }
 
-                    string sCommandText1 = @"grant dba to dravoria with admin option";
+                    // The program's owner account creates, changes and drops its users' database
+                    // accounts, grants them roles and reads the DBA_ views, which DBA gives. It
+                    // passes DBA on to no one, so it gets the role without the admin option.
+                    string sCommandText1 = @"grant dba to dravoria";
                     try
                     {
                         myOraclecmd.CommandText = sCommandText1;
