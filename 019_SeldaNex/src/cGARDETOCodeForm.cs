@@ -535,6 +535,10 @@ namespace SeldaNex
 							HelpClasses.RunSQLCommand("drop table std_tasktype_temp");
 							HelpClasses.RunSQLCommand("create table std_tasktype_temp as select * from std_tasktype");
 
+							// The transaction starts after the snapshots (a create table commits), so the
+							// migration below is rolled back with the rebuild when the generation fails.
+							formactiveconn.BeginTransaction();
+
                             // Needs the new version string to be at least 4 characters long, or
                             // Substring throws.
                             if (snsversion.Substring(0, 4) == "2014" || snsversion.Substring(0, 4) == "2015")
@@ -580,7 +584,6 @@ namespace SeldaNex
 							// (values, parameters, tasks, task types). Hand-made rows, where
 							// created_from_ns is not J, stay.
 							int i_tempcounter = -1;
-							formactiveconn.BeginTransaction();
 							formactiveconn.NewNonQueryCommand("delete from std_taskproc_det_values where taskproc_code in (select taskproc_code from std_taskproc where created_from_ns = 'J')");
 							retval = formactiveconn.ExecuteNonQuerySQL(ref i_tempcounter);
 							if (retval != "OK")
@@ -610,8 +613,8 @@ namespace SeldaNex
 							}
 
                         	
-                            // A failed generation rolls back the deletes above and restores the
-                            // grid rows marked deleted.
+                            // A failed generation rolls back the migration and deletes above and
+                            // restores the grid rows marked deleted.
                             if (!this.GenerateTaskFromStandard(s_filename))
                             {
                                 formactiveconn.Rollback();
