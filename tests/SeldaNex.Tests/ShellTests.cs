@@ -211,5 +211,32 @@ namespace SeldaNex.Tests
             Assert.Equal(new[] { "KARI", "KARI" }, own.Rows.Cast<DataRow>().Select(r => r["brukerid"].ToString()).ToArray());
             Run(conn, "delete from brukersporringer where brukerid = 'KARI'");
         }
+
+        [Fact]
+        public void DrawingPanelSavesTheContentListItShows()
+        {
+            Table("isyfdvtabcolumns", "table_name varchar2(30), column_name varchar2(30), data_type varchar2(30), data_scale number, data_length number, column_id number",
+                "'PROBLDROM', 'PROBLD_CODE', 'VARCHAR2', null, 10, 1", "'PROBLDROM', 'PROBLDROM_CODE', 'VARCHAR2', null, 10, 2",
+                "'PROBLDROM', 'PROBLDFLOOR_CODE', 'VARCHAR2', null, 10, 3", "'PROBLDROM', 'DESCRIPTION', 'VARCHAR2', null, 50, 4", "'PROBLDROM', 'CAD_OBJECT_HANDLE', 'VARCHAR2', null, 20, 5");
+            Table("isyfdvtabpkfields", "table_name varchar2(30), column_name varchar2(30), position number", "'PROBLDROM', 'PROBLD_CODE', 1", "'PROBLDROM', 'PROBLDROM_CODE', 2");
+            Table("listledetekster", "listtype varchar2(20), listnavn varchar2(30), indeks number(3), overskrift_no varchar2(30), overskrift_en varchar2(30), "
+                + "overskrift_se varchar2(30), overskrift_de varchar2(30), overskrift_es varchar2(30), overskrift_fr varchar2(30), kolonne varchar2(1), "
+                + "tabellnavn varchar2(30), feltnavn varchar2(30), felttype varchar2(20), bredde number(5), dspsql varchar2(200), listsql varchar2(200), "
+                + "akkumulert varchar2(1), sorteringsindeks number(3), sorteringsretning varchar2(4), defaultvalue varchar2(20), obligatorisk varchar2(1), "
+                + "validatetype varchar2(20), validatesql varchar2(200), lovtype varchar2(20), lovsql varchar2(200), maxlength number(5), ikonnavn varchar2(20), radindeks number(3)");
+            Table("probldfloor", "probld_code varchar2(10), probldfloor_code varchar2(10), fm_fsdraw_id number(10)", "'B1', '01', 900");
+            Table("probldrom", "probld_code varchar2(10), probldrom_code varchar2(10), probldfloor_code varchar2(10), description varchar2(50), cad_object_handle varchar2(20)",
+                "'B1', '101', '01', 'Kontor', 'A1'");
+            using (SeldaNex.Egenskapsbilder.GARDETOCadControl cad = new SeldaNex.Egenskapsbilder.GARDETOCadControl())
+            {
+                cad.OpenDrawing("900", new cNodeType { ObjectCategory = "CADPLAN", NodeCode = "B1->01" });
+                cad.ShowCadContent("ShowCadContent", "On", null);
+                cJTCadContent list = (cJTCadContent)cad.Controls.OfType<GaldeVik.CadViewer>().Single().CadContentList;
+                DataSet rooms = (DataSet)typeof(cJTCadContent).GetField("_DataModel", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(list);
+                rooms.Tables["probldrom"].Rows[0]["description"] = "Møterom";
+                Assert.True(cad.Save());
+            }
+            Assert.Equal("Møterom", cDBQuery.Text(conn, "select description from probldrom where probldrom_code = '101'"));
+        }
     }
 }

@@ -138,12 +138,9 @@ namespace SeldaNex.Egenskapsbilder
         /// <param name="ev_args">The event argument from the calling toolbar object</param>
         public void ShowCadContent(string sevent, string sparam, WELDEBEX.cJTEventArgs ev_args)
         {
-            // The local cadlist hides the field of the same name, so this method never changes the
-            // list that Save uses.
+            // This sets the field, so Save and Reset act on the list shown here.
             if (cad_viewer != null)
             {
-                cJTCadContent cadlist;
-
                 // Only a newly created list is subscribed to jtupdatedrawing. A list taken back
                 // from the viewer already has the handler, so it is not added a second time.
                 if (cad_viewer.CadContentList == null)
@@ -199,8 +196,8 @@ namespace SeldaNex.Egenskapsbilder
         /// </summary>
         public bool Save()
         {
-            // If no content list has been set through the toolbar, there is nothing to store, and
-            // this counts as a successful save.
+            // If no content list has been shown, there is nothing to store, and this counts as a
+            // successful save.
             return cadlist != null ? cadlist.Save() : true;
         }
 
@@ -290,7 +287,7 @@ namespace SeldaNex.Egenskapsbilder
             {
                 if (cad_viewer != null)
                 {
-                    // Unlike ShowCadContent, this sets the field, so Save and Reset act on the
+                    // As in ShowCadContent, this sets the field, so Save and Reset act on the
                     // list opened here.
                     if (cad_viewer.CadContentList == null)
                     {
@@ -331,8 +328,7 @@ namespace SeldaNex.Egenskapsbilder
             }
             else if (s_clicked_id == "Reset")
             {
-                // Only the list's selection is cleared. Nothing happens if no list was set through
-                // the toolbar.
+                // Only the list's selection is cleared. Nothing happens if no list has been shown.
                 if (cadlist != null)
                     cadlist.ClearSelection();
             }
