@@ -459,10 +459,12 @@ public void  SendEventFormUpdated(string s_event) {
             // Grid updates are suspended while the dataset is refilled, so the grids do not redraw
             // for each row. EnableGridUpdate must follow even when GetData fails.
             DisableGridUpdate();
-
-            dbval_object.GetData(s_nodecode);
-            resetGraphicForm(s_nodecode);
-            EnableGridUpdate();
+            try {
+                dbval_object.GetData(s_nodecode);
+                resetGraphicForm(s_nodecode);
+            } finally {
+                EnableGridUpdate();
+            }
             FormDSIndex = 0;
             // A load counts as found only when the main table has exactly one row; the "KODER"
             // code is accepted without a row. Both zero rows and several rows throw.

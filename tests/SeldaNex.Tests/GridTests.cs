@@ -164,6 +164,33 @@ namespace SeldaNex.Tests
             }
         }
 
+        private class ObjectForm : cForm
+        {
+            public ObjectForm(cDBConn db, cDetPanel panel, cObject obj) : base(db)
+            {
+                pan_detpanel = panel;
+                dbval_object = obj;
+            }
+        }
+
+        [Fact]
+        public void DetailGridTakesNewRowsAfterItsFormFailedToLoadTheObject()
+        {
+            DataSet ds = new DataSet();
+            XtraUserControl host = new XtraUserControl();
+            cJTDetailGridControl grid = new cJTDetailGridControl(conn, ref ds, "7", "PRO", "STD", "ROM", false, 400, false, ref host);
+            cDetPanel panel = new cDetPanel(conn);
+            ((System.Collections.ArrayList)typeof(cDetPanel).GetField("a_detgrids", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(panel)).Add(grid);
+            // The object's table is missing, so its load fails with a database error.
+            cObject obj = new cObject(conn) { DSObject = ds, ObjectTableName = "romtabell", ObjectFieldName = "objectid" };
+            using (ObjectForm form = new ObjectForm(conn, panel, obj))
+            {
+                Assert.False(form.GetData("7"));
+                grid.DataSource = cDBQuery.Select(conn, "select objectid, romnr, areal from rom");
+                Assert.Equal(3, grid.MainView.RowCount);
+            }
+        }
+
         [Fact]
         public void LookupKeepsItsListUntilDynamicAsksAgain()
         {
