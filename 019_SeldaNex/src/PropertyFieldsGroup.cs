@@ -165,28 +165,39 @@ namespace SeldaNex
                 AddField("probld", "Bygning", s_probld_name);
             }
             
+            // The levels' names and the building's parts are read by the codes on the row, shown as
+            // "code - name" like the property and building above.
+            string s_grouplevel = (cStartData.NoOfEquipLevels - 4).ToString();
+            string s_unitlevel = (cStartData.NoOfEquipLevels - 3).ToString();
+            string s_probld = b_probld ? objectrow["probld_code"].ToString() : "";
             if (b_group)
             {
+                s_group_name = cDBQuery.Text(cActiveConn.ActiveConn, "select k" + s_grouplevel + " || ' - ' || k" + s_grouplevel + "_n from utstyr where objid = ?", objectrow["objid"].ToString());
                 AddField("gruppe", cCommonSQL.EquipLevelPrompt(cActiveConn.ActiveConn, "U", (cStartData.NoOfEquipLevels - 4).ToString()) , s_group_name);
             }
             if (b_unit)
             {
+                s_unit_name = cDBQuery.Text(cActiveConn.ActiveConn, "select k" + s_unitlevel + " || ' - ' || k" + s_unitlevel + "_n from utstyr where objid = ?", objectrow["objid"].ToString());
                 AddField("utstyr", cJTApplicationText.GetUserMessage("GetUTSTYR"), s_unit_name);
             }
             if (b_probldflat)
             {
+                s_probldflat_name = cDBQuery.Text(cActiveConn.ActiveConn, "select probldflat_code || ' - ' || name from probldflat where probld_code = ? and probldflat_code = ?", s_probld, objectrow["probldflat_code"].ToString());
                 AddField("probldflat", "Leilighet", s_probldflat_name);
             }
             if (b_probldfloor)
             {
+                s_probldfloor_name = cDBQuery.Text(cActiveConn.ActiveConn, "select probldfloor_code || ' - ' || description from probldfloor where probld_code = ? and probldfloor_code = ?", s_probld, objectrow["probldfloor_code"].ToString());
                 AddField("probldfloor", "Etasje", s_probldfloor_name);
             }
             if (b_probldrom)
             {
+                s_probldrom_name = cDBQuery.Text(cActiveConn.ActiveConn, "select probldrom_code || ' - ' || description from probldrom where probld_code = ? and probldrom_code = ?", s_probld, objectrow["probldrom_code"].ToString());
                 AddField("probldrom", "Rom", s_probldrom_name);
             }
             if (b_probldzone)
             {
+                s_probldzone_name = cDBQuery.Text(cActiveConn.ActiveConn, "select probldzone_code || ' - ' || description from probldzone where probld_code = ? and probldzone_code = ?", s_probld, objectrow["probldzone_code"].ToString());
                 AddField("probldzone", "Sone", s_probldzone_name);
             }
             if (b_techdata)

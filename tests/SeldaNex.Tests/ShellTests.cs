@@ -213,6 +213,23 @@ namespace SeldaNex.Tests
         }
 
         [Fact]
+        public void PropertyFieldsShowTheNamesOfTheRowsFloorAndRoom()
+        {
+            Table("probldfloor", "probld_code varchar2(10), probldfloor_code varchar2(10), description varchar2(50)", "'B1', '01', '1. etasje'", "'B2', '01', 'Kjeller'");
+            Table("probldrom", "probld_code varchar2(10), probldrom_code varchar2(10), description varchar2(50)", "'B1', '101', 'Kontor'");
+            DataTable rows = new DataTable();
+            rows.Columns.Add("probld_code");
+            rows.Columns.Add("probldfloor_code");
+            rows.Columns.Add("probldrom_code");
+            rows.Rows.Add("B1", "01", "101");
+            using (PropertyFieldsGroup fields = new PropertyFieldsGroup(1200, 120, rows.Rows[0]))
+            {
+                Assert.Equal("01 - 1. etasje", ((cJTTextEdit)fields.Controls["probldfloor"]).EditValue);
+                Assert.Equal("101 - Kontor", ((cJTTextEdit)fields.Controls["probldrom"]).EditValue);
+            }
+        }
+
+        [Fact]
         public void DrawingPanelSavesTheContentListItShows()
         {
             Table("isyfdvtabcolumns", "table_name varchar2(30), column_name varchar2(30), data_type varchar2(30), data_scale number, data_length number, column_id number",
