@@ -444,6 +444,7 @@ namespace NordeNia
 					{
 						string s_wherepart = "";
 						string s_keyvalue = "";
+						List<object> keyvalues = new List<object>();
 	
 						List<string> isyepkfields = in_isyepkfields;
 						if(isyepkfields == null)
@@ -481,10 +482,10 @@ namespace NordeNia
 									}
 									else
 									{
-										// Non-string keys go in as the culture-formatted text of
-										// the value. A decimal separator shown as a comma would
-										// break the SQL.
-										s_wherepart = s_wherepart + " and " + s_pkfld + " = " + dataRow1[s_pkfld].ToString() ;
+										// Non-string keys go in as parameters, so a date or a
+										// decimal comma of the culture does not reach the SQL.
+										s_wherepart = s_wherepart + " and " + s_pkfld + " = ?";
+										keyvalues.Add(dataRow1[s_pkfld]);
 									}
 									s_keyvalue = s_keyvalue + ", " + dataRow1[s_pkfld].ToString() ;
 								}
@@ -495,7 +496,13 @@ namespace NordeNia
 						{
 							// Substring(4) keeps one leading space of " and ". Any existing row
 							// with the same key stops the whole insert before anything is written.
-							if(GetDBInt(conn, "select count(*) from " + s_tabdbname + " where " + s_wherepart.Substring(4)) > 0)
+							conn.NewSelectCommand("select count(*) from " + s_tabdbname + " where " + s_wherepart.Substring(4));
+							for (int i = 0; i < keyvalues.Count; i++)
+							{
+								conn.NewParameterValue("Select", "p" + i.ToString(), keyvalues[i] is DateTime ? "date" : "number", 0, keyvalues[i]);
+							}
+							DataSet dscount = new DataSet();
+							if(conn.GetDataSetForSelectCommand(ref dscount, "count") == "OK" && Convert.ToInt32(dscount.Tables["count"].Rows[0][0]) > 0)
 							{
 								// s_keyvalue starts with ", ", so Substring(2) gives the key
 								// values as a comma-separated list for the message.

@@ -1,5 +1,8 @@
+using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
 using System.Reflection;
+using System.Threading;
 using JTDBConn;
 using NordeNia;
 using Xunit;
@@ -7,9 +10,9 @@ using Xunit;
 namespace NordeNia.Tests
 {
     /// <summary>
-    /// A row's right from HelpClasses.CheckValidPrivilegies, with the user's module rights in
-    /// cStartData.UserSetup and the row rules in the test database nordenia_tests (on the stand-in
-    /// of db/start-standin.sh).
+    /// HelpClasses against the test database nordenia_tests (on the stand-in of
+    /// db/start-standin.sh): a row's right from CheckValidPrivilegies, with the user's module
+    /// rights in cStartData.UserSetup, and the key check of InsertIntoTable.
     /// </summary>
     public class PrivilegeTests
     {
@@ -49,6 +52,33 @@ namespace NordeNia.Tests
             Assert.Equal("Skriv", HelpClasses.CheckValidPrivilegies("EBA", "pro", row));
             urow["EBA"] = "";
             Assert.Equal("Ingen", HelpClasses.CheckValidPrivilegies("EBA", "pro", row));
+        }
+
+        [Fact]
+        public void InsertOfARowWhoseDecimalKeyExistsIsRefusedUnderACommaCulture()
+        {
+            Run(new cDBConn("dravoria", "DRAVORIA", "dravoria", "Oracle.NET", "Oracle"), "create database if not exists nordenia_tests");
+            cDBConn conn = new cDBConn("dravoria", "NORDENIA_TESTS", "dravoria", "Oracle.NET", "Oracle");
+            Run(conn, "drop table if exists keytest");
+            Run(conn, "create table keytest (k decimal(5,1), txt varchar2(10))");
+            Run(conn, "insert into keytest values (1.5, 'a')");
+            cActiveConn.ActiveConn = conn;
+            DataSet ds = new DataSet();
+            DataTable table = ds.Tables.Add("keytest");
+            table.Columns.Add("k", typeof(decimal));
+            table.Columns.Add("txt");
+            table.Rows.Add(1.5m, "b");
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("nb-NO");
+            try
+            {
+                Assert.Throws<cDBException>(() => HelpClasses.InsertIntoTable(conn, ds, "keytest", "keytest", new List<string> { "k" }, null));
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
+            Assert.Equal(1, HelpClasses.GetDBInt(conn, "select count(*) from keytest"));
         }
     }
 }
