@@ -425,11 +425,11 @@ namespace JTStartup
 						//SPORINGSLOGGKAT kategori=SPORK kategori2=objektkategori
 						if (node != null)
 						{
-							if (kategori != null)
+							if (kategori.Length > 0)
 							{
 								node.ObjectCatType = kategori;
 							}
-							if (kategori2 != null)
+							if (kategori2.Length > 0)
 							{
 								node.ObjectCatType2 = kategori2;
 							}

@@ -176,6 +176,20 @@ namespace JTStartup.Tests
         }
 
         [Fact]
+        public void ViewObjectWithoutVariantsKeepsTheStatusOfTheWorkOrder()
+        {
+            AddEquipment();
+            cDBConn conn = InstalledDatabase.Connect();
+            WELDEBEX.cDBQuery.Execute(conn, "delete from t24jobb_historikk where objectid = ?", 400010);
+            Assert.Equal("OK", WELDEBEX.cDBQuery.Execute(conn, "insert into t24jobb_historikk (objectid, objid, navn, status_k) values (?, ?, ?, ?)", 400010, 400003, "H18A kontroll", "U"));
+            conn.Commit();
+            conn.Dispose();
+            SeldaNex.cObjectWindow frm = Window("JTAppType=JTViewObject", "objectid=400010");
+            Assert.Equal("U", frm.ObjectForm.FormCallingnode.ObjectCatType2);
+            frm.Dispose();
+        }
+
+        [Fact]
         public void ShowObjectPropertiesShowsTheEquipmentOfTheCategory()
         {
             AddEquipment();
