@@ -801,8 +801,8 @@ namespace GARDETOGetMeasure
                         }
                         else
                         {
-                            // b_CanUpdate keeps the outcome of the lookup made on the first row of
-                            // this tag. It is false for an unknown or duplicated measuring point,
+                            // b_CanUpdate keeps the outcome of the lookup made on the first filled
+                            // row of this tag. It is false for an unknown or duplicated measuring point,
                             // so all following rows of that tag are skipped without another
                             // message.
                             if(b_CanUpdate)
@@ -839,7 +839,8 @@ namespace GARDETOGetMeasure
 							    }
                             }
                         }
-
+                        //store tag for evaluation on the next run (an empty row looks up nothing)
+                        s_tagCheck = s_tag;
 					}
 					else
 					{
@@ -850,8 +851,6 @@ namespace GARDETOGetMeasure
 							l.add(s_errMsg);
 						}
 					}
-                    //store tag for evaluation on the next run
-                    s_tagCheck = s_tag;
 				}
 			}
 			catch(Exception err)

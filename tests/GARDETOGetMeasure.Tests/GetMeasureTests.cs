@@ -90,6 +90,16 @@ namespace GARDETOGetMeasure.Tests
         }
 
         [Fact]
+        public void ATagWhoseFirstValueIsEmptyIsLookedUpAfterAnUnknownTag()
+        {
+            // TRYKK2's first reading is empty; its second must not be skipped for UKJENT's lookup.
+            GetMeasure(null, ";UKJENT;TRYKK2", "Dato;m;bar", "01.02.2024 10:00;5;", "02.02.2024 10:00;6;1.5");
+
+            Assert.Equal("12|1|02.02.2024 10:00:00|1.5;",
+                Rows("select tilst_objectid, verdinr, to_char(avlest_dato, 'dd.mm.yyyy HH24:Mi:ss'), verdi from t161tilstander_verdi"));
+        }
+
+        [Fact]
         public void GeneralLayoutUpdatesAKnownDateAndLogsBadDateAndUnknownTag()
         {
             Run(db, "insert into t161tilstander_verdi values (11, 1, 'OLA', to_date('01.02.2024 10:00:00', 'dd.mm.yyyy HH24:Mi:ss'), 5, 'Manuell')");
