@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.IO;
 using JTDBConn;
 using ModuleSynchronization.Controller;
+using ModuleSynchronization.Model;
 using NordeNia;
 using Xunit;
 
@@ -173,6 +174,43 @@ namespace ModuleSynchronization.Tests
 
             Assert.Equal("none", Node("objid in (10, 11)"));
             Assert.NotEqual("none", Node("objid = 12"));
+        }
+
+        [Fact]
+        public void FdvSyncOfAChangedAndADeletedGroupTouchesOnlyTheirOwnNodes()
+        {
+            Fresh("alter table utstyr add (k5 varchar2(30), k5_n varchar2(60), k6 varchar2(30), k6_n varchar2(60), k7 varchar2(30), k7_n varchar2(60), k8 varchar2(30), k8_n varchar2(60), "
+                + "k9 varchar2(30), k9_n varchar2(60), k10 varchar2(30), k10_n varchar2(60), " + cStartData.timestampfieldname + " varchar2(20), status varchar2(1))",
+                "create or replace view isyfdvtabpkfields as select 'UTSTYR' table_name, 'OBJID' column_name, 1 position from dual",
+                "insert into prolandgroup values ('G9', 'Parkanlegg', 2)",
+                "insert into prolandgroup values ('G3', 'Lekeplasser', 6)",
+                "insert into utstyr (objid, parent_objid, nivaa, utstyr_k, k1) values (1, 50, 1, 'PROTOWN', 'B1')",
+                "insert into utstyr (objid, parent_objid, nivaa, utstyr_k, k1) values (5, 50, 1, 'PROTOWN', 'B2')",
+                "insert into utstyr (objid, parent_objid, nivaa, utstyr_k, k1, k2) values (10, 1, 2, 'PROLANDGROUP', 'B1', 'G1')",
+                "insert into utstyr (objid, parent_objid, nivaa, utstyr_k, k1, k2) values (11, 5, 2, 'PROLANDGROUP', 'B2', 'G1')",
+                "insert into utstyr (objid, parent_objid, nivaa, utstyr_k, k1, k2) values (12, 1, 2, 'PROLANDGROUP', 'B1', 'G2')",
+                "insert into utstyr (objid, parent_objid, nivaa, utstyr_k, k1, k2) values (13, 5, 2, 'PROLANDGROUP', 'B2', 'G3')");
+            DataSet ds = new DataSet();
+            DataTable dt = ds.Tables.Add("uteanlgrpkode");
+            dt.Columns.Add("objid");
+            dt.Columns.Add("prolandgroup_code");
+            dt.Rows.Add("2", "G1");
+            dt.Rows.Add("5", "G2");
+            ds.AcceptChanges();
+            dt.Rows[0]["prolandgroup_code"] = "G9";
+            dt.Rows[1].Delete();
+
+            object changed = null;
+            EquipmentSyncFDV.AddChangedDVObjects(ref changed, "uteanlgrpkode", ds, "U");
+            EquipmentSyncFDV.AddChangedDVObjects(ref changed, "uteanlgrpkode", ds, "D");
+            new EquipmentSyncFDV().UpdateChangedObjects(changed);
+
+            // The renamed group's node under each district takes the new code; the other groups
+            // keep theirs, and only the deleted group's node goes.
+            Assert.Equal("2 PROLANDGROUP B1/G9// ", Node("objid = 10"));
+            Assert.Equal("2 PROLANDGROUP B2/G9// ", Node("objid = 11"));
+            Assert.Equal("none", Node("objid = 12"));
+            Assert.Equal("2 PROLANDGROUP B2/G3// ", Node("objid = 13"));
         }
     }
 }

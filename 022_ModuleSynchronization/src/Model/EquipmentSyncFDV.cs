@@ -1592,6 +1592,7 @@ namespace ModuleSynchronization.Model
             public string Objid { get; set; }
             public string ObjType { get; set; }
             public string DmlType { get; set; }
+            public string Code { get; set; }
         } 
         
         /// <summary>
@@ -1661,6 +1662,11 @@ namespace ModuleSynchronization.Model
                             cot.DmlType = "U";
                             cot.ObjType = syncObjectType.ToUpper();
                             cot.Objid = dr[syncObjectType.ToUpper() == "PROLAND" ? "objectid" : "objid"].ToString();
+                            // Level-2 groups and districts are found by the code they had.
+                            if (cot.ObjType == "PROLANDGROUP" || cot.ObjType == "PROTOWN")
+                            {
+                                cot.Code = dr[syncObjectType.ToLower() + "_code", DataRowVersion.Original].ToString();
+                            }
                             co.Add(cot);
                         }
                         else if ((dr.RowState == DataRowState.Deleted && dml == "D"))
@@ -1671,6 +1677,10 @@ namespace ModuleSynchronization.Model
                             // Deleted rows only have an Original version, so the id is read from
                             // that version.
                             cot.Objid = dr[syncObjectType.ToUpper() == "PROLAND" ? "objectid" : "objid", DataRowVersion.Original].ToString();
+                            if (cot.ObjType == "PROLANDGROUP" || cot.ObjType == "PROTOWN")
+                            {
+                                cot.Code = dr[syncObjectType.ToLower() + "_code", DataRowVersion.Original].ToString();
+                            }
                             co.Add(cot);
                         }
                     }
@@ -1728,8 +1738,8 @@ namespace ModuleSynchronization.Model
             foreach (changed_dv_object cot in l)
             {
                 // At level 2, one facility group is copied under every district, so a change fans
-                // out to every level-2 group node. A new group instead rebuilds the whole level-1
-                // and level-2 grid.
+                // out to the level-2 nodes that carry the group's code. A new group instead rebuilds
+                // the whole level-1 and level-2 grid.
                 if (cot.ObjType == "PROLANDGROUP" && proLandGroupLevel == 2)
                 {
                     if (cot.DmlType == "I")
@@ -1738,7 +1748,7 @@ namespace ModuleSynchronization.Model
                     }
                     else
                     {
-                        foreach (DataRow dr in HelpClasses.GetDataTable("select objid from utstyr where utstyr_k = 'PROLANDGROUP' and nivaa = 2").Rows)
+                        foreach (DataRow dr in GetDataTableForK2("select objid from utstyr where utstyr_k = 'PROLANDGROUP' and nivaa = 2 and k2 = ?", cot.Code).Rows)
                         {
                             UpdateOneObject(dr[0].ToString(), cot.Objid, cot.ObjType, cot.DmlType);
                         }
@@ -1752,7 +1762,7 @@ namespace ModuleSynchronization.Model
                     }
                     else
                     {
-                        foreach (DataRow dr in HelpClasses.GetDataTable("select objid from utstyr where utstyr_k = 'PROTOWN' and nivaa = 2").Rows)
+                        foreach (DataRow dr in GetDataTableForK2("select objid from utstyr where utstyr_k = 'PROTOWN' and nivaa = 2 and k2 = ?", cot.Code).Rows)
                         {
                             UpdateOneObject(dr[0].ToString(), cot.Objid, cot.ObjType, cot.DmlType);
                         }
