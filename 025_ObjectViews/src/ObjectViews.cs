@@ -586,12 +586,16 @@ namespace ObjectViews {
 			else
 				value2 = y;		
 			
-			// Null is treated as an empty string, so nulls sort among empty strings.
-			if (value1 == null)
-				value1 = string.Empty;
-					
-			if (value2 == null)
-				value2 = string.Empty;
+			// Null sorts before any value, and two nulls are equal, so a null is never handed to
+			// the CompareTo of a number or date.
+			if (value1 == null || value2 == null) {
+				int nullOrder = value1 == value2 ? 0 : (value1 == null ? -1 : 1);
+
+				if (sortDirection == ListSortDirection.Descending)
+					return -nullOrder;
+				else
+					return nullOrder;
+			}
 	
 			if (value1 is IComparable) {
 				icomparable = value1 as IComparable;

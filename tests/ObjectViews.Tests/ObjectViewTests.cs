@@ -10,6 +10,7 @@ public class ObjectViewTests
 {
 	public class Address { public string City { get; set; } }
 	public class Order { public int No { get; set; } }
+	public class Reading { public decimal? Value { get; set; } }
 	public class Customer
 	{
 		public string Name { get; set; }
@@ -89,6 +90,19 @@ public class ObjectViewTests
 
 		view.RemoveSort();
 		Assert.Equal("Berg", name.GetValue(view[0]));
+	}
+
+	[Fact]
+	public void SortsNullValuesOfANumberColumnBeforeTheNumbers()
+	{
+		var view = new ObjectView(typeof(Reading), new ArrayList {
+			new Reading { Value = 2.5m }, new Reading(), new Reading { Value = 1m } });
+		PropertyDescriptor value = ((ITypedList)view).GetItemProperties(null)["Value"];
+
+		view.ApplySort(value, ListSortDirection.Ascending);
+		Assert.Equal(new object[] { null, 1m, 2.5m }, view.Cast<ObjectViewRow>().Select(r => value.GetValue(r)));
+		view.ApplySort(value, ListSortDirection.Descending);
+		Assert.Equal(new object[] { 2.5m, 1m, null }, view.Cast<ObjectViewRow>().Select(r => value.GetValue(r)));
 	}
 
 	[Fact]
