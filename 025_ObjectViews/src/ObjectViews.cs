@@ -305,10 +305,10 @@ namespace ObjectViews {
 		
 		public bool IsReadOnly {
 			get {
-				// Also true for "this"/"me" columns, which have an empty path. Reads
-				// propertyInfoPath, so it relies on VerifyColumn having run unless the flag is
-				// set.
-				return isReadOnly || type == typeof(InvalidColumn) || propertyInfoPath.Length == 0;
+				// Also true for "this"/"me" columns, which have an empty path, and for a path whose
+				// last property has no setter. Reads propertyInfoPath, so it relies on VerifyColumn
+				// having run unless the flag is set.
+				return isReadOnly || type == typeof(InvalidColumn) || propertyInfoPath.Length == 0 || !propertyInfoPath[propertyInfoPath.Length - 1].CanWrite;
 			}
 		}		
 		
@@ -371,8 +371,8 @@ namespace ObjectViews {
 						return null;
 				
 					// Alias and IsReadOnly are read through their getters. A missing alias is
-					// serialized as the property name, and an invalid or "this" column is
-					// serialized as read-only.
+					// serialized as the property name, and an invalid or "this" column, or one
+					// whose property has no setter, is serialized as read-only.
 					object[] argumentValues = new object[3] {	objectViewColumn.PropertyName,
 																objectViewColumn.Alias,
 																objectViewColumn.IsReadOnly};

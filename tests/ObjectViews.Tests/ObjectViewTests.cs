@@ -44,6 +44,18 @@ public class ObjectViewTests
 	}
 
 	[Fact]
+	public void ColumnOfAPropertyWithoutSetterIsReadOnly()
+	{
+		var view = new ObjectView(typeof(Customer), Customers());
+		view.Columns.Add("NameLength", "Length");
+
+		PropertyDescriptor length = ((ITypedList)view).GetItemProperties(null)["Length"];
+		Assert.True(length.IsReadOnly);
+		Assert.Throws<System.InvalidOperationException>(() => length.SetValue(view[0], 2));
+		Assert.Equal(4, length.GetValue(view[0]));
+	}
+
+	[Fact]
 	public void AddNewAndRemoveRaiseInstanceEventsAndChangeTheList()
 	{
 		ArrayList list = Customers();
