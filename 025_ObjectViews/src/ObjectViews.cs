@@ -754,6 +754,8 @@ namespace ObjectViews {
 		
 		public void Insert(int index, ObjectViewColumn column) { 
 			innerList.Insert(index, column);
+			// Attached and verified as Add does, before listeners hear of it.
+			column.SetObjectView(this.objectView);
 			OnColumnInserted(column, index);
 		}
 		
