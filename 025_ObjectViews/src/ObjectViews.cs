@@ -715,6 +715,7 @@ namespace ObjectViews {
 			}
 			set {
 				innerList[index] = value;
+				value.SetObjectView(this.objectView);
 			}
 		}
 		
@@ -795,7 +796,7 @@ namespace ObjectViews {
 				return (ObjectViewColumn) innerList[index];
 			}
 			set {
-				innerList[index] = value;
+				this[index] = (ObjectViewColumn) value;
 			}
 		}
 

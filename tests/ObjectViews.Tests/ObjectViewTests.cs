@@ -55,6 +55,17 @@ public class ObjectViewTests
 	}
 
 	[Fact]
+	public void ColumnSetThroughTheIndexerIsBoundToTheView()
+	{
+		var view = new ObjectView(typeof(Customer), Customers());
+		view.Columns[0] = new ObjectViewColumn("Address.City", "City");
+
+		PropertyDescriptor city = ((ITypedList)view).GetItemProperties(null)["City"];
+		Assert.False(city.IsReadOnly);
+		Assert.Equal("Oslo", city.GetValue(view[0]));
+	}
+
+	[Fact]
 	public void ColumnOfAPropertyWithoutSetterIsReadOnly()
 	{
 		var view = new ObjectView(typeof(Customer), Customers());
