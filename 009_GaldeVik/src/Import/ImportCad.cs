@@ -294,15 +294,8 @@ namespace GaldeVik.Import
 
         private string ToNumberString(object obj)
         {
-            string Number = obj.ToString();
-            if (cStartData.db_desimaltegn == "." && Number.Contains(","))
-            {
-                Number = Number.Replace(",", ".");
-            }
-            if (cStartData.db_desimaltegn == "," && Number.Contains("."))
-            {
-                Number = Number.Replace(".", ",");
-            }
+            // geometry text (WKT) takes '.' as decimal sign, whatever the database's decimal sign
+            string Number = Convert.ToString(obj, System.Globalization.CultureInfo.InvariantCulture);
             return Number;
         }
 
