@@ -1017,19 +1017,19 @@ namespace GaldeVik.Import
                 string message_text = "";
                 int internal_id = (r["internal_id"].ToString().Length > 0) ? Convert.ToInt32(r["internal_id"]) : 0;
                 // feil 8192
-                if (internal_id >= 8192)
+                if ((internal_id & 8192) != 0)
                 {
                     message_text = ", rompolygonet mangler romnummer";
                 }
 
                 // feil 4096
-                if (internal_id >= 4096)
+                if ((internal_id & 4096) != 0)
                 {
                     message_text = ", romnummeret ligger ikke innenfor et rompolygon" + message_text;
                 }
 
                 // feil 1024
-                if (internal_id >= 1024)
+                if ((internal_id & 1024) != 0)
                 {
                     if (r["cad_entity_layer"].ToString() == rec_cadrule["room_nta_layer"].ToString())
                     {
@@ -1042,7 +1042,7 @@ namespace GaldeVik.Import
                 }
 
                 // feil 512
-                if (internal_id >= 512)
+                if ((internal_id & 512) != 0)
                 {
                     if (r["cad_entity_layer"].ToString() == rec_cadrule["room_nta_layer"].ToString())
                     {
@@ -1071,7 +1071,7 @@ namespace GaldeVik.Import
                 }
 
                 // feil 256
-                if (internal_id >= 256)
+                if ((internal_id & 256) != 0)
                 {
                     message_text = ", romnummeret er benyttet flere ganger i denne etasjen. Romnummer må være unike i bygningen" + message_text;
                     string s1 = "update cadimport set action_flag = 0, internal_id = internal_id + 256, status_code = 'F 1.15'"
@@ -1083,7 +1083,7 @@ namespace GaldeVik.Import
                 }
 
                 // feil 128
-                if (internal_id >= 128)
+                if ((internal_id & 128) != 0)
                 {
                     string s1 = "update cadimport set action_flag = 0, "
                                   + "message_txt = substr('Feil, romnummeret er allerede benyttet i en annen etasje i denne bygningen. Romnummer må være unike i bygningen',"
