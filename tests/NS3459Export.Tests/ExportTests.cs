@@ -6,6 +6,7 @@ using System.Linq;
 using System.Xml.Linq;
 using JTDBConn;
 using NS3459Export.Controller;
+using NS3459Export.Database;
 using NS3459Export.Model;
 using Xunit;
 
@@ -107,6 +108,19 @@ namespace NS3459Export.Tests
             XElement[] posts = All(Export("e.objectid = 1001"), "Post");
             Assert.Equal("GRESSKLIPPING", One(posts.Single(), "Overskrift"));
             Assert.Single(All(posts[0], "Matrisevalg"));
+        }
+
+        [Fact]
+        public void FetchingAgainReplacesTheTasksAndDetailsOfTheFetchBefore()
+        {
+            Assert.True(Ready.Value);
+            ExportDatabaseHandler h = new ExportDatabaseHandler { PostNrLevelCodes = new Hashtable { { 1, "tasktype_code" } } };
+            h.FetchDataFromDatabase("e.objectid = 1001");
+            Assert.Equal(new[] { 1001 }, h.ParkTasks.Select(t => t.ObjectID));
+            Assert.All(h.ParkTaskDetails, d => Assert.Equal(1001, d.ObjectID));
+            h.FetchDataFromDatabase("e.objectid = 1002");
+            Assert.Equal(new[] { 1002 }, h.ParkTasks.Select(t => t.ObjectID));
+            Assert.Equal(new[] { 1002 }, h.ParkTaskDetails.Select(d => d.ObjectID));
         }
 
         [Fact]

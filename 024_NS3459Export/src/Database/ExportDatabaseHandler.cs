@@ -93,6 +93,9 @@ namespace NS3459Export.Database
 
 		private void FetchDataToDataTables()
 		{
+			// A new fetch replaces the rows and the lists read from the fetch before.
+			_ParkTasks = null;
+			_ParkTaskDetails = null;
 			string sql = @"select t29jobb_spesifikasjon.objectid, t29jobb_spesifikasjon.jobbspes_k, t29jobb_spesifikasjon.taskproc_code, t29jobb_spesifikasjon.js_taskproc_code, t29jobb_spesifikasjon.ovskrift, t29jobb_spesifikasjon.kommentar, std_taskproc.description_no taskproc_name, std_tasktype.tasktype_code, std_tasktype.description_no tasktype_name, proland.protown_code, proland.prolandgroup_code, proland.proland_code, utstyr.objgrp_code, utstyr.objgrp_type from t29jobb_spesifikasjon inner join std_taskproc on t29jobb_spesifikasjon.taskproc_code = std_taskproc.taskproc_code inner join std_tasktype on std_taskproc.parent_code = std_tasktype.tasktype_code inner join utstyr on t29jobb_spesifikasjon.objid = utstyr.objid inner join proland on utstyr.parent_objid = proland.objectid " + (tasksWhereClause.Length > 0 ? "where " + tasksWhereClause : "") + " order by " + orderBy + (!string.IsNullOrEmpty(orderBy) ? ", " : "") + "t29jobb_spesifikasjon.js_taskproc_code, t29jobb_spesifikasjon.jobbspes_k";
 			if (_TaskDataTable == null)
 			{
@@ -100,7 +103,10 @@ namespace NS3459Export.Database
 				_TaskDataTable.TableName = "tasks";
 			}
 			else
+			{
+				_TaskDataTable.Clear();
 				NordeNia.HelpClasses.GetDataForTable(cActiveConn.ActiveConn, ref _TaskDataTable, sql);
+			}
 			if (!utstyrwhereExists)
 			{
 				sql = @"select t29jobb_spesifikasjon.objectid, t29jobb_spesifikasjon.jobbspes_k, t29jobb_spesifikasjon.taskproc_code, t29jobb_spesifikasjon.js_taskproc_code, t29jobb_spesifikasjon.ovskrift, t29jobb_spesifikasjon.kommentar, std_taskproc.description_no taskproc_name, std_tasktype.tasktype_code, std_tasktype.description_no tasktype_name, proland.protown_code, proland.prolandgroup_code, proland.proland_code, null as objgrp_code, null as objgrp_type from t29jobb_spesifikasjon inner join std_taskproc on t29jobb_spesifikasjon.taskproc_code = std_taskproc.taskproc_code inner join std_tasktype on std_taskproc.parent_code = std_tasktype.tasktype_code inner join proland on t29jobb_spesifikasjon.objid = proland.objectid " + (tasksWhereClause.Length > 0 ? "where " + tasksWhereClause : "") + " order by " + orderByWithoutUtstyr + (!string.IsNullOrEmpty(orderByWithoutUtstyr) ? ", " : "") + "t29jobb_spesifikasjon.js_taskproc_code, t29jobb_spesifikasjon.jobbspes_k";
@@ -114,7 +120,10 @@ namespace NS3459Export.Database
 				_TaskDetailDataTable.TableName = "taskdetails";
 			}
 			else
+			{
+				_TaskDetailDataTable.Clear();
 				NordeNia.HelpClasses.GetDataForTable(cActiveConn.ActiveConn, ref _TaskDetailDataTable, sql);
+			}
 			// With the same where clause the second query would load every detail row once more.
 			if (!utstyrwhereExists && detailTaskWhereClauseWithOutUtstyr.Trim() != detailTaskWhereClause.Trim())
 			{
