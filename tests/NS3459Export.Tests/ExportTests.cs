@@ -124,6 +124,16 @@ namespace NS3459Export.Tests
         }
 
         [Fact]
+        public void FetchingTheTasksAgainGivesTheSameTasks()
+        {
+            Assert.True(Ready.Value);
+            ExportDatabaseHandler h = new ExportDatabaseHandler { PostNrLevelCodes = new Hashtable { { 1, "tasktype_code" }, { 2, "proland_code" } } };
+            h.FetchDataFromDatabase();
+            h.FetchDataFromDatabase();
+            Assert.Equal(new[] { 1001, 1002 }, h.ParkTasks.Select(t => t.ObjectID));
+        }
+
+        [Fact]
         public void SetupIsSavedAndReadBack()
         {
             Assert.True(Ready.Value);

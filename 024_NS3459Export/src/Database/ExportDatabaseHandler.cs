@@ -226,6 +226,7 @@ namespace NS3459Export.Database
 
 		private void GenerateOrderBy()
 		{
+			orderByWithoutUtstyr = orderBy = orderByFields = "";
 			for (int i = 1; i <= PostNrLevelCodes.Count; i++)
 			{
 				string tableName = "";
