@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -129,6 +130,24 @@ namespace NS3459Export.Tests
             Assert.True(Ready.Value);
             ExportDatabaseHandler h = new ExportDatabaseHandler { PostNrLevelCodes = new Hashtable { { 1, "tasktype_code" }, { 2, "proland_code" } } };
             h.FetchDataFromDatabase();
+            h.FetchDataFromDatabase();
+            Assert.Equal(new[] { 1001, 1002 }, h.ParkTasks.Select(t => t.ObjectID));
+        }
+
+        [Fact]
+        public void FetchingAgainAfterTheTownIsChangedFiltersByTheNewTownAlone()
+        {
+            Assert.True(Ready.Value);
+            ExportDatabaseHandler h = new ExportDatabaseHandler { PostNrLevelCodes = new Hashtable { { 1, "tasktype_code" } } };
+            h.ProTownCode = new List<string> { "X" };
+            h.FetchDataFromDatabase();
+            Assert.Empty(h.ParkTasks);
+            h.ProTownCode = new List<string> { "B1" };
+            h.FetchDataFromDatabase();
+            Assert.Equal(new[] { 1001, 1002 }, h.ParkTasks.Select(t => t.ObjectID));
+            h.ProTownCode = new List<string> { "X" };
+            h.FetchDataFromDatabase();
+            h.ProTownCode = null;
             h.FetchDataFromDatabase();
             Assert.Equal(new[] { 1001, 1002 }, h.ParkTasks.Select(t => t.ObjectID));
         }

@@ -134,6 +134,7 @@ namespace NS3459Export.Database
 
 		private void GenerateWhereClause()
 		{
+			prolandwhere = tasksWhereClause = detailTaskWhereClause = detailTaskWhereClauseWithOutUtstyr = "";
 			if (ProTownCode != null && ProTownCode.Count > 0)
 			{
 				string s = "";
