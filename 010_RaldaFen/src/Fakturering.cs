@@ -1681,6 +1681,10 @@ namespace RaldaFen
                         drresult["current_year_amount"] = est_amount;
                         drresult["message"] = sReturnValue;
                     }
+                    if (sReturnValue != "OK")
+                    {
+                        throw new cDBException(sReturnValue);
+                    }
 
                     string sYearMove = "";
                     if (bYearShift)

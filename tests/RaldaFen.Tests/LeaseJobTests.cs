@@ -165,6 +165,31 @@ namespace RaldaFen.Tests
         }
 
         [Fact]
+        public void YearEstimateIsStoredAndAFailedEstimateKeepsTheStoredOne()
+        {
+            Assert.True(Ready.Value);
+            Exec("insert into leastatus (lea_status, invoice_flag) values ('AKT', -1)");
+            Exec("insert into lealease (lealease_id, lea_status, rent_start_date) values (9501, 'AKT', date '" + Y + "-01-01')");
+            Exec("insert into leaserep (leaserep_id, lealease_id, pay_flag) values (9501, 9501, -1)");
+            Exec("insert into leasepro (leasepro_id, lealease_id, probld_code, cost_year, pay_flag) values (9511, 9501, 'B1', 12000, -1)");
+            Exec("insert into leaseadd (leaseadd_id, lealease_id, cost_year) values (9521, 9501, 600)");
+            Assert.Equal("OK", Fakturering.UpdateOneContract(9501, null, false));
+            Assert.Equal(12600.0, HelpClasses.GetDBDouble("select current_year_amount from lealease where lealease_id = 9501"));
+
+            // A detail query that fails gives its error, and the estimate stored before stays.
+            Exec("alter table leasesub rename to leasesub_off");
+            try
+            {
+                Assert.NotEqual("OK", Fakturering.UpdateOneContract(9501, null, false));
+            }
+            finally
+            {
+                Exec("alter table leasesub_off rename to leasesub");
+            }
+            Assert.Equal(12600.0, HelpClasses.GetDBDouble("select current_year_amount from lealease where lealease_id = 9501"));
+        }
+
+        [Fact]
         public void LeaseDataCheckNamesEveryMissingField()
         {
             DataTable t = new DataTable();
