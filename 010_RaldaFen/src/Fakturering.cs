@@ -1089,6 +1089,10 @@ namespace RaldaFen
                         "where leaseadd.lealease_id = " + v_lealease_id.ToString() + "order by 12";
                 dt_leaseadd = new DataTable("leaseadd");
                 return_value = cActiveConn.ActiveConn.GetDataTable(ref dt_leaseadd, strSQL);
+                if (return_value != "OK")
+                {
+                    throw new cDBException(return_value);
+                }
 
                 strSQL = "select leasesub.leasesub_id, " +
                         gardetoDBC.gardetoNvl("leasesub.date_from", "lealease.rent_start_date") + " as date_from, " +

@@ -176,17 +176,21 @@ namespace RaldaFen.Tests
             Assert.Equal("OK", Fakturering.UpdateOneContract(9501, null, false));
             Assert.Equal(12600.0, HelpClasses.GetDBDouble("select current_year_amount from lealease where lealease_id = 9501"));
 
-            // A detail query that fails gives its error, and the estimate stored before stays.
-            Exec("alter table leasesub rename to leasesub_off");
-            try
+            // A detail query that fails (the additions, the deductions) gives its error, and the
+            // estimate stored before stays.
+            foreach (string table in new[] { "leaseadd", "leasesub" })
             {
-                Assert.NotEqual("OK", Fakturering.UpdateOneContract(9501, null, false));
+                Exec("alter table " + table + " rename to " + table + "_off");
+                try
+                {
+                    Assert.NotEqual("OK", Fakturering.UpdateOneContract(9501, null, false));
+                }
+                finally
+                {
+                    Exec("alter table " + table + "_off rename to " + table);
+                }
+                Assert.Equal(12600.0, HelpClasses.GetDBDouble("select current_year_amount from lealease where lealease_id = 9501"));
             }
-            finally
-            {
-                Exec("alter table leasesub_off rename to leasesub");
-            }
-            Assert.Equal(12600.0, HelpClasses.GetDBDouble("select current_year_amount from lealease where lealease_id = 9501"));
         }
 
         [Fact]
