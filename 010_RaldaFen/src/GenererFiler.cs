@@ -234,8 +234,8 @@ namespace RaldaFen
                     + v_batch_id.ToString() + " , '" + SqlText(v_batch_source) + "', '" + SqlText(s_linje) + "')");
             }
 
-            // This writes "000000SL" as the closing line.
-            s_linje = c_s_totallinje.PadLeft(8, '0'); ;
+            // The closing line carries the line count in 8 digits, for example "SL00000004".
+            s_linje = c_s_totallinje + v_antalllinjer.ToString().PadLeft(8, '0');
             HelpClasses.RunInsertCommand("insert into leaexport (leaexport_id, batch_id, batch_source, data) values (leaexport__leaexport_id.nextval, "
                     + v_batch_id.ToString() + " , '" + SqlText(v_batch_source) + "', '" + SqlText(s_linje) + "')");
         }

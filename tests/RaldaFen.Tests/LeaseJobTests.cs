@@ -229,6 +229,20 @@ namespace RaldaFen.Tests
         }
 
         [Fact]
+        public void GardetoExportClosesWithTheLineCount()
+        {
+            Assert.True(Ready.Value);
+            Exec("insert into ecorep (ecorep_id, rep_ident, name) values (9601, 'R9601', 'Leietaker')");
+            Exec("insert into lealog (leaout_id, batch_id, ecorep_id) values (9601, 78, 9601)");
+            Exec("insert into lealogdet (leaoutdet_id, leaout_id, article, det_amount) values (9611, 9601, 'RENT', 1000)");
+            Exec("insert into lealogdet (leaoutdet_id, leaout_id, article, det_amount) values (9612, 9601, 'HEAT', 200)");
+            typeof(GenererFiler).GetMethod("create_gardeto", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(new GenererFiler(null), new object[] { 78, "B78" });
+            DataTable lines = HelpClasses.GetDataTable("select data from leaexport where batch_id = 78 and batch_source = 'B78' order by leaexport_id");
+            Assert.StartsWith("ST", lines.Rows[0]["data"].ToString());
+            Assert.Equal("SL00000004", lines.Rows[lines.Rows.Count - 1]["data"]);
+        }
+
+        [Fact]
         public void RoomStatusFollowsTheLeasesOfEachRoom()
         {
             Assert.True(Ready.Value);

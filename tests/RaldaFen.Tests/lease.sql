@@ -1,5 +1,5 @@
 -- Tables of the lease and invoicing jobs, only the columns the tests reach (sql_mode=ORACLE).
-drop table if exists lealease, leasepro, leacpipro, leacpi, lealog, lealogdet, leaout, leaoutdet, leaexport, fakt_data, fakt_filformat, probldrom, leaseadd, leasesub, leaaddtype, leaserep, leastatus, repcontact, pro, proground, probld, proland, probldfloor, probldflat, prozip, invvat;
+drop table if exists lealease, leasepro, leacpipro, leacpi, lealog, lealogdet, leaout, leaoutdet, leaexport, fakt_data, fakt_filformat, probldrom, leaseadd, leasesub, leaaddtype, leaserep, leastatus, repcontact, pro, proground, probld, proland, probldfloor, probldflat, prozip, invvat, ecorep, repaddress;
 drop sequence if exists leaout__leaout_id;
 drop sequence if exists leaoutdet__leaoutdet_id;
 drop sequence if exists leaexport__leaexport_id;
@@ -13,8 +13,8 @@ create table leasepro (leasepro_id number(10), lealease_id number(10), pro_code 
   leaadd_id number(10), article varchar2(10), incl_article varchar2(10), objinf_id number(10), season_start_day number(2), season_start_month number(2), season_end_day number(2), season_end_month number(2), ecocost_code varchar2(20), prosj_ref varchar2(20), credit_ecoact_code varchar2(20), address varchar2(255), area number(12,2));
 create table leacpipro (lealease_id number(10), leasepro_id number(10), pro_code varchar2(20), probld_code varchar2(20), proland_code varchar2(20), proground_code varchar2(20), probldfloor_code varchar2(20), probldflat_code varchar2(20), probldzone_code varchar2(20), probldrom_code varchar2(20), old_cost_sq number(12,2), new_cost_sq number(12,2), old_cost_month number(12,2), new_cost_month number(12,2), old_cost_year number(12,2), new_cost_year number(12,2), old_from_year number(4), old_from_month number(2), old_from_date date, old_to_year number(4), old_to_month number(2), old_to_date date, date_run date, user_run varchar2(30), sch_method varchar2(1), sch_pct number(10,2), leacpi_type varchar2(10), cpi_year_from number(4), cpi_month_from number(2), cpi_year_to number(4), cpi_month_to number(2), cpi_pct_used number(10,4));
 create table leacpi (leacpi_type varchar2(10), cpi_year number(4), cpi_month number(2), cpi_value number(10,2));
-create table lealog (leaout_id number(10), lealease_id number(10), batch_id number(10), inv_type varchar2(1), total_amount number(12,2), credit_flag number(2));
-create table lealogdet (leaoutdet_id number(10), leaout_id number(10), article varchar2(10), det_amount number(12,2), det_amount_correction number(12,2));
+create table lealog (leaout_id number(10), lealease_id number(10), batch_id number(10), ecorep_id number(10), repaddress_id number(10), inv_type varchar2(1), total_amount number(12,2), credit_flag number(2));
+create table lealogdet (leaoutdet_id number(10), leaout_id number(10), article varchar2(10), incl_article varchar2(10), description varchar2(255), det_amount number(12,2), det_amount_correction number(12,2));
 create table leaout (leaout_id number(10), lealease_id number(10), batch_id number(10), inv_type varchar2(1), total_amount number(12,2), credit_flag number(2), credit_leaout_id number(10));
 create table leaoutdet (leaoutdet_id number(10), leaout_id number(10), leasedet_type varchar2(20), leasedet_id number(10), article varchar2(10), det_amount number(12,2), det_amount_correction number(12,2));
 create table leaexport (leaexport_id number(10), batch_id number(10), batch_source varchar2(30), data varchar2(4000), filtype varchar2(10), linjetype varchar2(2));
@@ -34,4 +34,6 @@ create table proland (proland_code varchar2(20), description varchar2(255));
 create table probldfloor (probld_code varchar2(20), probldfloor_code varchar2(20), description varchar2(255));
 create table probldflat (probld_code varchar2(20), probldflat_code varchar2(20), flat_ident varchar2(50));
 create table prozip (prozip_code varchar2(10));
-create table invvat (invvat_code varchar2(10), invvat_pct number(5,2))
+create table invvat (invvat_code varchar2(10), invvat_pct number(5,2));
+create table ecorep (ecorep_id number(10), rep_ident varchar2(30), name varchar2(255));
+create table repaddress (repaddress_id number(10), address_1 varchar2(255), address_2 varchar2(255), prozip_code varchar2(10))
