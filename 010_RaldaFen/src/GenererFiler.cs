@@ -165,9 +165,9 @@ namespace RaldaFen
             foreach (DataRow row in dt.Rows)
             {
                 double v_det_amount = GetIncludeAmount(row["leaout_id"].ToString(), row["article"].ToString());
-                // v_sum_charges holds the amount of the current row only, so each FL line carries
-                // its own amount.
-                v_sum_charges = v_det_amount;
+                // v_sum_charges holds the current row's own sum (column 7) and the lines folded
+                // into its article, so each FL line carries its own amount.
+                v_sum_charges = (row[7] == DBNull.Value ? 0 : Convert.ToDouble(row[7])) + v_det_amount;
                 string s_description = GetDescription(row["leaout_id"].ToString(), row["article"].ToString());
                 v_antalllinjer = v_antalllinjer + 1;
 

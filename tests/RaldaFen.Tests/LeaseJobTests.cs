@@ -239,6 +239,7 @@ namespace RaldaFen.Tests
             typeof(GenererFiler).GetMethod("create_gardeto", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(new GenererFiler(null), new object[] { 78, "B78" });
             DataTable lines = HelpClasses.GetDataTable("select data from leaexport where batch_id = 78 and batch_source = 'B78' order by leaexport_id");
             Assert.StartsWith("ST", lines.Rows[0]["data"].ToString());
+            Assert.EndsWith("0000020000+", lines.Rows[1]["data"].ToString());
             Assert.Equal("SL00000004", lines.Rows[lines.Rows.Count - 1]["data"]);
         }
 
