@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Data;
+using JTDBConn;
 using WELDEBEX;
 using Xunit;
 
@@ -134,6 +135,31 @@ namespace WELDEBEX.Tests
             cUserQuery.UpdateSQLFieldFromDetailTable(null, ref ds);
 
             Assert.Equal("select b, c, a from utstyr order by 1", ds.Tables["brukersporringer"].Rows[0]["sql_tekst"]);
+        }
+    }
+
+    /// <summary>The stored select commands the database update's config upgrade writes, on the install's tables.</summary>
+    public class StoredQueryTests
+    {
+        private readonly cDBConn conn = InstallSchema.Connect();
+
+        public StoredQueryTests()
+        {
+            InstallSchema.Exec(conn, "delete from objektklassedefinisjon where kategori in ('ALLETEKSTER', 'MVNDCON')");
+        }
+
+        private string Upgraded(string kategori, string child_kategori, string variant, string ds_tabellnavn)
+        {
+            InstallSchema.Exec(conn, "insert into objektklassedefinisjon (kategori, child_kategori, variant, ds_tabellnavn, select_kommando) values ('" +
+                kategori + "', '" + child_kategori + "', '" + variant + "', '" + ds_tabellnavn + "', 'select * from dual')");
+            new WELDEBEX.Installasjon.gardetoConfigSQL(true, "SQLServer").UpdateObjektklassedefinisjon_Select_Kommando();
+            return cDBQuery.Text(conn, "select select_kommando from objektklassedefinisjon where kategori = ? and child_kategori = ?", kategori, child_kategori);
+        }
+
+        [Fact]
+        public void ConfigUpgradeStoresItsSelectCommands()
+        {
+            Assert.Equal("select * from alletekster order by norwegian", Upgraded("ALLETEKSTER", "ALLETEKSTER", "NULL", "ALLETEKSTER"));
         }
     }
 }
