@@ -161,5 +161,19 @@ namespace WELDEBEX.Tests
         {
             Assert.Equal("select * from alletekster order by norwegian", Upgraded("ALLETEKSTER", "ALLETEKSTER", "NULL", "ALLETEKSTER"));
         }
+
+        [Fact]
+        public void StoredContractQueryListsTheContractsOfTheNodesType()
+        {
+            InstallSchema.Exec(conn, "delete from mvndcon");
+            InstallSchema.Exec(conn, "insert into mvndcon (mvndcon_code, revision, fsmodule, mvndcon_type) values ('K1', 1, 'CPRO', 'SERV')");
+            InstallSchema.Exec(conn, "insert into mvndcon (mvndcon_code, revision, fsmodule, mvndcon_type) values ('K2', 1, 'CPRO', 'RENH')");
+
+            string s_sql = cJTGetDataLists.ParseSelectStmt(null, "SERV", Upgraded("MVNDCON", "MVNDCON", "STD", "MVNDCON"), null);
+
+            DataTable dt = cDBQuery.Select(conn, s_sql);
+            Assert.Single(dt.Rows);
+            Assert.Equal("K1", dt.Rows[0]["mvndcon_code"]);
+        }
     }
 }

@@ -597,7 +597,7 @@ and lea_type=''{lea_type}''
             RunCommand(strSQL);
             strSQL = "update objektklassedefinisjon set select_kommando = '" + @"select * from t142mottak_merk where melding_id = {melding_id}" + "' where kategori = 'MOTTAK' and child_kategori = 'MOTTAK_MERK' and variant = 'NULL' and ds_tabellnavn = 'MOTTAK_MERK'";
             RunCommand(strSQL);
-            strSQL = "update objektklassedefinisjon set select_kommando = '" + @"SELECT * FROM mvndcon where mvndcon_type" + "' where kategori = 'MVNDCON' and child_kategori = 'MVNDCON' and variant = 'STD' and ds_tabellnavn = 'MVNDCON'";
+            strSQL = "update objektklassedefinisjon set select_kommando = '" + @"SELECT * FROM mvndcon where mvndcon_type = ''{mvndcon_type}''" + "' where kategori = 'MVNDCON' and child_kategori = 'MVNDCON' and variant = 'STD' and ds_tabellnavn = 'MVNDCON'";
             RunCommand(strSQL);
             strSQL = "update objektklassedefinisjon set select_kommando = '" + @"select * from mvndcondet where mvndcon_code=''{mvndcon_code}'' and revision=''{revision}'' order by budget_year" + "' where kategori = 'MVNDCON' and child_kategori = 'MVNDCONDET' and variant = 'STD' and ds_tabellnavn = 'MVNDCONDET'";
             RunCommand(strSQL);
