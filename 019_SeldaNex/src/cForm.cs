@@ -777,12 +777,11 @@ public void  SendEventFormUpdated(string s_event) {
         // 10 (fs20 is in half-points).
         string s_lineStart = "{\\rtf1\\deff0{\\fonttbl{\\f0 Courier New;}}{\\pard{\\f0\\fs20 ";
         string s_lineEnd = "}\\par}}";
-        // The wrapper is encoded as UTF-16, so the stored text bytes are assumed to be in the same
-        // encoding.
-        Byte[] lineStartBytes = System.Text.Encoding.Unicode.GetBytes(s_lineStart);
+        // RTF is 8-bit text, so the wrapper is written as ASCII around the stored text bytes.
+        Byte[] lineStartBytes = System.Text.Encoding.ASCII.GetBytes(s_lineStart);
         Byte[] rtfBytes = new Byte[rtf_stream.Length];
         rtfBytes = rtf_stream.ToArray();
-        Byte[] lineEndBytes = System.Text.Encoding.Unicode.GetBytes(s_lineEnd);
+        Byte[] lineEndBytes = System.Text.Encoding.ASCII.GetBytes(s_lineEnd);
         MemoryStream retStream = new MemoryStream((Int32)(lineStartBytes.Length + rtfBytes.Length + lineEndBytes.Length));
 
         retStream.Write(lineStartBytes, 0, lineStartBytes.Length);

@@ -29,7 +29,7 @@ namespace SeldaNex.Tests
             Table("t135ressurser", "objectid number(10), person_k varchar2(10), kode varchar2(10), timer number(6,2)",
                 "1, 'OLA', 'EL', 2", "2, 'OLA', 'RØR', 3", "3, 'OLA', 'EL', 1.5", "4, 'KARI', 'EL', 4");
             Table("t29jobb_spesifikasjon", "objectid number(10), objid number(10), taskproc_code varchar2(20), ovskrift varchar2(50), "
-                + "aktivitetstype varchar2(10), opprettet_av varchar2(30), opprettet_dato date");
+                + "aktivitetstype varchar2(10), opprettet_av varchar2(30), opprettet_dato date, tekst blob, tekst_format varchar2(10)");
             Table("t270jobb_det", "objid number(10), tek_nr varchar2(10), tekn_verdi varchar2(50)");
             Run(conn, "create sequence if not exists objid_seq");
             cActiveConn.ActiveConn = conn;
@@ -78,6 +78,21 @@ namespace SeldaNex.Tests
             Assert.Equal(2, rows.Rows.Count);
             Assert.Equal("Ukentlig", rows.Rows[0]["tekn_verdi"]);
             Assert.Equal(System.DBNull.Value, rows.Rows[1]["tekn_verdi"]);
+        }
+
+        [Fact]
+        public void JobSpecificationsPlainTextConvertedToRichTextShowsThatText()
+        {
+            Run(conn, "insert into t29jobb_spesifikasjon (objectid, tekst, tekst_format) values (901, 'Klipp gresset', 'text')");
+            DataSet ds = new DataSet();
+            Assert.Equal("OK", conn.GetDataSet(ref ds, "t29jobb_spesifikasjon", "select objectid, tekst_format from t29jobb_spesifikasjon where objectid = 901"));
+            cForm.CleanBlobTexts(conn, "t29jobb_spesifikasjon", ds);
+            System.IO.MemoryStream ms = new System.IO.MemoryStream();
+            string[] s_id = { "901" };
+            Assert.Equal("OK", RTFFunctions.GetRTFFromDataBase(conn, ref ms, ref s_id, null, "t29jobb_spesifikasjon", "tekst", "901"));
+            cJTRichEditControlRibbon rtf = new cJTRichEditControlRibbon(conn, "t29jobb_spesifikasjon", "tekst", false, true);
+            rtf.LoadFile(ms, DevExpress.XtraRichEdit.DocumentFormat.Rtf);
+            Assert.Equal("Klipp gresset", rtf.Text.TrimEnd('\r', '\n'));
         }
 
         [Fact]
