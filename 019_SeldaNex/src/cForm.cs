@@ -332,7 +332,12 @@ public void  SendEventFormUpdated(string s_event) {
                                     // Close.
                                     formactiveconn.BeginTransaction();
                                     PostRTFFormat(rtftext, i_olddsfocus);
-                                    SaveRTFText(rtftext, i_olddsfocus);
+                                    // A failed write is shown, as the new row's text replaces
+                                    // the unsaved text in the editor.
+                                    string s_errret = SaveRTFText(rtftext, i_olddsfocus);
+                                    if (s_errret != "OK") {
+                                        cUserMessage.ShowMessage(s_errret);
+                                    }
                                 }
                             }
                         }

@@ -192,6 +192,49 @@ namespace SeldaNex.Tests
         }
 
         [Fact]
+        public void RowTextThatCouldNotBeWrittenWhenTheGridMovedOnIsReported()
+        {
+            Table("t161tilstander_verdi", "tilst_objectid number(10), verdinr number(10), tekst blob", @"5, 2, '{\\rtf1\\ansi Andre}'");
+            DataSet ds = new DataSet();
+            DataTable readings = ds.Tables.Add("t161tilstander_verdi");
+            foreach (string c in new[] { "tilst_objectid", "verdinr", "tekst_FORMAT" })
+                readings.Columns.Add(c);
+            readings.Rows.Add("5", "2", "rtf");
+            readings.AcceptChanges();
+            readings.Rows.InsertAt(readings.NewRow(), 0);
+            readings.Rows[0].ItemArray = new object[] { "5", "1", "rtf" }; // added in the grid, not yet in the database
+            XtraUserControl host = new XtraUserControl();
+            cJTDetailGridControl grid = new cJTDetailGridControl(conn, ref ds, "5", "TILST", "STD", "ROM", false, 400, false, ref host);
+            grid.GridControlDetPanel = new cDetPanel(conn);
+            cJTRichEditControlRibbon rtf = new cJTRichEditControlRibbon(conn, "t161tilstander_verdi", "tekst", false, false);
+            grid.GridControlDetPanel.RTFEditRibbonFields.Add(rtf);
+            rtf.RTFStatus = "Loaded";
+            rtf.AppendPlainText("Ny måling");
+            cObject obj = new cObject(conn) { DSObject = ds, ObjectTableName = "t161tilstander_verdi", ObjectFieldName = "tilst_objectid" };
+            System.IO.StringWriter shown = new System.IO.StringWriter();
+            System.Diagnostics.TextWriterTraceListener listener = new System.Diagnostics.TextWriterTraceListener(shown);
+            System.Diagnostics.Trace.Listeners.Add(listener);
+            JTUserMessage.cUserMessage.SuppressMessages = true;
+            try
+            {
+                using (ObjectForm form = new ObjectForm(conn, new cDetPanel(conn), obj))
+                {
+                    cJTEventArgs moved = new cJTEventArgs("RowChanged") { EventParameter = "1", EventParameter2 = "0" };
+                    typeof(cForm).GetMethod("pan_detpanel_jtpanelfocuseddetailchanged", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(form, new object[] { grid, moved });
+                    listener.Flush();
+                    Assert.Equal("Andre", rtf.Text.TrimEnd('\r', '\n'));
+                    Assert.Contains("NotFound", shown.ToString());
+                    conn.Rollback();
+                }
+            }
+            finally
+            {
+                JTUserMessage.cUserMessage.SuppressMessages = false;
+                System.Diagnostics.Trace.Listeners.Remove(listener);
+            }
+        }
+
+        [Fact]
         public void LookupKeepsItsListUntilDynamicAsksAgain()
         {
             cControl ctl = new cControl("rom", "eier", true, "COMBOBOX", "STDLOV_PERSON", "select person_k, person_t from person", "", "", "N", null);
