@@ -81,6 +81,7 @@ namespace SeldaNex
         /// tell whether the tree already updated the views.
         /// </summary>
         private bool b_treeupdatedwhennavchanged = false;
+        private bool b_backoncancel = false;
         private static string s_exptypeStatic = "";
         private string s_currentcadhandle = "";
         private string s_currentcadfile_id = "";
@@ -561,9 +562,9 @@ namespace SeldaNex
                         s_save = this.ctl_detform.SaveChanges();
                         if (s_save == "Save")
                         {
-                            // Every answer other than "Save" discards the form's data. With
-                            // "Cancel" the form still keeps showing, and the caller must not
-                            // replace it.
+                            // Every answer other than "Save" and "Cancel" discards the form's
+                            // data. With "Cancel" the form keeps showing with its edits, and the
+                            // caller must not replace it.
                             this.ctl_detform.Save();
                         }
                         else if (s_save == "Reset")
@@ -573,7 +574,7 @@ namespace SeldaNex
                         }
                         else if (s_save == "Cancel")
                         {
-                            this.ctl_detform.ClearDataSet();
+                            // The edits stay, as the user goes on with the form.
                         }
                         else
                         {
@@ -993,6 +994,11 @@ namespace SeldaNex
         /// </summary>
         private void UpdateFromTree(bool bChanged, WELDEBEX.cNodeType thisnode)
         {
+            // The tree going back to the node still shown, after Cancel, is no new navigation.
+            if (b_backoncancel)
+            {
+                return;
+            }
             // Update list and details with the new tree node
             try
             {
@@ -1085,7 +1091,9 @@ namespace SeldaNex
                     }
                     else
                     {
+                        b_backoncancel = true;
                         jtcontain.nav_main.UpdateCurrentTree("Cancel", active_tree_node);
+                        b_backoncancel = false;
                     }
                 }
                 else

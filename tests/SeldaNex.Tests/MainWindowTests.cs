@@ -29,6 +29,39 @@ namespace SeldaNex.Tests
                 Run(db, "insert into " + name + " values (" + row + ")");
         }
 
+        private class CancelledForm : cForm
+        {
+            public CancelledForm(WELDEBEX.cObject obj) : base((cDBConn)null)
+            {
+                dbval_object = obj;
+            }
+
+            // The user answers Cancel to the save prompt.
+            public override string SaveChanges()
+            {
+                return "Cancel";
+            }
+        }
+
+        [Fact]
+        public void CancelledSavePromptKeepsTheFormsEdits()
+        {
+            DataSet ds = new DataSet();
+            DataTable rom = ds.Tables.Add("rom");
+            rom.Columns.Add("romnr");
+            rom.Rows.Add("101");
+            rom.AcceptChanges();
+            rom.Rows[0]["romnr"] = "102";
+            using (cJTExplorerTL explorer = new cJTExplorerTL())
+            using (CancelledForm form = new CancelledForm(new WELDEBEX.cObject { DSObject = ds }))
+            {
+                typeof(cJTExplorerTL).GetField("ctl_detform", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(explorer, form);
+                object answer = typeof(cJTExplorerTL).GetMethod("CheckDetailForm", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(explorer, null);
+                Assert.Equal("Cancel", answer);
+                Assert.Equal("102", rom.Rows.Cast<DataRow>().Single()["romnr"]);
+            }
+        }
+
         [Fact]
         public void MainWindowOpensWithItsNavigator()
         {
