@@ -1091,7 +1091,7 @@ namespace SeldaNex
             try
             {
                 // objid is written into the SQL without quotes, so it must be numeric. Child rows
-                // use TreeListNode.Id, the node's position id in the control, not an object id.
+                // use the object id of their node (NodeCode).
                 cActiveConn.ActiveConn.NewInsertCommand("Insert into temp_extobjects (objid) values (" + s_obj + ")");
                 int i1 = 0;
                 ret = cActiveConn.ActiveConn.ExecuteInsertSQL(ref i1);
@@ -1104,7 +1104,7 @@ namespace SeldaNex
                 {
                     foreach (TreeListNode childnode in activenode.Nodes)
                     {
-                        string newobj = childnode.Id.ToString();
+                        string newobj = ((cNodeType)childnode.Tag).NodeCode;
                         // The return value of the child calls is ignored. ret reports only the
                         // insert for this node, and any failure is returned as its message text
                         // instead of being thrown.
@@ -1128,7 +1128,7 @@ namespace SeldaNex
                 {
                     // The first selected node is used as the root of the export.
                     TreeListNode activenode = this.Selection[0];
-                    string s_obj = activenode.Id.ToString();
+                    string s_obj = SelectedNode.NodeCode;
                     int i1 = 0;
                     // The temp table is emptied first so it holds only the subtree of the selected
                     // node.

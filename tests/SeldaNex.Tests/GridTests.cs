@@ -235,6 +235,31 @@ namespace SeldaNex.Tests
         }
 
         [Fact]
+        public void ExportedSubtreeHoldsTheObjectIdsOfTheSelectedNodeAndItsChildren()
+        {
+            Table("temp_extobjects", "objid number(10)", "4711");
+            cDBConn before = cActiveConn.ActiveConn;
+            cActiveConn.ActiveConn = conn;
+            try
+            {
+                cJTTreeList tree = new cJTTreeList("UTSTYR");
+                typeof(cJTTreeList).GetField("s_treelisttype", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(tree, "UTSTYR");
+                tree.AddNodeToJTTreeList(null, new cNodeType { NodeCode = "5001" }, null, false, false);
+                DevExpress.XtraTreeList.Nodes.TreeListNode root = tree.Nodes[0];
+                tree.AddNodeToJTTreeList(root, new cNodeType { NodeCode = "5002" }, null, false, false);
+                tree.AddNodeToJTTreeList(root, new cNodeType { NodeCode = "5003" }, null, false, false);
+                root.Selected = true;
+                typeof(cJTTreeList).GetMethod("SaveChildIds", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(tree, null);
+                DataTable ids = cDBQuery.Select(conn, "select objid from temp_extobjects order by objid");
+                Assert.Equal(new[] { "5001", "5002", "5003" }, ids.Rows.Cast<DataRow>().Select(r => r["objid"].ToString()).ToArray());
+            }
+            finally
+            {
+                cActiveConn.ActiveConn = before;
+            }
+        }
+
+        [Fact]
         public void LookupKeepsItsListUntilDynamicAsksAgain()
         {
             cControl ctl = new cControl("rom", "eier", true, "COMBOBOX", "STDLOV_PERSON", "select person_k, person_t from person", "", "", "N", null);
