@@ -96,6 +96,54 @@ namespace SeldaNex.Tests
         }
 
         [Fact]
+        public void SpecialArticleLinesGetTheAmountEntered()
+        {
+            Table("t24jobb_historikk", string.Join(", ", cJob.JobFields.Split(',').Select(c => c.Trim() + " varchar2(12)")));
+            Run(conn, "insert into t24jobb_historikk (objectid, navn, status_k) values (300, 'Pumpe', 'P')");
+            // The tables a job's data set is built from.
+            foreach (string t in new[] { "t132dok_jobb", "t161tilstander_verdi", "t260vedlkonsepter", "t247varsel", "t121feiljob", "t231jobb_rel",
+                "t219person_timer", "t238sja_jobb", "t09bestilling", "t156konteringselement", "t264kvittskjema", "objekt_rel" })
+                Table(t, "objectid number(10), job_objectid number(10)");
+            Run(conn, "alter table t135ressurser add (ressnr number(10), restype varchar2(1), dato date, antall number(10,2), antall_est number(10,2), pris number(10,2), "
+                + "reg_dato date, reg_av varchar2(30), basval_pris number(10,2), firma_k varchar2(10), status varchar2(1), " + cStartData.timestampfieldname + " varchar2(30))");
+            Run(conn, "create or replace function to_date(s varchar2, fmt varchar2) return datetime as begin return DRAVORIA.to_date(s, fmt); end;");
+            Table("objektledetekster", "kategori varchar2(20), feltnavn varchar2(30), vis varchar2(1), tabpage varchar2(30), sortering number(3)");
+            Table("t45reserve_del", "resdel_k varchar2(20), navn varchar2(50), pris number(10,2)", "'FILTER', 'Filter', 120");
+            Table("t146person", "person_k varchar2(10), person_t varchar2(50)", "'OLA', 'Ola Nordmann'", "'KARI', 'Kari Holm'");
+            cDBConn before = cActiveConn.ActiveConn;
+            cActiveConn.ActiveConn = conn;
+            JTUserMessage.cUserMessage.SuppressMessages = true;
+            try
+            {
+                using (SeldaNex.Dialogbilder.AddSpecialArticle dialog = new SeldaNex.Dialogbilder.AddSpecialArticle("300"))
+                {
+                    // The fields the dialog's panel gives: article, persons and amount, as entered.
+                    System.Reflection.BindingFlags field = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+                    cJTLookUpEdit article = new cJTLookUpEdit(conn, "select resdel_k, navn from t45reserve_del");
+                    article.EditValue = "FILTER";
+                    cJTCheckedComboBoxEdit persons = new cJTCheckedComboBoxEdit(conn, null, null, "select person_t from t146person", null, null);
+                    persons.EditValue = "Ola Nordmann, Kari Holm";
+                    cJTTextEdit amount = new cJTTextEdit();
+                    amount.EditValue = "3";
+                    typeof(SeldaNex.Dialogbilder.AddSpecialArticle).GetField("com_art", field).SetValue(dialog, article);
+                    typeof(SeldaNex.Dialogbilder.AddSpecialArticle).GetField("chb_pers", field).SetValue(dialog, persons);
+                    typeof(SeldaNex.Dialogbilder.AddSpecialArticle).GetField("txb_ant", field).SetValue(dialog, amount);
+                    typeof(SeldaNex.Dialogbilder.AddSpecialArticle).GetMethod("btnok_Click", field).Invoke(dialog, new object[] { null, EventArgs.Empty });
+                }
+                DataTable lines = cDBQuery.Select(conn, "select person_k, antall, antall_est from t135ressurser where objectid = 300 and kode = 'FILTER' order by ressnr");
+                Assert.Equal(new[] { "OLA", "KARI" }, lines.Rows.Cast<DataRow>().Select(r => r["person_k"].ToString()).ToArray());
+                Assert.All(lines.Rows.Cast<DataRow>(), r => Assert.Equal(3m, Convert.ToDecimal(r["antall"])));
+                Assert.All(lines.Rows.Cast<DataRow>(), r => Assert.Equal(3m, Convert.ToDecimal(r["antall_est"])));
+            }
+            finally
+            {
+                JTUserMessage.cUserMessage.SuppressMessages = false;
+                cActiveConn.ActiveConn = before;
+                Run(conn, "delete from t135ressurser where objectid = 300");
+            }
+        }
+
+        [Fact]
         public void NewMasterBuildingFollowsTheHighestNumberNotTheLastInTextOrder()
         {
             Table("utstyr", "objid number(10), parent_objid number(10), nivaa number(3), kategori varchar2(20), k1 varchar2(20), navn varchar2(50)");

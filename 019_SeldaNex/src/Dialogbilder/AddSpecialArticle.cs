@@ -114,7 +114,7 @@ namespace SeldaNex.Dialogbilder
         {
             get
             {
-                if (txb_ant != null && txb_ant.EditValue != null)
+                if (txb_ant != null && txb_ant.EditValue != null && txb_ant.EditValue.ToString().Length > 0)
                 {
                     return Convert.ToInt32(txb_ant.EditValue);
                 }
@@ -181,8 +181,8 @@ namespace SeldaNex.Dialogbilder
         }
         /// <summary>
         /// Inserts one resource line of type R for each chosen person on the job. Amount and
-        /// estimate are always 1, and ChosenAmount is not used. When the job isn't found, nothing
-        /// is inserted, but the dialog still returns OK.
+        /// estimate are the amount entered (ChosenAmount), 1 when the field is empty. When the job
+        /// isn't found, nothing is inserted, but the dialog still returns OK.
         /// </summary>
         private void btnok_Click(object sender, EventArgs e)
         {
@@ -193,8 +193,8 @@ namespace SeldaNex.Dialogbilder
                 string s_type = "'R'";
                 string s_code = "'" + SqlText(ChosenArticle) + "'";
                 string s_date = "null";
-                string s_amount = "1";
-                string s_estamount = "1";
+                string s_amount = ChosenAmount != 0 ? ChosenAmount.ToString() : "1";
+                string s_estamount = s_amount;
                 // The price is formatted with en-US so the decimal separator is a dot in the SQL
                 // text.
                 string s_price = cCommonSQL.GetArticlePrice(cActiveConn.ActiveConn, ChosenArticle.ToString()).ToString(System.Globalization.CultureInfo.CreateSpecificCulture("en-US"));
