@@ -21,11 +21,16 @@ namespace SeldaNex.MessageGUI.UserControls {
 
 		public override string SaveChanges(bool b_ask) {
 			// Acts only when the grid reports edits or pending deletes; when asked to prompt, it
-			// saves only on Yes. "OK" is returned whether the user answers Yes or No.
+			// saves only on Yes. A failed save gives "Cancel", so the caller keeps the view, and
+			// No gives "Reset".
 			if (grid.HasChanges) {
 				if (!b_ask || DevExpress.XtraEditors.XtraMessageBox.Show(cJTApplicationText.GetUserMessage("ASKSAVE"),
 					cStartData.JTAppMainName, MessageBoxButtons.YesNo) == DialogResult.Yes) {
-					grid.Save();
+					if (!grid.Save()) {
+						return "Cancel";
+					}
+				} else {
+					return "Reset";
 				}
 			}
 			return "OK";

@@ -33,6 +33,7 @@ namespace SeldaNex.MessageGUI.UserControls
         }
         /// <summary>
         /// Acts only when the grid reports unsaved edits; when asked to prompt, saves only on Yes.
+        /// A failed save gives "Cancel", so the caller keeps the view, and No gives "Reset".
         /// </summary>
         public override string SaveChanges(bool b_ask)
         {
@@ -40,7 +41,14 @@ namespace SeldaNex.MessageGUI.UserControls
             {
                 if (!b_ask || XtraMessageBox.Show(cJTApplicationText.GetUserMessage("ASKSAVE"), cStartData.JTAppMainName, MessageBoxButtons.YesNo) == DialogResult.Yes)
                 {
-                    grid.Save();
+                    if (!grid.Save())
+                    {
+                        return "Cancel";
+                    }
+                }
+                else
+                {
+                    return "Reset";
                 }
             }
 
