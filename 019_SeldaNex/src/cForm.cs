@@ -1087,7 +1087,7 @@ public void  SendEventFormUpdated(string s_event) {
                             // dbval_object.Save, so the rows carry them into the save.
                             PostRTFFormat(rtf_text, FormDSIndex);
                             if (cStartData.NORLALIXAgresso) {
-                                if (rtf_text != null && rtf_text.IDTableName.ToString().ToUpper() == "T24JOBB_HISTORIKK") {
+                                if (rtf_text != null && rtf_text.IDTableName != null && rtf_text.IDTableName.ToString().ToUpper() == "T24JOBB_HISTORIKK") {
                                     if (rtf_text.DataFieldName.ToString().ToUpper() == "JOBSPES_T" &&
                                         rtf_text.IDTableName.ToString().ToUpper() == "T24JOBB_HISTORIKK") {
                                         histupdated = true;

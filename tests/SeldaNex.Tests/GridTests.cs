@@ -260,6 +260,31 @@ namespace SeldaNex.Tests
         }
 
         [Fact]
+        public void SaveWithTheBusinessOptionTakesATextEditorWithoutIdTable()
+        {
+            cDetPanel panel = new cDetPanel(conn);
+            cJTRichEditControlRibbon rtf = new cJTRichEditControlRibbon(conn, "rom", "merknad", false, false);
+            rtf.IDTableName = null;
+            panel.RTFEditRibbonFields.Add(rtf);
+            DataSet ds = new DataSet();
+            cObject obj = new cObject(conn) { DSObject = ds, ObjectTableName = "rom", ObjectFieldName = "objectid", ObjectCategory = "ROM" };
+            JTUserMessage.cUserMessage.SuppressMessages = true;
+            cStartData.NORLALIXAgresso = true;
+            try
+            {
+                using (ObjectForm form = new ObjectForm(conn, panel, obj))
+                {
+                    Assert.True(form.Save(false, false));
+                }
+            }
+            finally
+            {
+                cStartData.NORLALIXAgresso = false;
+                JTUserMessage.cUserMessage.SuppressMessages = false;
+            }
+        }
+
+        [Fact]
         public void LookupKeepsItsListUntilDynamicAsksAgain()
         {
             cControl ctl = new cControl("rom", "eier", true, "COMBOBOX", "STDLOV_PERSON", "select person_k, person_t from person", "", "", "N", null);
