@@ -1388,9 +1388,9 @@ public void  SendEventFormUpdated(string s_event) {
             ArrayList arr_printnodes = new ArrayList();
             if (printnode != null) {
                 arr_printnodes.Add(printnode);
-            } else if ((callingnode.NodeType == "UTSTYR" && FormCategory != "U")
+            } else if (callingnode != null && ((callingnode.NodeType == "UTSTYR" && FormCategory != "U")
                 || (callingnode.ObjectCategory == "J" && (callingnode.ObjectCatType2 == "F"
-                || callingnode.ObjectCatType2 == "B"))) {
+                || callingnode.ObjectCatType2 == "B")))) {
                 //Tffs-registrering eller slukkeutstyr
                 if (dbval_object.DSObject.Tables[this.FormObjectTableName] != null &&
                     dbval_object.DSObject.Tables[this.FormObjectTableName].Rows.Count > 0) {
@@ -1398,7 +1398,7 @@ public void  SendEventFormUpdated(string s_event) {
                     cNodeType cnode = new cNodeType(formactiveconn, dr_equipment, dr_equipment.Table.TableName);
                     arr_printnodes.Add(cnode);
                 }
-            } else if (callingnode.NodeType.ToUpper().StartsWith("UTEANL") && callingnode.ObjectCategory.ToUpper().StartsWith("UTEANL")) {
+            } else if (callingnode != null && callingnode.NodeType.ToUpper().StartsWith("UTEANL") && callingnode.ObjectCategory.ToUpper().StartsWith("UTEANL")) {
                 cNodeType cnode = new cNodeType();
                 cnode.NodeCode = callingnode.NodeCode;
                 cnode.ObjectCategory = "UTEANL";

@@ -285,6 +285,16 @@ namespace SeldaNex.Tests
         }
 
         [Fact]
+        public void PrintOnAFormWithoutCallingNodeRaisesNoError()
+        {
+            cObject obj = new cObject(conn) { DSObject = new DataSet(), ObjectTableName = "rom", ObjectFieldName = "objectid" };
+            using (ObjectForm form = new ObjectForm(conn, new cDetPanel(conn), obj))
+            {
+                Assert.Null(Record.Exception(() => form.Print("Print")));
+            }
+        }
+
+        [Fact]
         public void LookupKeepsItsListUntilDynamicAsksAgain()
         {
             cControl ctl = new cControl("rom", "eier", true, "COMBOBOX", "STDLOV_PERSON", "select person_k, person_t from person", "", "", "N", null);
