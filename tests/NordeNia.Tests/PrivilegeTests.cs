@@ -23,11 +23,16 @@ namespace NordeNia.Tests
             Assert.Equal("OK", conn.ExecuteNonQuerySQL(ref rows));
         }
 
+        private static cDBConn TestDatabase()
+        {
+            Run(new cDBConn("dravoria", "DRAVORIA", "dravoria", "Oracle.NET", "Oracle"), "create database if not exists nordenia_tests");
+            return new cDBConn("dravoria", "NORDENIA_TESTS", "dravoria", "Oracle.NET", "Oracle");
+        }
+
         [Fact]
         public void ARowRuleIsCutToTheUsersModuleRight()
         {
-            Run(new cDBConn("dravoria", "DRAVORIA", "dravoria", "Oracle.NET", "Oracle"), "create database if not exists nordenia_tests");
-            cDBConn conn = new cDBConn("dravoria", "NORDENIA_TESTS", "dravoria", "Oracle.NET", "Oracle");
+            cDBConn conn = TestDatabase();
             Run(conn, "drop table if exists gardeto_bruker_rettigheter");
             Run(conn, "create table gardeto_bruker_rettigheter (brukerid varchar2(30), tabell_navn varchar2(30), felt_navn varchar2(30), verdi varchar2(255), rettighet varchar2(30))");
             Run(conn, "insert into gardeto_bruker_rettigheter values ('%', 'PRO', 'pro_k', '%', 'Skriv')");
@@ -57,8 +62,7 @@ namespace NordeNia.Tests
         [Fact]
         public void InsertOfARowWhoseDecimalKeyExistsIsRefusedUnderACommaCulture()
         {
-            Run(new cDBConn("dravoria", "DRAVORIA", "dravoria", "Oracle.NET", "Oracle"), "create database if not exists nordenia_tests");
-            cDBConn conn = new cDBConn("dravoria", "NORDENIA_TESTS", "dravoria", "Oracle.NET", "Oracle");
+            cDBConn conn = TestDatabase();
             Run(conn, "drop table if exists keytest");
             Run(conn, "create table keytest (k decimal(5,1), txt varchar2(10))");
             Run(conn, "insert into keytest values (1.5, 'a')");
