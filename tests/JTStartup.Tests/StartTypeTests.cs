@@ -15,6 +15,36 @@ namespace JTStartup.Tests
     /// </summary>
     public class StartTypeTests
     {
+        // As at a process start: no connection.
+        private static void NoConnection()
+        {
+            if (JTDBConn.cActiveConn.ActiveConn != null)
+                JTDBConn.cActiveConn.ActiveConn.CloseDB();
+            JTDBConn.cActiveConn.ActiveConn = null;
+        }
+
+        /// <summary>
+        /// When the logon dialog shows, look runs on it once, and then the dialog logs on as
+        /// dravoria. The caller disposes the timer.
+        /// </summary>
+        private static Timer AnswerLogon(System.Action<SeldaNex.cLogOn> look)
+        {
+            Timer answer = new Timer { Interval = 200 };
+            answer.Tick += delegate
+            {
+                SeldaNex.cLogOn dlg = Application.OpenForms.OfType<SeldaNex.cLogOn>().FirstOrDefault(f => f.Visible);
+                if (dlg == null)
+                    return;
+                answer.Stop();
+                look(dlg);
+                dlg.Username = "dravoria";
+                dlg.Password = "dravoria";
+                dlg.AcceptButton.PerformClick();
+            };
+            answer.Start();
+            return answer;
+        }
+
         [Fact]
         public void InstallerStartsBeforeAnyLogon()
         {
@@ -40,28 +70,17 @@ namespace JTStartup.Tests
         public void LogonDialogAtTheStartShowsItsTextsBeforeAnyConnection()
         {
             // As at a process start: no connection, no window title yet.
-            if (JTDBConn.cActiveConn.ActiveConn != null)
-                JTDBConn.cActiveConn.ActiveConn.CloseDB();
-            JTDBConn.cActiveConn.ActiveConn = null;
+            NoConnection();
             cStartData.JTFormTitle = null;
             string[] texts = null;
             string message = null;
-            Timer answer = new Timer { Interval = 200 };
-            answer.Tick += delegate
+            Timer answer = AnswerLogon(dlg =>
             {
-                SeldaNex.cLogOn dlg = Application.OpenForms.OfType<SeldaNex.cLogOn>().FirstOrDefault(f => f.Visible);
-                if (dlg == null)
-                    return;
-                answer.Stop();
                 texts = new[] { dlg.Text }.Concat(InstalledDatabase.All(dlg).Select(c => c.Text)).ToArray();
                 dlg.Username = "";
                 dlg.AcceptButton.PerformClick();
                 message = InstalledDatabase.All(dlg).OfType<SeldaNex.cJTLabel>().Single(l => l.ForeColor == System.Drawing.Color.Red).Text;
-                dlg.Username = "dravoria";
-                dlg.Password = "dravoria";
-                dlg.AcceptButton.PerformClick();
-            };
-            answer.Start();
+            });
             Form frm = InstalledDatabase.Start("JTAppType=FENRIVIO", "Logon=Yes");
             answer.Dispose();
             Assert.Equal(new[] { "Pålogging", "Brukernavn", "Passord", "Database", "OK", "Avbryt" }, texts.Intersect(new[] { "Pålogging", "Brukernavn", "Passord", "Database", "OK", "Avbryt" }));
@@ -75,23 +94,9 @@ namespace JTStartup.Tests
         {
             Assert.NotNull(InstalledDatabase.Errors);
             InstalledDatabase.ForgetLogon();
-            if (JTDBConn.cActiveConn.ActiveConn != null)
-                JTDBConn.cActiveConn.ActiveConn.CloseDB();
-            JTDBConn.cActiveConn.ActiveConn = null;
+            NoConnection();
             string database = null;
-            Timer answer = new Timer { Interval = 200 };
-            answer.Tick += delegate
-            {
-                SeldaNex.cLogOn dlg = Application.OpenForms.OfType<SeldaNex.cLogOn>().FirstOrDefault(f => f.Visible);
-                if (dlg == null)
-                    return;
-                answer.Stop();
-                database = dlg.Database;
-                dlg.Username = "dravoria";
-                dlg.Password = "dravoria";
-                dlg.AcceptButton.PerformClick();
-            };
-            answer.Start();
+            Timer answer = AnswerLogon(dlg => database = dlg.Database);
             // A host without the program's default arguments (JTStart.DravoRia) passes only these.
             cStartData.JTArgs = null;
             Form frm = JTStart.StartDravoRia(new[] { "JTAppType=FENRIVIO", "Logon=Yes", "DatabaseAlias=" + InstalledDatabase.Name, "DBProviderType=Oracle.NET", "DBProvider=Oracle" }, Application.StartupPath);
