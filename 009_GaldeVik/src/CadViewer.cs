@@ -105,7 +105,6 @@ namespace GaldeVik {
         }
 
         ~CadViewer() {
-            this.CloseDrawing();
             this.Dispose(false);
         }
 
