@@ -1268,7 +1268,8 @@ namespace WELDEBEX
 							throw new cDBException(result);
 						}
 					}
-				    string caseStatus = "";
+				    // The case is marked "W", as cJob marks the case of an open job made from it.
+				    string caseStatus = "W";
 					if(this.s_fromcaseid != null && this.s_fromcaseid.Length > 0)
 					{
 						string query2 = "update t142mottak set status = '" + caseStatus + "', objectid = " + text3 + " where melding_id = " + SqlId(this.s_fromcaseid);

@@ -144,6 +144,28 @@ namespace JTStartup.Tests
         }
 
         [Fact]
+        public void AJobSpecificationMadeFromAReceivedCaseMarksTheCaseAsInWork()
+        {
+            cDBConn conn = InstalledDatabase.Connect();
+            InstalledDatabase.Exec(conn, "delete from t142mottak where melding_id = 950051");
+            InstalledDatabase.Exec(conn, "delete from t29jobb_spesifikasjon where jobbspes_k = 'S52J1'");
+            InstalledDatabase.Exec(conn, "insert into t142mottak (melding_id, status, mottatt_av, merknad) values (950051, :p0, :p1, :p2)", "R", "S52", "Lekkasje S52");
+            using (InstalledDatabase.Start("JTAppType=FENRIVIO"))
+            {
+                WELDEBEX.cJobSpes js = new WELDEBEX.cJobSpes(conn, "JS", 1);
+                DataRow row = js.DSObject.Tables["t29jobb_spesifikasjon"].NewRow();
+                row["jobbspes_k"] = "S52J1";
+                row["ovskrift"] = "Tetting S52";
+                js.DSObject.Tables["t29jobb_spesifikasjon"].Rows.Add(row);
+                Assert.True(js.SetInitData(new WELDEBEX.cNodeType { NodeType = "MOTTAK", NodeCode = "950051" }, row));
+
+                Assert.Equal("OK", js.Save());
+                Assert.Equal("W", WELDEBEX.cDBQuery.Text(conn, "select status from t142mottak where melding_id = 950051"));
+                Assert.Equal(WELDEBEX.cDBQuery.Text(conn, "select objectid from t29jobb_spesifikasjon where jobbspes_k = 'S52J1'"), WELDEBEX.cDBQuery.Text(conn, "select objectid from t142mottak where melding_id = 950051"));
+            }
+        }
+
+        [Fact]
         public void AJobSpecificationsDataSetRelatesItsDetailRowsAndLinkedJobSpecs()
         {
             // The relation tables' keys (objid, objectid_a, objectid_b) take the type of the job
